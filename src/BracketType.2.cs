@@ -1,0 +1,11 @@
+/// <summary>
+/// Bracket pair used by bracket-matching searches.
+/// </summary>
+internal enum BracketType
+{
+    Round,
+    Square,
+    Curly,
+    Angle,
+    None
+}

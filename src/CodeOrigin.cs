@@ -1,0 +1,9 @@
+/// <summary>
+/// Where a piece of code or a type comes from.
+/// </summary>
+internal enum CodeOrigin
+{
+    UserCode,
+    CustomAssemblyCode,
+    SystemAssemblyCode
+}

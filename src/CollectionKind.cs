@@ -1,0 +1,9 @@
+/// <summary>
+/// Broad kind of collection a type represents.
+/// </summary>
+internal enum CollectionKind
+{
+    ListType,
+    DictionaryType,
+    ArrayType
+}

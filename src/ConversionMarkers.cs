@@ -1,0 +1,7 @@
+public static class ConversionMarkers
+{
+    /// <summary>
+    /// Private const, so only code inside this class can use the marker text.
+    /// </summary>
+    const string CopyWithoutConversion = "DorbevoCopyWithoutConversion";
+}

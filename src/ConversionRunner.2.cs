@@ -1,0 +1,213 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+/// <summary>
+/// Runs a conversion on a background worker while pumping window messages, so the window keeps
+/// repainting during a blocking call.
+/// </summary>
+internal class ConversionRunner
+{
+    private static readonly BackgroundWorker conversionWorker;
+
+    static ConversionRunner()
+    {
+        conversionWorker = new BackgroundWorker();
+        conversionWorker.WorkerReportsProgress = true;
+        conversionWorker.WorkerSupportsCancellation = true;
+        conversionWorker.DoWork += RunConversion;
+    }
+
+    public static void RegisterSamples()
+    {
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Arrays", Sample.Arrays.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Assignment vs Equality", Sample.AssignmentVsEquality.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Attributes", Sample.AttributesSample.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Conditional Compilation", Sample.ConditionalCompilation.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Date Functions", Sample.DateFunctions.ToString());
+        // In a Windows Forms label, a single '&' marks a mnemonic, so "&&" shows one '&'.
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Events && Delegates", Sample.EventsAndDelegates.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("For Loops", Sample.ForLoops.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Garbage Input", Sample.GarbageInput.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Generic Classes", Sample.GenericClasses.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Generic Methods", Sample.GenericMethods.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("If/Else && If Operator", Sample.IfElse.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Inheritance", Sample.Inheritance.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Interfaces", Sample.Interfaces.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Lambdas", Sample.LambdasTest.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Legacy Function Return Style", Sample.LegacyFunctionReturnStyle.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Line Continuations", Sample.LineContinuations.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("LINQ", Sample.LinqSample.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Local Static Variables", Sample.LocalStaticVariables.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Modules", Sample.Modules.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("MsgBox", Sample.MessageBoxes.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Named Arguments", Sample.NamedArguments.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Object && Collection Initializers", Sample.ObjectAndCollectionInitializers.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("On Error GoTo", Sample.OnErrorGoTo.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Operator Overloading", Sample.OperatorOverloading.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Optional Parameters", Sample.OptionalParameters.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Properties", Sample.Properties.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Select Case", Sample.SelectCaseSample.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("String Functions", Sample.StringFunctions.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("String Literals", Sample.StringLiterals.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Try-Catch-Finally", Sample.TryCatchFinally.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Type Comparison && Casting", Sample.TypeComparisonAndCasting.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Unmanaged DLL Access", Sample.UnmanagedDLLAccess.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("While Loops", Sample.WhileLoops.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("With Blocks", Sample.WithBlocks.ToString());
+    }
+
+    /// <summary>
+    /// Each stage checks the abort flag and returns early. Result then stays "", which Convert
+    /// hands back as the output.
+    /// </summary>
+    private static void RunConversion(object sender, DoWorkEventArgs e)
+    {
+        ConversionArgs arg;
+        arg = e.Argument as ConversionArgs;
+
+        // The global set here is switched to another value after the first pass. Later stages
+        // depend on which one is current.
+        App.Copyright_LorriVik_g1 = App._g7;
+        string code;
+        int errorPos;
+
+        code = _g3302._g3324(arg.Code, out errorPos, true, arg.Flag, arg.Context);
+
+        if (App._g84)
+        {
+            return;
+        }
+
+        App.Copyright_LorriVik_g1 = App._g8;
+        Copyright_LorriVik_g4181._g4193();
+
+        if (code.Length > 0)
+        {
+            bool convertBrackets;
+            convertBrackets = Copyright_LorriVik_g3616.Copyright_LorriVik_g3696(code);
+
+            // Symbol gathering runs in this fixed order, from types through base classes, members
+            // and fields to user base class members. Each category is likely gathered before the
+            // stages after it, so keep the order when editing.
+            Copyright_LorriVik_g3616._g3715(code, _g3613.TypesIndexersStaticsAndAssemblyBaseClassMembers, convertBrackets, arg.Context, "");
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            Copyright_LorriVik_g3616._g3715(code, _g3613.BaseClasses, convertBrackets, arg.Context, "");
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            Copyright_LorriVik_g3616._g3715(code, _g3613.Members, convertBrackets, arg.Context, "");
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            Copyright_LorriVik_g3616._g3715(code, _g3613.Fields, convertBrackets, arg.Context, "");
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            Copyright_LorriVik_g3616._g3715(code, _g3613.UserBaseClassMembers, convertBrackets, arg.Context, "");
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            // The text from this step replaces code before the final conversion.
+            code = _g4495._g4535(code, false, false, null, convertBrackets, arg.Context);
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            string convertedCode;
+            int convertedErrorPos;
+
+            convertedCode = _g4495.Copyright_LorriVik_g4536(code, out convertedErrorPos, arg.Context, arg.Flag).TrimStart('\n', '\r').TrimEnd();
+
+            if (App._g84)
+            {
+                return;
+            }
+
+            Copyright_LorriVik_g4181._g4194(ref convertedCode);
+            arg.SetResult(convertedCode);
+        }
+    }
+
+    /// <summary>
+    /// Blocks until the conversion finishes and returns "" if it is aborted or produces nothing.
+    /// The flag set first is always cleared in finally.
+    /// </summary>
+    public static string Convert(string code, bool flag, string context)
+    {
+        App._g79 = true;
+        Copyright_LorriVik_g866._g883(code);
+
+        _g3817._g3818._g147._g262();
+
+        try
+        {
+            ConversionArgs arg;
+            arg = new ConversionArgs(code, flag, context);
+
+            if (_g2669._g2688)
+            {
+                // When _g2688 is set the conversion runs on the calling thread.
+                RunConversion(null, new DoWorkEventArgs(arg));
+                return arg.Result;
+            }
+            else
+            {
+                // RunWorkerAsync throws if the worker is already busy. Application.DoEvents can
+                // re-enter handlers during the loop, so a second Convert started from the UI would
+                // fail here.
+                conversionWorker.RunWorkerAsync(arg);
+
+                while (conversionWorker.IsBusy)
+                {
+                    Application.DoEvents();
+                }
+
+                return arg.Result;
+            }
+        }
+        finally
+        {
+            App._g79 = false;
+        }
+    }
+
+    private class ConversionArgs
+    {
+        public readonly string Code;
+        public readonly bool Flag;
+        public readonly string Context;
+
+        public string Result { get; private set; }
+
+        public ConversionArgs(string code, bool flag, string context)
+        {
+            Code = code; Flag = flag; Context = context;
+
+            Result = "";
+        }
+
+        public void SetResult(string result)
+        {
+            this.Result = result;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace InstantConversion
+{
+    internal sealed class ScopeState
+    {
+        private bool pending;
+
+        public bool IsActive { get; private set; }
+
+        public string Name { get; private set; }
+
+        private bool handled;
+
+        private List<string> names;
+
+        private bool marked;
+
+        public ScopeState Clone
+        {
+            get
+            {
+                ScopeState copy = (ScopeState)MemberwiseClone();
+                copy.names = _g923._g718<string>(names, null);
+                return copy;
+            }
+        }
+
+        public void Reset()
+        {
+            IsActive = Module1.bed != 0;
+            pending = false;
+            names.Clear();
+        }
+    }
+}

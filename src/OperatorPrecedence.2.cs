@@ -1,0 +1,15 @@
+/// <summary>
+/// Precedence levels ordered from tightest-binding to loosest; None is last.
+/// </summary>
+internal enum OperatorPrecedence
+{
+    UnaryOps,
+    MultiplicativeOrHigher,
+    AdditiveOrHigher,
+    BitShiftsOrHigher,
+    RelationalOrHigher,
+    EqualityOrHigher,
+    BitwiseOrHigher,
+    LogicalOrHigher,
+    None
+}

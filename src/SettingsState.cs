@@ -1,0 +1,19 @@
+public static class SettingsState
+{
+    private static bool _consoleSetting;
+
+    /// <summary>
+    /// One source is used in console mode and the other in every other mode.
+    /// </summary>
+    internal static bool IsSettingEnabled
+    {
+        get
+        {
+            if (App._g3)
+            {
+                return _consoleSetting;
+            }
+            return _g4264._g3910.ElvaLin_g511;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Members are numbered in declaration order; reordering changes their int values.
+/// </summary>
+public enum SnippetColorItem : int
+{
+    KeywordItems,
+    TypeItems,
+    CommentItems,
+    PreprocessorTermItems,
+    StringLiteralItems,
+    IncludeFilesOrModuleNames
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Kind of type declaration; None when no type applies.
+/// </summary>
+internal enum TypeScope
+{
+    ClassType,
+    StructType,
+    InterfaceType,
+    EnumType,
+    DelegateType,
+    None
+}

@@ -1,0 +1,6 @@
+namespace VB6_Compatibility
+{
+public partial class ConversionHelperFunctions
+{
+}
+}
