@@ -1,0 +1,7 @@
+/// <summary>
+/// Named constants that the code uses in place of literal numbers and characters: not-found
+/// sentinels, start indexes, 0/1 flags compared with != 0, and character codes.
+/// </summary>
+internal static partial class Module1
+{
+}
