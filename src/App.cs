@@ -9,7 +9,7 @@ using System.Text;
 internal static partial class App
 {
 	public const string ProductName = "VB to C# Converter";
-	public const string CompanyName = "VB to C# Converter";
+	public const string CompanyName = "Converter Software";
 
 	/// <summary>The Free Edition stops the converted output after this many code lines.</summary>
 	public const int FreeEditionLineLimit = 100;
