@@ -40,6 +40,8 @@ internal static partial class App
 	public static CodeLanguage InputLanguage => _g42;
 	public static CodeLanguage OutputLanguage => _g43;
 	public static bool SourceIsVB => _g42 == CodeLanguage.VBCode;
+	/// <summary>The name of the output language, e.g. in the suffix of converted linked folders.</summary>
+	public static string TargetLanguageName => "C#";
 
 	#endregion
 
@@ -61,6 +63,9 @@ internal static partial class App
 	public static bool _g79;
 	/// <summary>Set while the program closes; no new conversion starts then.</summary>
 	public static bool IsExiting;
+	/// <summary>Set while a snippet (not a file or project) is converted.</summary>
+	public static bool IsSnippetMode;
+	public static bool IsSnippet => IsSnippetMode;
 
 	#endregion
 

@@ -4,7 +4,7 @@ using System;
 /// Boolean conversion options stored as lowercase "true" or "false" strings under readable keys.
 /// Each getter supplies its own default for when the key is absent.
 /// </summary>
-internal static class ConversionSettings
+internal static partial class ConversionSettings
 {
     private const string OptionStrictKey = "Assume Option Strict On for snippets";
     private const string OptionInferKey = "Assume Option Infer On for snippets";

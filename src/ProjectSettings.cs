@@ -29,4 +29,14 @@ internal static class ProjectSettings
     }
 
     #endregion
+
+    #region project being converted
+
+    /// <summary>
+    /// The root namespace of the VB project being converted, set by the project conversion; empty
+    /// for snippets, files and folders.
+    /// </summary>
+    public static String RootNamespace { get; set; } = "";
+
+    #endregion
 }

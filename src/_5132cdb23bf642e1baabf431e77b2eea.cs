@@ -511,10 +511,10 @@ public static string Snippet_method_params(bool DoBreakMethods, bool FirstOnNewL
 // Same preview rule for argument lists, with a length limit of 20 for the shorter sample call.
 if (DoBreakMethods && MinimumArgs == 2 && MinimumLineLength < 20) {
 // VB Script statements take no terminating semicolon, so it is left off for that language only.
-return "method(" + (FirstOnNewLine ? StringFunctions.NL + "\targOne," : "argOne,") + StringFunctions.NL + "\targTwo" + (ClosingParenthesisOnNewLine ? StringFunctions.NL + (IndentClosingParenthesis ? "\t" : "") : "") + ")" + (App.Language == ProgLang.VisualBasicScript ? "" : ";");
+return "method(" + (FirstOnNewLine ? StringFunctions.NL + "\targOne," : "argOne,") + StringFunctions.NL + "\targTwo" + (ClosingParenthesisOnNewLine ? StringFunctions.NL + (IndentClosingParenthesis ? "\t" : "") : "") + ")" + (App.OutputLanguage == CodeLanguage.VBCode ? "" : ";");
 }
 else {
-return "method(argOne, argTwo)" + (App.Language == ProgLang.VisualBasicScript ? "" : ";");
+return "method(argOne, argTwo)" + (App.OutputLanguage == CodeLanguage.VBCode ? "" : ";");
 }
 }
 

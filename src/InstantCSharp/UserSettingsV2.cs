@@ -50,8 +50,8 @@ namespace InstantCSharp
 		}
 		private const string SettingsFileExtension = ".usr";
 		private const string LastUsedKey = "lastused";
-		private static readonly SettingsData settings = null;
-		private static readonly string settingsFilePath = null;
+		private static SettingsData settings = null;
+		private static string settingsFilePath = null;
 		public static void Save()
 		{
 			FileUtilities.WriteAllText(settingsFilePath, SerializedSettings, Encoding.UTF8);
@@ -105,6 +105,7 @@ namespace InstantCSharp
 				settings.SimpleSettings[key] = value;
 			else
 				settings.SimpleSettings.Add(key, value);
+			Save();
 		}
 		public static void SetInt(string key, int value)
 		{
@@ -129,6 +130,7 @@ namespace InstantCSharp
 		{
 			if (settings.SimpleSettings.ContainsKey(key))
 				settings.SimpleSettings.Remove(key);
+			Save();
 		}
 		public static void AddHistoryItem(string category, string fileName, int hour, int minute, int second)
 		{

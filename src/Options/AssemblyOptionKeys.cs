@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Options
 {
-    public static class AssemblyOptionKeys
+    public static partial class AssemblyOptionKeys
     {
         const string BypassAssemblyResolutionDialogs = "bypass_assembly_resolution_dialogs";
         /// <summary>

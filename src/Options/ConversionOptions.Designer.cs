@@ -1,6 +1,6 @@
 namespace Options
 {
-	internal static class ConversionOptions
+	internal static partial class ConversionOptions
 	{
 		private const string AddRootNamespaceToFilesKey = "add_root_namespace_to_files";
 

@@ -4,7 +4,7 @@ namespace Options
     /// Each value is a stored option name; changing a value makes saved settings under the old name
     /// no longer match.
     /// </summary>
-    public static class FormattingOptionKeys
+    public static partial class FormattingOptionKeys
     {
         const string PlaceWhileOnSameLineAsClosingBrace = "place_while_on_same_line_as_closing_brace";
         const string IndentBraces = "indent_braces";

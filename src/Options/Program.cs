@@ -11,7 +11,7 @@ namespace Options
 	/// Static facade over OptionsStore; holds no state of its own, so every get reads the store and
 	/// every set writes it straight away.
 	/// </summary>
-	public static class ConversionOptions
+	internal static partial class ConversionOptions
 	{
 		#region Fields
 
