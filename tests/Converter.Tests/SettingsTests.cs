@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using InstantCSharp;
 using Xunit;
@@ -73,5 +74,31 @@ public class SettingsTests : IDisposable
 		Options.ConversionOptions.WarningLevel = 2;
 		UserSettingsV2.Reload();
 		Assert.Equal(2, Options.ConversionOptions.WarningLevel);
+	}
+
+	[Fact]
+	public void GroupNamesOfOtherVersionsShareOneStoredValue()
+	{
+		Options.ProjectConversion.ProjectLevelImportsHandling = ProjectImportsConversionKind.ProjectFileUsingIncludes;
+		Options._g4028._g4102 = true;
+		UserSettingsV2.Reload();
+		Assert.Equal(ProjectImportsConversionKind.ProjectFileUsingIncludes, Options.Copyright_LorriVik_g3986._g4007);
+		Assert.True(Options.Current.InStrNullCoalescing);
+		Assert.False(Options.VisualBasicNamespace.convertLCaseNullCoalescing);
+	}
+
+	[Fact]
+	public void SavedCodeFontIsReadBackAndUnsavedOneIsNull()
+	{
+		using (Font font = new Font(FontFamily.GenericMonospace, 12f, FontStyle.Bold | FontStyle.Italic))
+		{
+			SnippetFonts.SaveSourceFont(font);
+			UserSettingsV2.Reload();
+			Font loaded = SnippetFonts.SourceFont;
+			Assert.Equal(font.FontFamily.Name, loaded.FontFamily.Name);
+			Assert.Equal(12f, loaded.Size);
+			Assert.Equal(FontStyle.Bold | FontStyle.Italic, loaded.Style);
+			Assert.Null(SnippetFonts.ConvertedFont);
+		}
 	}
 }
