@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Static holder for the converter's user options, each stored as a string under a fixed option
 /// name and parsed back on read.
 /// </summary>
-static class Settings {
+static partial class Settings {
 
 static readonly string NoteComment;
 static readonly string WarningComment;
