@@ -1,4 +1,4 @@
-internal class About : BaseForm
+internal partial class About : BaseForm
 {
     System.ComponentModel.Container components = null;
 

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Text;
 
 /// <summary>
@@ -40,6 +44,16 @@ internal static partial class App
 	public static CodeLanguage InputLanguage => _g42;
 	public static CodeLanguage OutputLanguage => _g43;
 	public static bool SourceIsVB => _g42 == CodeLanguage.VBCode;
+	public static bool SourceIsVb => SourceIsVB;
+	/// <summary>The keyword tables' names: language A is C#; B to D are languages of other converters.</summary>
+	public static bool SourceIsLanguageA => _g42 == CodeLanguage.CSharpCode;
+	public static bool SourceIsLanguageB => false;
+	public static bool SourceIsLanguageC => false;
+	public static bool TargetIsVb => _g43 == CodeLanguage.VBCode;
+	public static bool TargetIsLanguageA => _g43 == CodeLanguage.CSharpCode;
+	public static bool TargetIsLanguageB => false;
+	public static bool TargetIsLanguageC => false;
+	public static bool TargetIsLanguageD => false;
 
 	#endregion
 
@@ -94,6 +108,51 @@ internal static partial class App
 		IsExiting = true;
 		System.Windows.Forms.Application.Exit();
 	}
+
+	#endregion
+
+	#region Build dates, the vendor's site and help
+
+	/// <summary>The vendor's web site. The CONVERTER_SITE environment variable (or a start-up
+	/// assignment before the first update check) points it at another address, e.g. the stand-in
+	/// in stubs/; LatestReleases reads it once.</summary>
+	public static string SiteAddress = Environment.GetEnvironmentVariable("CONVERTER_SITE") ?? "https://www.converter-vendor.example";
+
+	/// <summary>The day this build was made: the date of the program file.</summary>
+	public static DateTime BuildDay => File.GetLastWriteTime(typeof(App).Assembly.Location).Date;
+
+	/// <summary>This build's date, in the form LatestBuildDate has.</summary>
+	public static string BuildDate => BuildDay.ToLongDateString();
+
+	/// <summary>The date of the latest build on the vendor's site, "" when the site can't be read.</summary>
+	public static string LatestBuildDate => LatestReleases.LatestBuildDate;
+
+	/// <summary>True when the vendor's site names a build made after this one.</summary>
+	public static bool NewerBuildAvailable => DateTime.TryParse(LatestBuildDate, out DateTime latest) && latest.Date > BuildDay;
+
+	/// <summary>Opens a topic (an anchor of the help page) through the one link opener.</summary>
+	public static void ShowHelp(string topic) => SiteLinks.Open(SiteLinks.HelpPageUrl + "#" + topic);
+	public static void _g130(string topic) => ShowHelp(topic);
+
+	#endregion
+
+	#region Snippet colours
+
+	/// <summary>The colours of keywords, types, comments, preprocessor lines and string literals in
+	/// the code panes.</summary>
+	public static readonly Dictionary<SnippetColorItem, Color> SnippetColors = new Dictionary<SnippetColorItem, Color>
+	{
+		{ SnippetColorItem.KeywordItems, Color.Blue },
+		{ SnippetColorItem.TypeItems, Color.Teal },
+		{ SnippetColorItem.CommentItems, Color.Green },
+		{ SnippetColorItem.PreprocessorTermItems, Color.Gray },
+		{ SnippetColorItem.StringLiteralItems, Color.Brown },
+	};
+	public static Dictionary<SnippetColorItem, Color> SourceColors => SnippetColors;
+	public static Dictionary<SnippetColorItem, Color> ConvertedColors => SnippetColors;
+
+	/// <summary>Keeps "@" before converted identifiers that are no C# keyword (off: they are removed).</summary>
+	public static bool KeepAtPrefixes;
 
 	#endregion
 }

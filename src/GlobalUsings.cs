@@ -28,3 +28,7 @@ global using DialogForm = BaseForm;
 global using NoFlickerForm = BaseForm;
 global using BaseDialog = BaseForm;
 global using ConverterFormDesign = BaseForm;
+global using AppUI = frmMain;
+global using FontSettings = SnippetFonts;
+global using FindMode = System.Windows.Forms.RichTextBoxFinds;
+global using FindValuesView = TextFinder;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public static class KeywordTables
+public static partial class KeywordTables
 {
     private static readonly HashSet<string> _lowerCaseVbKeywords;
     private static readonly HashSet<string> _vbKeywords;

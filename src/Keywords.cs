@@ -5,7 +5,7 @@
 /// Order By, Dim and RaiseEvent keep capitals and match as written only under a case-insensitive
 /// compare.
 /// </summary>
-internal static class Keywords
+internal static partial class Keywords
 {
     public static readonly string Aggregate = "Aggregate";
     public static readonly string Ascending = "ascending";

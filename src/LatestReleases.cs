@@ -34,7 +34,8 @@ internal static class LatestReleases
 	}
 
 	// SERVER LINKS
-	public static string Server { get { return "https://www.converter-vendor.example"; } }
+	public static string Server { get { return server; } }
+	static readonly string server = App.SiteAddress;
 	public static string HelpLink { get { return Server + "/help/instant-csharp-help.html"; } }
 	public static string OrderLink { get { return Server + "/order/order-instant-csharp.html"; } }
 	public static string DownloadLink { get { return Server + "/download-instant-csharp.html"; } }

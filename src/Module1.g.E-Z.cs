@@ -142,7 +142,7 @@ internal static class Messages {
         }
     }
 }
-internal static class SnippetFonts {
+internal static partial class SnippetFonts {
     private const string DefaultSnippetFontFamilyName = "Consolas";
     private const System.Drawing.FontStyle DefaultSnippetFontStyle = System.Drawing.FontStyle.Regular;
     private const float DefaultSnippetFontSize = 10.2f;

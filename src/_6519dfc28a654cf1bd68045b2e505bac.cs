@@ -1,4 +1,4 @@
-static class Language {
+static partial class Language {
 /// <summary>
 /// A line counts as a comment only when its marker is followed by a space; a bare "//x" does not
 /// count.

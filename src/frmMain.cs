@@ -33,6 +33,7 @@ internal partial class frmMain : BaseForm
 	public frmMain()
 	{
 		InitializeComponent();
+		AddScreenCommands();
 		_SetButtonTexts();
 		_ResetColors();
 		_SetStatusBarDefaultTextAndStyle();
