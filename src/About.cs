@@ -46,45 +46,47 @@ internal partial class About
 		logoPictureBox.Size = new Size(32, 32);
 		productLabel.Font = new Font(Font.FontFamily, 12f, FontStyle.Bold);
 		productLabel.Location = new Point(56, 12);
-		productLabel.Size = new Size(400, 24);
+		productLabel.Size = new Size(480, 24);
 		versionLabel.Text = "Version:";
 		versionLabel.Location = new Point(56, 44);
 		versionLabel.AutoSize = true;
 		versionTextBox.ReadOnly = true;
 		versionTextBox.BorderStyle = BorderStyle.None;
 		versionTextBox.Location = new Point(120, 44);
-		versionTextBox.Size = new Size(336, 20);
+		versionTextBox.Size = new Size(416, 20);
+		versionTextBox.TabStop = false;
 		int y = 72;
 		foreach (Label label in new[] { firstInfoLabel, secondInfoLabel, thirdInfoLabel, fourthInfoLabel })
 		{
 			label.Location = new Point(56, y);
-			label.Size = new Size(400, 20);
+			label.Size = new Size(480, 20);
 			y += 22;
 		}
 		fifthInfoLabel.Location = new Point(56, y);
 		fifthInfoLabel.AutoSize = true;
 		webLinkLabel.Location = new Point(120, y);
-		webLinkLabel.Size = new Size(336, 20);
+		webLinkLabel.Size = new Size(416, 20);
 		webLinkLabel.LinkClicked += WebLinkLabel_LinkClicked;
 		detailsTextBox.Multiline = true;
 		detailsTextBox.ReadOnly = true;
 		detailsTextBox.ScrollBars = ScrollBars.Vertical;
 		detailsTextBox.Location = new Point(56, y + 28);
-		detailsTextBox.Size = new Size(400, 60);
+		detailsTextBox.Size = new Size(480, 60);
+		detailsTextBox.TabStop = false;
 
 		closeButton.Text = "Close";
 		closeButton.DialogResult = DialogResult.Cancel;
 		closeButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-		closeButton.Location = new Point(381, 8);
+		closeButton.Location = new Point(461, 8);
 		closeButton.Click += CloseButton_Click;
 		bottomPanel.Dock = DockStyle.Bottom;
-		bottomPanel.Height = 40;
+		bottomPanel.Size = new Size(550, 40);
 		bottomPanel.Controls.Add(closeButton);
 
 		Controls.AddRange(new Control[] { logoPictureBox, productLabel, versionLabel, versionTextBox, firstInfoLabel, secondInfoLabel, thirdInfoLabel, fourthInfoLabel, fifthInfoLabel, webLinkLabel, detailsTextBox, bottomPanel });
 		AcceptButton = closeButton;
 		CancelButton = closeButton;
-		ClientSize = new Size(470, y + 136);
+		ClientSize = new Size(550, y + 136);
 		FormBorderStyle = FormBorderStyle.FixedDialog;
 		MaximizeBox = false;
 		MinimizeBox = false;

@@ -91,7 +91,7 @@ partial class CompareForm
 		closeButton.Location = new Point(913, 8);
 		closeButton.Click += closeButton_Click;
 		buttonPanel.Dock = DockStyle.Bottom;
-		buttonPanel.Height = 40;
+		buttonPanel.Size = new Size(1000, 40);
 		buttonPanel.Controls.Add(closeButton);
 
 		Controls.AddRange(new Control[] { itemLabel, itemsComboBox, textPanel, buttonPanel });
@@ -101,6 +101,14 @@ partial class CompareForm
 		ShowInTaskbar = false;
 		StartPosition = FormStartPosition.CenterParent;
 		Text = "Compare Source and Converted Files";
+		Load += CompareForm_Load;
+	}
+
+	/// <summary>Opens on the first file pair.</summary>
+	private void CompareForm_Load(object sender, EventArgs e)
+	{
+		if (itemsComboBox.Items.Count > 0)
+			itemsComboBox.SelectedIndex = 0;
 	}
 
 	/// <summary>Shows the chosen source file and the file converted from it, coloured unless long.</summary>

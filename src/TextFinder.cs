@@ -57,6 +57,10 @@ internal sealed class TextFinder
 		if (found < 0)
 			Messages.Information(owner, "\"" + searchText + "\" was not found.");
 		else
+		{
+			// Mono's Find returns the match without selecting it.
+			box.Select(found, searchText.Length);
 			box.ScrollToCaret();
+		}
 	}
 }

@@ -39,7 +39,7 @@ namespace csConvert
 			closeButton.Location = new Point(273, 8);
 			closeButton.Click += CloseButton_Click;
 			buttonPanel.Dock = DockStyle.Bottom;
-			buttonPanel.Height = 40;
+			buttonPanel.Size = new Size(360, 40);
 			buttonPanel.Controls.Add(findButton);
 			buttonPanel.Controls.Add(closeButton);
 
