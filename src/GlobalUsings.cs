@@ -43,3 +43,4 @@ global using ImportsHandling = ProjectImportsConversionKind;
 global using TargetFramework = AssemblySource;
 global using _g1127 = AssemblySource;
 global using ConversionOptions = Options.ConversionOptions;
+global using FontSettings = SnippetFonts;

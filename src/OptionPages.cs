@@ -10,7 +10,16 @@ internal static partial class OptionPages
 	/// <summary>The header texts of the pages, in menu order.</summary>
 	public static IEnumerable<string> Requestors => PageForms.Keys;
 
-	private static readonly Dictionary<string, System.Func<Form>> PageForms = new Dictionary<string, System.Func<Form>>();
+	private static readonly Dictionary<string, System.Func<Form>> PageForms = new Dictionary<string, System.Func<Form>>
+	{
+		{ MiscOptionsHeaderText, () => new Instant_CSharp.frmMiscOptions() },
+		{ AdditionOmissionHeaderText, () => new frmAdditionsAndOmissions() },
+		{ EnhancementOptionsHeaderText, () => new EnhancementOptionsDialog() },
+		{ VBVisualBasicNamespaceOptionsHeaderText_VBToCS, () => new frmVBNamespaceOptions(-1) },
+		{ ProjectConversionOptionsHeaderText, () => new ProjectConversionOptionsForm() },
+		{ SnippetSyntaxColorHeaderText, () => new SnippetColorsDialog() },
+		{ SnippetFontsHeaderText, () => new frmResources() },
+	};
 
 	public static Form _GetFormFromRequestor(string requestor, FormStartPosition startPosition)
 	{

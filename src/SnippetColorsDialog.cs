@@ -1,4 +1,4 @@
-class SnippetColorsDialog : _g915
+partial class SnippetColorsDialog : _g915
 {
     private System.ComponentModel.Container components = null;
 
@@ -160,6 +160,19 @@ class SnippetColorsDialog : _g915
         else if (fifthCustomRadioButton.Checked)
         {
             _g2669.Copyright_LorriVik_g2706((SnippetColorItem)3, (System.Drawing.Color)fifthColorComboBox.SelectedItem);
+        }
+
+        if (sixthDefaultRadioButton.Checked)
+        {
+            _g2669._g2704((SnippetColorItem)5);
+        }
+        else if (sixthPlainRadioButton.Checked)
+        {
+            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)5, default(System.Drawing.Color));
+        }
+        else if (sixthCustomRadioButton.Checked)
+        {
+            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)5, (System.Drawing.Color)sixthColorComboBox.SelectedItem);
         }
 
         // DialogResult is set before Close so a caller using ShowDialog sees OK. Cancel never sets

@@ -140,7 +140,7 @@ class frmAdditionsAndOmissions : System.Windows.Forms.Form
         cmdCancel.DialogResult = DialogResult.Cancel;
         cmdCancel.Location = new Point(672, 299);
         cmdCancel.Name = "cmdCancel";
-        cmdCancel.Size = new Size(75, 26);
+        cmdCancel.Size = new Size(75, 30);
         cmdCancel.TabIndex = 14;
         cmdCancel.Text = "Cancel";
         cmdCancel.UseVisualStyleBackColor = true;
@@ -150,7 +150,7 @@ class frmAdditionsAndOmissions : System.Windows.Forms.Form
         // 
         cmdOK.Location = new Point(592, 299);
         cmdOK.Name = "cmdOK";
-        cmdOK.Size = new Size(75, 26);
+        cmdOK.Size = new Size(75, 30);
         cmdOK.TabIndex = 13;
         cmdOK.Text = "OK";
         cmdOK.UseVisualStyleBackColor = true;

@@ -36,6 +36,7 @@ internal partial class frmMain : BaseForm
 		_SetButtonTexts();
 		_ResetColors();
 		_SetStatusBarDefaultTextAndStyle();
+		AddOptionCommands();
 	}
 
 	public static frmMain Instance => MainModule.frmMain;

@@ -3,6 +3,9 @@ internal partial class frmResources : BaseForm
     internal frmResources()
     {
         InitializeComponent();
+        lblTextCode.Font = FontSettings.SnippetSourceFont;
+        lblText.Font = FontSettings.SnippetTargetFont;
+        btnFontReset.Enabled = !lblTextCode.Font.Equals(FontSettings.DefaultFont) || !lblText.Font.Equals(FontSettings.DefaultFont);
     }
     private System.ComponentModel.Container components = null;
     private System.Windows.Forms.Button btnOk;

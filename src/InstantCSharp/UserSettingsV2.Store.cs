@@ -64,6 +64,8 @@ namespace InstantCSharp
 			}
 			if (stored.SimpleSettings != null)
 				settings.SimpleSettings = stored.SimpleSettings;
+			if (stored.SnippetColorCodings != null)
+				settings.SnippetColorCodings = stored.SnippetColorCodings;
 			if (stored.HistoryItems != null)
 				foreach (KeyValuePair<string, List<KeyValuePair<string, string>>> category in stored.HistoryItems)
 				{
@@ -97,6 +99,7 @@ namespace InstantCSharp
 			{
 				DorbevoUserLegacy stored = new DorbevoUserLegacy();
 				stored.SimpleSettings = settings.SimpleSettings;
+				stored.SnippetColorCodings = settings.SnippetColorCodings;
 				foreach (KeyValuePair<string, List<HistoryItem>> category in settings.HistoryItems)
 				{
 					List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>>();

@@ -47,6 +47,7 @@ namespace InstantCSharp
 			public Dictionary<string, string> SimpleSettings = new Dictionary<string, string>();
 			public Dictionary<string, List<HistoryItem>> HistoryItems = new Dictionary<string, List<HistoryItem>>();
 			public Dictionary<string, List<AssemblyEntry>> AssemblyEntries = new Dictionary<string, List<AssemblyEntry>>();
+			public Dictionary<SnippetColorItem, string> SnippetColorCodings = new Dictionary<SnippetColorItem, string>();
 		}
 		private const string SettingsFileExtension = ".usr";
 		private const string LastUsedKey = "lastused";

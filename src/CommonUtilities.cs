@@ -1,0 +1,17 @@
+namespace CommonUtilities
+{
+	/// <summary>The help opener under the name frmMiscOptions' version uses.</summary>
+	internal static class Functions
+	{
+		public static void DisplayHelpTopic(string topic) => App.ShowHelp(topic);
+	}
+}
+
+namespace Common
+{
+	/// <summary>The message boxes under the name frmMiscOptions' version uses.</summary>
+	internal static class Dialogs
+	{
+		public static void ShowInformation(System.Windows.Forms.Form caller, string message) => Messages.Information(caller, message);
+	}
+}
