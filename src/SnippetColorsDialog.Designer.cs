@@ -188,6 +188,17 @@ partial class SnippetColorsDialog
             if (!color.IsSystemColor && color.A == 255)
                 colors.Items.Add(color);
         }
+        // Setting SelectedItem to a colour the list lacks (plain text's Color.Empty) keeps the
+        // selection on .NET, which the tabs' handlers rely on; Mono clears it, so the last
+        // selection is put back before those handlers run.
+        int lastIndex = 0;
+        colors.SelectedIndexChanged += (s, e) =>
+        {
+            if (colors.SelectedIndex < 0)
+                colors.SelectedIndex = lastIndex;
+            else
+                lastIndex = colors.SelectedIndex;
+        };
         sample.Text = sampleText;
         sample.Font = new Font(FontFamily.GenericMonospace, 12f);
         sample.BorderStyle = BorderStyle.FixedSingle;
