@@ -44,13 +44,15 @@ public class OptionScreensTests : IDisposable
 	}
 
 	[Fact]
-	public void OptionsMenuListsEveryPage()
+	public void OptionsMenuListsEveryPageAndThePanesShowTheStoredFonts()
 	{
+		global::SnippetFonts.SnippetTargetFont = new Font(FontFamily.GenericMonospace, 13f);
 		using (frmMain window = new frmMain())
 		{
 			string[] items = window.optionsMenu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
 			Assert.Equal(OptionPages.Requestors.Select(p => p + "..."), items);
 			Assert.Equal(7, items.Length);
+			Assert.Equal(13f, window.txtConverted.Font.Size);
 		}
 	}
 
