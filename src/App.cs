@@ -144,15 +144,17 @@ internal static partial class App
 	#region Snippet colours
 
 	/// <summary>The colours of keywords, types, comments, preprocessor lines and string literals in
-	/// the code panes.</summary>
-	public static readonly Dictionary<SnippetColorItem, Color> SnippetColors = new Dictionary<SnippetColorItem, Color>
+	/// the code panes, as stored by the Snippet Syntax Coloring options.</summary>
+	public static Dictionary<SnippetColorItem, Color> SnippetColors
 	{
-		{ SnippetColorItem.KeywordItems, Color.Blue },
-		{ SnippetColorItem.TypeItems, Color.Teal },
-		{ SnippetColorItem.CommentItems, Color.Green },
-		{ SnippetColorItem.PreprocessorTermItems, Color.Gray },
-		{ SnippetColorItem.StringLiteralItems, Color.Brown },
-	};
+		get
+		{
+			Dictionary<SnippetColorItem, Color> colors = new Dictionary<SnippetColorItem, Color>();
+			foreach (SnippetColorItem item in Enum.GetValues(typeof(SnippetColorItem)))
+				colors[item] = _g2669._g2703(item);
+			return colors;
+		}
+	}
 	public static Dictionary<SnippetColorItem, Color> SourceColors => SnippetColors;
 	public static Dictionary<SnippetColorItem, Color> ConvertedColors => SnippetColors;
 

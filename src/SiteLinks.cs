@@ -9,7 +9,19 @@ internal static class SiteLinks
 	public static string PurchasePageUrl => LatestReleases.OrderLink;
 	public static string FreeEditionDownloadUrl => LatestReleases.DownloadLink;
 
-	public static void Open(string url) => MainModule.ShellExecute(url);
+	/// <summary>Opens the address in the browser; where the system has no browser to hand it to,
+	/// shows the address instead.</summary>
+	public static void Open(string url)
+	{
+		try
+		{
+			MainModule.ShellExecute(url);
+		}
+		catch (System.ComponentModel.Win32Exception)
+		{
+			Messages.Information(url);
+		}
+	}
 }
 
 /// <summary>Opens a topic (an anchor of the help page) by name.</summary>

@@ -22,6 +22,7 @@ public class MainWindowTests
 			Assert.True(window.btnCancel.Enabled);
 			window.btnCancel.PerformClick();
 			Assert.True(App.Cancelled);
+			App.Cancelled = false;
 			window.HideProgress();
 			Assert.False(window.btnCancel.Enabled);
 		}
