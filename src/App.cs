@@ -40,6 +40,11 @@ internal static partial class App
 	public static CodeLanguage InputLanguage => _g42;
 	public static CodeLanguage OutputLanguage => _g43;
 	public static bool SourceIsVB => _g42 == CodeLanguage.VBCode;
+	public static CodeLanguage TargetLanguage => _g43;
+	/// <summary>The name of the output language in messages.</summary>
+	public const string CS = "C#";
+	/// <summary>The C++ scope operators "::" and "-&gt;" count as member access only in C++ code.</summary>
+	public static bool CheckScopeOperators => _g43 == CodeLanguage.CPlusCode;
 
 	#endregion
 
@@ -52,6 +57,8 @@ internal static partial class App
 	/// <summary>The comment marker of the code being worked on: the source marker during the
 	/// pre-pass, the converted one after it.</summary>
 	public static string Copyright_LorriVik_g1 = _g7;
+	public static string SourceCommentMarker => _g7;
+	public static string TargetCommentMarker => _g8;
 
 	#endregion
 
@@ -61,6 +68,10 @@ internal static partial class App
 	public static bool _g79;
 	/// <summary>Set while the program closes; no new conversion starts then.</summary>
 	public static bool IsExiting;
+	/// <summary>Set while the code being converted is a snippet rather than a file of a project.</summary>
+	public static bool IsSnippet;
+	/// <summary>Set when a conversion ran out of time; each conversion starts with it cleared.</summary>
+	public static bool TimedOut;
 
 	#endregion
 

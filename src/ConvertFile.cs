@@ -386,10 +386,10 @@ static class ConvertFile
     /// </summary>
     public static string RunCleanupPass(string input, out int lineCount, bool convertingSnippet, bool secondaryOption, string sourceName)
     {
-        Options.ConvertingSnippet = convertingSnippet;
+        App.IsSnippet = convertingSnippet;
 
         int stopWatchStart = Environment.TickCount;
-        Options.TimedOut = false;
+        App.TimedOut = false;
         lineCount = 0;
 
         // Trailing white space is removed up front so that later EndsWith checks, such as the " _"

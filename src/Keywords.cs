@@ -5,7 +5,7 @@
 /// Order By, Dim and RaiseEvent keep capitals and match as written only under a case-insensitive
 /// compare.
 /// </summary>
-internal static class Keywords
+internal static partial class Keywords
 {
     public static readonly string Aggregate = "Aggregate";
     public static readonly string Ascending = "ascending";
@@ -66,6 +66,7 @@ internal static class Keywords
     public static readonly string ContinueWhile = "continue while";
     public static readonly string Custom = "custom";
     public static readonly string Default = "default";
+    public static readonly string Declare = "declare";
     public static readonly string Delegate = "delegate";
     public static readonly string Dim = "Dim";
     public static readonly string Do = "do";
@@ -127,6 +128,7 @@ internal static class Keywords
     public static readonly string Friend = "friend";
     public static readonly string From = "from";
     public static readonly string Function = "function";
+    public static readonly string LowerFunction = "function";
     public static readonly string Get = "get";
     public static readonly string Handles = "handles";
     public static readonly string If = "if";
@@ -156,6 +158,7 @@ internal static class Keywords
     public static readonly string Namespace = "namespace";
     public static readonly string Narrowing = "narrowing";
     public static readonly string New = "new";
+    public static readonly string LowerNew = "new";
     public static readonly string Next = "next";
     public static readonly string Not = "not";
     /// <summary>
