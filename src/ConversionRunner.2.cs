@@ -71,7 +71,7 @@ internal class ConversionRunner
         string code;
         int errorPos;
 
-        code = _g3302._g3324(arg.Code, out errorPos, true, arg.Flag, arg.Context);
+        code = ConvertFile.RunCleanupPass(arg.Code, out errorPos, true, arg.Flag, arg.Context);
 
         if (App._g84)
         {

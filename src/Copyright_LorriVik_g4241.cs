@@ -232,7 +232,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     }
 
     int nameIndex = -1;
-    bool isSpecialName = _g3302._g3318(name);
+    bool isSpecialName = ConvertFile.IsCaseVariantOfKeyword(name);
     // Every occurrence on the line is checked. Each search starts one character after the previous
     // match, so an occurrence that was rewritten is not found again at the same index.
     while ((nameIndex = _g3035.Copyright_LorriVik_g3081(line, name, nameIndex + 1, false, isSpecialName)) > -1)

@@ -128,7 +128,7 @@ internal sealed class Project : _g2973
         {
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
-            filenamesAndResultingText[filename]._g865(_g3302._g3324(filenamesAndResultingText[filename]._g864, out int numConversions, false, false, filenamesAndResultingText[filename]._g862));
+            filenamesAndResultingText[filename]._g865(ConvertFile.RunCleanupPass(filenamesAndResultingText[filename]._g864, out int numConversions, false, false, filenamesAndResultingText[filename]._g862));
             argument.AddConversions(numConversions);
             if (App._g84) return;
         }

@@ -166,7 +166,7 @@ internal class ReplacedType : _g655
 		}
 
 		int matchStart = -1;
-		bool onlyCheckIndependentMatches = _g3302._g3318(_g470);
+		bool onlyCheckIndependentMatches = ConvertFile.IsCaseVariantOfKeyword(_g470);
 
 		// Each search resumes one character past the previous match start. Because the replacement
 		// may change the line's length, later matches are found in the text as rewritten.

@@ -15,7 +15,7 @@ public sealed class SnippetConverter
     {
         _g303._g307();
 
-        string code = ElvaLin_g3461._g3480(SourceCode, out int position, Module1.bod != 0, _context);
+        string code = ConvertFile.RunCleanupPass(SourceCode, out int position, Module1.bod != 0, false, _context);
         if (App._g53)
             return;
 

@@ -159,10 +159,13 @@ internal static partial class StringAndCharUtilities
 		return caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
 	}
 
-	/// <summary>Identifier characters for word boundaries; '@' counts, so "@class" holds no word "class".</summary>
+	/// <summary>
+	/// Identifier characters for word boundaries. '@' and '#' count too, so "@class" holds no word
+	/// "class" and the directive "#Else" no word "Else".
+	/// </summary>
 	private static bool IsWordChar(char c)
 	{
-		return Identifiers.IsIdentifierChar(c) || c == '@';
+		return Identifiers.IsIdentifierChar(c) || c == '@' || c == '#';
 	}
 
 	/// <summary>
