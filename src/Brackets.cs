@@ -163,6 +163,18 @@ internal static partial class Brackets
 	public static int FindEndToken(string text, int open, BracketType type) { return FindClosing(text, open, type); }
 	public static int GetStartToken(string text, int close, BracketType type) { return FindOpening(text, close, type); }
 	public static int GetAngleEnd(string text, int open) { return FindClosing(text, open, BracketType.Angle); }
+	public static int IndexOfClosingBracket(string text, int open) { return FindClosing(text, open); }
+	public static int IndexOfClosingAngleBracket(string text, int open) { return FindClosing(text, open, BracketType.Angle); }
+	public static int IndexOfClosingParenthesis(string text, int open) { return FindClosing(text, open, BracketType.Round); }
+	public static int IndexOfOpeningBracket(string text, int close) { return FindOpening(text, close); }
+	public static int IndexOfOpeningAngleBracket(string text, int close) { return FindOpening(text, close, BracketType.Angle); }
+	public static int IndexOfOpeningParenthesis(string text, int close) { return FindOpening(text, close, BracketType.Round); }
+	public static string Inner(string text, int open, int close) { return GetContents(text, open, close); }
+	public static string Inner(string text, int open) { return GetContents(text, open, FindClosing(text, open)); }
+	public static string InnerAt(string text, int open) { return Inner(text, open); }
+	public static string GetInnerText(string text, int open, int close) { return GetContents(text, open, close); }
+	public static string GetEnclosedText(string text, int open, int close) { return GetContents(text, open, close); }
+	public static string GetEnclosedText(string text, int open) { return Inner(text, open); }
 
 	#endregion
 }

@@ -4,4 +4,6 @@
 /// </summary>
 internal static partial class Module1
 {
+	/// <summary>1: the snippet converter's pre-pass converts a snippet (compared with != 0).</summary>
+	public const int bod = 1;
 }

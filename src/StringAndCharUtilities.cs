@@ -29,8 +29,10 @@ internal static partial class StringAndCharUtilities
 	/// literal, the opening one does not). A comment runs from just after the comment marker to
 	/// the end of its line.
 	/// </summary>
-	private sealed class Layout
+	internal sealed class Layout
 	{
+		public readonly string Text;
+		public readonly string Marker;
 		public readonly bool[] InLiteral;
 		public readonly bool[] InComment;
 		/// <summary>For each literal character, the position of the literal's opening quote.</summary>
@@ -40,11 +42,13 @@ internal static partial class StringAndCharUtilities
 
 		public Layout(string text)
 		{
+			Text = text;
+			Marker = App.Copyright_LorriVik_g1;
 			InLiteral = new bool[text.Length];
 			InComment = new bool[text.Length];
 			LiteralStart = new int[text.Length];
 			Close = new int[text.Length];
-			string marker = App.Copyright_LorriVik_g1;
+			string marker = Marker;
 			int position = 0;
 			while (position < text.Length)
 			{
@@ -99,19 +103,30 @@ internal static partial class StringAndCharUtilities
 	}
 
 	/// <summary>The last layout made, reused while the same text is searched again.</summary>
-	[ThreadStatic] private static string layoutText;
-	[ThreadStatic] private static string layoutMarker;
 	[ThreadStatic] private static Layout layout;
 
 	private static Layout GetLayout(string text)
 	{
-		if (layout == null || layoutMarker != App.Copyright_LorriVik_g1 || !string.Equals(layoutText, text, StringComparison.Ordinal))
+		Layout current = layout;
+		if (current == null || current.Marker != App.Copyright_LorriVik_g1 || !string.Equals(current.Text, text, StringComparison.Ordinal))
 		{
-			layout = new Layout(text);
-			layoutText = text;
-			layoutMarker = App.Copyright_LorriVik_g1;
+			current = new Layout(text);
+			layout = current;
 		}
-		return layout;
+		return current;
+	}
+
+	/// <summary>The layout of text (which characters are literal or comment text), kept for the searches on it that follow.</summary>
+	internal static Layout AnalyzeLine(string text)
+	{
+		return GetLayout(text);
+	}
+
+	/// <summary>The layout the searches reuse; setting it makes them use that layout for its text.</summary>
+	internal static Layout CurrentLayout
+	{
+		get { return layout; }
+		set { layout = value; }
 	}
 
 	/// <summary>True when position is inside a string literal (the closing quote included).</summary>
