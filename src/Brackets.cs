@@ -175,6 +175,13 @@ internal static partial class Brackets
 	public static string GetInnerText(string text, int open, int close) { return GetContents(text, open, close); }
 	public static string GetEnclosedText(string text, int open, int close) { return GetContents(text, open, close); }
 	public static string GetEnclosedText(string text, int open) { return Inner(text, open); }
+	public static int FindClosingBracket(string text, int open, BracketType type) { return FindClosing(text, open, type); }
+	public static int FindClosingAfter(string text, int start, BracketType type) { return FindClosing(text, start, type); }
+	public static int FindGenericEnd(string text, int open) { return FindClosing(text, open, BracketType.Angle); }
+	public static int FindMatchingOpen(string text, int close, BracketType type) { return FindOpening(text, close, type); }
+	public static string GetTextBetween(string text, int open, int close) { return GetContents(text, open, close); }
+	public static string GetInner(string text, int open, BracketType type) { return GetContents(text, open, type); }
+	public static bool IsWithin(string text, int position, BracketType type) { return IsInside(text, position, type); }
 
 	#endregion
 }

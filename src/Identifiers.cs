@@ -115,6 +115,9 @@ internal static partial class Identifiers
 	#region The same operations under the names other parts call them by
 
 	public static bool IsIdentifier(string text) { return IsValidIdentifier(text); }
+	public static bool IsSimpleIdentifier(string text) { return IsValidIdentifier(text); }
+	/// <summary>True when a name differs from a target keyword only in case, so searches for it must match case.</summary>
+	public static bool NeedsCaseSensitiveSearch(string name) { return ConvertFile.IsCaseVariantOfKeyword(name); }
 	public static string ReadIdentifier(string text) { return GetLeadingIdentifier(text); }
 	public static string GetLeading(string text) { return GetLeadingIdentifier(text); }
 	public static string GetFirstIdentifier(string text) { return GetLeadingIdentifier(text); }

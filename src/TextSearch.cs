@@ -74,6 +74,8 @@ internal static partial class TextSearch
 	public static int FindLast(string text, string value, int start) { return LastIndexOf(text, value, start); }
 	public static string RemoveWhitespace(string text) { return RemoveWhiteSpace(text); }
 	public static string RemoveSpaces(string text) { return RemoveWhiteSpace(text); }
+	public static bool StartsWithText(string text, string value) { return StartsWith(text, value); }
+	public static bool EndsWithText(string text, string value) { return EndsWith(text, value); }
 
 	#endregion
 }
