@@ -56,6 +56,11 @@ internal static partial class App
 	public static bool TargetIsLanguageB => false;
 	public static bool TargetIsLanguageC => false;
 	public static bool TargetIsLanguageD => false;
+	public static CodeLanguage TargetLanguage => _g43;
+	/// <summary>The name of the output language in messages.</summary>
+	public const string CS = "C#";
+	/// <summary>The C++ scope operators "::" and "-&gt;" count as member access only in C++ code.</summary>
+	public static bool CheckScopeOperators => _g43 == CodeLanguage.CPlusCode;
 
 	#endregion
 
@@ -68,6 +73,8 @@ internal static partial class App
 	/// <summary>The comment marker of the code being worked on: the source marker during the
 	/// pre-pass, the converted one after it.</summary>
 	public static string Copyright_LorriVik_g1 = _g7;
+	public static string SourceCommentMarker => _g7;
+	public static string TargetCommentMarker => _g8;
 
 	#endregion
 
@@ -79,7 +86,9 @@ internal static partial class App
 	public static bool IsExiting;
 	/// <summary>Set while a snippet (not a file or project) is converted.</summary>
 	public static bool IsSnippetMode;
-	public static bool IsSnippet => IsSnippetMode;
+	public static bool IsSnippet { get { return IsSnippetMode; } set { IsSnippetMode = value; } }
+	/// <summary>Set when a conversion ran out of time; each conversion starts with it cleared.</summary>
+	public static bool TimedOut;
 
 	#endregion
 

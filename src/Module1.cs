@@ -34,4 +34,6 @@ internal static partial class Module1
 	public const int acs = (int)SnippetColorItem.StringLiteralItems;
 	public const int act = (int)SnippetColorItem.PreprocessorTermItems;
 	public const int acu = (int)SnippetColorItem.IncludeFilesOrModuleNames;
+	/// <summary>1: the snippet converter's pre-pass converts a snippet (compared with != 0).</summary>
+	public const int bod = 1;
 }

@@ -1,4 +1,3 @@
-using CommonUtilities;
 using Common;
 using System;
 using System.ComponentModel;
