@@ -52,6 +52,7 @@ internal static partial class App
 	/// <summary>The comment marker of the code being worked on: the source marker during the
 	/// pre-pass, the converted one after it.</summary>
 	public static string Copyright_LorriVik_g1 = _g7;
+	public static string CommentMarker => Copyright_LorriVik_g1;
 
 	#endregion
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Collects details about the declarations in the source code (types, delegates, events, enums,
 /// module members, constructors and event handlers) during the acquisition passes.
 /// </summary>
-internal static class CodeDetails
+internal static partial class CodeDetails
 {
     private static bool _hasParameterlessConstructor;
     private static bool _hasSharedConstructor;
@@ -641,7 +641,7 @@ internal static class CodeDetails
                         // Attributes are removed before classification. A line that held only
                         // attributes is skipped, and line 1019 uses the attributes to detect
                         // extension methods.
-                        AttributeBlocks.Extract(ref line, out attributes);
+                        AttributeHelper.RemoveAttributes(ref line, out attributes);
                         trimmed = line.Trim();
                         if (trimmed.Length == 0)
                             continue;
@@ -1119,7 +1119,7 @@ internal static class CodeDetails
 
                                 if (memberName.Length > 0)
                                 {
-                                    bool isExtension = !inInterface && attributes != null && AttributeBlocks.ContainsExtension(attributes, false);
+                                    bool isExtension = !inInterface && attributes != null && AttributeHelper.HasExtensionAttribute(attributes, false);
                                     if (inInterface)
                                     {
                                         string interfaceName = typeBlocks.Count > 0 ? typeBlocks.Peek().Name : "";

@@ -238,4 +238,22 @@ internal static class Keywords
     public static string BaseWord { get { return Base; } }
     public static string ThisWord { get { return This; } }
     public static string NewWord { get { return New; } }
+    /// <summary>
+    /// Me and MyBase keep the capitals of source text, because the declaration scan compares them
+    /// exactly (for example with "Me.SuspendLayout()"). They stand after the aliases so that the
+    /// order of the fields above stays the order other versions number them by.
+    /// </summary>
+    public static readonly string Me = "Me";
+    public static readonly string MyBase = "MyBase";
+    /// <summary>
+    /// Marker text a method header carries when the method handles events without a Handles
+    /// clause; the declaration scan records such a method as a handler with no event source.
+    /// </summary>
+    public static readonly string ImplicitHandles = "DorbevoImplicitHandles";
+    /// <summary>
+    /// Names another version numbers this class by (_g2229 is this class; its members count on
+    /// from 2230 in the order of the fields and aliases above).
+    /// </summary>
+    public static string _g2416 { get { return BaseWord; } }
+    public static string _g2417 { get { return ThisWord; } }
 }

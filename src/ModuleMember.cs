@@ -24,6 +24,51 @@ internal class ModuleMember
 		_isShared = isShared;
 	}
 
+	private string _moduleName = "";
+	private string _namespaceName = "";
+	private bool _isIterator;
+
+	/// <summary>
+	/// A type or field the declaration scan found in a module: referenced by its name alone, with
+	/// no arguments, and shared like every module member.
+	/// </summary>
+	public ModuleMember(string name, string moduleName, string namespaceName) : this(name, true, false, false, false, 0, 0, false, true)
+	{
+		_moduleName = moduleName;
+		_namespaceName = namespaceName;
+	}
+
+	/// <summary>A method (or Declare) the declaration scan found in a module, with its parameter counts.</summary>
+	public ModuleMember(string name, string moduleName, string namespaceName, int maxParameters, int minParameters, bool returnsValue, bool isIterator)
+		: this(name, false, false, returnsValue, maxParameters > 0, maxParameters, minParameters, false, true)
+	{
+		_moduleName = moduleName;
+		_namespaceName = namespaceName;
+		_isIterator = isIterator;
+	}
+
+	public string ModuleName
+	{
+		get
+		{
+			return _moduleName;
+		}
+	}
+	public string NamespaceName
+	{
+		get
+		{
+			return _namespaceName;
+		}
+	}
+	public bool IsIterator
+	{
+		get
+		{
+			return _isIterator;
+		}
+	}
+
 	public ModuleMember Clone
 	{
 		get

@@ -38,11 +38,11 @@ public sealed class SnippetConverter
         if (App._g53)
             return;
 
-        _g3649._g3660(code, ElvaLin_g3646.Methods, flag, _context);
+        _g3649._g3660(code, ElvaLin_g3646.Fields, flag, _context);
         if (App._g53)
             return;
 
-        _g3649._g3660(code, ElvaLin_g3646.Properties, flag, _context);
+        _g3649._g3660(code, ElvaLin_g3646.UserBaseClassMembers, flag, _context);
         if (App._g53)
             return;
 

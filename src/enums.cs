@@ -4,6 +4,8 @@ internal enum TypeKind
 {
 	ClassType,
 	DotNetStructType,
+	/// <summary>The name the declaration scan uses for DotNetStructType.</summary>
+	StructType = DotNetStructType,
 
 	InterfaceType,
 
@@ -11,7 +13,10 @@ internal enum TypeKind
 
 	ModuleType,
 
-	None
+	None,
+
+	/// <summary>A delegate declared in the code (the declaration scan registers it as a type).</summary>
+	DelegateType
 }
 
 internal enum VbBlockType
@@ -164,7 +169,9 @@ internal enum AnalysisPass
 	BaseClasses,
 	Members,
 	UserBaseClassMembers,
-	Fields
+	Fields,
+	/// <summary>The name the declaration scan uses for the first pass.</summary>
+	Types = TypesIndexersStaticsAndAssemblyBaseClassMembers
 }
 
 internal enum LineKind
@@ -175,6 +182,8 @@ internal enum LineKind
 	OlderStyleAPIDeclaration,
 	MethodHeader,
 	AutomaticProperty,
+	/// <summary>The name the declaration scan uses for AutomaticProperty.</summary>
+	ShorthandProperty = AutomaticProperty,
 	ClassHeader,
 	StructureHeader,
 	ModuleHeader,
