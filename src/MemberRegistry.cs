@@ -56,7 +56,8 @@ internal partial class MemberRegistry
 
     /// <summary>
     /// Gives the current type the members and events of a base class declared in the code: its
-    /// registered members (under the current type's short name) and its events, both in the
+    /// registered members other than constructors and private ones (under the current type's
+    /// short name) and its events that are not private, both in the
     /// per-type lists and in the list of public events. Type arguments of a generic base are not
     /// substituted.
     /// </summary>
@@ -83,7 +84,7 @@ internal partial class MemberRegistry
         {
             foreach (MemberDetail member in baseMembers.ToArray())
             {
-                if (!member.IsConstructor)
+                if (!member.IsConstructor && !VbText.EqualsIgnoreCase(member.Access, Keywords.Private))
                     AddToGroup(_members, currentShortName, member.CopyFor(currentShortName));
             }
         }
