@@ -75,6 +75,7 @@ internal static partial class App
 	public static string Copyright_LorriVik_g1 = _g7;
 	public static string SourceCommentMarker => _g7;
 	public static string TargetCommentMarker => _g8;
+	public static string CommentMarker => Copyright_LorriVik_g1;
 
 	#endregion
 
