@@ -54,5 +54,4 @@ global using _g3613 = AnalysisPass;
 global using ElvaLin_g3646 = AnalysisPass;
 global using Copyright_LorriVik_g3616 = CodeDetails;
 global using _g3649 = CodeDetails;
-global using ConversionOptions = Options.ConversionOptions;
 global using _g2229 = Keywords;

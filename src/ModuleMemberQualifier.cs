@@ -49,6 +49,8 @@ internal static partial class ModuleMemberQualifier
                 if (App.CancelRequested)
                     return;
 
+                if (position > 0 && line[position - 1] == '.')
+                    continue;
                 string after = line.Substring(position + member.Name.Length).TrimStart();
                 if (VbText.StartsWithKeyword(after, Keywords.As, false, false) || after.StartsWith(":="))
                     continue;

@@ -30,7 +30,7 @@ internal static partial class Names
     /// </summary>
     public static void ExtractComment(ref string line, out string comment)
     {
-        int commentStart = VbText.Layout(line).CommentStart;
+        int commentStart = VbText.AnalyzeLine(line).CommentStart;
         comment = line.Substring(commentStart);
         line = line.Substring(0, commentStart).TrimEnd();
         LineState.Comment = comment;

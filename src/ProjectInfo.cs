@@ -14,7 +14,7 @@ internal partial class ProjectInfo
     public static string Kind = "";
 
     /// <summary>The root namespace of the project being converted; "" for none (a snippet).</summary>
-    public static string RootNamespace = "";
+    public static string RootNamespace { get { return ProjectSettings.RootNamespace; } set { ProjectSettings.RootNamespace = value; } }
 
     private static readonly Dictionary<string, KeyValuePair<string, string>> _partialTypes = new Dictionary<string, KeyValuePair<string, string>>(System.StringComparer.OrdinalIgnoreCase);
 

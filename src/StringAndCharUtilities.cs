@@ -100,6 +100,16 @@ internal static partial class StringAndCharUtilities
 		{
 			return position >= 0 && position < InLiteral.Length && !InLiteral[position] && !InComment[position];
 		}
+
+		/// <summary>Where the comment of the text starts, or the text's length when it has none.</summary>
+		public int CommentStart
+		{
+			get
+			{
+				int position = Array.IndexOf(InComment, true);
+				return position < 0 ? Text.Length : position;
+			}
+		}
 	}
 
 	/// <summary>The last layout made, reused while the same text is searched again.</summary>

@@ -20,12 +20,12 @@ internal static partial class TypeLocator
     /// </summary>
     public static void PrepareLine(ref string line)
     {
-        VbText.LineInfo info = VbText.Layout(line);
+        StringAndCharUtilities.Layout info = VbText.AnalyzeLine(line);
         System.Text.StringBuilder prepared = new System.Text.StringBuilder(line.Length);
         for (int position = 0; position < line.Length; position++)
         {
             char c = line[position];
-            bool isCode = position < info.CommentStart && !info.IsInLiteral(position);
+            bool isCode = !info.InComment[position] && !info.InLiteral[position];
             if (isCode && c == '\t')
                 c = ' ';
             if (isCode && c == ' ' && prepared.Length > 0 && prepared[prepared.Length - 1] == ' ')
