@@ -88,6 +88,15 @@ internal static partial class App
 
 	#endregion
 
+	#region Conversion modes
+
+	/// <summary>Set during the type-inference pre-pass, which records the types the code names.</summary>
+	public static bool InferTypes;
+	/// <summary>Set when attribute arguments are kept as written, not converted.</summary>
+	public static bool KeepAttributes;
+
+	#endregion
+
 	#region Fatal errors
 
 	/// <summary>Set with strFatalErrorMessage when an error leaves the program unable to go on.</summary>

@@ -545,7 +545,7 @@ internal static class VB2CSharpConvertOperators
 		}
 	}
 
-	public static void ConvertUsingStatement(ref string csInstructions, LineConverter.Context context, List<string> csLines, ref int index, bool isPreprocessing)
+	public static void ConvertUsingStatement(ref string csInstructions, LineConverter.ConversionState context, List<string> csLines, ref int index, bool isPreprocessing)
 	{
 		int usingKeywordIndex = StringTools.IndexOfWord(csInstructions, VbKeywords.Using, 0, true);
 		string resourceList = csInstructions.Substring(usingKeywordIndex + VbKeywords.Using.Length).Trim();
@@ -646,7 +646,7 @@ internal static class VB2CSharpConvertOperators
 	public static void ConvertEventDeclaration(string accessModifier, ref string csInstructions, StringBuilder additionalLines, out string delegateDeclaration, out string eventName, bool canUseExplicitImplementation)
 	{
 		delegateDeclaration = "";
-		bool isInterface = ConversionState.Current.CurrentBlockKind == BlockKind.InterfaceType;
+		bool isInterface = ConversionState.Current.CurrentTypeKind == TypeKind.InterfaceType;
 		string interfaceName;
 		string interfaceEventName;
 		bool hasImplements;
@@ -1055,10 +1055,10 @@ internal static class VB2CSharpConvertOperators
 			if (literalLength >= 10)
 			{
 				string literal = csInstructions.Substring(index, literalLength);
-				TypeKind literalType = NumericLiterals.GetHexLiteralType(literal, out bool hasTypeSuffix);
+				PrimitiveType literalType = NumericLiterals.GetHexLiteralType(literal, out bool hasTypeSuffix);
 				if (!hasTypeSuffix)
 				{
-					if (literalType == TypeKind.UnsignedInt || literalType == TypeKind.Long || literalType == TypeKind.UnsignedLong)
+					if (literalType == PrimitiveType.UnsignedInt || literalType == PrimitiveType.Long || literalType == PrimitiveType.UnsignedLong)
 					{
 						csInstructions = StringFunctions.ReplaceAt(csInstructions, index, literalLength, "unchecked((int)" + literal + ")");
 						// The scan continues after the inserted prefix, so the same literal is not
@@ -1252,7 +1252,7 @@ internal static class VB2CSharpConvertOperators
 		}
 	}
 
-	public static void ConvertCatchStatement(ref string csInstructions, LineConverter.Context context)
+	public static void ConvertCatchStatement(ref string csInstructions, LineConverter.ConversionState context)
 	{
 		if (csInstructions.Trim() == VbKeywords.Catch)
 		{
@@ -1325,7 +1325,7 @@ internal static class VB2CSharpConvertOperators
 		}
 	}
 
-	public static void ConvertLocalDeclaration(ref string csInstructions, LineConverter.Context context, out string variableName, out string arrayBrackets, List<string> csLines, int index, bool checkUnused, bool isPreprocessing)
+	public static void ConvertLocalDeclaration(ref string csInstructions, LineConverter.ConversionState context, out string variableName, out string arrayBrackets, List<string> csLines, int index, bool checkUnused, bool isPreprocessing)
 	{
 		arrayBrackets = "";
 		variableName = DeclarationParser.GetDeclaredName(csInstructions);
@@ -1724,14 +1724,14 @@ internal static class VB2CSharpConvertOperators
 			}
 			// Whenever dynamic is produced inside a project conversion, the project is flagged as
 			// needing the C# runtime reference.
-			if (madeDynamic && ProjectState.Current.IsProjectConversion)
+			if (madeDynamic && ProjectContext.Instance.IsProjectConversion)
 			{
-				ProjectState.Current.SetRequiresCSharpReference(true);
+				ProjectContext.Instance.SetRequiresCSharpReference(true);
 			}
 		}
 	}
 
-	public static void ConvertFieldDeclaration(string accessModifier, ref string csInstructions, LineConverter.Context context, bool isStructure, bool isModule, out string fieldName, string typeName, bool recordSymbols, out string arrayBrackets, out bool withEvents, List<string> csLines, int index, MemberContext memberContext)
+	public static void ConvertFieldDeclaration(string accessModifier, ref string csInstructions, LineConverter.ConversionState context, bool isStructure, bool isModule, out string fieldName, string typeName, bool recordSymbols, out string arrayBrackets, out bool withEvents, List<string> csLines, int index, MemberContext memberContext)
 	{
 		arrayBrackets = "";
 		withEvents = false;
@@ -2104,9 +2104,9 @@ internal static class VB2CSharpConvertOperators
 							}
 						}
 					}
-					if (madeDynamic && ProjectState.Current.IsProjectConversion)
+					if (madeDynamic && ProjectContext.Instance.IsProjectConversion)
 					{
-						ProjectState.Current.SetRequiresCSharpReference(true);
+						ProjectContext.Instance.SetRequiresCSharpReference(true);
 					}
 				}
 			}
@@ -2120,7 +2120,7 @@ internal static class VB2CSharpConvertOperators
 		}
 	}
 
-	private static void ConvertInitializer(ref string csInstructions, bool isField, string variableName, LineConverter.Context context, bool isConst, ref bool hasInitializer, ref int equalsIndex, ref bool isArrayInitializer, ref bool isArray, ref bool hasDeferredInitializer, ref string deferredInitializer, ref string arrayBrackets, ref int asIndex, ref int typeStart, ref string vbType, ref string inferredType, ref string inferredTypeArguments, ref string inferredArrayBrackets, ref string typeArguments)
+	private static void ConvertInitializer(ref string csInstructions, bool isField, string variableName, LineConverter.ConversionState context, bool isConst, ref bool hasInitializer, ref int equalsIndex, ref bool isArrayInitializer, ref bool isArray, ref bool hasDeferredInitializer, ref string deferredInitializer, ref string arrayBrackets, ref int asIndex, ref int typeStart, ref string vbType, ref string inferredType, ref string inferredTypeArguments, ref string inferredArrayBrackets, ref string typeArguments)
 	{
 		bool isAnonymousType = false;
 		if (StringFunctions.EndsWith(csInstructions, '}'))
@@ -2254,7 +2254,7 @@ internal static class VB2CSharpConvertOperators
 				// Only locals are affected: a declared "As Object" with an initializer may be
 				// replaced by "var" or by the inferred type when either option is set. Fields
 				// always keep their declared type.
-				if (!isField && (Options.Conversion.InferObjectLocalTypes || Options.Conversion.UseVarForObjectLocals) && TypeInference.GetTypeKind(vbType) == TypeKind.Object)
+				if (!isField && (Options.Conversion.InferObjectLocalTypes || Options.Conversion.UseVarForObjectLocals) && TypeInference.GetTypeKind(vbType) == PrimitiveType.Object)
 				{
 					if (Options.Conversion.UseVarForObjectLocals)
 					{
@@ -2343,7 +2343,7 @@ internal static class VB2CSharpConvertOperators
 			string value = csInstructions.Substring(equalsIndex + 1).Trim();
 			if (hasInitializer)
 			{
-				if (TypeInference.GetTypeKind(vbType) == TypeKind.String && !isArrayInitializer && value.Length > 0)
+				if (TypeInference.GetTypeKind(vbType) == PrimitiveType.String && !isArrayInitializer && value.Length > 0)
 				{
 					StatementHelper.ConvertStringExpression(ref value);
 					csInstructions = csInstructions.Substring(0, equalsIndex + 1) + " " + value;
@@ -2407,11 +2407,11 @@ internal static class VB2CSharpConvertOperators
 							string target = Expressions.GetExpressionOnLeft(csInstructions, targetEqualsIndex, ExpressionOptions.None);
 							if (target.Length > 0)
 							{
-								TypeKind targetKind = TypeInference.InferTypeKind(target);
+								PrimitiveType targetKind = TypeInference.InferTypeKind(target);
 								// A brace list with integer literals assigned to a double or float
 								// target gets an explicit typed creation. "new[]" alone would
 								// infer an int array.
-								if (targetKind == TypeKind.Double || targetKind == TypeKind.Float)
+								if (targetKind == PrimitiveType.Double || targetKind == PrimitiveType.Float)
 								{
 									bool hasIntegerLiteral = false;
 									foreach (string element in StringTools.Split(elements, ',', false))
@@ -2785,7 +2785,7 @@ internal static class VB2CSharpConvertOperators
 		}
 	}
 
-	public static void ConvertForEachStatement(ref string csInstructions, LineConverter.Context context, List<string> csLines, int index, StringBuilder additionalLines, out string reusedVariable, out bool reusedVariableFlag)
+	public static void ConvertForEachStatement(ref string csInstructions, LineConverter.ConversionState context, List<string> csLines, int index, StringBuilder additionalLines, out string reusedVariable, out bool reusedVariableFlag)
 	{
 		reusedVariable = "";
 		reusedVariableFlag = false;
@@ -2910,7 +2910,7 @@ internal static class VB2CSharpConvertOperators
 								}
 							}
 						}
-						else if (TypeInference.GetTypeKind(collectionType) == TypeKind.String)
+						else if (TypeInference.GetTypeKind(collectionType) == PrimitiveType.String)
 						{
 							elementType = "char";
 						}
@@ -3380,7 +3380,7 @@ internal static class VB2CSharpConvertOperators
 						HelperClassManager.ConvertControlChars(ref value, false, "ControlChars");
 						HelperClassManager.ConvertConstants(ref value, false, "Constants");
 						// An empty-string default on an Object parameter becomes null.
-						if (value == "\"\"" && TypeInference.GetTypeKind(parameterType) == TypeKind.Object)
+						if (value == "\"\"" && TypeInference.GetTypeKind(parameterType) == PrimitiveType.Object)
 						{
 							value = "null";
 						}
@@ -3453,9 +3453,9 @@ internal static class VB2CSharpConvertOperators
 			}
 			addSeparator = true;
 		}
-		if (madeDynamic && ProjectState.Current.IsProjectConversion)
+		if (madeDynamic && ProjectContext.Instance.IsProjectConversion)
 		{
-			ProjectState.Current.SetRequiresCSharpReference(true);
+			ProjectContext.Instance.SetRequiresCSharpReference(true);
 		}
 		return paramList;
 	}
@@ -3520,7 +3520,7 @@ internal static class VB2CSharpConvertOperators
 		constraints = "";
 	}
 
-	public static void ConvertEnumDecl(string accessModifier, ref string csInstructions, out TypeKind underlyingType)
+	public static void ConvertEnumDecl(string accessModifier, ref string csInstructions, out PrimitiveType underlyingType)
 	{
 		if (accessModifier.Length > 0)
 		{
@@ -3546,7 +3546,7 @@ internal static class VB2CSharpConvertOperators
 		else
 		{
 			// Without "As", the underlying type is int, and no base type is written.
-			underlyingType = TypeKind.Int;
+			underlyingType = PrimitiveType.Int;
 			csUnderlyingType = "";
 			hasUnderlyingType = false;
 		}
@@ -3708,7 +3708,7 @@ internal static class VB2CSharpConvertOperators
 		}
 	}
 
-	public static void InsertStaticLocals(StringBuilder output, LineConverter.Context context)
+	public static void InsertStaticLocals(StringBuilder output, LineConverter.ConversionState context)
 	{
 		if (context.StaticLocalsIndex > -1 && context.StaticLocals.Count > 0)
 		{
@@ -3789,14 +3789,14 @@ internal static class VB2CSharpConvertOperators
 				string expressionType = TypeInference.InferTypeName(expression, false);
 				if (expressionType.Length > 0)
 				{
-					convertFromString = TypeInference.GetTypeKind(expressionType) == TypeKind.String;
+					convertFromString = TypeInference.GetTypeKind(expressionType) == PrimitiveType.String;
 				}
 			}
 			wrapExpression = true;
 		}
 		else if (KnownTypes.IsEnumType(typeName))
 		{
-			if (TypeInference.GetTypeKind(TypeInference.InferTypeName(expression, false)) == TypeKind.String)
+			if (TypeInference.GetTypeKind(TypeInference.InferTypeName(expression, false)) == PrimitiveType.String)
 			{
 				convertFromString = true;
 				wrapExpression = true;
@@ -4289,7 +4289,7 @@ internal static class VB2CSharpConvertOperators
 		if (closeParenIndex > -1)
 		{
 			string argument = Brackets.GetInnerText(csInstructions, openParenIndex, closeParenIndex);
-			ArrayInitializer initializer = new ArrayInitializer(TypeInference.TypeKindName(TypeKind.Boolean), "", "");
+			ArrayInitializer initializer = new ArrayInitializer(TypeInference.TypeKindName(PrimitiveType.Boolean), "", "");
 			if (initializer.Convert(ref argument, false))
 			{
 				csInstructions = StringFunctions.ReplaceAt(csInstructions, openParenIndex + 1, closeParenIndex - openParenIndex - 1, argument);
@@ -4405,7 +4405,7 @@ internal static class VB2CSharpConvertOperators
 				}
 				else
 				{
-					NotificationHelper.ReportNotification(ConversionNotificationKey.InstanceDataCannotBeInitializedViaOtherInstanceFields);
+					NotificationHelper.ReportNotification(ConversionNotificationKey.InstanceFieldsCannotBeInitializedViaOtherInstanceFields);
 				}
 			}
 			else if (withEvents && Options.Conversion.MoveInitializerToConstructor(DeclarationParser.GetDeclaredName(csInstructions)))

@@ -1,0 +1,6 @@
+/// <summary>The method being converted.</summary>
+internal sealed partial class MethodContext
+{
+	/// <summary>The block nesting level in the method of the line being converted (0: the method body).</summary>
+	public int Level;
+}
