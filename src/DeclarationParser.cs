@@ -67,7 +67,12 @@ internal static class DeclarationParser
 		asType = "";
 		typeArguments = "";
 		delegateType = "";
-		int asIndex = StringTools.IndexOfWord(rest, VbKeywords.As, 0, false);
+		int afterName = StringFunctions.IndexOf(rest, eventName) + eventName.Length;
+		if (StringTools.NextChar(rest, afterName) == '(')
+		{
+			afterName = Brackets.IndexOfClosingParenthesis(rest, rest.IndexOf('(', afterName)) + 1;
+		}
+		int asIndex = afterName > 0 ? StringTools.IndexOfWord(rest, VbKeywords.As, afterName, false) : -1;
 		if (asIndex > -1)
 		{
 			Expressions.GetTypeName(rest.Substring(asIndex + VbKeywords.As.Length), out asType, out string vbTypeArguments, out string arrayBrackets);

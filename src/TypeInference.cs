@@ -21,8 +21,8 @@ internal static class TypeInference
 		{ "string", PrimitiveType.String }, { "System.String", PrimitiveType.String },
 		{ "bool", PrimitiveType.Boolean }, { "Boolean", PrimitiveType.Boolean }, { "System.Boolean", PrimitiveType.Boolean },
 		{ "uint", PrimitiveType.UnsignedInt }, { "UInteger", PrimitiveType.UnsignedInt }, { "UInt32", PrimitiveType.UnsignedInt }, { "System.UInt32", PrimitiveType.UnsignedInt },
-		{ "ulong", PrimitiveType.UnsignedLong }, { "ULong", PrimitiveType.UnsignedLong }, { "UInt64", PrimitiveType.UnsignedLong }, { "System.UInt64", PrimitiveType.UnsignedLong },
-		{ "ushort", PrimitiveType.UnsignedShort }, { "UShort", PrimitiveType.UnsignedShort }, { "UInt16", PrimitiveType.UnsignedShort }, { "System.UInt16", PrimitiveType.UnsignedShort },
+		{ "ulong", PrimitiveType.UnsignedLong }, { "UInt64", PrimitiveType.UnsignedLong }, { "System.UInt64", PrimitiveType.UnsignedLong },
+		{ "ushort", PrimitiveType.UnsignedShort }, { "UInt16", PrimitiveType.UnsignedShort }, { "System.UInt16", PrimitiveType.UnsignedShort },
 		{ "IntPtr", PrimitiveType.IntPtr }, { "System.IntPtr", PrimitiveType.IntPtr }, { "UIntPtr", PrimitiveType.UIntPtr }, { "System.UIntPtr", PrimitiveType.UIntPtr },
 		{ "Date", PrimitiveType.Date }, { "DateTime", PrimitiveType.Date }, { "System.DateTime", PrimitiveType.Date },
 		{ "object", PrimitiveType.Object }, { "System.Object", PrimitiveType.Object }
