@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-internal static class LineConverter {
+internal static partial class LineConverter {
 	private const string OnInitToken = "oninit_token";
 	private const string InstanceDataInitializedName = "InstanceDataInitialized";
 
@@ -55,7 +55,7 @@ internal static class LineConverter {
 					bool ignored;
 					string imported;
 					bool isStatic;
-					DeclarationConverter.ConvertImports(ref importLine, out ignored, out imported, state.Replacements, out _, out isStatic, ref state.HasStaticImports);
+					DeclarationConverter.ConvertDeclarationParts(ref importLine, out ignored, out imported, state.Replacements, out _, out isStatic, ref state.HasStaticImports);
 				}
 			}
 		}
@@ -318,7 +318,7 @@ internal static class LineConverter {
 											break;
 										
 										case LineKind.OlderStyleAPIDeclaration:
-											DeclarationConverter.ConvertDeclare(access, ref line, out extraOutput);
+											DeclarationConverter.ConvertDeclareStatement(access, ref line, out extraOutput);
 											break;
 										
 										case LineKind.MethodHeader:
@@ -355,7 +355,7 @@ internal static class LineConverter {
 											// InEnum suppresses semicolons and access extraction
 											// until End Enum resets it.
 											state.InEnum = true;
-											DeclarationConverter.ConvertEnumHeader(access, ref line, out state.EnumBaseType);
+											DeclarationConverter.ConvertEnumDecl(access, ref line, out state.EnumBaseType);
 											openBrace = true;
 											needsSemicolon = false;
 											lineDone = true;
@@ -368,7 +368,7 @@ internal static class LineConverter {
 										case LineKind.EventDeclaration:
 											string eventDeclaration;
 											string eventExtra;
-											DeclarationConverter.ConvertEvent(access, ref line, output, out eventDeclaration, out eventExtra, false);
+											DeclarationConverter.ConvertEventDeclaration(access, ref line, output, out eventDeclaration, out eventExtra, false);
 											if (eventDeclaration.Length > 0) {
 												// Events declared in an interface are collected and
 												// written after the closing brace by CloseInterface
@@ -393,7 +393,7 @@ internal static class LineConverter {
 											string importedNamespace;
 											string importExtra;
 											bool isStaticImport;
-											DeclarationConverter.ConvertImports(ref line, out ignoreImport, out importedNamespace, state.Replacements, out importExtra, out isStaticImport, ref state.HasStaticImports);
+											DeclarationConverter.ConvertDeclarationParts(ref line, out ignoreImport, out importedNamespace, state.Replacements, out importExtra, out isStaticImport, ref state.HasStaticImports);
 											if (ignoreImport) {
 												line = "ignore";
 												continue;
@@ -507,7 +507,7 @@ internal static class LineConverter {
 																state.Scopes.Push();
 																string loopVariable;
 																bool declaresVariable;
-																DeclarationConverter.ConvertForEach(ref line, state, lines, index, output, out loopVariable, out declaresVariable);
+																DeclarationConverter.ConvertForEachStatement(ref line, state, lines, index, output, out loopVariable, out declaresVariable);
 																openBrace = true;
 																needsSemicolon = false;
 																state.Method.HandleForEach(declaresVariable, loopVariable, lines, index, ref forEachSetup);
@@ -632,7 +632,7 @@ internal static class LineConverter {
 															// variable lives only in the catch block.
 															state.Scopes.Pop();
 															state.Scopes.Push();
-															DeclarationConverter.ConvertCatch(ref line, state);
+															DeclarationConverter.ConvertCatchStatement(ref line, state);
 															closePrevious = true;
 															openBrace = true;
 															needsSemicolon = false;
@@ -742,7 +742,7 @@ internal static class LineConverter {
 														else if (firstWord == VBKeywords.Using) {
 															state.Blocks.Add(new BlockInfo(BlockKind.UsingBlock));
 															state.Scopes.Push();
-															DeclarationConverter.ConvertUsing(ref line, state, lines, ref lineIndex, startInMethod);
+															DeclarationConverter.ConvertUsingStatement(ref line, state, lines, ref lineIndex, startInMethod);
 															openBrace = true;
 															needsSemicolon = false;
 														}
@@ -779,13 +779,13 @@ internal static class LineConverter {
 												if (kind == LineKind.Other || kind == LineKind.FieldDeclaration) {
 													DeclarationConverter.ConvertObjectInitializers(ref line);
 													if (line.IndexOf('{') > -1)
-														DeclarationConverter.ConvertCollectionInitializers(ref line, isDeclaration);
+														DeclarationConverter.ConvertArrayInitializers(ref line, isDeclaration);
 													// The '0' check is only a cheap pre-filter for
 													// numeric-literal conversions such as the &H and
 													// 0-prefixed forms.
 													if (line.IndexOf('0') > -1) {
 														StatementConverter.ConvertNumbers(ref line);
-														DeclarationConverter.ConvertNumericLiterals(ref line);
+														DeclarationConverter.ConvertLargeHexLiterals(ref line);
 													}
 													StatementConverter.ConvertNothing(ref line);
 													StatementConverter.ConvertLogicalOperators(ref line);
@@ -912,7 +912,7 @@ internal static class LineConverter {
 											if (OptionStatements.StrictOff)
 												StatementConverter.AddLateBindingNotes(ref line);
 											if (line.IndexOf('{') > -1)
-												DeclarationConverter.ConvertArrayInitializer(ref line, lines, ref lineIndex, state.NamespaceOpen, fieldType);
+												DeclarationConverter.ConvertListCollectionInitializers(ref line, lines, ref lineIndex, state.NamespaceOpen, fieldType);
 											if (line.IndexOf('(') > -1)
 												StatementConverter.ConvertParentheses(ref line);
 											if (line.IndexOf('.') > -1)
@@ -1039,7 +1039,7 @@ internal static class LineConverter {
 					if (restart)
 						continue;
 				}
-				DeclarationConverter.AppendPendingMembers(output, state);
+				DeclarationConverter.InsertStaticLocals(output, state);
 				if (endClass)
 					CloseClass(line, output, ref comment);
 				output.Append("\r\n" + StringUtils.GetIndent(line) + "}");
@@ -1071,7 +1071,7 @@ internal static class LineConverter {
 				// Snippets may have members with no enclosing type. Needed constructors are then
 				// generated under a placeholder class name with a note.
 				if (App.IsSnippet && state.BodyStartIndex > -1) {
-					DeclarationConverter.AppendPendingMembers(output, state);
+					DeclarationConverter.InsertStaticLocals(output, state);
 					if (MemberRegistry.Instance.GetInstanceInitializers("").Count > 0) {
 						if (MemberRegistry.Instance.ConstructorCount == 0) {
 							Messages.AppendNow(output, MessageKind.ConstructorButNoType);
@@ -1451,7 +1451,7 @@ internal static class LineConverter {
 				if (StringUtils.IndexOfWord(line, VBKeywords.ReadOnly, 0, true) == -1) {
 					string combined = line + initializer;
 					string movedInitializer;
-					if (DeclarationConverter.TryMoveInitializer(ref combined, false, out movedInitializer))
+					if (DeclarationConverter.MoveInitializerToConstructor(ref combined, false, out movedInitializer))
 						initializer = "";
 				}
 				if (initializer.Length > 0) {
@@ -1609,7 +1609,7 @@ internal static class LineConverter {
 		else
 			typeParameterCount = 0;
 		TypeContext.Instance.BeginType(className, typeParameters, constraints, TypeKind.ClassType, typeParameterCount, kind == LineKind.ModuleHeader, StringUtils.GetIndent(line));
-		DeclarationConverter.ConvertClassHeader(kind, access, ref line, wasInsideType, out state.PendingHeaderSuffix);
+		DeclarationConverter.ConvertClassDeclaration(kind, access, ref line, wasInsideType, out state.PendingHeaderSuffix);
 		if (! App.IsSnippet) {
 			FormInfo form = MemberRegistry.Instance.CurrentForm;
 			if (form != null && form.IsForm && MemberRegistry.Instance.IsDesignerType)
@@ -1633,7 +1633,7 @@ internal static class LineConverter {
 			typeParameterCount = typeParameters.Count;
 		else
 			typeParameterCount = 0;
-		DeclarationConverter.ConvertStructureHeader(access, ref line, out state.PendingHeaderSuffix);
+		DeclarationConverter.ConvertStructureDeclaration(access, ref line, out state.PendingHeaderSuffix);
 		needsSemicolon = false;
 		TypeContext.Instance.BeginType(structureName, typeParameters, constraints, TypeKind.DotNetStructType, typeParameterCount, false, StringUtils.GetIndent(line));
 	}
@@ -1906,7 +1906,7 @@ internal static class LineConverter {
 			typeParameterCount = typeParameters.Count;
 		else
 			typeParameterCount = 0;
-		DeclarationConverter.ConvertInterfaceHeader(access, ref line, out state.PendingHeaderSuffix);
+		DeclarationConverter.ConvertInterfaceDeclaration(access, ref line, out state.PendingHeaderSuffix);
 		TypeContext.Instance.BeginType(interfaceName, typeParameters, constraints, TypeKind.InterfaceType, typeParameterCount, false, StringUtils.GetIndent(line));
 		needsSemicolon = false;
 	}
@@ -2023,7 +2023,7 @@ internal static class LineConverter {
 			int close = Brackets.FindClosing(line, open);
 			if (close > -1) {
 				bool hasNames, isNested;
-				tupleType = DeclarationConverter.ConvertTupleType(Brackets.Inner(line, open, close), out hasNames, out isNested, false, false, true, lines, index);
+				tupleType = DeclarationConverter.ConvertParameterList(Brackets.Inner(line, open, close), out hasNames, out isNested, false, false, true, lines, index);
 				if (tupleType.Length > 0)
 					line = TextUtils.ReplaceAt(line, open, 1 + close - open, "DorbevoTuplePlaceholder");
 				else
@@ -2147,7 +2147,7 @@ internal static class LineConverter {
 	private static void ConvertAttributes(ref string line, ConversionState state, ref bool hasSpecialAttributes, ref string attributes, ref bool needsSemicolon, out bool attributeOnly, out bool dropAttributes) {
 		attributeOnly = false;
 		dropAttributes = false;
-		DeclarationConverter.ExtractAttributes(ref line, out attributes);
+		DeclarationConverter.ConvertAttributes(ref line, out attributes);
 		if (attributes.IndexOf('.') > -1 && StringUtils.IndexOfText(attributes, "VisualBasic.CompilerServices.DesignerGenerated", 0, false, false) > -1) {
 			dropAttributes = true;
 			return;
@@ -2338,7 +2338,7 @@ internal static class LineConverter {
 		openBrace = true;
 		needsSemicolon = false;
 		string eventDeclaration, eventName;
-		DeclarationConverter.ConvertEvent(access, ref line, output, out eventDeclaration, out eventName, true);
+		DeclarationConverter.ConvertEventDeclaration(access, ref line, output, out eventDeclaration, out eventName, true);
 		state.CustomEventName = eventName;
 		line = StringUtils.ReplaceFirst(line, "Custom ", "", false, false, false);
 	}
@@ -2601,7 +2601,7 @@ internal static class LineConverter {
 					return true;
 				}
 			}
-			if (DeclarationConverter.ConvertDirective(ref line))
+			if (DeclarationConverter.ConvertTypeCheckingPreprocessorDirectives(ref line))
 				return true;
 			if (!state.NamespaceWritten && !isRegion) {
 				int nextCode = LineScanner.NextCodeLine(lines, index + 1, true);
@@ -3104,7 +3104,7 @@ internal static class LineConverter {
 	/// nested fragment run cannot change the caller's state. Only strings, flags and counters are
 	/// shared by the memberwise copy.
 	/// </summary>
-	internal sealed class ConversionState {
+	internal sealed partial class ConversionState {
 		public LineConverter.ConversionState DeepCopy {
 			get {
 				LineConverter.ConversionState copy = (LineConverter.ConversionState) MemberwiseClone();
