@@ -43,24 +43,24 @@ internal static class StatementHelper
 	/// <summary>Removes the parenthesis at openIndex and the one that closes it.</summary>
 	public static void RemoveParentheses(ref string text, int openIndex)
 	{
-		RemoveParentheses(ref text, openIndex, 1);
+		int closeIndex = Brackets.IndexOfClosingParenthesis(text, openIndex);
+		if (closeIndex > -1)
+		{
+			text = text.Remove(closeIndex, 1).Remove(openIndex, 1);
+		}
 	}
 
-	/// <summary>Removes the parenthesis at openIndex and the one that closes it, and nested pairs right inside it up to count pairs.</summary>
+	/// <summary>Removes up to count empty pairs of parentheses ("()") from openIndex on: the extra parentheses after a cast.</summary>
 	public static void RemoveParentheses(ref string text, int openIndex, int count)
 	{
 		for (int i = 0; i < count; i++)
 		{
 			int closeIndex = Brackets.IndexOfClosingParenthesis(text, openIndex);
-			if (closeIndex == -1)
+			if (closeIndex == -1 || text.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim().Length > 0)
 			{
 				return;
 			}
-			text = text.Remove(closeIndex, 1).Remove(openIndex, 1);
-			while (openIndex < text.Length && text[openIndex] == ' ')
-			{
-				openIndex++;
-			}
+			text = text.Remove(openIndex, closeIndex - openIndex + 1);
 		}
 	}
 

@@ -83,7 +83,7 @@ internal static partial class StringTools
 		bool[] inLiteral = LiteralMap(text);
 		for (int i = start; i <= text.Length - find.Length; i++)
 		{
-			if (!inLiteral[i] && MatchesAt(text, i, find, partialWord, matchCase))
+			if ((!inLiteral[i] || find[0] == '"' && text[i] == '"') && MatchesAt(text, i, find, partialWord, matchCase))
 			{
 				return i;
 			}

@@ -185,4 +185,52 @@ public class DeclarationConverterTests
 		DeclarationConverter.ConvertEnumDecl("", ref line, out baseType);
 		Assert.Equal("internal enum Mode", line);
 	}
+
+	[Fact]
+	public void SearchesSkipStringLiteralsAndKeepWholeWords()
+	{
+		Assert.Equal("static x = \"Shared \" & SharedMemory", StringTools.ReplaceWord("Shared x = \"Shared \" & SharedMemory", "Shared", "static", true, true));
+		Assert.Equal(-1, StringTools.IndexOfWord("s = \"a When b\"", "When", 0, true));
+		Assert.Equal(16, Brackets.IndexOfClosingBracket("Foo(\")\", (1 + 2)) ", 3));
+		Assert.Equal("a.b(1)[2]", Expressions.GetExpressionOnRight("x = a.b(1)[2] + 3", 2, ExpressionOptionsNone));
+		Assert.Equal("[,][]", Expressions.ConvertArrayRank("(3, 4)()"));
+	}
+
+	private const OperatorPrecedence ExpressionOptionsNone = OperatorPrecedence.None;
+
+	[Fact]
+	public void TypeArgumentsCastsAndHandlers()
+	{
+		string line = "Dim map As Dictionary(Of String, List(Of Integer))";
+		Assert.True(DeclarationConverter.ConvertTypeArguments(ref line, out string typeArguments, false, -1, -1));
+		Assert.Equal("Dim map As Dictionary<string, List<int>>", line);
+
+		line = "total = CType(value, Integer) + DirectCast(sender, Button).Width";
+		DeclarationConverter.ConvertCasts(ref line);
+		Assert.Equal("total = ((int)value) + ((Button)sender).Width", line);
+
+		line = "item = TryCast(sender, Control)";
+		DeclarationConverter.ConvertTryCasts(ref line);
+		Assert.Equal("item = sender as Control", line);
+
+		line = "AddHandler saveButton.Click, AddressOf OnSave";
+		DeclarationConverter.ConvertAddRemoveHandlers(ref line);
+		Assert.Equal("saveButton.Click += OnSave", line);
+
+		line = "mask = 0xFFFFFFFF";
+		DeclarationConverter.ConvertLargeHexLiterals(ref line);
+		Assert.Equal("mask = unchecked((int)0xFFFFFFFF)", line);
+	}
+
+	[Fact]
+	public void PreprocessorDirectives()
+	{
+		string[][] cases = { new[] { "#If DEBUG Then", "#if DEBUG" }, new[] { "#ElseIf TRACE = False Then", "#elif !TRACE" }, new[] { "#Const LOGGING = True", "#define LOGGING" }, new[] { "#Const LOGGING = Nothing", "#undef LOGGING" }, new[] { "#Region \"Fields\"", "#region Fields" }, new[] { "#Disable Warning BC42024", "#pragma warning disable 42024" } };
+		foreach (string[] directive in cases)
+		{
+			string line = directive[0];
+			DeclarationConverter.ConvertPreprocessorDirectives(ref line);
+			Assert.Equal(directive[1], line);
+		}
+	}
 }
