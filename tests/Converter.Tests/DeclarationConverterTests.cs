@@ -233,4 +233,19 @@ public class DeclarationConverterTests
 			Assert.Equal(directive[1], line);
 		}
 	}
+
+	[Fact]
+	public void StaticLocalsAreWrittenOnceInTheirDirectives()
+	{
+		LineConverter.ConversionState state = new LineConverter.ConversionState();
+		MemberContext context = new MemberContext();
+		context.OpenDirectives.Add("#if DEBUG");
+		state.StaticLocals.Add(new StaticLocal("private static int Tick_count;", context));
+		state.StaticLocalsIndex = 1;
+		StringBuilder output = new StringBuilder("{}");
+		DeclarationConverter.InsertStaticLocals(output, state);
+		Assert.Equal("{\r\n// Formerly VB static local variables:\r\n#if DEBUG\r\nprivate static int Tick_count;\r\n#endif\r\n}", output.ToString());
+		DeclarationConverter.InsertStaticLocals(output, state);
+		Assert.Empty(state.StaticLocals);
+	}
 }
