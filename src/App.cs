@@ -52,6 +52,10 @@ internal static partial class App
 	/// <summary>The comment marker of the code being worked on: the source marker during the
 	/// pre-pass, the converted one after it.</summary>
 	public static string Copyright_LorriVik_g1 = _g7;
+	/// <summary>The comment marker written into the converted (C#) code.</summary>
+	public static string _g16 => _g8;
+	/// <summary>The comment marker of the code being worked on (see Copyright_LorriVik_g1).</summary>
+	public static string _g17 => Copyright_LorriVik_g1;
 
 	#endregion
 

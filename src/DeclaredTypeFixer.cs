@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-class DeclaredTypeFixer
+partial class DeclaredTypeFixer
 {
 
 	public string TypeName;

@@ -1,4 +1,4 @@
-internal static class MemberReferenceMatcher
+internal static partial class MemberReferenceMatcher
 {
 	/// <summary>
 	/// Decides whether the occurrence of memberName at position is a reference to the described

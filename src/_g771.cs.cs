@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-internal static class MemberConversion
+internal static partial class MemberConversion
 {
 	public const string AnyQualifier = "<any>";
 	/// <summary>

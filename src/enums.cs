@@ -116,7 +116,11 @@ internal enum CodeOrigin
 {
 	UserCode,
 	CustomAssemblyCode,
-	SystemAssemblyCode
+	SystemAssemblyCode,
+	/// <summary>A replacement entry that names an event.</summary>
+	Event,
+	/// <summary>A replacement entry that names anything else.</summary>
+	Error
 }
 
 internal enum VariableScope

@@ -1,0 +1,59 @@
+/// <summary>
+/// The members of Copyright_LorriVik_g1700 that its other parts call under their obfuscated
+/// names: forwarders to the readable methods of the VBSyntaxConverter part, and the few that no
+/// part holds.
+/// </summary>
+internal static partial class Copyright_LorriVik_g1700
+{
+	/// <summary>Marks a CStr call converted while its argument type is still open; _g1741 settles it.</summary>
+	private const string Copyright_LorriVik_m0 = "DorbevoTempConvertToString";
+
+	/// <summary>The multiplication operator, which (like +, - and /) makes a char operand numeric.</summary>
+	private const string _g1701 = "*";
+
+	private static bool _g1729(ref string line, out string typeArguments, bool removeOnly, int startIndex, int endIndex) => ConvertGenericTypeArguments(ref line, out typeArguments, removeOnly, startIndex, endIndex);
+
+	private static void _m8(ref string line, string functionName) => ConvertBoundFunction(ref line, functionName);
+
+	private static void _g1737(ref string expression) => ConvertCharLiteralsInConcatenation(ref expression);
+
+	/// <summary>Writes a Visual Basic type name in its C# form.</summary>
+	private static void _g1716(ref string typeName)
+	{
+		typeName = _g2102.Copyright_LorriVik_g2105(typeName);
+	}
+
+	/// <summary>
+	/// Writes each "TypeOf x Is T" test as "x is T" (and "TypeOf x IsNot T" as "!(x is T)"), before
+	/// Is and IsNot become comparisons.
+	/// </summary>
+	private static void _m16(ref string line)
+	{
+		int index = -1;
+		while ((index = _g1454._g1491(line, "TypeOf ", index + 1, true, false)) > -1)
+		{
+			if (App._g21)
+				return;
+			string operand = _g1036._g1077(line, index + "TypeOf".Length, _g1027.UnaryOps);
+			if (operand.Length == 0)
+				continue;
+			int operandStart = line.IndexOf(operand, index + "TypeOf".Length, System.StringComparison.Ordinal);
+			int operatorStart = operandStart + operand.Length;
+			string rest = line.Substring(operatorStart);
+			bool isNot = _g1454._g1466(rest.TrimStart(), "IsNot", false, false);
+			if (!isNot && !_g1454._g1466(rest.TrimStart(), "Is", false, false))
+				continue;
+			int typeStart = operatorStart + (rest.Length - rest.TrimStart().Length) + (isNot ? 5 : 2);
+			string typeName = Copyright_LorriVik_g645._g654(line.Substring(typeStart));
+			int typeEnd = line.IndexOf(typeName, typeStart, System.StringComparison.Ordinal) + typeName.Length;
+			if (typeEnd < typeStart + typeName.Length)
+				continue;
+			if (typeEnd < line.Length && line[typeEnd] == '(' && _g1454._g1466(line.Substring(typeEnd + 1).TrimStart(), "Of", false, false))
+				typeEnd = _g229._g234(line, typeEnd, _g227.Round) + 1;
+			string test = operand + " is " + _g2102.Copyright_LorriVik_g2105(line.Substring(typeStart, typeEnd - typeStart).Trim());
+			if (isNot)
+				test = "!(" + test + ")";
+			_g1454._g1484(ref line, index, typeEnd - index, test);
+		}
+	}
+}

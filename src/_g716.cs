@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Text;
+
+/// <summary>
+/// Conversion notes of the statement rewriters: a note is recorded for the line being converted,
+/// or written into the output as a comment naming the note.
+/// </summary>
+internal static partial class _g716
+{
+	/// <summary>The source text of the line being converted; set by the pass that converts the lines.</summary>
+	public static string _g736 = "";
+
+	/// <summary>The notes recorded since the pass last took them.</summary>
+	public static readonly List<_g713> Notes = new List<_g713>();
+
+	/// <summary>The comment that stands for a note in the output.</summary>
+	private static string NoteComment(_g713 note, string detail)
+	{
+		return App._g16 + " " + note + (detail.Length > 0 ? ": " + detail : "");
+	}
+
+	/// <summary>Records a note for the line being converted.</summary>
+	public static void _g732(_g713 note)
+	{
+		Notes.Add(note);
+	}
+
+	/// <summary>Writes a note into the output, on its own line.</summary>
+	public static void _g733(StringBuilder output, _g713 note)
+	{
+		_g733(output, note, "");
+	}
+
+	/// <summary>Writes a note with the text it is about into the output, on its own line.</summary>
+	public static void _g733(StringBuilder output, _g713 note, string detail)
+	{
+		output.Append(_g1454._g1459 + NoteComment(note, detail));
+	}
+
+	/// <summary>Appends the comment for a note to text.</summary>
+	public static void Copyright_LorriVik_g735(ref string text, _g713 note)
+	{
+		text += NoteComment(note, "");
+	}
+}
