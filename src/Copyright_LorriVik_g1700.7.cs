@@ -6,7 +6,7 @@
 internal static partial class Copyright_LorriVik_g1700
 {
 	/// <summary>Marks a CStr call converted while its argument type is still open; _g1741 settles it.</summary>
-	private const string Copyright_LorriVik_m0 = "DorbevoTempConvertToString";
+	private const string Copyright_LorriVik_m0 = "DorbevoTemp.ConvertToString";
 
 	/// <summary>The multiplication operator, which (like +, - and /) makes a char operand numeric.</summary>
 	private const string _g1701 = "*";

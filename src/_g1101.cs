@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// </summary>
 internal static partial class _g1101
 {
-	private static readonly Dictionary<string, _g1098> builtInTypes = new Dictionary<string, _g1098>(StringComparer.OrdinalIgnoreCase)
+	private static readonly Dictionary<string, _g1098> builtInTypes = new Dictionary<string, _g1098>(StringComparer.Ordinal)
 	{
 		{ "Integer", _g1098.Int }, { "int", _g1098.Int }, { "System.Int32", _g1098.Int }, { "Int32", _g1098.Int },
 		{ "Long", _g1098.Long }, { "long", _g1098.Long }, { "System.Int64", _g1098.Long }, { "Int64", _g1098.Long },

@@ -20,19 +20,18 @@ internal static partial class _g2051
 	public static bool _g2076;
 	/// <summary>Numeric conversions use the helper class's Visual Basic style casts.</summary>
 	public static bool _g2078;
-	/// <summary>A value passed where a string is expected gets an explicit ToString().</summary>
-	public static bool Copyright_LorriVik_g2080 = true;
-	/// <summary>String comparisons of Option Compare Text are written with ToUpper on both sides.</summary>
+	/// <summary>A string passed to a Visual Basic string function may be Nothing, so it is read as "" when null.</summary>
+	public static bool Copyright_LorriVik_g2080;
+	/// <summary>String comparisons treat a null string as "", as Visual Basic does.</summary>
 	public static bool _g2081;
 
 	/// <summary>
-	/// The operand of a case-insensitive comparison; toUpper writes it in upper case
-	/// (ToUpper()), otherwise it is kept as it is.
+	/// The string operand with null read as "" (operand ?? ""); inParentheses wraps it, as a
+	/// member access or an operator next to it needs.
 	/// </summary>
-	public static string _g2082(string operand, bool toUpper)
+	public static string _g2082(string operand, bool inParentheses)
 	{
-		if (!toUpper)
-			return operand;
-		return (_g1036._g1084(operand) ? "(" + operand + ")" : operand) + ".ToUpper()";
+		string coalesced = operand.Trim() + " ?? \"\"";
+		return inParentheses ? "(" + coalesced + ")" : coalesced;
 	}
 }
