@@ -10,7 +10,7 @@ internal enum ParseOptions
 }
 
 /// <summary>Name tests of MemberReferenceMatcher.</summary>
-internal static class IdentifierHelper
+internal static partial class IdentifierHelper
 {
 	/// <summary>True when the name at position follows a '.'.</summary>
 	public static bool IsQualified(string line, int position) => Copyright_LorriVik_g645._g652(line, position);
@@ -42,7 +42,7 @@ internal static class IdentifierHelper
 }
 
 /// <summary>Qualifiers of member references.</summary>
-internal static class QualifierParser
+internal static partial class QualifierParser
 {
 	/// <summary>The qualifier written before the name at position.</summary>
 	public static string GetQualifier(string line, int position) => _g1036.Copyright_LorriVik_g1095(line, position);
@@ -74,7 +74,7 @@ internal static class QualifierParser
 }
 
 /// <summary>Searches of MemberReferenceMatcher that pass over string literals.</summary>
-internal static class TextHelper
+internal static partial class TextHelper
 {
 	public static char NextNonSpaceChar(string text, int index) => _g1454._g1506(text, index);
 
@@ -105,7 +105,7 @@ internal static class TextHelper
 }
 
 /// <summary>Plain (exact case) text tests of MemberReferenceMatcher.</summary>
-internal static class TextMatching
+internal static partial class TextMatching
 {
 	public static bool StartsWith(string text, string find) => _g1444._g1448(text, find);
 
@@ -120,7 +120,7 @@ internal static class TextMatching
 }
 
 /// <summary>Bracket matching of MemberReferenceMatcher.</summary>
-internal static class BracketHelper
+internal static partial class BracketHelper
 {
 	public static int FindClosing(string text, int open, BracketKind kind) => _g229._g234(text, open, kind);
 
@@ -166,7 +166,7 @@ internal static class BracketHelper
 }
 
 /// <summary>The end of a member reference.</summary>
-internal static class ExpressionParser
+internal static partial class ExpressionParser
 {
 	/// <summary>
 	/// The end of the member named at position: after the name and the argument or index lists
@@ -189,7 +189,7 @@ internal static class ExpressionParser
 }
 
 /// <summary>Declarations in a line.</summary>
-internal static class DeclarationHelper
+internal static partial class DeclarationHelper
 {
 	private static readonly string[] declaringWords = { "Dim", "Const", "Static", "Private", "Public", "Protected", "Friend", "Shared", "ReadOnly", "WithEvents", "Sub", "Function", "Property", "Event", "ByVal", "ByRef", "Optional", "ParamArray", "Each", "Class", "Structure", "Module", "Interface", "Enum", "Delegate" };
 
@@ -208,13 +208,13 @@ internal static class DeclarationHelper
 }
 
 /// <summary>The local variables of the method being converted.</summary>
-internal static class LocalVariableTracker
+internal static partial class LocalVariableTracker
 {
 	public static bool IsLocalVariable(string name) => _g2478._g977(name);
 }
 
 /// <summary>Keywords.</summary>
-internal static class KeywordHelper
+internal static partial class KeywordHelper
 {
 	/// <summary>True for a Visual Basic or C# keyword.</summary>
 	public static bool IsKeyword(string word) => _g666._g674(word) || _g666._g669(word);
@@ -224,7 +224,7 @@ internal static class KeywordHelper
 }
 
 /// <summary>Names of types.</summary>
-internal static class TypeNameHelper
+internal static partial class TypeNameHelper
 {
 	/// <summary>True when the two names can denote the same type (one may lack leading qualifiers).</summary>
 	public static bool NamesMatch(string first, string second)
@@ -254,23 +254,13 @@ internal static class TypeNameHelper
 }
 
 /// <summary>Type argument lists.</summary>
-internal static class GenericHelper
+internal static partial class GenericHelper
 {
 	public static int CountGenericParameters(string typeArguments) => _g596._g606(typeArguments);
 }
 
 /// <summary>Well-known type names.</summary>
-internal static class KnownTypes
+internal static partial class KnownTypes
 {
 	public const string ObjectTypeName = "System.Object";
-}
-
-/// <summary>Inheritance among the types declared in the code being converted.</summary>
-internal static class TypeHierarchy
-{
-	/// <summary>True when derivedName (or one of its bases) derives from baseName.</summary>
-	public static bool InheritsFrom(string baseName, int baseArity, bool baseIsGeneric, string derivedName, bool derivedIsGeneric)
-	{
-		return _g963._g973(derivedName, -1, baseName);
-	}
 }
