@@ -67,29 +67,33 @@ public class RewriterTests
 		Assert.Equal("    customer.Name = customer.Prefix & \"a.b\" & Format(customer.Total, \"0.0\")", statement);
 	}
 
-	[Fact]
-	public void ExitAndContinueThroughAnotherLoopBecomeGotoLabels()
+	/// <summary>Converts one ending or control-flow statement as the main pass does (_g1323._g1397).</summary>
+	private static string ConvertStatement(string line, _g2133 state)
 	{
-		var blocks = new List<_g1814> { new _g1814(VbBlockType.ForBlock), new _g1814(VbBlockType.DoBlock) };
-		int exitLabels = 0, continueLabels = 0;
-		string exitFor = "        Exit For";
-		Assert.True(Copyright_LorriVik_g1700._g1756(ref exitFor, ref exitLabels, blocks, VbBlockType.ForBlock, _g2229._g2309));
-		Assert.Equal("        goto ExitLabel1", exitFor);
-		Assert.True(blocks[0]._g1816);
-		string again = "Exit For";
-		Copyright_LorriVik_g1700._g1756(ref again, ref exitLabels, blocks, VbBlockType.ForBlock, _g2229._g2309);
-		Assert.Equal("goto ExitLabel1", again);
-		Assert.Equal(1, exitLabels);
+		var lines = new List<string> { line };
+		int insertIndex = 0;
+		bool needsTerminator = true, opensBlock = false, continuesBlock = false, closedSelect = false;
+		VbBlockType closedBlock = VbBlockType.None;
+		_g1323._g1397(ref line, state, out bool handled, out bool skipLine, new StringBuilder(), lines, 0, ref insertIndex, out bool endOfMethod, out bool endOfClass, out bool endOfStructure, out bool endOfInterface, ref needsTerminator, ref opensBlock, ref continuesBlock, ref closedBlock, ref closedSelect);
+		Assert.True(handled);
+		return line;
+	}
 
-		string continueFor = "Continue For";
-		Assert.True(Copyright_LorriVik_g1700._g1757(ref continueFor, ref continueLabels, blocks, VbBlockType.ForBlock, _g2229._g2267));
-		Assert.Equal("goto ContinueLabel1", continueFor);
+	[Fact]
+	public void ExitAndContinueBecomeBreakContinueOrGotoLabels()
+	{
+		var state = new _g2133();
+		state._g2137.Add(new _g1814(VbBlockType.ForBlock));
+		Assert.Equal("        break", ConvertStatement("        Exit For", state));
+
+		state._g2137.Add(new _g1814(VbBlockType.DoBlock));
+		Assert.Equal("        goto ExitLabel1", ConvertStatement("        Exit For", state));
+		Assert.Equal("goto ExitLabel1", ConvertStatement("Exit For", state));
+		Assert.True(state._g2137[0]._g1816);
+		Assert.Equal(1, state._g2149);
 		Assert.Contains(ConversionNote.ExitStatementNotMatchingImmediatelyEnclosingBlock, _g716.Notes);
-
-		// The innermost loop of the kind needs no label: the statement stays for the plain break.
-		string exitDo = "Exit Do";
-		Assert.False(Copyright_LorriVik_g1700._g1756(ref exitDo, ref exitLabels, blocks, VbBlockType.DoBlock, _g2229._g2308));
-		Assert.Equal("Exit Do", exitDo);
+		Assert.Equal("goto ContinueLabel1", ConvertStatement("Continue For", state));
+		Assert.Equal("continue", ConvertStatement("Continue Do", state));
 	}
 
 	[Fact]
