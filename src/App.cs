@@ -76,6 +76,10 @@ internal static partial class App
 	public static string SourceCommentMarker => _g7;
 	public static string TargetCommentMarker => _g8;
 	public static string CommentMarker => Copyright_LorriVik_g1;
+	/// <summary>The comment marker written into the converted (C#) code.</summary>
+	public static string _g16 => _g8;
+	/// <summary>The comment marker of the code being worked on (see Copyright_LorriVik_g1).</summary>
+	public static string _g17 => Copyright_LorriVik_g1;
 
 	#endregion
 

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-internal static class ConversionState
+internal static partial class ConversionState
 {
 	#region Local Methods
 

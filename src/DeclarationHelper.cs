@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>Access modifiers, parameters and late-bound uses of Visual Basic declarations.</summary>
-internal static class DeclarationHelper
+internal static partial class DeclarationHelper
 {
 	private static readonly Dictionary<string, string> AccessModifiers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "Public", "public" }, { "Private", "private" }, { "Friend", "internal" }, { "Protected", "protected" }, { "Protected Friend", "protected internal" }, { "Friend Protected", "protected internal" }, { "Private Protected", "private protected" }, { "Protected Private", "private protected" }, { "Dim", "private" } };
 

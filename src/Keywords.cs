@@ -253,10 +253,4 @@ internal static partial class Keywords
     /// clause; the declaration scan records such a method as a handler with no event source.
     /// </summary>
     public static readonly string ImplicitHandles = "DorbevoImplicitHandles";
-    /// <summary>
-    /// Names another version numbers this class by (_g2229 is this class; its members count on
-    /// from 2230 in the order of the fields and aliases above).
-    /// </summary>
-    public static string _g2416 { get { return BaseWord; } }
-    public static string _g2417 { get { return ThisWord; } }
 }

@@ -6,7 +6,7 @@ using System.Reflection;
 /// Facts about the types the code names, taken from the .NET Framework assemblies the converted
 /// code usually references: their namespaces tried for a short name, the imported ones first.
 /// </summary>
-internal static class KnownTypes
+internal static partial class KnownTypes
 {
 	private static readonly Assembly[] FrameworkAssemblies = { typeof(object).Assembly, typeof(Uri).Assembly, typeof(System.Linq.Enumerable).Assembly, typeof(System.Drawing.Point).Assembly, typeof(System.Windows.Forms.Form).Assembly, typeof(System.Xml.XmlDocument).Assembly };
 

@@ -6,17 +6,4 @@ internal static partial class _g229
     {
         return Brackets.FindClosing(text, start, BracketType.Angle);
     }
-
-    /// <summary>The position of the bracket closing the one at start, or -1.</summary>
-    public static int _g234(string text, int start, BracketType kind)
-    {
-        return Brackets.FindClosing(text, start, kind);
-    }
-
-    /// <summary>The text between the bracket at start and the one closing it; "" when it is not closed.</summary>
-    public static string Copyright_LorriVik_g230(string text, int start, BracketType kind)
-    {
-        int close = Brackets.FindClosing(text, start, kind);
-        return close == -1 ? "" : text.Substring(start + 1, close - start - 1);
-    }
 }

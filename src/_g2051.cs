@@ -1,0 +1,37 @@
+/// <summary>
+/// The conversion options that the statement rewriters read. The option screens set them; each
+/// one starts at the program's default.
+/// </summary>
+internal static partial class _g2051
+{
+	/// <summary>How vbCrLf and similar constants are written.</summary>
+	public static Copyright_LorriVik_g2050 _g2052 = Copyright_LorriVik_g2050.CrLfToBackslashRBackslashN;
+	/// <summary>Handles clauses become subscriptions to a delegate of the event's type.</summary>
+	public static bool _g2053;
+	/// <summary>Designer wireups are not moved into InitializeComponent.</summary>
+	public static bool _g2054;
+	/// <summary>The delegate style also applies to fields declared in other classes.</summary>
+	public static bool Copyright_LorriVik_g2055;
+	/// <summary>Doubled quotes inside strings are kept for verbatim (@"...") strings.</summary>
+	public static bool _g2058;
+	/// <summary>Each reference to an imported type is qualified, even after its first one.</summary>
+	public static bool _g2067;
+	/// <summary>No casts or conversions are added to assignments (as Option Strict Off would need them).</summary>
+	public static bool _g2076;
+	/// <summary>Numeric conversions use the helper class's Visual Basic style casts.</summary>
+	public static bool _g2078;
+	/// <summary>A string passed to a Visual Basic string function may be Nothing, so it is read as "" when null.</summary>
+	public static bool Copyright_LorriVik_g2080;
+	/// <summary>String comparisons treat a null string as "", as Visual Basic does.</summary>
+	public static bool _g2081;
+
+	/// <summary>
+	/// The string operand with null read as "" (operand ?? ""); inParentheses wraps it, as a
+	/// member access or an operator next to it needs.
+	/// </summary>
+	public static string _g2082(string operand, bool inParentheses)
+	{
+		string coalesced = operand.Trim() + " ?? \"\"";
+		return inParentheses ? "(" + coalesced + ")" : coalesced;
+	}
+}
