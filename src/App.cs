@@ -94,6 +94,26 @@ internal static partial class App
 	public static bool IsSnippet { get { return IsSnippetMode; } set { IsSnippetMode = value; } }
 	/// <summary>Set when a conversion ran out of time; each conversion starts with it cleared.</summary>
 	public static bool TimedOut;
+	/// <summary>Set while a file, folder or project conversion runs; the main window takes no other command then.</summary>
+	public static bool IsBusy;
+	/// <summary>Set when the program runs without its window (from the console or a test): a file or
+	/// project conversion then runs on the calling thread and its messages go to the console.</summary>
+	public static bool IsSilent;
+	/// <summary>The main window, which shows the progress of file, folder and project conversions.</summary>
+	public static frmMain MainForm => MainModule.frmMain;
+
+	#endregion
+
+	#region File names
+
+	/// <summary>The extension of Visual Basic code files; converted files take Copyright_LorriVik_g126.</summary>
+	public const string _g125 = ".vb";
+	/// <summary>The extension of C# code files.</summary>
+	public const string Copyright_LorriVik_g126 = ".cs";
+	/// <summary>The extension of Visual Basic project files.</summary>
+	public const string _g127 = ".vbproj";
+	/// <summary>The extension of C# project files.</summary>
+	public const string CSharpProjectExtension = ".csproj";
 
 	#endregion
 

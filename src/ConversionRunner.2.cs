@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// Runs a conversion on a background worker while pumping window messages, so the window keeps
 /// repainting during a blocking call.
 /// </summary>
-internal class ConversionRunner
+internal partial class ConversionRunner
 {
     private static readonly BackgroundWorker conversionWorker;
 

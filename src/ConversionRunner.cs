@@ -1,4 +1,4 @@
-internal static class ConversionRunner
+internal static partial class ConversionRunner
 {
 	private static ConversionJob _currentJob = null;
 

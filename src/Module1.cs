@@ -36,4 +36,35 @@ internal static partial class Module1
 	public const int acu = (int)SnippetColorItem.IncludeFilesOrModuleNames;
 	/// <summary>1: the snippet converter's pre-pass converts a snippet (compared with != 0).</summary>
 	public const int bod = 1;
+	/// <summary>ConversionRunner: the busy flag set while a job runs (compared with != 0).</summary>
+	public const int BusyFlag = 1;
+	/// <summary>The first file of a job's file lists (targets start at the same index).</summary>
+	public const int FirstFileIndex = 0;
+	/// <summary>frmProg: the progress bar runs from 0 to 100 in steps of 10, wrapping around.</summary>
+	public const int ProgressMaximum = 100;
+	public const int ProgressStep = 10;
+	/// <summary>AssemblyReferences: a root folder is known once its path is longer than gw.</summary>
+	public const int gw = 0;
+	/// <summary>AssemblyReferences: the AssemblySource option's value for .NET Core (gx) and a project's
+	/// "is .NET Core" flag read as 0 for the .NET Framework (gy).</summary>
+	public const int gx = (int)AssemblySource.DotNetCore;
+	public const int gy = 0;
+	/// <summary>AssemblyReferences: a name has a namespace prefix when the prefix is longer than hb (hl).</summary>
+	public const int hb = 0;
+	public const int hl = 0;
+	/// <summary>AssemblyReferences: the version separator '.', the ',' that ends an assembly's name in a
+	/// reference ("System.Xml, Version=..."), and Cecil's nested type separator '/' (hu, ia).</summary>
+	public const int hd = '.';
+	public const int hq = ',';
+	public const int hu = '/';
+	public const int ia = '/';
+	/// <summary>AssemblyReferences: a property has no getter until one is found (compared with != 0).</summary>
+	public const int hx = 0;
+	/// <summary>AssemblyReferences: the position of a type that is no generic parameter of the type (hy) or method (hz).</summary>
+	public const int hy = -1;
+	public const int hz = -1;
+	/// <summary>AssemblyReferences: an out parameter is out-only (compared with != 0).</summary>
+	public const int id = 1;
+	/// <summary>AssemblyReferences: an existing file is newer than no file (compared with != 0).</summary>
+	public const int iq = 1;
 }

@@ -19,8 +19,9 @@ internal static partial class ImportsFormerlyInVBWebConfigFile
 internal partial class ProjectOptions
 {
 	/// <summary>
-	/// Whether the project-level imports are written into each converted file ("include
-	/// project-level imports", on unless the user turns it off).
+	/// Whether the project-level imports are written into each converted file: the project
+	/// conversion option says so (its other choices write them into the C# project file as Using
+	/// items, or drop them).
 	/// </summary>
-	public static bool AddFormerProjectImports = true;
+	public static bool AddFormerProjectImports => Options.Copyright_LorriVik_g3986._g4007 == ProjectImportsConversionKind.CodeFileUsingStatements;
 }

@@ -79,7 +79,7 @@ internal sealed class Project : _g2973
     private readonly Dictionary<string, FileInheritanceInfo> fileInheritance = new Dictionary<string, FileInheritanceInfo>();
     private readonly List<string> convertedFiles = new List<string>();
     private readonly List<string> additionalImports = new List<string>();
-    private readonly List<string> projectImports = new List<string>();
+    private readonly List<string> projectImports = NamespaceImportTracker.FormerlyVBImports;
     private readonly List<NavigationItem> xamlClasses = new List<NavigationItem>();
     private string myType = "";
     private string startupObject = "";

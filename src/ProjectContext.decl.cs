@@ -10,7 +10,7 @@ internal sealed partial class ProjectContext
 	public bool IsProjectConversion;
 
 	/// <summary>The namespaces the Visual Basic project imports for all its files.</summary>
-	public readonly List<string> ProjectImports = new List<string>();
+	public readonly List<string> ProjectImports = NamespaceImportTracker.FormerlyVBImports;
 
 	/// <summary>True once converted code uses dynamic, so the C# project needs the Microsoft.CSharp reference.</summary>
 	public bool RequiresCSharpReference { get; private set; }

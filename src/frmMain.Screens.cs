@@ -17,8 +17,8 @@ internal partial class frmMain
 
 	/// <summary>The source files of the last file, folder or project conversion and, at the same
 	/// index, the files converted from them; the file commands fill them.</summary>
-	internal readonly List<string> ConvertedSourceFiles = new List<string>();
-	internal readonly List<string> ConvertedTargetFiles = new List<string>();
+	internal readonly List<string> ConvertedSourceFiles = PathMapping.ConvertedSourceFiles;
+	internal readonly List<string> ConvertedTargetFiles = PathMapping.ConvertedTargetFiles;
 
 	public static frmMain MainForm => MainModule.frmMain;
 

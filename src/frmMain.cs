@@ -34,6 +34,7 @@ internal partial class frmMain : BaseForm
 	{
 		InitializeComponent();
 		AddScreenCommands();
+		AddFileCommands();
 		_SetButtonTexts();
 		_ResetColors();
 		_SetStatusBarDefaultTextAndStyle();

@@ -9,7 +9,7 @@ namespace Instant_CSharp
     /// Prepares batch conversion: reads each input file, maps it to its output path and holds the
     /// progress reporters.
     /// </summary>
-    public sealed class ConversionResults
+    public sealed partial class ConversionResults
     {
         private IProgress<string> _convertStatusUpdater;
         private IProgress<string> _fileCreationStatusUpdater;
