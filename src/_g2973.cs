@@ -339,11 +339,19 @@ internal class _g2973
 					unresolved.Add(new clsCSharpAssemblyList(name, include, hint.Length > 0 && hint.IndexOf(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase) > -1));
 			}
 		});
-		if (_g2669._g2688)
-			resolving.Wait();
-		else
+		if (!_g2669._g2688)
 			using (frmProg progress = new frmProg(App.ProductName, "Resolving the referenced assemblies of " + projectName + "...", () => resolving.IsCompleted))
-				progress.ShowDialog(MainModule.frmMain);
+			{
+				// The window polls until the work is done once it is activated; where no window
+				// manager activates it, the wait below keeps it painted.
+				progress.Show(MainModule.frmMain);
+				while (!resolving.IsCompleted)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+			}
+		resolving.Wait();
 
 		string ignored = DorbevoSettings.GetUserValue(IgnoredAssembliesKey, "");
 		if (ignored.Length == 0)

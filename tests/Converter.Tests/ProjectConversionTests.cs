@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using InstantCSharp;
+using Mono.Cecil;
+using Xunit;
+
+public class ProjectConversionTests : IDisposable
+{
+	private readonly string folder = Path.Combine(Path.GetTempPath(), "ProjectConversionTests-" + Guid.NewGuid().ToString("N"));
+
+	public ProjectConversionTests()
+	{
+		Directory.CreateDirectory(folder);
+		UserSettingsV2.SettingsFolder = folder;
+		App.IsSilent = true;
+		App.Cancelled = false;
+	}
+
+	public void Dispose()
+	{
+		App.IsSilent = false;
+		App.Cancelled = false;
+		Directory.Delete(folder, true);
+	}
+
+	private string Write(string relativePath, string text, Encoding encoding = null)
+	{
+		string path = Path.Combine(folder, relativePath.Replace('\\', Path.DirectorySeparatorChar));
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllText(path, text, encoding ?? new UTF8Encoding(false));
+		return path;
+	}
+
+	private const string OldStyleProject = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<Project ToolsVersion=""15.0"" xmlns=""http://schemas.microsoft.com/developer/msbuild/2003"">
+  <PropertyGroup>
+    <RootNamespace>Sample</RootNamespace>
+    <MyType>WindowsForms</MyType>
+  </PropertyGroup>
+  <ItemGroup>
+    <Reference Include=""System.Xml, Version=4.0.0.0, Culture=neutral"" />
+    <Reference Include=""Mono.Cecil""><HintPath>lib\Mono.Cecil.dll</HintPath></Reference>
+    <Reference Include=""Not.There.Anywhere"" />
+    <Import Include=""System.Windows.Forms"" />
+  </ItemGroup>
+  <ItemGroup>
+    <!-- <Compile Include=""Commented.vb"" /> -->
+    <Compile Include=""Form1.vb"" />
+    <Compile Include=""My Project\AssemblyInfo.vb"" />
+    <Compile Include=""Missing.vb"" />
+    <Compile Include=""..\Shared\Common.vb""><Link>Shared\Common.vb</Link></Compile>
+    <Content Include=""Default.aspx"" />
+    <None Include=""App.config"" />
+  </ItemGroup>
+</Project>";
+
+	[Fact]
+	public void ProjectBaseReadsTheProjectsKindFilesReferencesAndImports()
+	{
+		string projectFolder = Path.Combine(folder, "Sample");
+		string project = Write(@"Sample\Sample.vbproj", OldStyleProject);
+		string form = Write(@"Sample\Form1.vb", "Public Class Form1\r\nEnd Class\r\n");
+		string assemblyInfo = Write(@"Sample\My Project\AssemblyInfo.vb", "");
+		string common = Write(@"Shared\Common.vb", "");
+		string page = Write(@"Sample\Default.aspx", "");
+		string config = Write(@"Sample\App.config", "");
+		Write(@"Sample\Commented.vb", "");
+
+		var files = new List<string>(); var folders = new List<string>(); var save = new List<string>(); var saveFolders = new List<string>(); var pages = new List<string>(); var pageFolders = new List<string>();
+		_g2973 projectBase = _g2973.Current;
+		projectBase._g3013(projectFolder, project, out string contents, out string withoutComments, out Encoding encoding, files, folders, save, saveFolders, pages, pageFolders, out bool aborted);
+
+		Assert.False(aborted);
+		Assert.DoesNotContain("Commented.vb", withoutComments);
+		Assert.Equal(new[] { form, assemblyInfo, Path.GetFullPath(common) }, files);
+		Assert.Equal(new[] { "", "My Project", "Shared" }, folders);
+		Assert.Equal(new[] { config }, save);
+		Assert.Equal(new[] { page }, pages);
+		Assert.True(projectBase.Copyright_LorriVik_g2981);
+		Assert.False(projectBase.Copyright_LorriVik_g2976);
+		Assert.Equal(Path.Combine("out", "Properties", "AssemblyInfo.cs"), projectBase._g3005("AssemblyInfo.vb", "out", folders[1], false));
+
+		var references = new List<string>(); var imports = new List<string>();
+		_g2973.Instance.LoadProject(projectFolder, project, out string filePath, out string code, out encoding, new List<string>(), new List<string>(), references, imports, new List<string>(), new List<string>(), out bool success);
+		Assert.True(success);
+		Assert.Equal(new[] { "System.Xml", "Mono.Cecil", "Not.There.Anywhere" }, references);
+		Assert.Equal(new[] { "System.Windows.Forms" }, imports);
+	}
+
+	[Fact]
+	public void SdkProjectTakesItsCodeFilesButNotBinObjOrRemovedOnes()
+	{
+		string project = Write("App.vbproj", "<Project Sdk=\"Microsoft.NET.Sdk\"><PropertyGroup><TargetFramework>net6.0-windows</TargetFramework><UseWindowsForms>true</UseWindowsForms></PropertyGroup><ItemGroup><Compile Remove=\"Old.vb\" /></ItemGroup></Project>");
+		string first = Write("A.vb", "");
+		string second = Write(@"Sub\B.vb", "");
+		Write(@"bin\C.vb", "");
+		Write(@"obj\D.vb", "");
+		Write("Old.vb", "");
+
+		var files = new List<string>(); var folders = new List<string>();
+		_g2973 projectBase = _g2973.Current;
+		projectBase._g3013(folder, project, out _, out _, out _, files, folders, new List<string>(), new List<string>(), new List<string>(), new List<string>(), out bool aborted);
+
+		Assert.Equal(new[] { first, second }, files.OrderBy(f => f));
+		Assert.True(projectBase.Copyright_LorriVik_g2976 && projectBase._g2978 && projectBase.Copyright_LorriVik_g2981);
+		Assert.False(projectBase._g2979);
+	}
+
+	[Fact]
+	public void UnreadableProjectFileAborts()
+	{
+		string project = Write("Broken.vbproj", "<Project><ItemGroup>");
+		_g2973.Current._g3013(folder, project, out _, out _, out _, new List<string>(), new List<string>(), new List<string>(), new List<string>(), new List<string>(), new List<string>(), out bool aborted);
+		Assert.True(aborted);
+	}
+
+	[Fact]
+	public void ReferencesResolveByNameAndHintPathThroughCecil()
+	{
+		File.Copy(typeof(AssemblyDefinition).Assembly.Location, Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "lib")).FullName, "Mono.Cecil.dll"));
+		string withoutComments = _g2973.RemoveXmlComments(OldStyleProject);
+
+		_g2973.Current._g3014(folder, Path.Combine(folder, "out"), "Sample", withoutComments, false, "", true, Path.Combine(folder, "Sample.vbproj"), out bool stop);
+
+		Assert.False(stop);
+		Assert.Contains("System.Xml", _g3909._g3910.Names);
+		Assert.Contains("Mono.Cecil", _g3909._g3910.Names);
+		Assert.DoesNotContain("Not.There.Anywhere", _g3909._g3910.Names);
+		Assert.NotNull(_g3909._g3910.GetAssembly("mono.cecil").MainModule.GetType("Mono.Cecil.TypeDefinition"));
+	}
+
+	[Fact]
+	public void WithTheWindowTheProgressShowsAndTheBypassOptionSkipsTheQuestion()
+	{
+		Options.AssemblyResolution.BypassDialogs = true;
+		App.IsSilent = false;
+		MainModule.frmMain = new frmMain();
+		using (MainModule.frmMain)
+		{
+			MainModule.frmMain.Show();
+			_g2973.Current._g3014(folder, Path.Combine(folder, "out"), "Sample", _g2973.RemoveXmlComments(OldStyleProject), false, "", true, Path.Combine(folder, "Sample.vbproj"), out bool stop);
+			Assert.False(stop);
+			Assert.Contains("System.Xml", _g3909._g3910.Names);
+		}
+
+		bool continueConversion = true;
+		UserSettingsV2.SetUserValue("Ignored assemblies", ":Not.There.Anywhere:");
+		using (new frmAssemblyResolution(null, "Sample.vbproj", "Sample", new List<clsCSharpAssemblyList> { new clsCSharpAssemblyList("Not.There.Anywhere", "Not.There.Anywhere", false) }, ref continueConversion))
+			Assert.True(continueConversion);
+	}
+
+	[Fact]
+	public void IndexFindsAFrameworkTypeAndItsMembers()
+	{
+		string error = "";
+		AssemblyDefinition xml = AssemblyReferences.Copyright_LorriVik_g466("System.Xml", out bool isFramework, ref error);
+		Assert.True(isFramework);
+		Assert.Same(xml, AssemblyReferences.GetLoadedAssembly("System.Xml"));
+
+		TypeDefinition document = xml.GetPublicTypes().Single(t => t.FullName == "System.Xml.XmlDocument");
+		AssemblyReferences.GetPropertyAccessor(document.Properties.Single(p => p.Name == "InnerXml"), out bool hasGetter, out bool hasSetter);
+		Assert.True(hasGetter && hasSetter);
+		Assert.Contains(document.Methods, m => m.Name == "LoadXml");
+		Assert.Equal("XmlNode", AssemblyReferences.ResolveType(document.BaseType).Name);
+
+		TypeDefinition list = AssemblyReferences.Copyright_LorriVik_g466("mscorlib", out _, ref error).MainModule.GetType("System.Collections.Generic.List`1");
+		AssemblyReferences.GetTypeNames(list, out string name, out string fullName);
+		Assert.Equal("List", name);
+		Assert.Equal("System.Collections.Generic.List", fullName);
+
+		Assert.Null(AssemblyReferences.Copyright_LorriVik_g466("Not.There.Anywhere", out isFramework, ref error));
+		Assert.Contains("Not.There.Anywhere", error);
+	}
+
+	[Fact]
+	public void FolderJobWritesEachFileIntoItsSubfolderInItsEncoding()
+	{
+		// A stand-in for the snippet chain (ConversionRunner.Convert), which joins with the main pass.
+		Instant_CSharp.ConversionResults.ConvertCode = (code, fileName) => "// " + fileName + "\r\n" + code;
+		string source = Path.Combine(folder, "src"), target = Path.Combine(folder, "out");
+		Write(@"src\A.vb", "Module A\r\nEnd Module\r\n");
+		Write(@"src\Sub\B.vb", "' caf\u00e9\r\n", Encoding.GetEncoding("iso-8859-1"));
+		Write(@"src\bin\C.vb", "");
+		MainModule.frmMain = new frmMain();
+		using (MainModule.frmMain)
+		{
+			string[] commands = ((ToolStripMenuItem)MainModule.frmMain.MainMenuStrip.Items[0]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+			Assert.Contains("Convert &File...", commands);
+			Assert.Contains("Convert F&older...", commands);
+
+			App.Cancelled = true;
+			Instant_CSharp.ConversionResults cancelled = ConversionRunner.ConvertFolder(source, target);
+			Assert.Empty(cancelled.ConvertedFiles);
+			Assert.Empty(Directory.GetFiles(target, "*", SearchOption.AllDirectories));
+
+			App.Cancelled = false;
+			Instant_CSharp.ConversionResults job = ConversionRunner.ConvertFolder(source, target);
+			Assert.Null(job.Failure);
+			Assert.Equal(2, job.ConvertedFiles.Count);
+			Assert.Equal("// A.vb\r\nModule A\r\nEnd Module\r\n", File.ReadAllText(Path.Combine(target, "A.cs")));
+			Assert.Equal(0xE9, File.ReadAllBytes(Path.Combine(target, "Sub", "B.cs")).Reverse().Skip(2).First());
+			Assert.False(Directory.Exists(Path.Combine(target, "bin")));
+			Assert.Equal(new[] { Path.Combine(target, "A.cs"), Path.Combine(target, "Sub", "B.cs") }, MainModule.frmMain.ConvertedTargetFiles.OrderBy(f => f));
+		}
+	}
+
+	[Fact]
+	public void PageDirectivesAndProjectTypeTakeCSharp()
+	{
+		string page = _g3777.ConvertPageDirectives("<%@ Page Language=\"VB\" CodeFile=\"Default.aspx.vb\" Inherits=\"_Default\" %>\r\n<p>\"x.vb\"</p>");
+		Assert.Equal("<%@ Page Language=\"C#\" CodeFile=\"Default.aspx.cs\" Inherits=\"_Default\" %>\r\n<p>\"x.vb\"</p>", page);
+
+		string line = "<ProjectTypeGuids>{349c5851-65df-11da-9384-00065b846f21};{F184B08F-C81C-45F6-A57F-5ABD9991F28F}</ProjectTypeGuids>";
+		_g3777._g3782(ref line);
+		Assert.Equal("<ProjectTypeGuids>{349c5851-65df-11da-9384-00065b846f21};{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}</ProjectTypeGuids>", line);
+	}
+
+	[Fact]
+	public void DestinationMustNotBeTheProjectFolder()
+	{
+		Assert.False(_g2973.Current._g3002(folder + Path.DirectorySeparatorChar, new List<string>(), folder, new List<string>()));
+		Assert.True(_g2973.Current._g3002(Path.Combine(folder, "out"), new List<string>(), folder, new List<string>()));
+	}
+}
