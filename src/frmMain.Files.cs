@@ -26,6 +26,8 @@ internal partial class frmMain
 		fileMenu.DropDownItems.Insert(0, convertFileMenuItem);
 		fileMenu.DropDownItems.Insert(1, convertFolderMenuItem);
 		fileMenu.DropDownItems.Insert(2, new ToolStripSeparator());
+		// The commands wait for the chain that converts a file's text (the snippet converter).
+		fileMenu.DropDownOpening += (s, e) => convertFileMenuItem.Enabled = convertFolderMenuItem.Enabled = ConversionJob.ConvertCode != null;
 		AddProjectCommand();
 	}
 
@@ -59,6 +61,7 @@ internal partial class frmMain
 	/// <summary>Says how the file or folder conversion ended: what was written where, that it was cancelled, or what stopped it.</summary>
 	private void ShowJobResult(ConversionJob job, string targetFolder)
 	{
+		_SetStatusBarDefaultTextAndStyle();
 		if (job.Failure != null)
 			Messages.Error(this, "The conversion stopped: " + job.Failure.Message);
 		else if (App.Cancelled)
