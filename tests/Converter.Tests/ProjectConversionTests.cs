@@ -11,6 +11,7 @@ using Xunit;
 public class ProjectConversionTests : IDisposable
 {
 	private readonly string folder = Path.Combine(Path.GetTempPath(), "ProjectConversionTests-" + Guid.NewGuid().ToString("N"));
+	private readonly string settingsFolder = UserSettingsV2.SettingsFolder;
 
 	public ProjectConversionTests()
 	{
@@ -24,6 +25,7 @@ public class ProjectConversionTests : IDisposable
 	{
 		App.IsSilent = false;
 		App.Cancelled = false;
+		UserSettingsV2.SettingsFolder = settingsFolder;
 		Directory.Delete(folder, true);
 	}
 
