@@ -32,6 +32,7 @@ internal static partial class App
 	public static bool IsCancelled => cancelled;
 	public static bool Aborted => cancelled;
 	public static bool ProgramCanceled => cancelled;
+	public static bool appAborted => cancelled;
 
 	#endregion
 
@@ -80,6 +81,9 @@ internal static partial class App
 	public static string _g16 => _g8;
 	/// <summary>The comment marker of the code being worked on (see Copyright_LorriVik_g1).</summary>
 	public static string _g17 => Copyright_LorriVik_g1;
+	/// <summary>The comment marker of the converted code, which comments written into it start with.</summary>
+	public static string SingleLineComment => _g8;
+	public static string CommentPrefix => _g8;
 
 	#endregion
 
@@ -94,6 +98,10 @@ internal static partial class App
 	public static bool IsSnippet { get { return IsSnippetMode; } set { IsSnippetMode = value; } }
 	/// <summary>Set when a conversion ran out of time; each conversion starts with it cleared.</summary>
 	public static bool TimedOut;
+	/// <summary>The code line being converted, without its comment (as the main pass last set it).</summary>
+	public static string CurrentLine { get { return ConversionState.CurrentLine; } set { ConversionState.CurrentLine = value; } }
+	/// <summary>The source line being converted, as it stood before the main pass changed it.</summary>
+	public static string CurrentRawLine = "";
 
 	#endregion
 

@@ -62,7 +62,7 @@ public TextEntry(string firstText, string secondText, string thirdText)
 #pragma warning disable
 
 
-public sealed class ConversionMessage
+internal sealed class ConversionMessage
 {
 private readonly string _text;
 public readonly _g2147 MessageType;

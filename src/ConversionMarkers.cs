@@ -1,4 +1,4 @@
-public static class ConversionMarkers
+public static partial class ConversionMarkers
 {
     /// <summary>
     /// Private const, so only code inside this class can use the marker text.

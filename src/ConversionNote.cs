@@ -77,5 +77,11 @@ internal enum ConversionNote
     DifferentFormatsForEmbeddedResourceNames,
     BaseClassFinalize,
     FormerlyVBWebConfigImports,
-    CannotAssignLambdaToVar
+    CannotAssignLambdaToVar,
+    LikeOperator,
+    ResourceManagerConstructor,
+    SelectCaseConvertedToIfElse,
+    /// <summary>The name the main pass gives SelectCaseConvertedToIfElse.</summary>
+    SelectCase = SelectCaseConvertedToIfElse,
+    NoEquivalentToOverloadingExponentiation
 }

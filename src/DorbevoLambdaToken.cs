@@ -7,7 +7,7 @@ using System.Text;
 /// Holds multi-line anonymous blocks under numbered tokens, such as DorbevoLambdaToken3, until
 /// they are converted and put back.
 /// </summary>
-internal static class DorbevoLambdaToken
+internal static partial class DorbevoLambdaToken
 {
 	private static Dictionary<string, List<string>> _lambdaBlocks = new Dictionary<string, List<string>>();
 	private static int _lambdaCounter = 0;
@@ -76,7 +76,7 @@ internal static class DorbevoLambdaToken
 	/// and the statement gets a placeholder token. The item pushed here is popped in
 	/// GetCodeBlockFromDecode.
 	/// </summary>
-	public static void ProcessLambdaCodeBlockRecursively(ref string singleStatement, List<string> originalLines, int lambdaStartLineNum, ConversionState convSettings)
+	public static void ProcessLambdaCodeBlockRecursively(ref string singleStatement, List<string> originalLines, int lambdaStartLineNum, LineConverter.ConversionState convSettings)
 	{
 		bool isAction = false;
 		bool isDelegate = false;
@@ -175,7 +175,7 @@ internal static class DorbevoLambdaToken
 	/// Returns true only if at least one placeholder was expanded and written. An unknown or empty
 	/// token stops the work and returns false.
 	/// </summary>
-	public static bool AddCodeBlockAtPlaceholders(ref string newBlock, StringBuilder outputText, ConversionState convSettings)
+	public static bool AddCodeBlockAtPlaceholders(ref string newBlock, StringBuilder outputText, LineConverter.ConversionState convSettings)
 	{
 		Stack<List<string>> codeBlockStack = null;
 		int tokenStartIndex = newBlock.Length;
@@ -276,7 +276,7 @@ internal static class DorbevoLambdaToken
 	/// <summary>
 	/// Converts the lines as one unit and replaces their contents in place with the result.
 	/// </summary>
-	public static void GetCodeBlockFromDecode(List<string> codeBlockLines, ConversionState convSettings)
+	public static void GetCodeBlockFromDecode(List<string> codeBlockLines, LineConverter.ConversionState convSettings)
 	{
 		string singleStatement = "";
 		for (int i = 0; i < codeBlockLines.Count; i++)

@@ -453,7 +453,7 @@ internal class ControlEventWireup {
         output.Append("\r\n" + indent + _g3117._g3125 + _g3117._g3125 + _g3117._g3125 + objectName + "." + eventName + " -= " + handlerName + ";");
     }
 }
-internal static class HelperClassManager {
+internal static partial class HelperClassManager {
     private static readonly System.Collections.Generic.Dictionary<_g4180, HelperClassManager.HelperClass> helperClasses;
     /// <summary>
     /// The table is built once, when the class is first used.

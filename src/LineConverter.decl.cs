@@ -1,46 +1,53 @@
 using System;
 using System.Collections.Generic;
 
-/// <summary>
-/// The part of the main pass the declaration converter uses. LineConverter.cs declares Method,
-/// StaticLocals and ConvertFragment too; when it joins the build its members stay and the ones
-/// marked below go.
-/// </summary>
+/// <summary>The part of the main pass's state the declaration converter uses.</summary>
 internal static partial class LineConverter
 {
 	internal sealed partial class ConversionState
 	{
-		/// <summary>The method being converted (LineConverter.cs declares it too).</summary>
-		public MethodContext Method = new MethodContext();
-
-		/// <summary>The Static locals of the type, written at StaticLocalsIndex (LineConverter.cs declares it too).</summary>
-		public List<StaticLocal> StaticLocals = new List<StaticLocal>();
-
-		/// <summary>The output position where the type's Static locals are inserted (-1: none yet).</summary>
-		public int StaticLocalsIndex = -1;
+		/// <summary>The output position where the type's Static locals are inserted (-1: none yet): where the first member body of the type starts.</summary>
+		public int StaticLocalsIndex
+		{
+			get { return BodyStartIndex; }
+		}
 
 		/// <summary>The variables already declared in the block being converted.</summary>
 		public DeclaredVariables Block = new DeclaredVariables();
 
 		/// <summary>True while the lines converted belong to a type and not to a method.</summary>
-		public bool IsClassLevel;
+		public bool IsClassLevel
+		{
+			get { return !InMethodBody; }
+		}
+
+		/// <summary>The number of Exit labels handed out in the file.</summary>
+		public int ExitLabelCount;
+
+		/// <summary>The number of Continue labels handed out in the file.</summary>
+		public int ContinueLabelCount;
+
+		/// <summary>The state as the statement rewriters take it: the same method, blocks and Selects.</summary>
+		public _g2133 RewriterState
+		{
+			get
+			{
+				_g2133 rewriterState = new _g2133();
+				rewriterState._g2134 = Method;
+				rewriterState._g2136 = SelectBlocks;
+				rewriterState._g2137 = Blocks;
+				rewriterState._g2144 = MethodFrames;
+				rewriterState._g2149 = ExitLabelCount;
+				rewriterState.Copyright_LorriVik_g2150 = ContinueLabelCount;
+				return rewriterState;
+			}
+		}
 	}
 
-	/// <summary>
-	/// A Visual Basic expression (such as attribute arguments) in C#, with the expression steps of
-	/// the declaration converter, ending in ';' as a converted statement does. ConvertFragment of
-	/// LineConverter.cs is the full conversion: when it joins the build this forwards to it.
-	/// </summary>
+	/// <summary>A Visual Basic expression (such as attribute arguments) converted as a fragment of the main pass.</summary>
 	public static string ConvertExpression(string code, bool inMethodBody, ConversionState state, bool trackMessages)
 	{
-		string line = code;
-		VB2CSharpConvertOperators.ReplaceVbLiterals(ref line);
-		VB2CSharpConvertOperators.ConvertCasts(ref line);
-		VB2CSharpConvertOperators.ConvertTryCasts(ref line);
-		VB2CSharpConvertOperators.ConvertTypeOfAndGetType(ref line);
-		VB2CSharpConvertOperators.ConvertNewExpressions(ref line);
-		VB2CSharpConvertOperators.ConvertArrayInitializers(ref line, false);
-		return line + ";";
+		return ConvertFragment(code, inMethodBody, state, trackMessages);
 	}
 }
 

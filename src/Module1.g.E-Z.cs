@@ -90,7 +90,7 @@ internal static class MainModule {
 /// case Information and Error show nothing at all; Write is the call that prints to the console
 /// instead.
 /// </summary>
-internal static class Messages {
+internal static partial class Messages {
     [System.Diagnostics.DebuggerHidden()]
     public static void Information(string message) {
         if (MainModule.frmMain == null) {

@@ -1,5 +1,5 @@
 /// <summary>A Visual Basic Static local, converted to a field that is written at the type level.</summary>
-internal sealed class StaticLocal
+internal sealed partial class StaticLocal
 {
 	/// <summary>The converted field declaration.</summary>
 	public readonly string Line;
@@ -11,5 +11,14 @@ internal sealed class StaticLocal
 	{
 		Line = line;
 		Context = context;
+	}
+}
+
+/// <summary>A copy for a nested conversion of the state that holds the local.</summary>
+internal sealed partial class StaticLocal
+{
+	public StaticLocal DeepCopy
+	{
+		get { return new StaticLocal(Line, Context); }
 	}
 }

@@ -285,3 +285,56 @@ internal sealed class ParameterRecord
 	public bool IsOptional;
 	public bool IsParamArray;
 }
+
+/// <summary>The variables the main pass asks about.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The names of the variables declared As Object (which Option Strict Off lets the code use late-bound).</summary>
+	public List<string> ObjectVariableNames()
+	{
+		List<string> names = new List<string>();
+		foreach (VariableRecord variable in variables)
+		{
+			if (variable.TypeName == "object" && variable.ArrayBrackets.Length == 0 && !names.Contains(variable.Name))
+				names.Add(variable.Name);
+		}
+		return names;
+	}
+}
+
+/// <summary>The field initializations the main pass writes into constructors.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The "field = value" texts recorded for the constructors of the type (empty when none).</summary>
+	public List<string> ConstructorInitializationsOf(string typeName)
+	{
+		TypeRecord record;
+		return typeRecords.TryGetValue(typeName, out record) ? record.ConstructorInitializations : new List<string>();
+	}
+}
+
+/// <summary>The names the main pass writes with their declared casing.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The names of the variables and parameters recorded, once each.</summary>
+	public List<string> VariableNames()
+	{
+		List<string> names = new List<string>();
+		foreach (VariableRecord variable in variables)
+		{
+			if (variable.Name.Length > 0 && !names.Contains(variable.Name))
+				names.Add(variable.Name);
+		}
+		return names;
+	}
+}
+
+/// <summary>The scopes of the variables.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The locals and parameters recorded so far go (a member or a file ends).</summary>
+	public void ClearVariables()
+	{
+		variables.Clear();
+	}
+}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-internal static class VB2CSharpConvertOperators
+internal static partial class VB2CSharpConvertOperators
 {
 	private static readonly Dictionary<string, string> VbToCSharpLiterals = new Dictionary<string, string>() { { "Nothing", "null" }, { "Me", "this" }, { "MyBase", "base" }, { "New", "new" }, { "True", "true" }, { "False", "false" }, { "Return", "return" } };
 

@@ -78,7 +78,7 @@ internal class ConvertedTypeEntry
 /// The method, property or operator being converted: what kind it is, its result type, the
 /// state of its accessors and the setter text split off a parameterized property.
 /// </summary>
-internal class _g1977
+internal partial class _g1977
 {
 	/// <summary>The name.</summary>
 	public string _g1823 = "";
@@ -163,7 +163,7 @@ internal class _g1977
 }
 
 /// <summary>A block (loop, Select, Try...) that is open, with its Exit and Continue labels.</summary>
-internal class _g1814
+internal partial class _g1814
 {
 	/// <summary>The kind of block.</summary>
 	public _g1813 Copyright_LorriVik_g1815;
@@ -187,7 +187,7 @@ internal class _g1814
 }
 
 /// <summary>A Select block that is open.</summary>
-internal class _g1843
+internal partial class _g1843
 {
 	/// <summary>The indentation of the Select line.</summary>
 	public string _g1842 = "";

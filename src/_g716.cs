@@ -11,7 +11,7 @@ internal static partial class _g716
 	public static string _g736 = "";
 
 	/// <summary>The notes recorded since the pass last took them.</summary>
-	public static readonly List<_g713> Notes = new List<_g713>();
+	public static readonly List<_g713> Notes = NotificationHelper.Reported;
 
 	/// <summary>The comment that stands for a note in the output.</summary>
 	private static string NoteComment(_g713 note, string detail)

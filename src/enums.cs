@@ -86,7 +86,14 @@ internal enum BlockKind
 	WhileBlock,
 	DoWhileBlock,
 	SwitchBlock,
-	OtherBlock
+	OtherBlock,
+	/// <summary>The names the main pass gives the blocks it opens (LineConverter's block records).</summary>
+	None = NoBlock,
+	DoBlock = DoWhileBlock,
+	SelectBlock = SwitchBlock,
+	TryBlock = OtherBlock + 1,
+	UsingBlock,
+	SyncLockBlock
 }
 
 internal enum IndexedTypeKind

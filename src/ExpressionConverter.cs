@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+
+/// <summary>Whole statements and expressions of the main pass: the first normalization of a line, calls, and declarations with several names.</summary>
+internal static class ExpressionConverter
+{
+	/// <summary>
+	/// The first step on a code line: a directive is written in the C# form (#If becomes #if...),
+	/// other lines get the C# words of the Visual Basic literals (Nothing, Me, MyBase, New, True,
+	/// False, Return), and Await becomes await.
+	/// </summary>
+	public static void Normalize(ref string line)
+	{
+		if (StringTools.StartsWithAt(line, 0, '#', true))
+			DeclarationConverter.ConvertPreprocessorDirectives(ref line);
+		else
+		{
+			DeclarationConverter.ReplaceVbLiterals(ref line);
+			line = StringTools.ReplaceWord(line, "Await", "await", true, true);
+		}
+	}
+
+	/// <summary>
+	/// A statement that is not one of the block statements: AddHandler and RemoveHandler become
+	/// "+=" and "-=", and a call written without parentheses ("DoWork", "obj.Refresh") gets them.
+	/// </summary>
+	public static void ConvertCall(ref string line, List<string> lines, ref int lineIndex)
+	{
+		string code = line.Trim();
+		if (StringTools.StartsWithAt(code, 0, "AddHandler", false, false, true) || StringTools.StartsWithAt(code, 0, "RemoveHandler", false, false, true))
+		{
+			Copyright_LorriVik_g1700._g1766(ref line, new _g2133());
+			return;
+		}
+		if (code.Length > 0 && Identifiers.GetLeadingQualifiedName(code) == code)
+			line = line.TrimEnd() + "()";
+	}
+
+	/// <summary>True when the position lies inside an interpolated string literal ($"...").</summary>
+	public static bool IsInsideInterpolation(string line, int position)
+	{
+		bool[] inLiteral = StringTools.LiteralMap(line);
+		if (position < 0 || position >= line.Length || !inLiteral[position])
+			return false;
+		int start = position;
+		while (start > 0 && inLiteral[start - 1])
+			start--;
+		return start > 0 && line[start - 1] == '$' || start > 1 && line[start - 1] == '@' && line[start - 2] == '$';
+	}
+
+	/// <summary>
+	/// A declaration of several names ("Dim a, b As Integer", "Private x = 1, y = 2") keeps its
+	/// first name (with the type the names share), and remaining receives the rest as a
+	/// declaration of its own ("" when there is one name).
+	/// </summary>
+	public static void SplitDeclarators(string keyword, ref string line, out string remaining)
+	{
+		remaining = "";
+		string indent = StringTools.GetLeadingWhiteSpace(line);
+		List<string> modifiers;
+		string rest = LineParser.SkipModifiers(line, out modifiers);
+		string prefix = string.Join(" ", modifiers.ToArray());
+		foreach (string word in new[] { "Dim", "Const" })
+		{
+			if (StringTools.StartsWithAt(rest, 0, word, false, false, false))
+			{
+				prefix = (prefix + " " + rest.Substring(0, word.Length)).Trim();
+				rest = rest.Substring(word.Length).TrimStart();
+			}
+		}
+		if (prefix.Length == 0)
+			prefix = keyword;
+		string[] declarators = StringTools.Split(rest, ',', true);
+		if (declarators.Length < 2)
+			return;
+		string first = declarators[0];
+		if (StringTools.IndexOfWord(first, "As", 0, false) == -1 && first.IndexOf('=') == -1)
+		{
+			for (int i = 1; i < declarators.Length; i++)
+			{
+				int asIndex = StringTools.IndexOfWord(declarators[i], "As", 0, false);
+				if (asIndex > -1)
+				{
+					first = first + " " + declarators[i].Substring(asIndex);
+					break;
+				}
+			}
+		}
+		line = indent + prefix + " " + first;
+		remaining = indent + prefix + " " + string.Join(", ", declarators, 1, declarators.Length - 1);
+	}
+}
+
+/// <summary>The types of expressions, for the steps that choose by type.</summary>
+internal static class ExpressionTyper
+{
+	/// <summary>True for a string literal.</summary>
+	public static bool IsStringLiteral(string text)
+	{
+		string trimmed = text.Trim();
+		return trimmed.Length > 1 && trimmed[0] == '"' && StringTools.IndexOfClosingQuote(trimmed, 0) == trimmed.Length - 1;
+	}
+
+	/// <summary>The type of the expression as name, type arguments and array suffix (C# forms); skipNames leaves declared names unlooked.</summary>
+	public static bool TryGetType(string expression, out string typeName, out string typeArguments, out string arraySuffix, bool skipNames, bool unused)
+	{
+		return _g1101._g149(expression.Trim(), !skipNames, out typeName, out typeArguments, out arraySuffix);
+	}
+
+	/// <summary>The built-in type of a type name, or None.</summary>
+	public static PrimitiveType GetPrimitive(string typeName)
+	{
+		return _g1101._g1141(typeName);
+	}
+}

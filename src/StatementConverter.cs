@@ -1,0 +1,587 @@
+using System.Collections.Generic;
+using System.Text;
+
+/// <summary>
+/// The statement steps of the main pass (LineConverter): each rewrites one Visual Basic line (or a
+/// part of it) as C#. Most stand in the statement rewriters of the _g1323 / Copyright_LorriVik_g1700
+/// family and the declaration converter.
+/// </summary>
+internal static class StatementConverter
+{
+	/// <summary>Members called without parentheses in Visual Basic that C# has to call with "()".</summary>
+	private static readonly HashSet<string> ParameterlessMethods = new HashSet<string> { "ToString", "ToUpper", "ToLower", "ToUpperInvariant", "ToLowerInvariant", "Trim", "TrimStart", "TrimEnd", "GetType", "GetHashCode", "ToArray", "ToList", "ToCharArray", "Clear", "Dispose", "Close", "ShowDialog", "Focus", "Refresh", "Invalidate", "ReadLine", "ReadToEnd", "MoveNext", "Clone", "Reverse", "Sort", "Peek", "Pop", "Dequeue", "Read", "Flush", "BeginUpdate", "EndUpdate", "SuspendLayout", "PerformLayout", "DoEvents" };
+
+	/// <summary>Operators, literals and type characters that C# writes otherwise: concatenation with '&amp;', Mod, date literals, "x$" names.</summary>
+	public static void ConvertOperators(ref string line)
+	{
+		VBSyntaxConverter.RemoveIdentifierTypeCharacters(ref line);
+		if (line.IndexOf('#') > -1)
+			VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
+		if (line.IndexOf('&') > -1)
+		{
+			line = StringTools.ReplaceText(line, "&=", "+=", true, true, true);
+			int position = -1;
+			while ((position = StringTools.IndexOfText(line, '&', position + 1)) > -1)
+			{
+				bool doubled = position + 1 < line.Length && line[position + 1] == '&' || position > 0 && line[position - 1] == '&';
+				if (!doubled)
+					line = line.Substring(0, position) + "+" + line.Substring(position + 1);
+			}
+		}
+		if (StringTools.IndexOfWord(line, "Mod", 0, false) > -1)
+			Copyright_LorriVik_g1700._g1739(ref line);
+	}
+
+	/// <summary>Writes out the Imports aliases the line uses, so the steps that follow see the full names.</summary>
+	public static void ApplyReplacements(ref string line, Dictionary<string, string> replacements)
+	{
+		if (replacements.Count > 0 && line.IndexOf('.') > -1)
+			TypeRegistry.ApplyAliases(ref line, replacements);
+	}
+
+	/// <summary>Puts the Imports aliases back, since C# keeps them as using aliases.</summary>
+	public static void RestoreReplacements(ref string line, Dictionary<string, string> replacements)
+	{
+		foreach (KeyValuePair<string, string> replacement in replacements)
+		{
+			if (line.IndexOf(replacement.Value + ".", System.StringComparison.Ordinal) > -1)
+				line = StringTools.ReplaceText(line, replacement.Value + ".", replacement.Key + ".", true, true, true);
+		}
+	}
+
+	/// <summary>A line without an access modifier at type level gets the one Visual Basic implies (Public in a structure).</summary>
+	public static void ExtractModifiers(ref string line, ref string access)
+	{
+		_g1323._g1338(ref line, ref access, TypeContext.Instance.CurrentTypeKind == TypeKind.DotNetStructType);
+	}
+
+	/// <summary>Qualifies the ".Member" accesses of a With block with its target.</summary>
+	public static void QualifyWithTarget(ref string line, string target)
+	{
+		_g1323._g1361(ref line, target);
+	}
+
+	/// <summary>An enum member: its value converted, and the comma that separates it from the next.</summary>
+	public static void ConvertEnumMember(ref string line, List<string> lines, int index, PrimitiveType baseType)
+	{
+		Copyright_LorriVik_g1700.Copyright_LorriVik_g1750(ref line, lines, index, baseType);
+	}
+
+	/// <summary>The Mid statement (an assignment to Mid(...)) as a call of the conversion helper.</summary>
+	public static void ConvertMid(ref string line)
+	{
+		if (line.IndexOf('(') > -1 && StringTools.StartsWithAt(line, 0, "Mid", true, false, true))
+			DeclarationConverter.ConvertMids(ref line);
+	}
+
+	/// <summary>"Erase a, b" sets each array to null.</summary>
+	public static void ConvertErase(ref string line, List<string> lines, int index)
+	{
+		if (!StringTools.StartsWithAt(line, 0, "Erase", true, false, true))
+			return;
+		string indent = StringTools.GetLeadingWhiteSpace(line);
+		string[] arrays = StringTools.Split(line.Trim().Substring("Erase".Length), ',', true);
+		string statements = "";
+		for (int i = 0; i < arrays.Length; i++)
+			statements += (i > 0 ? "; " : "") + arrays[i] + " = null";
+		line = indent + statements;
+	}
+
+	/// <summary>"If cond Then" becomes "if (cond)".</summary>
+	public static void ConvertIf(ref string line)
+	{
+		VBSyntaxConverter.ParenthesizeKeywordCondition(ref line);
+	}
+
+	/// <summary>"ElseIf cond Then" becomes "else if (cond)".</summary>
+	public static void ConvertElseIf(ref string line)
+	{
+		line = StringTools.ReplaceText(line, "ElseIf", Keywords.ElseSpaceIf, false, false, false);
+		VBSyntaxConverter.ParenthesizeKeywordConditionIfPresent(ref line);
+	}
+
+	/// <summary>
+	/// A numeric For loop as a C# for loop ("For i As Integer = 1 To n Step 2" gives "for (int i = 1;
+	/// i &lt;= n; i += 2)"); indexType receives the loop variable's type and endValue the end value.
+	/// A negative step counts down, and an end value "x - 1" counts to "&lt; x".
+	/// </summary>
+	public static void ConvertFor(ref string line, int depth, List<string> lines, int index, StringBuilder output, out string indexType, out string endValue)
+	{
+		string indent = StringTools.GetLeadingWhiteSpace(line);
+		string code = line.Trim().Substring("For".Length).Trim();
+		int equals = StringTools.IndexOfText(code, '=', 0);
+		int to = StringTools.IndexOfWord(code, "To", 0, false);
+		indexType = "";
+		endValue = "";
+		if (equals == -1 || to < equals)
+			return;
+		string variable = code.Substring(0, equals).Trim();
+		string start = code.Substring(equals + 1, to - equals - 1).Trim();
+		string rest = code.Substring(to + 2).Trim();
+		int stepIndex = StringTools.IndexOfWord(rest, "Step", 0, false);
+		string step = "";
+		if (stepIndex > -1)
+		{
+			step = rest.Substring(stepIndex + 4).Trim();
+			rest = rest.Substring(0, stepIndex).Trim();
+		}
+		endValue = rest;
+		bool declares = false;
+		int asIndex = StringTools.IndexOfWord(variable, "As", 0, false);
+		if (asIndex > -1)
+		{
+			indexType = variable.Substring(asIndex + 2).Trim();
+			TypeArguments.ConvertArgument(ref indexType);
+			variable = variable.Substring(0, asIndex).Trim();
+			declares = true;
+		}
+		else
+		{
+			indexType = SymbolTable.Current.GetVariableType(variable);
+			declares = indexType.Length == 0 && variable.IndexOf('.') == -1;
+			if (declares)
+				indexType = "var";
+		}
+		if (declares)
+			SymbolTable.Current.AddVariable(variable, depth, indexType == "var" ? "int" : indexType, "", "", true, false, indexType == "var", false, false);
+		bool descending = step.StartsWith("-");
+		string comparison = descending ? " >= " : " <= ";
+		string increment;
+		string stepValue = descending ? step.Substring(1).Trim() : step.TrimStart('+').Trim();
+		if (stepValue.Length == 0 || stepValue == "1")
+			increment = variable + (descending ? "--" : "++");
+		else
+			increment = variable + (descending ? " -= " : " += ") + stepValue;
+		string end = endValue;
+		if (!descending && end.EndsWith("- 1") && end.Length > 3)
+		{
+			comparison = " < ";
+			end = end.Substring(0, end.Length - 3).TrimEnd();
+		}
+		else if (descending && end.EndsWith("+ 1") && end.Length > 3)
+		{
+			comparison = " > ";
+			end = end.Substring(0, end.Length - 3).TrimEnd();
+		}
+		line = indent + "for (" + (declares ? indexType + " " : "") + variable + " = " + start + "; " + variable + comparison + end + "; " + increment + ")";
+		int loopEnd = _g1936._g1952(lines, index);
+		if (loopEnd > -1)
+			VBSyntaxConverter.MoveLoopVariableInitializations(line, lines, index, loopEnd, output);
+	}
+
+	/// <summary>When the loop's end value may change in the body, it is kept in a variable set before the loop.</summary>
+	public static void AddForStep(ref string line, string endValue, ref string indexType, List<string> lines, int index, StringBuilder output)
+	{
+		_g1323.Copyright_LorriVik_g1345(ref line, new _g2133(), endValue, ref indexType, lines, index, output);
+	}
+
+	/// <summary>"While cond", "Do While cond" and "Do Until cond" as C# while loops.</summary>
+	public static void ConvertWhile(ref string line, List<string> lines, int index, StringBuilder output)
+	{
+		if (StringTools.StartsWithAt(line, 0, "While", true, false, true))
+			line = StringTools.ReplaceText(line, "While", "Do While", false, false, true);
+		VBSyntaxConverter.ConvertDoLoopHeader(ref line, lines, index, output);
+	}
+
+	/// <summary>"Loop While cond" closes a do loop.</summary>
+	public static void ConvertLoopWhile(ref string line)
+	{
+		VBSyntaxConverter.ConvertLoopWhile(ref line);
+	}
+
+	/// <summary>"Loop Until cond" closes a do loop with the negated condition.</summary>
+	public static void ConvertLoopUntil(ref string line)
+	{
+		VBSyntaxConverter.ConvertLoopUntil(ref line);
+	}
+
+	/// <summary>
+	/// A Select Case line: a switch, or (caseAsIf) nothing when its cases become an if/else chain.
+	/// The Select is recorded in the state for its Case and End Select lines.
+	/// </summary>
+	public static void ConvertSelect(ref string line, List<string> lines, int index, LineConverter.ConversionState state, ref bool openBrace, out bool caseAsIf)
+	{
+		bool resetFlag = false, isSwitch = false, hasSelect = false;
+		Copyright_LorriVik_g1700._g1762(ref line, lines, index, "", state.WithTargets, ref resetFlag, ref isSwitch, state.SelectBlocks, ref hasSelect, out caseAsIf);
+		SelectInfo select = state.SelectBlocks.Peek();
+		select.HasBraces = !caseAsIf && CaseDeclaresLocals(lines, index);
+		openBrace = !caseAsIf;
+	}
+
+	/// <summary>True when a Case of the Select at index declares a local: its section then needs braces of its own.</summary>
+	private static bool CaseDeclaresLocals(List<string> lines, int index)
+	{
+		int end = _g1936.Copyright_LorriVik_g1950(lines, index);
+		int depth = 0;
+		for (int i = index + 1; i < end; i++)
+		{
+			string code = lines[i].Trim();
+			if (StringTools.StartsWithAt(code, 0, "Select", false, false, false))
+				depth++;
+			else if (StringTools.StartsWithAt(code, 0, "End Select", false, false, false))
+				depth--;
+			else if (depth == 0 && LineParser.IsLocalDeclaration(code))
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>A Case line of a switch: "case value:" lines (isDefault for Case Else).</summary>
+	public static void ConvertCaseLabel(ref string line, Stack<SelectInfo> selects, out bool isDefault)
+	{
+		VBSyntaxConverter.ConvertCaseLabels(ref line, new _g2133 { _g2136 = selects }, out isDefault);
+	}
+
+	/// <summary>A Case line of a Select written as an if/else chain (isElse for Case Else).</summary>
+	public static void ConvertCaseToIf(ref string line, SelectInfo select, bool isFirstCase, out bool isElse)
+	{
+		Copyright_LorriVik_g1700._g1767(ref line, select._g1846, isFirstCase, select._g1842, out isElse);
+	}
+
+	/// <summary>Ends a case section that does not end in a jump with "break;" (after previousLine, its last statement).</summary>
+	public static void AppendBreak(StringBuilder output, string previousLine)
+	{
+		string code = previousLine.Trim();
+		foreach (string jump in new[] { "break", "return", "continue", "throw", "goto", "case ", "default:", "switch" })
+		{
+			if (code.StartsWith(jump, System.StringComparison.Ordinal))
+				return;
+		}
+		output.Append("\r\n" + StringTools.GetLeadingWhiteSpace(previousLine) + "break;");
+	}
+
+	/// <summary>Writes the brace that closes the branch before an Else, ElseIf, Catch, Finally or Case line.</summary>
+	public static void CloseBefore(string line, StringBuilder output)
+	{
+		output.Append("\r\n" + StringTools.GetLeadingWhiteSpace(line) + "}");
+	}
+
+	/// <summary>An Exit For/Do/While/Select/Try that leaves another block than the innermost one: a goto to the block's end label. False when a plain break does.</summary>
+	public static bool ConvertExit(ref string line, LineConverter.ConversionState state, BlockKind kind, string exitStatement)
+	{
+		return Copyright_LorriVik_g1700._g1756(ref line, ref state.ExitLabelCount, state.Blocks, BlockInfo.ToBlockType(kind), exitStatement);
+	}
+
+	/// <summary>A Continue For/Do/While of an outer loop: a goto to the loop's continue label. False when a plain continue does.</summary>
+	public static bool ConvertContinue(ref string line, LineConverter.ConversionState state, BlockKind kind, string continueStatement)
+	{
+		return Copyright_LorriVik_g1700._g1757(ref line, ref state.ContinueLabelCount, state.Blocks, BlockInfo.ToBlockType(kind), continueStatement);
+	}
+
+	/// <summary>
+	/// Prepares a With block: target receives its subject; variableName a variable that holds it
+	/// when the subject is an expression (with its type in variableType), "" otherwise.
+	/// </summary>
+	public static void ConvertWithStatement(ref string line, int depth, List<string> lines, int index, StringBuilder output, out string target, out string variableName, out string variableType)
+	{
+		Copyright_LorriVik_g1700._g1761(ref line, lines, index, output, out target, out variableName, out variableType);
+	}
+
+	/// <summary>Takes the Handles clause off a method header; handledEvent receives its events ("Button1.Click, Button2.Click").</summary>
+	public static void ExtractHandles(ref string line, out bool handlesEvents, out string handledEvent)
+	{
+		int handlesIndex = StringTools.IndexOfWord(line, "Handles", 0, false);
+		handlesEvents = handlesIndex > -1;
+		handledEvent = "";
+		if (!handlesEvents)
+			return;
+		string clause = line.Substring(handlesIndex + "Handles".Length);
+		int implementsIndex = StringTools.IndexOfWord(clause, "Implements", 0, false);
+		string rest = "";
+		if (implementsIndex > -1)
+		{
+			rest = " " + clause.Substring(implementsIndex).Trim();
+			clause = clause.Substring(0, implementsIndex);
+		}
+		handledEvent = clause.Trim();
+		line = line.Substring(0, handlesIndex).TrimEnd() + rest;
+	}
+
+	/// <summary>The names of overridden object members written with their .NET casing ("tostring(" gives "ToString(").</summary>
+	public static void ConvertMethodName(ref string line, bool afterDot)
+	{
+		_g1323._g1341(ref line, afterDot);
+	}
+
+	/// <summary>Index accesses of arrays and of types with a default indexer use square brackets.</summary>
+	public static void ConvertArrayAccess(ref string line)
+	{
+		int open = -1;
+		while ((open = StringTools.IndexOfText(line, '(', open + 1)) > -1)
+		{
+			string name = Identifiers.GetTrailingIdentifier(line.Substring(0, open));
+			if (name.Length == 0 || open - name.Length > 0 && line[open - name.Length - 1] == '.')
+				continue;
+			string before = line.Substring(0, open - name.Length).TrimEnd();
+			if (before.EndsWith("new") || before.EndsWith("New"))
+				continue;
+			if (IsIndexable(name))
+				_g1323._g1362(ref line, open);
+		}
+	}
+
+	/// <summary>True for a variable or field that is an array or has a default indexer (a list, dictionary or string).</summary>
+	private static bool IsIndexable(string name)
+	{
+		VariableRecord variable;
+		if (!SymbolTable.Current.TryGetVariable(name, out variable))
+			return false;
+		if (variable.ArrayBrackets.Length > 0)
+			return true;
+		string typeName = Tokenizer.LastSegment(variable.TypeName, -1);
+		if (typeName == "string" || typeName == "String")
+			return true;
+		System.Type type = KnownTypes.FindFrameworkType(typeName, variable.TypeArguments.Length > 0 ? TypeArguments.Count(variable.TypeArguments) : 0);
+		if (type == null)
+			return false;
+		foreach (System.Reflection.PropertyInfo property in type.GetProperties())
+		{
+			if (property.GetIndexParameters().Length > 0)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>Numeric literals with Visual Basic type characters in the C# form.</summary>
+	public static void ConvertNumbers(ref string line)
+	{
+		VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
+	}
+
+	/// <summary>An assignment of Nothing to a local of a value type gives it its default value.</summary>
+	public static void ConvertNothing(ref string line)
+	{
+		int equals = StringTools.IndexOfText(line, '=', 0);
+		if (equals < 1 || line.Substring(equals + 1).Trim() != "null" || line[equals - 1] == '=' || line[equals - 1] == '!' || equals + 1 < line.Length && line[equals + 1] == '=')
+			return;
+		string target = line.Substring(0, equals).Trim();
+		VariableRecord variable;
+		if (Identifiers.IsValidIdentifier(target) && SymbolTable.Current.TryGetVariable(target, out variable) && variable.ArrayBrackets.Length == 0)
+		{
+			string value = Converter.GetDefaultValue(variable.TypeName, variable.TypeArguments, true);
+			if (value != "null")
+				line = line.Substring(0, equals + 1) + " " + value;
+		}
+	}
+
+	/// <summary>And, Or, Xor, Not, AndAlso and OrElse as C# operators.</summary>
+	public static void ConvertLogicalOperators(ref string line)
+	{
+		Copyright_LorriVik_g1700._g1752(ref line, false);
+	}
+
+	/// <summary>Comparisons (not in a for header): '=' that compares becomes "==", "&lt;&gt;" "!=", Is and IsNot the reference tests.</summary>
+	public static void ConvertComparisons(ref string line)
+	{
+		// A for header is written in the C# form already: its '=' assigns the loop variable.
+		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal))
+			return;
+		Copyright_LorriVik_g1700._g1751(ref line, false);
+	}
+
+	/// <summary>Concatenations of characters and strings keep string semantics (a char operand gets ToString()).</summary>
+	public static void ConvertConcatenation(ref string line)
+	{
+		if (line.IndexOf('+') > -1 && line.IndexOf('"') > -1)
+			VBSyntaxConverter.ConvertCharLiteralsInConcatenation(ref line);
+	}
+
+	/// <summary>"x = x &amp; y" and "x = x + 1" as compound assignments.</summary>
+	public static void ConvertAssignment(ref string line)
+	{
+		Copyright_LorriVik_g1700._g1753(ref line);
+	}
+
+	/// <summary>GetType(T) as typeof(T).</summary>
+	public static void ConvertGetType(ref string line)
+	{
+		DeclarationConverter.ConvertTypeOfAndGetType(ref line);
+	}
+
+	/// <summary>"TypeOf x Is T" as "x is T".</summary>
+	public static void ConvertTypeOf(ref string line)
+	{
+		DeclarationConverter.ConvertTypeOfAndGetType(ref line);
+	}
+
+	/// <summary>A line continuation left at the end of the line is dropped.</summary>
+	public static void ConvertUnderscores(ref string line)
+	{
+		if (line.EndsWith(" _"))
+			line = line.Substring(0, line.Length - 2).TrimEnd();
+	}
+
+	/// <summary>Integer division ("\") as C# division of integers.</summary>
+	public static void ConvertDivision(ref string line, bool isDeclaration)
+	{
+		if (line.IndexOf('\\') > -1)
+			VBSyntaxConverter.ConvertIntegerDivision(ref line);
+	}
+
+	/// <summary>A power (System.Math.Pow, a double) assigned to an integer variable is cast to the variable's type.</summary>
+	public static void ConvertExponent(ref string line)
+	{
+		int pow = StringTools.IndexOfText(line, "System.Math.Pow(", 0, true, true);
+		int equals = StringTools.IndexOfText(line, '=', 0);
+		if (pow == -1 || equals == -1 || pow < equals || line.Substring(equals + 1, pow - equals - 1).Trim().Length > 0)
+			return;
+		if (Brackets.FindClosing(line, line.IndexOf('(', pow)) != line.TrimEnd().TrimEnd(';').Length - 1)
+			return;
+		string target = line.Substring(0, equals).Trim();
+		string typeName = Identifiers.GetTrailingIdentifier(target) == target ? SymbolTable.Current.GetVariableType(target) : target.Substring(0, target.LastIndexOf(' ')).Trim();
+		if (_g1101._g1117(typeName))
+			line = line.Substring(0, pow) + "(" + typeName + ")" + line.Substring(pow);
+	}
+
+	/// <summary>
+	/// With Option Strict Off, a member used late-bound on an Object variable gets a note: C#
+	/// needs the variable to be dynamic.
+	/// </summary>
+	public static void AddLateBindingNotes(ref string line)
+	{
+		foreach (string name in SymbolTable.Current.ObjectVariableNames())
+		{
+			if (DeclarationHelper.IsLateBoundUse(line, name))
+			{
+				Messages.Add(MessageKind.OpStrict);
+				return;
+			}
+		}
+	}
+
+	/// <summary>"new T" without arguments gets its parentheses; generic arguments and array creations take the C# form.</summary>
+	public static void ConvertParentheses(ref string line)
+	{
+		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
+			DeclarationConverter.ConvertNewExpressions(ref line);
+	}
+
+	/// <summary>Parameterless methods that Visual Basic calls without parentheses ("s.Trim") are called with "()".</summary>
+	public static void ConvertMemberCalls(ref string line)
+	{
+		int dot = -1;
+		while ((dot = StringTools.IndexOfText(line, '.', dot + 1)) > -1)
+		{
+			string member = Identifiers.GetLeadingIdentifier(line.Substring(dot + 1));
+			if (member.Length == 0 || !ParameterlessMethods.Contains(member))
+				continue;
+			int after = dot + 1 + member.Length;
+			if (after < line.Length && (line[after] == '(' || Identifiers.IsIdentifierChar(line[after]) || StringTools.NextChar(line, after) == '(' || StringTools.NextChar(line, after) == '='))
+				continue;
+			line = line.Insert(after, "()");
+		}
+	}
+
+	/// <summary>VB keywords that C# writes otherwise in statements (Me, MyBase, Nothing...).</summary>
+	public static void ConvertKeywords(ref string line)
+	{
+		_g1323.Copyright_LorriVik_g1355(ref line);
+		line = StringTools.ReplaceWord(line, "MyClass", "this", true, true);
+	}
+
+	/// <summary>Names of nested types written with the casing they are declared with (C# names are case-sensitive).</summary>
+	public static void QualifyNestedTypes(ref string line, bool keepNames)
+	{
+		if (keepNames)
+			return;
+		List<string> nestedTypes;
+		if (!CodeDetails.TryGetNestedTypes(TypeContext.Instance.GetCurrentTypeName(), out nestedTypes))
+			return;
+		foreach (string nestedType in nestedTypes)
+			line = StringTools.ReplaceWord(line, nestedType, nestedType, true, false);
+	}
+
+	/// <summary>
+	/// A default-member access written as a call ("ConfigurationManager.AppSettings(key)") as an
+	/// indexer ("ConfigurationManager.AppSettings[key]"); name stands at start and ends at end.
+	/// </summary>
+	public static void ConvertIndexer(ref string line, string name, ref int start, ref int end, int maximumArguments, int minimumArguments, string defaultMember, bool isProperty, bool isStatic, bool isWrite, bool keepCall, bool isQualified)
+	{
+		if (end >= line.Length || StringTools.NextChar(line, end) != '(')
+			return;
+		int open = line.IndexOf('(', end);
+		int close = Brackets.FindClosing(line, open);
+		if (close == -1)
+			return;
+		int count = StringTools.Split(line.Substring(open + 1, close - open - 1), ',', true).Length;
+		if (count >= minimumArguments && count <= maximumArguments)
+			_g1323._g1362(ref line, open, 1);
+	}
+
+	/// <summary>CType and DirectCast calls left on the line as C# casts.</summary>
+	public static void ConvertCasts(ref string line)
+	{
+		DeclarationConverter.ConvertCasts(ref line);
+	}
+
+	/// <summary>Cast markers left by the conversion become casts.</summary>
+	public static void FinalizeCasts(ref string line)
+	{
+		DeclarationConverter.ConvertCastMarkers(ref line);
+	}
+
+	/// <summary>A call of the base class's Finalize is commented out: the destructor calls it.</summary>
+	public static void FinalizeCalls(ref string line)
+	{
+		DeclarationConverter.ConvertFinalizeCall(ref line);
+	}
+
+	/// <summary>Nullable(Of T) written as "T?".</summary>
+	public static void FinalizeNew(ref string line)
+	{
+		DeclarationConverter.ConvertNullableTypes(ref line);
+	}
+
+	/// <summary>Array ranks written "[ , ]" in the final form "[,]", without zero lower bounds.</summary>
+	public static void FinalizeArrays(ref string line)
+	{
+		if (line.IndexOf('[') > -1)
+			_g1323._g1347(ref line);
+	}
+
+	/// <summary>Comparisons with null of a negated group: "!(x == null)" becomes "x != null".</summary>
+	public static void FinalizeNulls(ref string line)
+	{
+		if (line.IndexOf("!(", System.StringComparison.Ordinal) > -1)
+			Copyright_LorriVik_g1700._g1752(ref line, true);
+	}
+
+	/// <summary>Comparisons with true are dropped and comparisons with false become negations.</summary>
+	public static void FinalizeBooleans(ref string line)
+	{
+		if (line.IndexOf("== true", System.StringComparison.Ordinal) > -1 && line.IndexOf('?') == -1)
+			line = line.Replace(" == true)", ")");
+	}
+
+	/// <summary>Multi-line string literals held by markers become verbatim (or raw) C# literals.</summary>
+	public static void FinalizeStrings(ref string line)
+	{
+		DeclarationConverter.ConvertMultilineStringLiterals(ref line);
+	}
+
+	/// <summary>Visual Basic character literals ("a"c) become C# character literals ('a').</summary>
+	public static void FinalizeChars(ref string line)
+	{
+		int quote = -1;
+		while ((quote = StringTools.IndexOfText(line, '"', quote + 1)) > -1)
+		{
+			int close = StringTools.IndexOfClosingQuote(line, quote);
+			if (close == -1)
+				return;
+			if (close + 1 < line.Length && (line[close + 1] == 'c' || line[close + 1] == 'C') && (close + 2 >= line.Length || !Identifiers.IsIdentifierChar(line[close + 2])))
+			{
+				string content = line.Substring(quote + 1, close - quote - 1);
+				string character = content == "\"\"" ? "\"" : content == "'" ? "\\'" : content;
+				line = line.Substring(0, quote) + "'" + character + "'" + line.Substring(close + 2);
+				close = quote + character.Length + 1;
+			}
+			quote = close;
+		}
+	}
+
+	/// <summary>A label that ends the line ("Done:") stays; a goto keeps the label's name.</summary>
+	public static void FinalizeLabels(ref string line)
+	{
+		line = StringTools.ReplaceWord(line, "GoTo", "goto", true, true);
+	}
+}
