@@ -31,6 +31,9 @@ internal static partial class CodeDetails
 
     public static void Reset()
     {
+        MemberRegistry.ResetTables();
+        TypeRegistry.ResetTables();
+        SymbolTable.ResetTables();
         _handles.Clear();
         _hasSharedConstructor = false;
         _hasParameterlessConstructor = false;

@@ -10,6 +10,7 @@ internal static partial class LineConverter
 		public int StaticLocalsIndex
 		{
 			get { return BodyStartIndex; }
+			set { BodyStartIndex = value; }
 		}
 
 		/// <summary>The variables already declared in the block being converted.</summary>

@@ -53,9 +53,11 @@ internal static class LineScanner
 		return _g1036._g1068(lines, index);
 	}
 
-	/// <summary>A statement split off by the pre-pass loses its marker.</summary>
+	/// <summary>A statement split off by the pre-pass loses its marker, and integer division its placeholder.</summary>
 	public static void Convert(ref string line)
 	{
+		if (line.IndexOf("DorbevoIntDiv", StringComparison.Ordinal) > -1)
+			line = line.Replace(" DorbevoIntDiv ", " / ").Replace("DorbevoIntDiv", "/").Replace("/ =", "/=");
 		if (line.IndexOf(StringAndCharUtilities.SplitStatementPrefix, StringComparison.Ordinal) > -1)
 			line = line.Replace(StringAndCharUtilities.SplitStatementPrefix, "");
 	}

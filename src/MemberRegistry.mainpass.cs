@@ -16,6 +16,19 @@ internal partial class MemberRegistry
 	private readonly HashSet<string> initFlagsDeclared = new HashSet<string>();
 	private readonly List<string> lambdaParameters = new List<string>();
 
+	/// <summary>A new conversion starts: the members the scan registered before go.</summary>
+	public static void ResetTables()
+	{
+		_members.Clear();
+		_enumMembers.Clear();
+		_interfaceMembers.Clear();
+		_events.Clear();
+		Instance.forms.Clear();
+		Instance.staticConstructorsAdded.Clear();
+		Instance.initFlagsDeclared.Clear();
+		Instance.lambdaParameters.Clear();
+	}
+
 	/// <summary>No handles target is pending: Handles clauses are wired through the subscription methods of their type.</summary>
 	public HandlesTarget HandlesTarget
 	{
@@ -41,12 +54,17 @@ internal partial class MemberRegistry
 	/// <summary>
 	/// Before the line is converted: the names of the type's members are written as they are
 	/// declared (Visual Basic ignores case, C# does not), except where a lambda parameter of the
-	/// same name stands.
+	/// same name stands (nor on a declaration of locals, nor for a name a local has).
 	/// </summary>
 	public void PreProcess(ref string line, bool inMethodBody)
 	{
+		if (LineParser.IsLocalDeclaration(line))
+			return;
+		VariableRecord local;
 		foreach (MemberDetail member in CurrentMembers)
 		{
+			if (SymbolTable.Current.TryGetVariable(member.Name, out local))
+				continue;
 			if (member.Name.Length > 0 && !member.IsConstructor && !lambdaParameters.Contains(member.Name) && line.IndexOf(member.Name, System.StringComparison.OrdinalIgnoreCase) > -1)
 				line = StringTools.ReplaceWord(line, member.Name, member.Name, true, false);
 		}
@@ -239,8 +257,43 @@ internal partial class MemberRegistry
 		return CodeDetails.TryGetNestedTypes(typeName, out nestedTypes);
 	}
 
-	/// <summary>An array declared with bounds ("new int[10]") gets Visual Basic's extra element: its upper bound is inclusive.</summary>
+	/// <summary>
+	/// Arrays declared or created with bounds get Visual Basic's extra element (its upper bound is
+	/// inclusive): "new int[10]" becomes "new int[11]", and a declaration "int[9] a" becomes
+	/// "int[] a = new int[10]". The "new" expressions are completed in the C# form.
+	/// </summary>
 	public void FixArrayBounds(ref string line)
+	{
+		FixCreationBounds(ref line);
+		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
+			DeclarationConverter.ConvertNewExpressions(ref line);
+		System.Text.RegularExpressions.Match declaration = System.Text.RegularExpressions.Regex.Match(line, @"^(\s*(?:(?:public|private|protected|internal|static|readonly)\s+)*)([\w.<>, ?]+?)\[([^\[\]]*[^\[\],\s][^\[\]]*)\]((?:\[[,\s]*\])*)\s+(@?\w+)\s*(?:=\s*null)?\s*;?\s*$");
+		if (!declaration.Success)
+			return;
+		string typeName = declaration.Groups[2].Value.Trim();
+		string[] bounds = StringTools.Split(declaration.Groups[3].Value, ',', true);
+		string rank = "[" + new string(',', bounds.Length - 1) + "]";
+		string jagged = declaration.Groups[4].Value.Replace(" ", "");
+		line = declaration.Groups[1].Value + typeName + rank + jagged + " " + declaration.Groups[5].Value + " = new " + typeName + "[" + UpperBoundsToLengths(bounds) + "]" + jagged;
+	}
+
+	private static string UpperBoundsToLengths(string[] bounds)
+	{
+		string[] lengths = new string[bounds.Length];
+		for (int i = 0; i < bounds.Length; i++)
+		{
+			int value;
+			if (int.TryParse(bounds[i], out value))
+				lengths[i] = (value + 1).ToString();
+			else if (bounds[i].EndsWith("- 1"))
+				lengths[i] = bounds[i].Substring(0, bounds[i].Length - 3).TrimEnd();
+			else
+				lengths[i] = bounds[i] + " + 1";
+		}
+		return string.Join(", ", lengths);
+	}
+
+	private static void FixCreationBounds(ref string line)
 	{
 		int index = -1;
 		while ((index = StringTools.IndexOfText(line, "new ", index + 1, true, true)) > -1)
@@ -255,17 +308,9 @@ internal partial class MemberRegistry
 			if (bounds.IndexOf('+') > -1 && bounds.TrimEnd().EndsWith("+ 1"))
 				continue;
 			string[] dimensions = StringTools.Split(bounds, ',', true);
-			for (int i = 0; i < dimensions.Length; i++)
-			{
-				int value;
-				if (int.TryParse(dimensions[i], out value))
-					dimensions[i] = (value + 1).ToString();
-				else if (dimensions[i].EndsWith("- 1"))
-					dimensions[i] = dimensions[i].Substring(0, dimensions[i].Length - 3).TrimEnd();
-				else if (dimensions[i].Length > 0)
-					dimensions[i] = dimensions[i] + " + 1";
-			}
-			line = line.Substring(0, open + 1) + string.Join(", ", dimensions) + line.Substring(close);
+			if (System.Array.Exists(dimensions, d => d.Length == 0))
+				continue;
+			line = line.Substring(0, open + 1) + UpperBoundsToLengths(dimensions) + line.Substring(close);
 		}
 	}
 
@@ -385,9 +430,18 @@ internal partial class MemberRegistry
 		}
 	}
 
-	/// <summary>A statement that is only a call of the type's method keeps its parentheses.</summary>
+	/// <summary>
+	/// Statements about the type's members and arrays: a ReDim becomes a new array ("a = new
+	/// int[n + 1]") or, with Preserve on a one-dimensional array, Array.Resize; a statement that is
+	/// only a call of the type's method keeps its parentheses.
+	/// </summary>
 	public void ConvertStatementCalls(ref string line, LineConverter.ConversionState state, string typeName, StringBuilder output, List<string> lines, int index, bool isDeclaration)
 	{
+		if (StringTools.StartsWithAt(line, 0, "ReDim", true, false, true))
+		{
+			ConvertReDim(ref line);
+			return;
+		}
 		string code = line.Trim();
 		if (code.Length > 0 && Identifiers.IsValidIdentifier(code) && CurrentMembers.Exists(m => VbText.EqualsIgnoreCase(m.Name, code) && _g1851._g1876(m.Line)))
 			line = line.TrimEnd() + "()";
@@ -415,6 +469,34 @@ internal partial class MemberRegistry
 				methods.Add(member.Name, positions);
 		}
 		return methods;
+	}
+
+	private static void ConvertReDim(ref string line)
+	{
+		string indent = StringTools.GetLeadingWhiteSpace(line);
+		string rest = line.Trim().Substring("ReDim".Length).Trim();
+		bool preserve = StringTools.StartsWithAt(rest, 0, "Preserve", false, false, true);
+		if (preserve)
+			rest = rest.Substring("Preserve".Length).Trim();
+		List<string> statements = new List<string>();
+		foreach (string declarator in StringTools.Split(rest, ',', true))
+		{
+			int open = declarator.IndexOfAny(new[] { '(', '[' });
+			int close = open == -1 ? -1 : Brackets.FindClosing(declarator, open);
+			VariableRecord variable;
+			if (close == -1 || !SymbolTable.Current.TryGetVariable(declarator.Substring(0, open).Trim(), out variable) || variable.ArrayBrackets.Length == 0)
+				return;
+			string name = declarator.Substring(0, open).Trim();
+			string[] bounds = StringTools.Split(declarator.Substring(open + 1, close - open - 1), ',', true);
+			string lengths = UpperBoundsToLengths(bounds);
+			if (preserve && bounds.Length == 1)
+				statements.Add("System.Array.Resize(ref " + name + ", " + lengths + ")");
+			else if (preserve)
+				return;
+			else
+				statements.Add(name + " = new " + variable.TypeName + variable.TypeArguments + "[" + lengths + "]");
+		}
+		line = indent + string.Join("; ", statements.ToArray());
 	}
 }
 

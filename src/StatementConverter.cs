@@ -11,12 +11,14 @@ internal static class StatementConverter
 	/// <summary>Members called without parentheses in Visual Basic that C# has to call with "()".</summary>
 	private static readonly HashSet<string> ParameterlessMethods = new HashSet<string> { "ToString", "ToUpper", "ToLower", "ToUpperInvariant", "ToLowerInvariant", "Trim", "TrimStart", "TrimEnd", "GetType", "GetHashCode", "ToArray", "ToList", "ToCharArray", "Clear", "Dispose", "Close", "ShowDialog", "Focus", "Refresh", "Invalidate", "ReadLine", "ReadToEnd", "MoveNext", "Clone", "Reverse", "Sort", "Peek", "Pop", "Dequeue", "Read", "Flush", "BeginUpdate", "EndUpdate", "SuspendLayout", "PerformLayout", "DoEvents" };
 
-	/// <summary>Operators, literals and type characters that C# writes otherwise: concatenation with '&amp;', Mod, date literals, "x$" names.</summary>
+	/// <summary>Operators, literals and type characters that C# writes otherwise: concatenation with '&amp;', Mod, integer division (a placeholder until the final pass), date literals, "x$" names.</summary>
 	public static void ConvertOperators(ref string line)
 	{
-		VBSyntaxConverter.RemoveIdentifierTypeCharacters(ref line);
 		if (line.IndexOf('#') > -1)
 			VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
+		VBSyntaxConverter.RemoveIdentifierTypeCharacters(ref line);
+		if (line.IndexOf('\\') > -1)
+			VBSyntaxConverter.ConvertIntegerDivision(ref line);
 		if (line.IndexOf('&') > -1)
 		{
 			line = StringTools.ReplaceText(line, "&=", "+=", true, true, true);
@@ -303,7 +305,7 @@ internal static class StatementConverter
 		_g1323._g1341(ref line, afterDot);
 	}
 
-	/// <summary>Index accesses of arrays and of types with a default indexer use square brackets.</summary>
+	/// <summary>Index accesses of arrays and of types with a default indexer, and the bounds of array creations, use square brackets.</summary>
 	public static void ConvertArrayAccess(ref string line)
 	{
 		int open = -1;
@@ -314,7 +316,22 @@ internal static class StatementConverter
 				continue;
 			string before = line.Substring(0, open - name.Length).TrimEnd();
 			if (before.EndsWith("new") || before.EndsWith("New"))
+			{
+				// An array creation: the bound groups before the initializer's brace become brackets.
+				int groupEnd = open;
+				int groups = 0;
+				while (groupEnd < line.Length && line[groupEnd] == '(' && !StringTools.StartsWithAt(line, groupEnd, "(Of ", false, true, false))
+				{
+					int close = Brackets.FindClosing(line, groupEnd);
+					if (close == -1)
+						break;
+					groups++;
+					groupEnd = close + 1;
+				}
+				if (groups > 0 && StringTools.NextChar(line, groupEnd) == '{')
+					_g1323._g1362(ref line, open, groups);
 				continue;
+			}
 			if (IsIndexable(name))
 				_g1323._g1362(ref line, open);
 		}
@@ -325,7 +342,7 @@ internal static class StatementConverter
 	{
 		VariableRecord variable;
 		if (!SymbolTable.Current.TryGetVariable(name, out variable))
-			return false;
+			return SymbolTable.IsArrayMember(TypeContext.CurrentTypeName, name);
 		if (variable.ArrayBrackets.Length > 0)
 			return true;
 		string typeName = Tokenizer.LastSegment(variable.TypeName, -1);

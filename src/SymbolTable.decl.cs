@@ -338,3 +338,26 @@ internal partial class SymbolTable
 		variables.Clear();
 	}
 }
+
+/// <summary>The symbol tables emptied when a conversion starts.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>A new conversion starts: the members the scan recorded and the variables and types of the main pass go.</summary>
+	public static void ResetTables()
+	{
+		_types.Clear();
+		Current.variables.Clear();
+		Current.typeRecords.Clear();
+	}
+}
+
+/// <summary>The fields the scan recorded, as the main pass asks about them.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>True when the scan recorded a field of the name in the type (full name, "" outside types) that is an array.</summary>
+	public static bool IsArrayMember(string typeName, string name)
+	{
+		SymbolType type;
+		return _types.TryGetValue(typeName, out type) && type.Members.Exists(m => m.IsField && m.IsArray && VbText.EqualsIgnoreCase(m.Name, name));
+	}
+}

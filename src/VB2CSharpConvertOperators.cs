@@ -3890,7 +3890,8 @@ internal static partial class VB2CSharpConvertOperators
 				continue;
 			}
 
-			string createdTypeName = Identifiers.GetIdentifierOnRight(csInstructions, newIndex + "new ".Length);
+			// The created type may be qualified ("new System.Text.StringBuilder(5)").
+			string createdTypeName = Identifiers.GetLeadingQualifiedName(csInstructions.Substring(newIndex + "new ".Length));
 			if (createdTypeName == VbKeywords.With)
 			{
 				continue;
@@ -3975,6 +3976,9 @@ internal static partial class VB2CSharpConvertOperators
 				case '(':
 					break;
 				case '[':
+					// An array creation ("new Integer[] {...}") names its element type in the C# form.
+					if (converted != createdTypeName)
+						csInstructions = StringFunctions.ReplaceAt(csInstructions, newIndex, "new ".Length + createdTypeName.Length, "new " + converted);
 					break;
 				default:
 					// A creation without arguments gets "()", for example "New List(Of Integer)

@@ -58,8 +58,13 @@ internal static partial class VB2CSharpConvertOperators
 	/// <summary>IIf(c, a, b) as the conditional operator.</summary>
 	public static void ConvertIIf(ref string line)
 	{
-		if (StringTools.IndexOfText(line, "IIf(", 0, false, false) > -1)
-			line = StringTools.ReplaceText(line, "IIf(", "Microsoft.VisualBasic.Interaction.IIf(", true, false, false);
+		int index = -1;
+		while ((index = StringTools.IndexOfText(line, "IIf(", index + 1, false, false)) > -1)
+		{
+			if (index == 0 || line[index - 1] != '.')
+				line = line.Insert(index, "Microsoft.VisualBasic.Interaction.");
+			index += "Microsoft.VisualBasic.Interaction.".Length;
+		}
 		Copyright_LorriVik_g1700._g1748(ref line);
 	}
 
