@@ -432,7 +432,7 @@ internal partial class MemberRegistry
 
 	/// <summary>
 	/// Statements about the type's members and arrays: a ReDim becomes a new array ("a = new
-	/// int[n + 1]") or, with Preserve on a one-dimensional array, Array.Resize; a statement that is
+	/// int[n]", whose bounds FixArrayBounds turns into lengths) or, with Preserve on a one-dimensional array, Array.Resize; a statement that is
 	/// only a call of the type's method keeps its parentheses.
 	/// </summary>
 	public void ConvertStatementCalls(ref string line, LineConverter.ConversionState state, string typeName, StringBuilder output, List<string> lines, int index, bool isDeclaration)
@@ -494,7 +494,7 @@ internal partial class MemberRegistry
 			else if (preserve)
 				return;
 			else
-				statements.Add(name + " = new " + variable.TypeName + variable.TypeArguments + "[" + lengths + "]");
+				statements.Add(name + " = new " + variable.TypeName + variable.TypeArguments + "[" + string.Join(", ", bounds) + "]");
 		}
 		line = indent + string.Join("; ", statements.ToArray());
 	}
