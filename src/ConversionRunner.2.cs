@@ -135,7 +135,7 @@ internal class ConversionRunner
             string convertedCode;
             int convertedErrorPos;
 
-            convertedCode = _g4495.Copyright_LorriVik_g4536(code, out convertedErrorPos, arg.Context, arg.Flag).TrimStart('\n', '\r').TrimEnd();
+            convertedCode = _g4495.Copyright_LorriVik_g4536(code, out convertedErrorPos, arg.Context, false).TrimStart('\n', '\r').TrimEnd();
 
             if (App._g84)
             {

@@ -88,7 +88,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     _g2894 = true;
   }
 
-  public bool _g4250(ref string line, ref int nameIndex, _g4495._g4498 context, bool inConstructor,
+  public bool _g4250(ref string line, ref int nameIndex, LineConverter.ConversionState context, bool inConstructor,
       StringBuilder output, string scopeName, List<string> lines,
       int lineIndex, bool flagB, ref bool declarationsAdded, bool insertFlag)
   {
@@ -113,7 +113,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     return false;
   }
 
-  public void Copyright_LorriVik_g4251(ref string line, _g4495._g4498 context, bool inConstructor, StringBuilder output,
+  public void Copyright_LorriVik_g4251(ref string line, LineConverter.ConversionState context, bool inConstructor, StringBuilder output,
       string scopeName, List<string> lines, int lineIndex, bool flagB, ref bool declarationsAdded, bool insertFlag)
   {
     Copyright_LorriVik_g4256(ref line, context, inConstructor, _g470, _g337.ClassLevel, scopeName, flagB, output, lines, lineIndex,
@@ -127,7 +127,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     }
   }
 
-  public void _g4252(ref string line, string scopeName, _g4495._g4498 context, bool inConstructor,
+  public void _g4252(ref string line, string scopeName, LineConverter.ConversionState context, bool inConstructor,
       StringBuilder output, string globalScopeName, List<string> lines, 
       int lineIndex, bool flagB, ref bool declarationsAdded, bool insertFlag)
   {
@@ -150,7 +150,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     }
   }
 
-  public bool _g4253(ref string line, int nameIndex, _g4495._g4498 context, bool inConstructor,
+  public bool _g4253(ref string line, int nameIndex, LineConverter.ConversionState context, bool inConstructor,
       StringBuilder output, string scopeName, List<string> lines, 
       int lineIndex, bool flagB, ref bool declarationsAdded, bool insertFlag)
   {
@@ -170,7 +170,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     return false;
   }
 
-  public bool _g4254(ref string line, int nameIndex, _g4495._g4498 context, bool inConstructor,
+  public bool _g4254(ref string line, int nameIndex, LineConverter.ConversionState context, bool inConstructor,
       StringBuilder output, string baseName, string scopeName, List<string> lines, 
       int lineIndex, bool flagB, ref bool declarationsAdded, bool insertFlag)
   {
@@ -191,7 +191,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     return false;
   }
 
-  public bool _g4255(ref string line, _g4495._g4498 context, string name, int searchFrom,
+  public bool _g4255(ref string line, LineConverter.ConversionState context, string name, int searchFrom,
       bool inConstructor, StringBuilder output, string scopeName, List<string> lines, 
       int lineIndex, bool flagB, ref bool declarationsAdded, bool insertFlag)
   {
@@ -218,7 +218,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     return false;
   }
 
-  public void Copyright_LorriVik_g4256(ref string line, _g4495._g4498 context, bool inConstructor, string name,
+  public void Copyright_LorriVik_g4256(ref string line, LineConverter.ConversionState context, bool inConstructor, string name,
     _g337 filter, string scopeName, bool flagB, StringBuilder output, List<string> lines, 
     int lineIndex, bool stripUnderscore, ref bool declarationsAdded, bool insertFlag)
   {
@@ -259,7 +259,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     }
   }
 
-  public bool _g4257(ref string line, _g4495._g4498 context, ref int startIndex,
+  public bool _g4257(ref string line, LineConverter.ConversionState context, ref int startIndex,
         ref int nameIndex, ref int endIndex, string name, string qualifier,
         string argumentNames, StringBuilder output, List<string> lines, int lineIndex, ref bool declarationsAdded,
         bool insertFlag, bool stripUnderscore, bool inConstructor, string scopeName)
@@ -472,7 +472,7 @@ internal class Copyright_LorriVik_g4241 : _g639
     return true;
   }
 
-  private string _convertArguments(ref string line, _g4495._g4498 context, string argumentsText, 
+  private string _convertArguments(ref string line, LineConverter.ConversionState context, string argumentsText, 
       bool fillOptional, string name, StringBuilder output, List<string> lines, int lineIndex,
       string qualifier, string argumentNames, out bool failed, out bool declarationAdded, out bool assignmentAdded,
       ref bool declarationsAdded, bool insertFlag)

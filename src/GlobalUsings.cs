@@ -92,3 +92,4 @@ global using MessageDescription = ConversionMessage;
 global using HelperUsage = HelperClassManager;
 global using VBSyntaxConverter = Copyright_LorriVik_g1700;
 global using CommentStack = LineConverter;
+global using _g4495 = LineConverter;

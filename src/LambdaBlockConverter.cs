@@ -68,7 +68,7 @@ internal static class LambdaBlockConverter
     /// appends a token to line. When no end line is found, nothing is removed and line stays as it
     /// was.
     /// </summary>
-    public static void ExtractLambdaBlock(ref string line, List<string> lines, int lineIndex, _g4495._g4498 state)
+    public static void ExtractLambdaBlock(ref string line, List<string> lines, int lineIndex, LineConverter.ConversionState state)
     {
         bool isLambdaFunction, isLambdaSub, asBlock;
 
@@ -202,7 +202,7 @@ internal static class LambdaBlockConverter
     /// order. Returns false, leaving output untouched, if no token is found or one is unknown or
     /// unreadable.
     /// </summary>
-    public static bool ExpandLambdaTokens(ref string line, System.Text.StringBuilder output, _g4495._g4498 state)
+    public static bool ExpandLambdaTokens(ref string line, System.Text.StringBuilder output, LineConverter.ConversionState state)
     {
         Stack<List<string>> lambdaBlocks;
         lambdaBlocks = null;
@@ -323,7 +323,7 @@ internal static class LambdaBlockConverter
     /// lines. The begin call on the first line is always paired with the end call in finally, even
     /// when conversion throws.
     /// </summary>
-    private static void ConvertLambdaLines(List<string> lambdaLines, _g4495._g4498 state)
+    private static void ConvertLambdaLines(List<string> lambdaLines, LineConverter.ConversionState state)
     {
         state._g4499._g2927();
 

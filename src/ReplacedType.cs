@@ -75,7 +75,7 @@ internal class ReplacedType : _g655
 	/// "Name.Invoke" before the bare name, so the longer form is not taken as the bare name
 	/// followed by a member. Returns true once something was rewritten.
 	/// </summary>
-	public bool ReplaceAtGlobalLevel(ref string line, _g4495._g4498 lineInfo, string context, ref int position, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
+	public bool ReplaceAtGlobalLevel(ref string line, LineConverter.ConversionState lineInfo, string context, ref int position, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
 	{
 		// An empty _g563 means nothing can be matched, so the line stays unchanged.
 		if (_g563.Length > 0)
@@ -117,7 +117,7 @@ internal class ReplacedType : _g655
 		return false;
 	}
 	
-	public void ReplaceAtClassLevel(ref string line, _g4495._g4498 lineInfo, string context, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
+	public void ReplaceAtClassLevel(ref string line, LineConverter.ConversionState lineInfo, string context, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
 	{
 		ReplaceAll(ref line, lineInfo, _g337.ClassLevel, output, lines, lineIndex, context, secondaryPass);
 	}
@@ -126,7 +126,7 @@ internal class ReplacedType : _g655
 	/// Class-level scope takes precedence; global scope is used only when the class-level flag is
 	/// off and _g629 or _g630 is set. Otherwise the line is left alone.
 	/// </summary>
-	public void ReplaceInMember(ref string line, _g4495._g4498 lineInfo, string globalContext, string classContext, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
+	public void ReplaceInMember(ref string line, LineConverter.ConversionState lineInfo, string globalContext, string classContext, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
 	{
 		if (Copyright_LorriVik_g346)
 			ReplaceAll(ref line, lineInfo, _g337.ClassLevel, output, lines, lineIndex, classContext, secondaryPass);
@@ -134,12 +134,12 @@ internal class ReplacedType : _g655
 			ReplaceAll(ref line, lineInfo, _g337.Global, output, lines, lineIndex, globalContext, secondaryPass);
 	}
 
-	public void ReplaceAtLocalLevel(ref string line, _g4495._g4498 lineInfo, string context, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
+	public void ReplaceAtLocalLevel(ref string line, LineConverter.ConversionState lineInfo, string context, System.Text.StringBuilder output, List<string> lines, int lineIndex, bool secondaryPass)
 	{
 		ReplaceAll(ref line, lineInfo, _g337.Local, output, lines, lineIndex, context, secondaryPass);
 	}
 	
-	private void ReplaceAll(ref string line, _g4495._g4498 lineInfo, _g337 scope, System.Text.StringBuilder output, List<string> lines, int lineIndex, string context, bool secondaryPass)
+	private void ReplaceAll(ref string line, LineConverter.ConversionState lineInfo, _g337 scope, System.Text.StringBuilder output, List<string> lines, int lineIndex, string context, bool secondaryPass)
 	{
 		// Substitute the replacement type name.
 		if (RemoveEmptyParentheses && line.IndexOf('(') > -1 && ! _g4707._g3818._g2273(_g470))
@@ -198,7 +198,7 @@ internal class ReplacedType : _g655
 	/// Rewrites one match and moves position by the amount matchStart shifted. For example, a start
 	/// that moves from 10 to 14 moves position forward by 4.
 	/// </summary>
-	private void ReplaceMatch(ref string line, _g4495._g4498 lineInfo, string newTypeName, ref int matchStart, ref int position, ref int matchEnd)
+	private void ReplaceMatch(ref string line, LineConverter.ConversionState lineInfo, string newTypeName, ref int matchStart, ref int position, ref int matchEnd)
 	{
 		int saveMatchStart = matchStart;
 		bool skip;

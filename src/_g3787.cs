@@ -582,7 +582,7 @@ internal class _g3787 : Copyright_LorriVik_g2826
     /// Converts a VB exit statement into a C# return. The value returned depends on the member kind
     /// and on whether the enclosing block has entries.
     /// </summary>
-    public void _g3805(ref string _p0, _g4495._g4498 Copyright_LorriVik_p1)
+    public void _g3805(ref string _p0, LineConverter.ConversionState Copyright_LorriVik_p1)
     {
         if (_g343 || _g2847 || _g2852)
         {

@@ -1001,7 +1001,7 @@ class _g3844 : _g228
 	/// Tries the constructor overloads for shortTypeName in registration order. The argument-list
 	/// position is recomputed for each overload because an earlier attempt may have changed code.
 	/// </summary>
-	public bool _g3840 (ref string code, StringBuilder output, List<string> lines, int lineIndex, string shortTypeName, string qualifier, int position, ref bool changed, bool option, _g4495._g4498 context)
+	public bool _g3840 (ref string code, StringBuilder output, List<string> lines, int lineIndex, string shortTypeName, string qualifier, int position, ref bool changed, bool option, LineConverter.ConversionState context)
 	{
 		List<_g3899> signatures;
 		if (constructorSignaturesByName.TryGetValue (shortTypeName, out signatures)) {
@@ -1015,7 +1015,7 @@ class _g3844 : _g228
 		return false;
 	}
 
-	public bool _g3839 (ref string code, StringBuilder output, List<string> lines, int lineIndex, bool qualified, string qualifier, string methodName, int position, ref bool changed, bool option, _g4495._g4498 context)
+	public bool _g3839 (ref string code, StringBuilder output, List<string> lines, int lineIndex, bool qualified, string qualifier, string methodName, int position, ref bool changed, bool option, LineConverter.ConversionState context)
 	{
 		List<_g3899> signatures;
 		if (methodSignaturesByName.TryGetValue (methodName, out signatures)) {
