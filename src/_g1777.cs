@@ -37,7 +37,7 @@ internal static class _g1777
 			// handler is active, and the catch switches on it.
 			if (usesHandlerSwitch)
 			{
-				string Replacement = indentation + _g2229._g2272 + " ActiveErrorHandler " + _g2229._g2254 + " string";
+				string Replacement = indentation + VbKeywords.Dim + " ActiveErrorHandler " + VbKeywords.As + " String";
 				insertIndex++;
 				lines.Insert(insertIndex, Replacement);
 				insertIndex++;

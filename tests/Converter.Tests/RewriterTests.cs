@@ -39,7 +39,7 @@ public class RewriterTests
 		var lines = new List<string> { "    On Error GoTo First", "    A()", "    On Error GoTo 0", "First:", "    B()", "End Sub" };
 		int insertIndex = -1;
 		_g1777._g1778(lines, 0, ref insertIndex, "    ", false);
-		Assert.Equal("    Dim ActiveErrorHandler as string", lines[0]);
+		Assert.Equal("    Dim ActiveErrorHandler As String", lines[0]);
 		string line = "    On Error GoTo First";
 		_g1777.ElvaLin_g1780(ref line);
 		Assert.Equal("    ActiveErrorHandler = \"First\";", line);
