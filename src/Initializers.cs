@@ -36,10 +36,23 @@ internal static class Initializers
 		eventNumber = 0;
 	}
 
-	/// <summary>Records the wireups of a method's Handles clause (handledEvents, "this.Load, Button1.Click") for its type.</summary>
+	/// <summary>Records the wireups of a method's Handles clause (handledEvents, "this.Load, Button1.Click") for its type, but for the events of WithEvents fields wired by the fields' properties.</summary>
 	public static void RegisterHandler(string line, LineConverter.ConversionState state, string handledEvents, DirectiveTracker directives)
 	{
-		string firstEvent = StringTools.Split(handledEvents, ',', true)[0];
+		// Events of a WithEvents field whose handlers its property wires are not wired again.
+		List<string> events = new List<string>();
+		foreach (string handledEvent in StringTools.Split(handledEvents, ',', true))
+		{
+			int lastDot = handledEvent.LastIndexOf('.');
+			string source = lastDot > -1 ? handledEvent.Substring(0, lastDot) : "";
+			bool ownEvent = source.Length == 0 || source == "this" || source == "base";
+			if (handledEvent.Length > 0 && (ownEvent || !Options.Conversion.HandlesWithEvents(source)))
+				events.Add(handledEvent);
+		}
+		if (events.Count == 0)
+			return;
+		handledEvents = string.Join(", ", events.ToArray());
+		string firstEvent = events[0];
 		int dot = firstEvent.LastIndexOf('.');
 		string objectName = dot > -1 ? firstEvent.Substring(0, dot) : "";
 		_g914 location = new _g914();

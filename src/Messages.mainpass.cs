@@ -61,6 +61,12 @@ internal static partial class Messages
 		return !Texts.TryGetValue(note, out message) || message.CommentText.Length > 0;
 	}
 
+	/// <summary>The comment line of a note, as the rewriters write it into the output.</summary>
+	public static string CommentText(ConversionNote note)
+	{
+		return CommentOf(note);
+	}
+
 	/// <summary>The comment line of a note.</summary>
 	private static string CommentOf(ConversionNote note)
 	{

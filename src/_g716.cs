@@ -16,7 +16,7 @@ internal static partial class _g716
 	/// <summary>The comment that stands for a note in the output.</summary>
 	private static string NoteComment(_g713 note, string detail)
 	{
-		return App._g16 + " " + note + (detail.Length > 0 ? ": " + detail : "");
+		return Messages.CommentText(note) + (detail.Length > 0 ? " " + detail : "");
 	}
 
 	/// <summary>Records a note for the line being converted.</summary>
