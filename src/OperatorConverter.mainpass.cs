@@ -3,9 +3,19 @@ internal static partial class OperatorConverter
 {
 	private static readonly string[] SpacedOperators = { "==", "!=", "&&", "||", "+=", "-=", "*=", "/=", "??" };
 
-	/// <summary>The comparison, logical and compound assignment operators of the line get one space on each side.</summary>
+	/// <summary>
+	/// The comparison, logical and compound assignment operators of the line get one space on each
+	/// side; the negation operator stands right before its operand.
+	/// </summary>
 	public static void Convert(ref string line)
 	{
+		int not = -1;
+		while ((not = StringTools.IndexOfText(line, "! ", not + 1, true, true)) > -1)
+		{
+			char next = StringTools.NextChar(line, not + 1);
+			if (next == '(' || Identifiers.IsIdentifierChar(next))
+				line = line.Substring(0, not + 1) + line.Substring(not + 1).TrimStart();
+		}
 		foreach (string op in SpacedOperators)
 		{
 			int index = -1;

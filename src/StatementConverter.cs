@@ -384,6 +384,9 @@ internal static class StatementConverter
 	/// <summary>And, Or, Xor, Not, AndAlso and OrElse as C# operators.</summary>
 	public static void ConvertLogicalOperators(ref string line)
 	{
+		// Not binds more loosely than a comparison ("Not a = b" is "!(a == b)"), so the comparisons
+		// are written first and the operand of Not takes them in.
+		ConvertComparisons(ref line);
 		Copyright_LorriVik_g1700._g1752(ref line, false);
 	}
 

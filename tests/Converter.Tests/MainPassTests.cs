@@ -15,11 +15,19 @@ public class MainPassTests
 		App.Copyright_LorriVik_g1 = App._g7;
 		string code = ConvertFile.RunCleanupPass(vb, out int errorPos, true, false, "");
 		App.Copyright_LorriVik_g1 = App._g8;
-		bool inMember = CodeDetails.Copyright_LorriVik_g3696(code);
-		foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
-			CodeDetails._g3715(code, pass, inMember, "", "");
-		code = LineConverter.MainPass(code, false, false, null, inMember, "");
-		return LineConverter.FinalPass(code, out int bodyStart, "", false).TrimStart('\n', '\r').TrimEnd();
+		try
+		{
+			bool inMember = CodeDetails.Copyright_LorriVik_g3696(code);
+			foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
+				CodeDetails._g3715(code, pass, inMember, "", "");
+			code = LineConverter.MainPass(code, false, false, null, inMember, "");
+			return LineConverter.FinalPass(code, out int bodyStart, "", false).TrimStart('\n', '\r').TrimEnd();
+		}
+		finally
+		{
+			// The other tests read code with the Visual Basic comment marker.
+			App.Copyright_LorriVik_g1 = App._g7;
+		}
 	}
 
 	private static string Compact(string text) => string.Join("\n", text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
