@@ -2384,7 +2384,9 @@ internal static partial class VB2CSharpConvertOperators
 				string elements = Brackets.GetInnerText(csInstructions, braceIndex, closeBraceIndex);
 				if (elements.Length != 0)
 				{
-					if (braceIndex <= 0 || StringTools.PreviousChar(csInstructions, braceIndex - 1) != ']' && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, "From", true, false, false) && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, VbKeywords.With, true, false, true))
+					// The braces of an object or collection initializer ("new T() {A = 1}") are no array.
+					bool followsCreation = System.Text.RegularExpressions.Regex.IsMatch(csInstructions.Substring(0, braceIndex), @"\bnew\s+[\w.]+(<[^{}]*>)?\s*(\([^{}]*\))?\s*$");
+					if (!followsCreation && (braceIndex <= 0 || StringTools.PreviousChar(csInstructions, braceIndex - 1) != ']' && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, "From", true, false, false) && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, VbKeywords.With, true, false, true)))
 					{
 						char charBefore = StringTools.PreviousChar(csInstructions, braceIndex - 1);
 						if (isAssignment && charBefore == '=' && closeBraceIndex + 1 == csInstructions.Length)
