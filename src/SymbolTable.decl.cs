@@ -285,3 +285,79 @@ internal sealed class ParameterRecord
 	public bool IsOptional;
 	public bool IsParamArray;
 }
+
+/// <summary>The variables the main pass asks about.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The names of the variables declared As Object (which Option Strict Off lets the code use late-bound).</summary>
+	public List<string> ObjectVariableNames()
+	{
+		List<string> names = new List<string>();
+		foreach (VariableRecord variable in variables)
+		{
+			if (variable.TypeName == "object" && variable.ArrayBrackets.Length == 0 && !names.Contains(variable.Name))
+				names.Add(variable.Name);
+		}
+		return names;
+	}
+}
+
+/// <summary>The field initializations the main pass writes into constructors.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The "field = value" texts recorded for the constructors of the type (empty when none).</summary>
+	public List<string> ConstructorInitializationsOf(string typeName)
+	{
+		TypeRecord record;
+		return typeRecords.TryGetValue(typeName, out record) ? record.ConstructorInitializations : new List<string>();
+	}
+}
+
+/// <summary>The names the main pass writes with their declared casing.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The names of the variables and parameters recorded, once each.</summary>
+	public List<string> VariableNames()
+	{
+		List<string> names = new List<string>();
+		foreach (VariableRecord variable in variables)
+		{
+			if (variable.Name.Length > 0 && !names.Contains(variable.Name))
+				names.Add(variable.Name);
+		}
+		return names;
+	}
+}
+
+/// <summary>The scopes of the variables.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>The locals and parameters recorded so far go (a member or a file ends).</summary>
+	public void ClearVariables()
+	{
+		variables.Clear();
+	}
+}
+
+/// <summary>The symbol tables emptied when a conversion starts.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>A new conversion starts: the members the scan recorded and the variables and types of the main pass go.</summary>
+	public static void ResetTables()
+	{
+		_types.Clear();
+		Current.variables.Clear();
+		Current.typeRecords.Clear();
+	}
+}
+
+/// <summary>The fields the scan recorded, as the main pass asks about them.</summary>
+internal partial class SymbolTable
+{
+	/// <summary>True when the scan recorded a field of the name in the type (full name, "" outside types) that is an array.</summary>
+	public static bool IsArrayMember(string typeName, string name)
+	{
+		SymbolType type;
+		return _types.TryGetValue(typeName, out type) && type.Members.Exists(m => m.IsField && m.IsArray && VbText.EqualsIgnoreCase(m.Name, name));
+	}
+}

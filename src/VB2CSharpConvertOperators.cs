@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-internal static class VB2CSharpConvertOperators
+internal static partial class VB2CSharpConvertOperators
 {
 	private static readonly Dictionary<string, string> VbToCSharpLiterals = new Dictionary<string, string>() { { "Nothing", "null" }, { "Me", "this" }, { "MyBase", "base" }, { "New", "new" }, { "True", "true" }, { "False", "false" }, { "Return", "return" } };
 
@@ -2384,7 +2384,9 @@ internal static class VB2CSharpConvertOperators
 				string elements = Brackets.GetInnerText(csInstructions, braceIndex, closeBraceIndex);
 				if (elements.Length != 0)
 				{
-					if (braceIndex <= 0 || StringTools.PreviousChar(csInstructions, braceIndex - 1) != ']' && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, "From", true, false, false) && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, VbKeywords.With, true, false, true))
+					// The braces of an object or collection initializer ("new T() {A = 1}") are no array.
+					bool followsCreation = System.Text.RegularExpressions.Regex.IsMatch(csInstructions.Substring(0, braceIndex), @"\bnew\s+[\w.]+(<[^{}]*>)?\s*(\([^{}]*\))?\s*$");
+					if (!followsCreation && (braceIndex <= 0 || StringTools.PreviousChar(csInstructions, braceIndex - 1) != ']' && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, "From", true, false, false) && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, VbKeywords.With, true, false, true)))
 					{
 						char charBefore = StringTools.PreviousChar(csInstructions, braceIndex - 1);
 						if (isAssignment && charBefore == '=' && closeBraceIndex + 1 == csInstructions.Length)
@@ -3890,7 +3892,8 @@ internal static class VB2CSharpConvertOperators
 				continue;
 			}
 
-			string createdTypeName = Identifiers.GetIdentifierOnRight(csInstructions, newIndex + "new ".Length);
+			// The created type may be qualified ("new System.Text.StringBuilder(5)").
+			string createdTypeName = Identifiers.GetLeadingQualifiedName(csInstructions.Substring(newIndex + "new ".Length));
 			if (createdTypeName == VbKeywords.With)
 			{
 				continue;
@@ -3975,6 +3978,9 @@ internal static class VB2CSharpConvertOperators
 				case '(':
 					break;
 				case '[':
+					// An array creation ("new Integer[] {...}") names its element type in the C# form.
+					if (converted != createdTypeName)
+						csInstructions = StringFunctions.ReplaceAt(csInstructions, newIndex, "new ".Length + createdTypeName.Length, "new " + converted);
 					break;
 				default:
 					// A creation without arguments gets "()", for example "New List(Of Integer)
