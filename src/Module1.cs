@@ -67,4 +67,12 @@ internal static partial class Module1
 	public const int id = 1;
 	/// <summary>AssemblyReferences: an existing file is newer than no file (compared with != 0).</summary>
 	public const int iq = 1;
+	/// <summary>ImportAlias: an entry with a namespace (longer than MinimumAliasLength) is matched by its
+	/// namespace, one without by its alias.</summary>
+	public const int MinimumAliasLength = 0;
+	/// <summary>FileRange: setting the start or end line marks it set, and marking the end marks the range
+	/// as having a start (compared with != 0).</summary>
+	public const int DefaultStartLineSet = 1;
+	public const int DefaultEndLineSet = 1;
+	public const int DefaultHasStart = 1;
 }

@@ -1,4 +1,4 @@
-using static Instant_CSharp.Module1;
+using static Module1;
 
 namespace Instant_CSharp
 {
