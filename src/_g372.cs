@@ -175,6 +175,45 @@ internal class LibraryTypeTable
 		return true;
 	}
 
+	/// <summary>
+	/// The members of the library module (or other type) of that full name and arity that code
+	/// reaches without an instance: its public shared fields, properties and methods, each overload
+	/// on its own, with its parameter counts.
+	/// </summary>
+	public bool _g181(string fullName, int arity, out List<ModuleMember> members)
+	{
+		members = null;
+		_g204 type = Copyright_LorriVik_g120(fullName, arity);
+		if (type == null)
+			return false;
+		members = new List<ModuleMember>();
+		foreach (MemberInfo member in type._g208.GetMembers(BindingFlags.Public | BindingFlags.Static))
+		{
+			if (member is FieldInfo)
+				members.Add(new ModuleMember(member.Name, true, false, true, false, 0, 0, false, true));
+			else if (member is PropertyInfo property)
+				AddMember(members, member.Name, true, true, property.GetIndexParameters());
+			else if (member is MethodInfo method && !method.IsSpecialName)
+				AddMember(members, member.Name, false, method.ReturnType != typeof(void), method.GetParameters());
+		}
+		return true;
+	}
+
+	private static void AddMember(List<ModuleMember> members, string name, bool isProperty, bool returnsValue, System.Reflection.ParameterInfo[] parameters)
+	{
+		int required = 0;
+		int maximum = parameters.Length;
+		foreach (System.Reflection.ParameterInfo parameter in parameters)
+		{
+			// A ParamArray takes any number of arguments.
+			if (parameter.IsDefined(typeof(ParamArrayAttribute), false))
+				maximum = int.MaxValue;
+			else if (!parameter.IsOptional)
+				required++;
+		}
+		members.Add(new ModuleMember(name, false, isProperty, returnsValue, parameters.Length > 0, maximum, required, false, true));
+	}
+
 	/// <summary>True when the expression reads a property of a library type ("Type.Property").</summary>
 	public bool _g113(string expression)
 	{
