@@ -33,6 +33,7 @@ internal static partial class App
 	public static bool Aborted => cancelled;
 	public static bool ProgramCanceled => cancelled;
 	public static bool appAborted => cancelled;
+	public static bool ConversionCancelled => cancelled;
 
 	#endregion
 
