@@ -3,7 +3,7 @@
 /// QualifiedTypeSimplifier's check that removing a namespace qualifier cannot make a name refer to
 /// a type of the code instead.
 /// </summary>
-internal static class TypeNameRegistry
+internal static partial class TypeNameRegistry
 {
 	public static bool IsClassName(string name) => TypeRegistry.DeclaresType(name, TypeKind.ClassType, false);
 	public static bool IsStructName(string name) => TypeRegistry.DeclaresType(name, TypeKind.StructType, false);
@@ -15,14 +15,21 @@ internal static class TypeNameRegistry
 }
 
 /// <summary>Code searches of QualifiedTypeSimplifier's version, over the text search of the rewriters.</summary>
-internal static class CodeSearch
+internal static partial class CodeSearch
 {
 	/// <summary>The first match of find at or after start outside string literals and comments, or -1.</summary>
 	public static int FindWord(string text, string find, int start, bool partialWord, bool matchCase) => _g1454._g1491(text, find, start, partialWord, matchCase);
 }
 
-internal static class StringUtility
+internal static partial class StringUtility
 {
 	/// <summary>True when text, without its trailing white space, ends with find.</summary>
 	public static bool TrimmedEndsWith(string text, string find) => text.TrimEnd().EndsWith(find, System.StringComparison.Ordinal);
+}
+
+/// <summary>Lists kept in a dictionary by key.</summary>
+internal static partial class Copyright_LorriVik_g255
+{
+	/// <summary>A copy of the list, each element copied by copier (or kept when copier is null).</summary>
+	public static System.Collections.Generic.List<T> _g257<T>(System.Collections.Generic.List<T> list, System.Func<T, T> copier) => CollectionCopy.Copy(list, copier);
 }
