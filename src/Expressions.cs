@@ -5,7 +5,7 @@ using System.Text;
 /// Reads expressions and type names in a line of code: the operand next to an operator, the
 /// parts of a type name, array ranks and generic names.
 /// </summary>
-internal static class Expressions
+internal static partial class Expressions
 {
 	/// <summary>Binary operators by the precedence level that first takes them in (OperatorPrecedence order).</summary>
 	private static readonly string[][] BinaryOperators = new string[][]

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>The helper classes the converted code calls, which the output must get.</summary>
-internal static class HelperClassUsage
+internal static partial class HelperClassUsage
 {
 	/// <summary>The helper classes needed so far.</summary>
 	public static readonly HashSet<HelperKind> Required = new HashSet<HelperKind>();

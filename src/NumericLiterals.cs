@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 
 /// <summary>Reads numeric literals of the code being converted.</summary>
-internal static class NumericLiterals
+internal static partial class NumericLiterals
 {
 	private const string TypeSuffixChars = "uUlLsSiI";
 

@@ -1,23 +1,16 @@
-/// <summary>The string steps of the main pass: the Visual Basic Strings functions (over the library conversion) and the string literal forms.</summary>
+/// <summary>The string steps of the main pass: the Visual Basic Strings functions (Group_A_String) and the string literal forms.</summary>
 internal static class StringConverter
 {
-	/// <summary>Space(n) as a string of n spaces.</summary>
+	/// <summary>The Visual Basic Strings functions of the line (Space, Trim, Len, Mid, Left, InStr, Split, Format...) as .NET string operations (Group_A_String).</summary>
 	public static void ConvertStrings(ref string line)
 	{
-		VisualBasicLibraryConversion.ReplaceFunctionCall(ref line, "Space", "Strings", "new string(' ', ", "", ")");
+		Group_A_String.Convert(ref line);
 	}
 
-	/// <summary>The Strings functions that have a .NET string member (Trim, UCase, LCase, Len...) written as that member.</summary>
+	/// <summary>Strings function calls the steps after ConvertStrings left on the line, converted the same way (Group_A_String).</summary>
 	public static void ConvertFunctions(ref string line, LineKind kind, bool isDeclaration)
 	{
-		if (line.IndexOf("Microsoft.VisualBasic.Strings.", System.StringComparison.Ordinal) == -1)
-			return;
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "LTrim", "Strings", "TrimStart(' ')", PrimitiveType.String, "System.Convert.ToString");
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "RTrim", "Strings", "TrimEnd(' ')", PrimitiveType.String, "System.Convert.ToString");
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "Trim", "Strings", "Trim(' ')", PrimitiveType.String, "System.Convert.ToString");
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "UCase", "Strings", "ToUpper()", PrimitiveType.String, "System.Convert.ToString");
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "LCase", "Strings", "ToLower()", PrimitiveType.String, "System.Convert.ToString");
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "Len", "Strings", "Length", PrimitiveType.String, "");
+		Group_A_String.Convert(ref line);
 	}
 
 	/// <summary>

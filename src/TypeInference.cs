@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// The types of expressions: literals, creations, casts, conversion functions, and the variables
 /// and methods the symbol table knows.
 /// </summary>
-internal static class TypeInference
+internal static partial class TypeInference
 {
 	private static readonly Dictionary<string, PrimitiveType> Kinds = new Dictionary<string, PrimitiveType>(StringComparer.OrdinalIgnoreCase)
 	{
