@@ -1,5 +1,5 @@
 /// <summary>Fixed texts the converters write into the code they produce.</summary>
-internal static class ConversionConstants
+internal static partial class ConversionConstants
 {
 	/// <summary>One level of indentation of the lines being converted.</summary>
 	public const string Indent = "\t";

@@ -15,7 +15,7 @@ internal static class ExpressionConverter
 		else
 		{
 			DeclarationConverter.ReplaceVbLiterals(ref line);
-			line = StringTools.ReplaceWord(line, "Await", "await", true, true);
+			MiscellaneousConversion.ConvertAwait(ref line, ConversionStage.Initial);
 		}
 	}
 

@@ -56,8 +56,8 @@ internal static class LineScanner
 	/// <summary>A statement split off by the pre-pass loses its marker, and integer division its placeholder.</summary>
 	public static void Convert(ref string line)
 	{
-		if (line.IndexOf("DorbevoIntDiv", StringComparison.Ordinal) > -1)
-			line = line.Replace(" DorbevoIntDiv ", " / ").Replace("DorbevoIntDiv", "/").Replace("/ =", "/=");
+		if (line.IndexOf(MiscellaneousConversion.IntegerDivisionPlaceholder, StringComparison.Ordinal) > -1)
+			MiscellaneousConversion.RestoreDivisionOperators(ref line);
 		if (line.IndexOf(StringAndCharUtilities.SplitStatementPrefix, StringComparison.Ordinal) > -1)
 			line = line.Replace(StringAndCharUtilities.SplitStatementPrefix, "");
 	}

@@ -15,6 +15,8 @@ internal partial class MemberRegistry
 	private readonly HashSet<string> staticConstructorsAdded = new HashSet<string>();
 	private readonly HashSet<string> initFlagsDeclared = new HashSet<string>();
 	private readonly List<string> lambdaParameters = new List<string>();
+	/// <summary>The statement the last ReDim became: its array creations hold lengths already.</summary>
+	private string reDimStatement;
 
 	/// <summary>A new conversion starts: the members the scan registered before go.</summary>
 	public static void ResetTables()
@@ -264,7 +266,9 @@ internal partial class MemberRegistry
 	/// </summary>
 	public void FixArrayBounds(ref string line)
 	{
-		FixCreationBounds(ref line);
+		if (line != reDimStatement)
+			FixCreationBounds(ref line);
+		reDimStatement = null;
 		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
 			DeclarationConverter.ConvertNewExpressions(ref line);
 		System.Text.RegularExpressions.Match declaration = System.Text.RegularExpressions.Regex.Match(line, @"^(\s*(?:(?:public|private|protected|internal|static|readonly)\s+)*)([\w.<>, ?]+?)\[([^\[\]]*[^\[\],\s][^\[\]]*)\]((?:\[[,\s]*\])*)\s+(@?\w+)\s*(?:=\s*null)?\s*;?\s*$");
@@ -279,18 +283,7 @@ internal partial class MemberRegistry
 
 	private static string UpperBoundsToLengths(string[] bounds)
 	{
-		string[] lengths = new string[bounds.Length];
-		for (int i = 0; i < bounds.Length; i++)
-		{
-			int value;
-			if (int.TryParse(bounds[i], out value))
-				lengths[i] = (value + 1).ToString();
-			else if (bounds[i].EndsWith("- 1"))
-				lengths[i] = bounds[i].Substring(0, bounds[i].Length - 3).TrimEnd();
-			else
-				lengths[i] = bounds[i] + " + 1";
-		}
-		return string.Join(", ", lengths);
+		return ArrayBounds.ToLengths(bounds);
 	}
 
 	private static void FixCreationBounds(ref string line)
@@ -440,6 +433,7 @@ internal partial class MemberRegistry
 		if (StringTools.StartsWithAt(line, 0, "ReDim", true, false, true))
 		{
 			ConvertReDim(ref line);
+			reDimStatement = line;
 			return;
 		}
 		string code = line.Trim();
@@ -471,6 +465,11 @@ internal partial class MemberRegistry
 		return methods;
 	}
 
+	/// <summary>
+	/// A ReDim of the arrays the conversion knows, each converted by MiscellaneousConversion
+	/// (a new array, Array.Resize or a copy block for Preserve); the line stays when one of its
+	/// arrays is not known.
+	/// </summary>
 	private static void ConvertReDim(ref string line)
 	{
 		string indent = StringTools.GetLeadingWhiteSpace(line);
@@ -487,16 +486,13 @@ internal partial class MemberRegistry
 			if (close == -1 || !SymbolTable.Current.TryGetVariable(declarator.Substring(0, open).Trim(), out variable) || variable.ArrayBrackets.Length == 0)
 				return;
 			string name = declarator.Substring(0, open).Trim();
-			string[] bounds = StringTools.Split(declarator.Substring(open + 1, close - open - 1), ',', true);
-			string lengths = UpperBoundsToLengths(bounds);
-			if (preserve && bounds.Length == 1)
-				statements.Add("System.Array.Resize(ref " + name + ", " + lengths + ")");
-			else if (preserve)
+			// The bounds are read in the Visual Basic form, which the main pass may have given square brackets.
+			string statement = indent + (preserve ? "ReDim Preserve " : "ReDim ") + name + "(" + declarator.Substring(open + 1, close - open - 1) + ")" + declarator.Substring(close + 1);
+			if (!MiscellaneousConversion.ConvertReDim(ref statement, name, statement.IndexOf(name, System.StringComparison.Ordinal), variable.TypeName, variable.TypeArguments))
 				return;
-			else
-				statements.Add(name + " = new " + variable.TypeName + variable.TypeArguments + "[" + string.Join(", ", bounds) + "]");
+			statements.Add(statements.Count == 0 ? statement : statement.TrimStart());
 		}
-		line = indent + string.Join("; ", statements.ToArray());
+		line = string.Join("; ", statements.ToArray());
 	}
 }
 

@@ -490,10 +490,10 @@ internal static partial class MiscellaneousConversion
                                     declaredType = TypeHelper.GetDeclaredType(line.Substring(0, assignIndex).Trim());
                                 }
 
-                                // When the assigned variable is declared as a floating-point type,
-                                // this division is left as it is and the loop moves to the next
-                                // slash.
-                                if (TypeHelper.IsFloatingPoint(declaredType))
+                                // When the assigned variable is not declared as a floating-point
+                                // type, this division is left as it is and the loop moves to the
+                                // next slash.
+                                if (!TypeHelper.IsFloatingPoint(declaredType))
                                 {
                                     continue;
                                 }

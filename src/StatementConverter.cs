@@ -11,14 +11,17 @@ internal static class StatementConverter
 	/// <summary>Members called without parentheses in Visual Basic that C# has to call with "()".</summary>
 	private static readonly HashSet<string> ParameterlessMethods = new HashSet<string> { "ToString", "ToUpper", "ToLower", "ToUpperInvariant", "ToLowerInvariant", "Trim", "TrimStart", "TrimEnd", "GetType", "GetHashCode", "ToArray", "ToList", "ToCharArray", "Clear", "Dispose", "Close", "ShowDialog", "Focus", "Refresh", "Invalidate", "ReadLine", "ReadToEnd", "MoveNext", "Clone", "Reverse", "Sort", "Peek", "Pop", "Dequeue", "Read", "Flush", "BeginUpdate", "EndUpdate", "SuspendLayout", "PerformLayout", "DoEvents" };
 
-	/// <summary>Operators, literals and type characters that C# writes otherwise: concatenation with '&amp;', Mod, integer division (a placeholder until the final pass), date literals, "x$" names.</summary>
+	/// <summary>Operators, literals and type characters that C# writes otherwise: concatenation with '&amp;', Mod, integer division (a placeholder until the final pass, its operands made integers), date literals, "x$" names.</summary>
 	public static void ConvertOperators(ref string line)
 	{
 		if (line.IndexOf('#') > -1)
 			VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
 		VBSyntaxConverter.RemoveIdentifierTypeCharacters(ref line);
 		if (line.IndexOf('\\') > -1)
+		{
 			VBSyntaxConverter.ConvertIntegerDivision(ref line);
+			MiscellaneousConversion.ConvertIntegerDivisionOperands(ref line);
+		}
 		if (line.IndexOf('&') > -1)
 		{
 			line = StringTools.ReplaceText(line, "&=", "+=", true, true, true);
@@ -393,6 +396,16 @@ internal static class StatementConverter
 	/// <summary>Comparisons (not in a for header): '=' that compares becomes "==", "&lt;&gt;" "!=", Is and IsNot the reference tests.</summary>
 	public static void ConvertComparisons(ref string line)
 	{
+		// A line that a step made into several statements (a ReDim Preserve copy block) is
+		// converted statement by statement.
+		if (line.IndexOf('\n') > -1)
+		{
+			string[] statements = line.Split('\n');
+			for (int i = 0; i < statements.Length; i++)
+				ConvertComparisons(ref statements[i]);
+			line = string.Join("\n", statements);
+			return;
+		}
 		// A for header is written in the C# form already: its '=' assigns the loop variable.
 		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal))
 			return;
@@ -431,11 +444,10 @@ internal static class StatementConverter
 			line = line.Substring(0, line.Length - 2).TrimEnd();
 	}
 
-	/// <summary>Integer division ("\") as C# division of integers.</summary>
+	/// <summary>Division ("/"), which gives a fraction in Visual Basic, made floating-point division in C#.</summary>
 	public static void ConvertDivision(ref string line, bool isDeclaration)
 	{
-		if (line.IndexOf('\\') > -1)
-			VBSyntaxConverter.ConvertIntegerDivision(ref line);
+		MiscellaneousConversion.ConvertFloatingPointDivision(ref line, isDeclaration);
 	}
 
 	/// <summary>A power (System.Math.Pow, a double) assigned to an integer variable is cast to the variable's type.</summary>
@@ -602,6 +614,6 @@ internal static class StatementConverter
 	/// <summary>A label that ends the line ("Done:") stays; a goto keeps the label's name.</summary>
 	public static void FinalizeLabels(ref string line)
 	{
-		line = StringTools.ReplaceWord(line, "GoTo", "goto", true, true);
+		MiscellaneousConversion.ConvertGoTo(ref line);
 	}
 }

@@ -46,3 +46,10 @@ internal static partial class StringAndCharUtilities
 		return IsStringLiteral(text) || IsCharLiteral(text);
 	}
 }
+
+internal static partial class StringAndCharUtilities
+{
+	/// <summary>True when position holds code (not string literal or comment text).</summary>
+	public static bool IsCode(string text, int position) { return position >= 0 && position < text.Length && !IsInsideStringOrComment(text, position); }
+	public static bool IsInStringOrComment(string text, int position) { return IsInsideStringOrComment(text, position); }
+}

@@ -45,10 +45,10 @@ internal static partial class TypeInference
 		}
 	}
 
-	/// <summary>True for the types whose division keeps the fraction (Double, Single, Decimal).</summary>
+	/// <summary>True for the binary floating-point types (Double, Single).</summary>
 	public static bool IsFloatingPoint(PrimitiveType kind)
 	{
-		return kind == PrimitiveType.Double || kind == PrimitiveType.Float || kind == PrimitiveType.Decimal;
+		return kind == PrimitiveType.Double || kind == PrimitiveType.Float;
 	}
 
 	/// <summary>True for a literal: a string, character, date, number, True, False or Nothing.</summary>
@@ -77,15 +77,14 @@ internal static partial class TypeInference
 	}
 
 	/// <summary>
-	/// The built-in type a declaration before an assignment declares: "double total" gives Double;
-	/// a variable alone gives its recorded type.
+	/// The built-in type a declaration before an assignment declares ("double total" gives
+	/// Double); None when the text declares nothing (a plain assignment target).
 	/// </summary>
 	public static PrimitiveType GetDeclaredType(string declaration)
 	{
 		string text = declaration.Trim();
 		int space = text.LastIndexOf(' ');
-		string typeName = space > -1 ? text.Substring(0, space).Trim() : SymbolTable.Current.GetVariableType(text);
-		return GetTypeKind(typeName);
+		return space > -1 ? GetTypeKind(text.Substring(0, space)) : PrimitiveType.None;
 	}
 
 	/// <summary>True for a constant the conversion knows (a Const local or field).</summary>

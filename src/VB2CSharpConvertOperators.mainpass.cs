@@ -1,10 +1,10 @@
 /// <summary>The expression steps of the declaration converter that the main pass calls.</summary>
 internal static partial class VB2CSharpConvertOperators
 {
-	/// <summary>A method named with AddressOf is passed as a delegate by its name.</summary>
+	/// <summary>A method named with AddressOf is passed as a delegate by its name (a MenuItem's handler as a new EventHandler).</summary>
 	public static void ConvertAddressOf(ref string line)
 	{
-		line = StringTools.ReplaceText(line, "AddressOf ", "", true, false, false);
+		MiscellaneousConversion.ConvertAddressOf(ref line);
 	}
 
 	/// <summary>An anonymous type ("New With {.A = 1}") in the C# form ("new {A = 1}").</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Linq;
 using Xunit;
 
@@ -29,6 +30,13 @@ public class StatementTriageTests
 
 	private static string Compact(string text) => string.Join("\n", text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
 
+	private static string[] CompileErrors(string csharp)
+	{
+		string source = "using System;\nnamespace Converted\n{\npublic class C\n{\n" + csharp + "\n}\n}\n";
+		CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }) { GenerateInMemory = true }, source);
+		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
+	}
+
 	[Fact]
 	public void StringsFunctionsBecomeStringMembers()
 	{
@@ -39,5 +47,18 @@ public class StatementTriageTests
 		Assert.Contains("t = s.Replace(\"a\", \"b\") + t.ToUpper() + new string(' ', 3);", cs);
 		Assert.Contains("n = System.Convert.ToInt32('A') + s[1];", cs);
 		Assert.DoesNotContain("Microsoft.VisualBasic", cs);
+	}
+
+	[Fact]
+	public void DivisionsAndReDimPreserveFollowVisualBasic()
+	{
+		string cs = Convert("Sub Go()\n    Dim grid(2, 3) As String\n    ReDim Preserve grid(5, 6)\n    Dim d As Double = 7 / 2\n    Dim r As Integer = 7.5 \\ 2\n    Console.WriteLine(r / 4)\nEnd Sub\n");
+		string compact = Compact(cs);
+		Assert.Contains("double d = 7 / 2.0;", compact);
+		Assert.Contains("int r = System.Convert.ToInt32(7.5) / 2;", compact);
+		Assert.Contains("Console.WriteLine(r / 4.0);", compact);
+		Assert.Contains("string[,] tempVar = new string[6, 7];", compact);
+		Assert.Contains("tempVar[Dimension0, Dimension1] = grid[Dimension0, Dimension1];\n}\n}\n}\ngrid = tempVar;", compact);
+		Assert.Empty(CompileErrors(cs));
 	}
 }
