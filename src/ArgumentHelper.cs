@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 
 
-internal static class ArgumentHelper
+internal static partial class ArgumentHelper
 {
     
     /// <summary>

@@ -104,7 +104,7 @@ static partial class BasicStatementConverter
 					if (expression.Length > 0)
 					{
 						expressionType = TypeHelper.GetExpressionType(expression, true);
-						if (expressionType.Length > 0 && TypeHelper.GetTypeKind(expressionType) == TypeKind.String)
+						if (expressionType.Length > 0 && TypeHelper.GetTypeKind(expressionType) == PrimitiveType.String)
 							StringHelper.ReplaceRange(ref line, operatorIndex + 3, Keywords.Nothing.Length, "\"\"");
 					}
 					else if (StringMatch.EndsWithChar(line.Substring(0, operatorIndex).TrimEnd(new char[0]), '$'))
@@ -296,7 +296,7 @@ static partial class BasicStatementConverter
 							targetIndex = StringMatch.LastIndexOfBefore(line, target, charsIndex);
 							closeIndex = Brackets.FindClosing(line, openIndex, BracketKind.Round);
 							castEndIndex = closeIndex + 1;
-							charTypeName = TypeHelper.GetTypeName(TypeKind.Char);
+							charTypeName = TypeHelper.GetTypeName(PrimitiveType.Char);
 							// The cast to char covers the target through the closing parenthesis;
 							// positions move, so .Chars and '(' are found again after it.
 							CastInserter.InsertCast(ref line, new CastInfo(charTypeName, "", ""), "", ref targetIndex, ref castEndIndex);
@@ -506,7 +506,7 @@ static partial class BasicStatementConverter
 					stepIsNumeric = false;
 					stepIsConstant = false;
 					string stepName, stepArguments, stepIndexers;
-					TypeKind startKind, endKind;
+					PrimitiveType startKind, endKind;
 					if (NumericLiterals.IsNumeric(step))
 						stepIsNumeric = true;
 					else
@@ -526,7 +526,7 @@ static partial class BasicStatementConverter
 							// Only when both bounds are integer literals can the direction be
 							// decided: a larger start means a descending loop, so the test becomes
 							// >=.
-							if (startKind == TypeKind.Int && endKind == TypeKind.Int)
+							if (startKind == PrimitiveType.Int && endKind == PrimitiveType.Int)
 							{
 								if (NumericLiterals.GetValue(startValue) > NumericLiterals.GetValue(endValue))
 									comparison = " >= ";

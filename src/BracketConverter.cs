@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal static class BracketConverter {
+internal static partial class BracketConverter {
     /// <summary>
     /// Walks right to left so removals never shift the characters still to be visited; brackets are
     /// kept and commas are kept unless _g330._g349 flags them for Round.

@@ -124,3 +124,7 @@ global using CodeStyle = ConversionConstants;
 global using ConversionNotes = Messages;
 global using NoteType = ConversionNote;
 global using CodeContext = StringAndCharUtilities;
+global using _g328 = BracketType;
+global using Warnings = Messages;
+global using ArgumentSlot = ParameterDetail;
+global using LoopHelper = _g1936;

@@ -67,4 +67,11 @@ internal static partial class Module1
 	public const int id = 1;
 	/// <summary>AssemblyReferences: an existing file is newer than no file (compared with != 0).</summary>
 	public const int iq = 1;
+	/// <summary>ArgumentHelper: no argument is missing until one is found (compared with != 0).</summary>
+	public const int DefaultMissingRequired = 0;
+	/// <summary>BracketConverter: the last character is Length - ju.</summary>
+	public const int ju = 1;
+	/// <summary>BracketConverter: the not-found position of an opening bracket.</summary>
+	public const int kc = -1;
+	public const int kd = -1;
 }

@@ -106,72 +106,13 @@ internal static class StatementConverter
 	}
 
 	/// <summary>
-	/// A numeric For loop as a C# for loop ("For i As Integer = 1 To n Step 2" gives "for (int i = 1;
-	/// i &lt;= n; i += 2)"); indexType receives the loop variable's type and endValue the end value.
-	/// A negative step counts down, and an end value "x - 1" counts to "&lt; x".
+	/// A numeric For loop as a C# for loop (BasicStatementConverter: "For i As Integer = 1 To n
+	/// Step 2" gives "for (int i = 1; i &lt;= n; i += 2)"); indexType receives the loop variable's
+	/// type and endValue the end value.
 	/// </summary>
 	public static void ConvertFor(ref string line, int depth, List<string> lines, int index, StringBuilder output, out string indexType, out string endValue)
 	{
-		string indent = StringTools.GetLeadingWhiteSpace(line);
-		string code = line.Trim().Substring("For".Length).Trim();
-		int equals = StringTools.IndexOfText(code, '=', 0);
-		int to = StringTools.IndexOfWord(code, "To", 0, false);
-		indexType = "";
-		endValue = "";
-		if (equals == -1 || to < equals)
-			return;
-		string variable = code.Substring(0, equals).Trim();
-		string start = code.Substring(equals + 1, to - equals - 1).Trim();
-		string rest = code.Substring(to + 2).Trim();
-		int stepIndex = StringTools.IndexOfWord(rest, "Step", 0, false);
-		string step = "";
-		if (stepIndex > -1)
-		{
-			step = rest.Substring(stepIndex + 4).Trim();
-			rest = rest.Substring(0, stepIndex).Trim();
-		}
-		endValue = rest;
-		bool declares = false;
-		int asIndex = StringTools.IndexOfWord(variable, "As", 0, false);
-		if (asIndex > -1)
-		{
-			indexType = variable.Substring(asIndex + 2).Trim();
-			TypeArguments.ConvertArgument(ref indexType);
-			variable = variable.Substring(0, asIndex).Trim();
-			declares = true;
-		}
-		else
-		{
-			indexType = SymbolTable.Current.GetVariableType(variable);
-			declares = indexType.Length == 0 && variable.IndexOf('.') == -1;
-			if (declares)
-				indexType = "var";
-		}
-		if (declares)
-			SymbolTable.Current.AddVariable(variable, depth, indexType == "var" ? "int" : indexType, "", "", true, false, indexType == "var", false, false);
-		bool descending = step.StartsWith("-");
-		string comparison = descending ? " >= " : " <= ";
-		string increment;
-		string stepValue = descending ? step.Substring(1).Trim() : step.TrimStart('+').Trim();
-		if (stepValue.Length == 0 || stepValue == "1")
-			increment = variable + (descending ? "--" : "++");
-		else
-			increment = variable + (descending ? " -= " : " += ") + stepValue;
-		string end = endValue;
-		if (!descending && end.EndsWith("- 1") && end.Length > 3)
-		{
-			comparison = " < ";
-			end = end.Substring(0, end.Length - 3).TrimEnd();
-		}
-		else if (descending && end.EndsWith("+ 1") && end.Length > 3)
-		{
-			comparison = " > ";
-			end = end.Substring(0, end.Length - 3).TrimEnd();
-		}
-		line = indent + "for (" + (declares ? indexType + " " : "") + variable + " = " + start + "; " + variable + comparison + end + "; " + increment + ")";
-		int loopEnd = _g1936._g1952(lines, index);
-		if (loopEnd > -1)
-			VBSyntaxConverter.MoveLoopVariableInitializations(line, lines, index, loopEnd, output);
+		BasicStatementConverter.ConvertForStatement(ref line, lines, index, output, out indexType, out endValue);
 	}
 
 	/// <summary>When the loop's end value may change in the body, it is kept in a variable set before the loop.</summary>
@@ -525,19 +466,12 @@ internal static class StatementConverter
 
 	/// <summary>
 	/// A default-member access written as a call ("ConfigurationManager.AppSettings(key)") as an
-	/// indexer ("ConfigurationManager.AppSettings[key]"); name stands at start and ends at end.
+	/// indexer ("ConfigurationManager.AppSettings[key]"); name stands at start and ends at end
+	/// (BasicStatementConverter.ConvertIndexerCall).
 	/// </summary>
-	public static void ConvertIndexer(ref string line, string name, ref int start, ref int end, int maximumArguments, int minimumArguments, string defaultMember, bool isProperty, bool isStatic, bool isWrite, bool keepCall, bool isQualified)
+	public static void ConvertIndexer(ref string line, string name, ref int start, ref int end, int maximumArguments, int minimumArguments, string defaultMember, bool skipSelfReference, bool preserveCase, bool unusedOption, bool allowExtraArguments, bool keepDefaultMember)
 	{
-		if (end >= line.Length || StringTools.NextChar(line, end) != '(')
-			return;
-		int open = line.IndexOf('(', end);
-		int close = Brackets.FindClosing(line, open);
-		if (close == -1)
-			return;
-		int count = StringTools.Split(line.Substring(open + 1, close - open - 1), ',', true).Length;
-		if (count >= minimumArguments && count <= maximumArguments)
-			_g1323._g1362(ref line, open, 1);
+		BasicStatementConverter.ConvertIndexerCall(ref line, name, ref start, ref end, maximumArguments, minimumArguments, defaultMember, skipSelfReference, preserveCase, unusedOption, allowExtraArguments, keepDefaultMember);
 	}
 
 	/// <summary>CType and DirectCast calls left on the line as C# casts.</summary>

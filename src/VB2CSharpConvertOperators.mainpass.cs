@@ -32,9 +32,10 @@ internal static partial class VB2CSharpConvertOperators
 			ConvertNewExpressions(ref line);
 	}
 
-	/// <summary>The conversion functions (CInt, CStr, CBool, CType, DirectCast...) as System.Convert calls and casts.</summary>
+	/// <summary>The conversion functions (CInt, CStr, CBool, CType, DirectCast, CTypeDynamic...) as System.Convert calls and casts.</summary>
 	public static void ConvertConversionCalls(ref string line)
 	{
+		BasicStatementConverter.ConvertCTypeDynamic(ref line);
 		Copyright_LorriVik_g1700.Copyright_LorriVik_g1740(ref line);
 		Copyright_LorriVik_g1700._g1741(ref line);
 		Copyright_LorriVik_g1700._g1742(ref line);

@@ -23,6 +23,24 @@ public static partial class StringExtensions
         return IndexOfExact(str1, str2);
     }
 
+    /// <summary>True when str ends with ch (the name StringMatch callers use).</summary>
+    public static bool EndsWithChar(this string str, char ch)
+    {
+        return EndsWith(str, ch);
+    }
+
+    /// <summary>The last ordinal occurrence of str2 that ends at or before startIndex, or -1.</summary>
+    public static int LastIndexOfBefore(this string str1, string str2, int startIndex)
+    {
+        return LastIndexOfExact(str1, str2, startIndex);
+    }
+
+    /// <summary>The first ordinal occurrence of str2 at or after startIndex, or -1.</summary>
+    public static int IndexOfFrom(this string str1, string str2, int startIndex)
+    {
+        return IndexOfExact(str1, str2, startIndex);
+    }
+
     /// <summary>
     /// The first position at or after startIndex where one of the strings of strArray starts, or
     /// -1; match receives that string ("" when there is none). Where several start at the same

@@ -61,4 +61,17 @@ public class StatementTriageTests
 		Assert.Contains("tempVar[Dimension0, Dimension1] = grid[Dimension0, Dimension1];\n}\n}\n}\ngrid = tempVar;", compact);
 		Assert.Empty(CompileErrors(cs));
 	}
+
+	[Fact]
+	public void ForLoopsIndexersAndCTypeDynamicComeFromBasicStatementConverter()
+	{
+		string cs = Compact(Convert("Sub Go(ByVal n As Integer, ByVal s As Integer, ByVal o As Object)\n    For k = n - 1 To 0 Step -1\n    Next\n    For j As Integer = 1 To n - 1\n    Next\n    For i As Integer = 10 To 0 Step s\n    Next\n    For i As Integer = 0 To n Step s\n    Next\n    Dim t As String = CTypeDynamic(o, GetType(String))\n    t = System.Configuration.ConfigurationManager.AppSettings(\"key\")\nEnd Sub\n"));
+		Assert.Contains("for (var k = n - 1; k >= 0; k--)", cs);
+		Assert.Contains("for (int j = 1; j < n; j++)", cs);
+		// Literal bounds decide the direction of a step whose sign is unknown; other bounds get a warning.
+		Assert.Contains("}\nfor (int i = 10; i >= 0; i += s)", cs);
+		Assert.Contains("confirm that the stopping condition is appropriate:\nfor (int i = 0; i <= n; i += s)", cs);
+		Assert.Contains("string t = (String)o;", cs);
+		Assert.Contains("t = System.Configuration.ConfigurationManager.AppSettings[\"key\"];", cs);
+	}
 }
