@@ -186,7 +186,7 @@ internal static class EnumQualifier
 }
 
 /// <summary>Finds lines of blocks in the source lines.</summary>
-internal static class BlockFinder
+internal static partial class BlockFinder
 {
 	/// <summary>
 	/// The line holding keyword from startIndex on (the whole line with exactMatch, its start with
@@ -362,14 +362,20 @@ internal static class TypeNameConverter
 	}
 }
 
-/// <summary>References to the resources of a Visual Basic project.</summary>
+/// <summary>References to the My namespace of a Visual Basic project: its resources, settings, application, computer and user.</summary>
 internal static class ResourceConverter
 {
-	/// <summary>My.Resources becomes the Properties.Resources class C# projects generate.</summary>
+	/// <summary>
+	/// My.Resources becomes the Properties.Resources class C# projects generate; the other My
+	/// references (My.Settings, My.Application, My.Computer, My.User...) are converted by
+	/// MyNamespaceConversion.
+	/// </summary>
 	public static void Convert(ref string line, bool isDeclaration)
 	{
 		if (line.IndexOf("My.Resources.", StringComparison.Ordinal) > -1)
 			line = StringTools.ReplaceText(line, "My.Resources.", "Properties.Resources.", true, true, true);
+		MyNamespaceConversion.ConvertMyReferences(ref line, App.IsSnippet);
+		MyNamespaceConversion.ConvertMySettingsReferences(ref line, TypeContext.Instance.GetCurrentTypeName(), ProjectContext.Instance.RootNamespace);
 	}
 
 	/// <summary>
@@ -382,7 +388,7 @@ internal static class ResourceConverter
 }
 
 /// <summary>Framework types the conversion asks about: forms, pages and their events.</summary>
-internal static class TypeLookup
+internal static partial class TypeLookup
 {
 	/// <summary>True for a web forms page type.</summary>
 	public static bool IsPage(string typeName)

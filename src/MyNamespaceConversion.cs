@@ -51,7 +51,7 @@ internal class MyNamespaceConversion
 			// helper, but only for project conversions or full files, not snippets.
 			if (StringFunctions.IndexOfWord(line, "My.Application.", 0, false, false) > -1)
 			{
-				if (ProjectState.IsProjectConversion || !isSnippet)
+				if (ProjectContext.Instance.IsProjectConversion || !isSnippet)
 				{
 					// If the project already defines My.MyApplication, a partial helper is emitted
 					// so it merges with that type instead of clashing with it.
@@ -336,7 +336,7 @@ internal class MyNamespaceConversion
 				else
 					output.Append(StringFunctions.NewLine + "namespace Properties" + StringFunctions.NewLine + "{");
 				
-				ProjectState.AddNamespace("Properties");
+				ProjectContext.Instance.AddNamespace("Properties");
 				
 				int nEnd;
 				if (BlockSearch.FindBlockEnd(lines, VBKeywords.EndClass, Scope.Global, lineIndex + 1, true, false, out nEnd, ""))

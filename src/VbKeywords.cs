@@ -3,7 +3,7 @@
 /// replace them with the exact case (Keywords holds the lower-case texts of both languages,
 /// which only a comparison that ignores case can use).
 /// </summary>
-internal static class VbKeywords
+internal static partial class VbKeywords
 {
 	public const string AddHandler = "AddHandler";
 	public const string AddressOf = "AddressOf";

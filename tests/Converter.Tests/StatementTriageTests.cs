@@ -74,4 +74,15 @@ public class StatementTriageTests
 		Assert.Contains("string t = (String)o;", cs);
 		Assert.Contains("t = System.Configuration.ConfigurationManager.AppSettings[\"key\"];", cs);
 	}
+
+	[Fact]
+	public void MyNamespaceReferencesBecomeFrameworkCalls()
+	{
+		string cs = Compact(Convert("Class A\n    Sub Go()\n        Dim n As String = My.Computer.Name & My.User.Name\n        Dim s As String = My.Settings.UserName\n        My.Computer.Audio.PlaySystemSound(System.Media.SystemSounds.Beep)\n        Console.WriteLine(\"My.Computer.Name\")\n    End Sub\nEnd Class\n"));
+		Assert.Contains("string n = System.Environment.MachineName + System.Threading.Thread.CurrentPrincipal.Identity.Name;", cs);
+		// A settings reference gets the Properties prefix once.
+		Assert.Contains("string s = Properties.Settings.@Default.UserName;", cs);
+		Assert.Contains("System.Media.SystemSounds.Beep.Play();", cs);
+		Assert.Contains("Console.WriteLine(\"My.Computer.Name\");", cs);
+	}
 }
