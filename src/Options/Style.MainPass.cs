@@ -38,10 +38,15 @@ namespace Options
             return comment;
         }
 
-        /// <summary>A code line of the final pass: its trailing white space goes, and "} while" is split when the options say so.</summary>
+        /// <summary>
+        /// A code line of the final pass: its trailing white space goes, long conditions and
+        /// argument lists are broken over the lines after it (HostedConversion, as the options
+        /// say), and "} while" is split when the options say so.
+        /// </summary>
         public static void FormatLine(ref string line, List<string> lines, int index, bool isComment)
         {
             line = line.TrimEnd();
+            HostedConversion.SplitControlStructure(ref line, lines, index);
             if (!FormattingOptionKeys.WhileOnSameLineAsClosingBrace && line.TrimStart().StartsWith("} while"))
             {
                 string indent = line.Substring(0, line.Length - line.TrimStart().Length);

@@ -85,4 +85,26 @@ public class StatementTriageTests
 		Assert.Contains("System.Media.SystemSounds.Beep.Play();", cs);
 		Assert.Contains("Console.WriteLine(\"My.Computer.Name\");", cs);
 	}
+
+	[Fact]
+	public void LongConditionsAndArgumentListsAreBrokenWhenTheOptionsSaySo()
+	{
+		const string vb = "Sub Go(ByVal a As Boolean, ByVal b As Boolean, ByVal c As Boolean)\n    If a AndAlso (b OrElse c) AndAlso Check(a, b) Then\n        Console.WriteLine(\"x\", 1, 2)\n    End If\nEnd Sub\n";
+		Assert.Contains("if (a && (b || c) && Check(a, b))", Compact(Convert(vb)));
+		bool conditions = Settings.BreakControlStructures, methods = Settings.BreakMethods;
+		try
+		{
+			Settings.BreakControlStructures = true;
+			Settings.BreakMethods = true;
+			string cs = Compact(Convert(vb));
+			// The condition breaks only at its own operators (not inside the parentheses), operators first.
+			Assert.Contains("if (a\n&& (b || c)\n&& Check(a,\nb))", cs);
+			Assert.Contains("Console.WriteLine(\"x\",\n1,\n2);", cs);
+		}
+		finally
+		{
+			Settings.BreakControlStructures = conditions;
+			Settings.BreakMethods = methods;
+		}
+	}
 }
