@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>Copies of the collections of the main pass's state, in the same order, with each element copied by a copier or kept.</summary>
-internal static class CollectionCopy
+internal static partial class CollectionCopy
 {
 	public static Stack<T> Copy<T>(Stack<T> source)
 	{

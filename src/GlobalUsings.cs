@@ -133,3 +133,4 @@ global using ProgrammerHelpers = _g627;
 global using IndexerConversion = BasicStatementConverter;
 global using BlockSearch = BlockFinder;
 global using UserTypes = TypeLookup;
+global using _g923 = CollectionCopy;

@@ -74,4 +74,16 @@ internal static partial class Module1
 	/// <summary>BracketConverter: the not-found position of an opening bracket.</summary>
 	public const int kc = -1;
 	public const int kd = -1;
+	/// <summary>CommentRemover: the comment marker character of the Visual Basic code.</summary>
+	public const int mk = '\'';
+	/// <summary>LinePositions: no current line at the start, -1 for an unset position.</summary>
+	public const int StartLine = -1;
+	public const int NoCurrentLine = -1;
+	public const int UnsetLineIndex = -1;
+	public const int EmptyLineIndex = -1;
+	/// <summary>LinePositions: the line index a mark sets (the first line).</summary>
+	public const int MarkedLine = 0;
+	/// <summary>NegationExpr: a condition holding a space is more than one operand and is negated in parentheses.</summary>
+	public const int alj = ' ';
+	public const int alk = ' ';
 }

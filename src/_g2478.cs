@@ -228,7 +228,7 @@ internal static partial class _g2478
 }
 
 /// <summary>The position of a line in the source: the conditional compilation section it stands in.</summary>
-internal class _g914
+internal partial class _g914
 {
 	/// <summary>The #If condition in effect, or "".</summary>
 	public string Condition = "";
