@@ -107,4 +107,15 @@ public class StatementTriageTests
 			Settings.BreakMethods = methods;
 		}
 	}
+
+	[Fact]
+	public void BranchesOfAConditionalAreFittedToTheDeclaredType()
+	{
+		string cs = Compact(Convert("Function Go(ByVal c As Boolean, ByVal s As String) As Integer\n    Return If(c, Nothing, 3)\nEnd Function\n"));
+		Assert.Contains("return (c ? 0 : 3);", cs);
+		// The Visual Basic form: a value branch of an Object conditional is cast so both branches have one type.
+		string value = "If(c, 5, \"a\")";
+		Assert.True(new DeclaredTypeFixer("object", "", "").Fix(ref value, "", false));
+		Assert.Equal("If(c, (object)5, \"a\")", value);
+	}
 }
