@@ -86,4 +86,11 @@ internal static partial class Module1
 	/// <summary>NegationExpr: a condition holding a space is more than one operand and is negated in parentheses.</summary>
 	public const int alj = ' ';
 	public const int alk = ' ';
+	/// <summary>_g4373: a "let " that ends the text starts no binding (compared with != 0).</summary>
+	public const int btx = 0;
+	/// <summary>_g4373: a clause position at or below bug was not found.</summary>
+	public const int bug = -1;
+	/// <summary>_g4373: a range variable with a name no longer than bul is unnamed, a method name longer than bum is one.</summary>
+	public const int bul = 0;
+	public const int bum = 0;
 }

@@ -25,3 +25,10 @@ internal static partial class _g3173
 	/// <summary>The first character at or after index that is not white space, or '\0'.</summary>
 	public static char _g3243(string text, int index) { return StringAndCharUtilities.NextNonSpaceChar(text, index); }
 }
+
+/// <summary>Expression tests (another version's numbering).</summary>
+internal static partial class _g2519
+{
+	/// <summary>True for a character that writes an operator (! % &amp; * + - / &lt; = &gt; ^ | ~).</summary>
+	public static bool _g2607(char c) { return "!%&*+-/<=>^|~".IndexOf(c) > -1; }
+}
