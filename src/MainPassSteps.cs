@@ -272,13 +272,31 @@ internal static class CommentConverter
 	}
 }
 
-/// <summary>The Visual Basic Strings functions left for the final pass (ChrW, AscW...).</summary>
+/// <summary>Character functions of the Visual Basic library written as C# casts.</summary>
 internal static class CharConverter
 {
-	/// <summary>Strings function calls still on the line, converted as the main pass converts them (Group_A_String: ChrW(n) becomes (char)n, AscW(c) System.Convert.ToInt32(c)).</summary>
+	/// <summary>ChrW(n) becomes (char)n and AscW(c) (int)c, when the Visual Basic namespace options ask for it.</summary>
 	public static void Convert(ref string line)
 	{
-		Group_A_String.Convert(ref line);
+		if (Options.VisualBasicNamespace.convertChrW)
+			ReplaceCall(ref line, "Microsoft.VisualBasic.Strings.ChrW", "char");
+		if (Options.VisualBasicNamespace.convertChrWAsc)
+			ReplaceCall(ref line, "Microsoft.VisualBasic.Strings.AscW", "int");
+	}
+
+	private static void ReplaceCall(ref string line, string function, string type)
+	{
+		int index = -1;
+		while ((index = StringTools.IndexOfText(line, function + "(", index + 1, true, true)) > -1)
+		{
+			int open = index + function.Length;
+			int close = Brackets.FindClosing(line, open);
+			if (close == -1)
+				return;
+			string argument = line.Substring(open + 1, close - open - 1).Trim();
+			string operand = _g1036._g1084(argument) ? "(" + argument + ")" : argument;
+			line = line.Substring(0, index) + "(" + type + ")" + operand + line.Substring(close + 1);
+		}
 	}
 }
 
