@@ -118,4 +118,19 @@ public class StatementTriageTests
 		Assert.True(new DeclaredTypeFixer("object", "", "").Fix(ref value, "", false));
 		Assert.Equal("If(c, (object)5, \"a\")", value);
 	}
+
+	[Fact]
+	public void StringsFunctionsFollowTheirVisualBasicRules()
+	{
+		string cs = Compact(Convert("Sub Go(ByVal s As String, ByVal n As Integer)\n    Dim c As Char = Chr(200)\n    c = Chr(65)\n    Dim parts() As String\n    parts = Split(s, \",\")\n    Dim m As String = Mid(s, n + 1, 2)\n    Dim k As Integer = StrComp(s, \"a\", CompareMethod.Text)\n    Dim r As String = Replace(s, \"a\", \"b\", 2)\n    k = Len(n)\nEnd Sub\n"));
+		// Chr above 127 depends on the code page: only lower codes become casts.
+		Assert.Contains("char c = Microsoft.VisualBasic.Strings.Chr(200);", cs);
+		Assert.Contains("c = (char)65;", cs);
+		Assert.Contains("parts = s.Split(',');", cs);
+		Assert.Contains("string m = s.Substring(n, 2);", cs);
+		Assert.Contains("int k = string.Compare(s, \"a\", System.StringComparison.OrdinalIgnoreCase);", cs);
+		// A Replace that starts after the first character has no String.Replace: a note, and the call stays.
+		Assert.Contains("has a 1-based 'Start' parameter greater than 1, while the closest System.String.Replace method has no 'Start' parameter:\nstring r = Microsoft.VisualBasic.Strings.Replace(s, \"a\", \"b\", 2);", cs);
+		Assert.Contains("k = sizeof(int);", cs);
+	}
 }
