@@ -15,7 +15,7 @@ static partial class BasicStatementConverter
 }
 
 /// <summary>The locals of the member being converted, as BasicStatementConverter records and reads them (in the symbol table).</summary>
-internal static class LocalVariables
+internal static partial class LocalVariables
 {
 	/// <summary>
 	/// Records a local declared with declarationKeyword (Dim, Const, Static); the symbol table
@@ -59,7 +59,7 @@ internal sealed class CastInfo
 }
 
 /// <summary>Casts written into a line (through the declaration converter's cast writer).</summary>
-internal static class CastInserter
+internal static partial class CastInserter
 {
 	/// <summary>
 	/// Casts the text from start to end (exclusive) to the type of cast, unless expressionType
@@ -82,7 +82,7 @@ internal static class CastInserter
 }
 
 /// <summary>Default members of a target without properties, read through accessor methods.</summary>
-internal static class JavaAccessors
+internal static partial class JavaAccessors
 {
 	/// <summary>
 	/// True when the member access whose name starts at position is the target of an assignment
@@ -111,7 +111,7 @@ internal static class JavaAccessors
 }
 
 /// <summary>Assignments to a default member written as calls of its setter.</summary>
-internal static class JavaSetterConverter
+internal static partial class JavaSetterConverter
 {
 	/// <summary>"a.Item(i) = v" (memberName at position) becomes "a.setItem(i, v)", named setterName.</summary>
 	public static void ConvertToSetter(ref string line, string memberName, int position, string value, string target, string setterName)

@@ -18,7 +18,7 @@ internal static partial class StringFunctions
 }
 
 /// <summary>Conversion notes as MyNamespaceConversion raises them (through Messages).</summary>
-internal static class NoteWriter
+internal static partial class NoteWriter
 {
 	private static ConversionNote lastNote;
 
@@ -43,7 +43,7 @@ internal static class NoteWriter
 }
 
 /// <summary>Lines of the code being converted, as MyNamespaceConversion reads and writes them.</summary>
-internal static class LineFunctions
+internal static partial class LineFunctions
 {
 	/// <summary>The line as a comment of the converted code.</summary>
 	public static string CommentOut(string line) { return CommentUtils.CommentOut(line); }
@@ -53,7 +53,7 @@ internal static class LineFunctions
 }
 
 /// <summary>The names MyNamespaceConversion looks at in My references.</summary>
-internal static class MyNamespaceHelpers
+internal static partial class MyNamespaceHelpers
 {
 	/// <summary>The member of System.Media.SystemSounds a sound argument names ("SystemSounds.Beep" gives "Beep").</summary>
 	public static string GetSystemSoundName(string soundArgument)
@@ -75,7 +75,7 @@ internal static class MyNamespaceHelpers
 /// The resource files whose classes Visual Basic generates in the My.Resources namespace (by
 /// name): references to them become references to the C# Properties resources.
 /// </summary>
-internal static class ResourceFiles
+internal static partial class ResourceFiles
 {
 	public static readonly List<string> FileNames = new List<string>();
 }

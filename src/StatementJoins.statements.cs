@@ -1,7 +1,7 @@
 // Small joins of the statement converters of other versions to the program's classes.
 
 /// <summary>Library function calls written as instance members (the statement converters' name for VisualBasicLibraryConversion's step).</summary>
-internal static class MethodReplacer
+internal static partial class MethodReplacer
 {
 	/// <summary>A call of the library function (e.g. Strings.Trim(s)) as the member of its argument (s.Trim(' ')).</summary>
 	public static bool ReplaceWithInstanceMethod(ref string line, string functionName, string moduleName, string memberName, PrimitiveType expectedType, string conversion)

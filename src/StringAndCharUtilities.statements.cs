@@ -51,5 +51,11 @@ internal static partial class StringAndCharUtilities
 {
 	/// <summary>True when position holds code (not string literal or comment text).</summary>
 	public static bool IsCode(string text, int position) { return position >= 0 && position < text.Length && !IsInsideStringOrComment(text, position); }
-	public static bool IsInStringOrComment(string text, int position) { return IsInsideStringOrComment(text, position); }
+}
+
+/// <summary>Where a position of a line stands (code, string literal or comment), as MiscellaneousConversion asks.</summary>
+internal static partial class CodeContext
+{
+	public static bool IsCode(string text, int position) { return StringAndCharUtilities.IsCode(text, position); }
+	public static bool IsInStringOrComment(string text, int position) { return StringAndCharUtilities.IsInsideStringOrComment(text, position); }
 }
