@@ -75,4 +75,30 @@ internal static partial class Module1
 	public const int DefaultStartLineSet = 1;
 	public const int DefaultEndLineSet = 1;
 	public const int DefaultHasStart = 1;
+	/// <summary>ArgumentHelper: no argument is missing until one is found (compared with != 0).</summary>
+	public const int DefaultMissingRequired = 0;
+	/// <summary>BracketConverter: the last character is Length - ju.</summary>
+	public const int ju = 1;
+	/// <summary>BracketConverter: the not-found position of an opening bracket.</summary>
+	public const int kc = -1;
+	public const int kd = -1;
+	/// <summary>CommentRemover: the comment marker character of the Visual Basic code.</summary>
+	public const int mk = '\'';
+	/// <summary>LinePositions: no current line at the start, -1 for an unset position.</summary>
+	public const int StartLine = -1;
+	public const int NoCurrentLine = -1;
+	public const int UnsetLineIndex = -1;
+	public const int EmptyLineIndex = -1;
+	/// <summary>LinePositions: the line index a mark sets (the first line).</summary>
+	public const int MarkedLine = 0;
+	/// <summary>NegationExpr: a condition holding a space is more than one operand and is negated in parentheses.</summary>
+	public const int alj = ' ';
+	public const int alk = ' ';
+	/// <summary>_g4373: a "let " that ends the text starts no binding (compared with != 0).</summary>
+	public const int btx = 0;
+	/// <summary>_g4373: a clause position at or below bug was not found.</summary>
+	public const int bug = -1;
+	/// <summary>_g4373: a range variable with a name no longer than bul is unnamed, a method name longer than bum is one.</summary>
+	public const int bul = 0;
+	public const int bum = 0;
 }
