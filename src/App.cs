@@ -60,6 +60,8 @@ internal static partial class App
 	public static CodeLanguage TargetLanguage => _g43;
 	/// <summary>The name of the output language in messages.</summary>
 	public const string CS = "C#";
+	/// <summary>The name of the input language in messages.</summary>
+	public const string _g75 = "Visual Basic";
 	/// <summary>The C++ scope operators "::" and "-&gt;" count as member access only in C++ code.</summary>
 	public static bool CheckScopeOperators => _g43 == CodeLanguage.CPlusCode;
 
@@ -91,6 +93,10 @@ internal static partial class App
 
 	/// <summary>Set while a snippet or project conversion runs.</summary>
 	public static bool _g79;
+	public static bool IsConverting { get { return _g79; } set { _g79 = value; } }
+	/// <summary>Set when the converted code is to be compiled with the helper classes it calls; this
+	/// program does not compile the converted code.</summary>
+	public const bool _g4 = false;
 	/// <summary>Set while the program closes; no new conversion starts then.</summary>
 	public static bool IsExiting;
 	/// <summary>Set while a snippet (not a file or project) is converted.</summary>

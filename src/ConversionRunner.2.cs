@@ -19,7 +19,7 @@ internal partial class ConversionRunner
 
     public static void RegisterSamples()
     {
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Arrays", Sample.Arrays.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Arrays", Sample.ArrayBasic.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Assignment vs Equality", Sample.AssignmentVsEquality.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Attributes", Sample.AttributesSample.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Conditional Compilation", Sample.ConditionalCompilation.ToString());
@@ -31,14 +31,14 @@ internal partial class ConversionRunner
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Generic Classes", Sample.GenericClasses.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Generic Methods", Sample.GenericMethods.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("If/Else && If Operator", Sample.IfElse.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Inheritance", Sample.Inheritance.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Inheritance", Sample.InheritanceKeywords.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Interfaces", Sample.Interfaces.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Lambdas", Sample.LambdasTest.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Legacy Function Return Style", Sample.LegacyFunctionReturnStyle.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Legacy Function Return Style", Sample.FunctionReturnStatements.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Line Continuations", Sample.LineContinuations.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("LINQ", Sample.LinqSample.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Local Static Variables", Sample.LocalStaticVariables.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Modules", Sample.Modules.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Local Static Variables", Sample.StaticVariables.ToString());
+        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Modules", Sample.ModulePrefixing.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("MsgBox", Sample.MessageBoxes.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Named Arguments", Sample.NamedArguments.ToString());
         _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Object && Collection Initializers", Sample.ObjectAndCollectionInitializers.ToString());

@@ -9,7 +9,7 @@ using System.IO;
 internal static partial class ConversionRunner
 {
 	/// <summary>Converts the file into the target folder.</summary>
-	public static ConversionJob ConvertFile(string sourceFile, string targetFolder)
+	public static ConversionJob ConvertVbFile(string sourceFile, string targetFolder)
 	{
 		return ConvertFiles(new List<string> { sourceFile }, new List<string> { "" }, targetFolder);
 	}

@@ -416,6 +416,7 @@ internal static partial class LineConverter {
 												output.Append("\r\n" + importExtra);
 											if (StringUtils.StartsWithToken(line, 0, CommentUtils.CommentPrefix, true, true, true))
 												needsSemicolon = false;
+											state.Imports.Process(ref line);
 											lineDone = true;
 											break;
 										

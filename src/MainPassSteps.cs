@@ -87,6 +87,9 @@ internal static class Format
 		get { return Copyright_LorriVik_g1540._g1564; }
 	}
 
+	/// <summary>One level of indentation (the helper-class manager's name).</summary>
+	public static string _g3125 => Indent;
+
 	/// <summary>
 	/// Conditional compilation: at #if the state is kept, each #else and #elif branch starts
 	/// from the state kept at #if (the branches are alternatives), and #endif drops it.
@@ -543,7 +546,7 @@ internal static partial class HelperClassManager
 	/// <summary>Records that the converted code calls the helper class (LineConverter's HelperUsage.Require).</summary>
 	public static void Require(HelperKind kind)
 	{
-		HelperClassUsage.Register(kind);
+		MarkNeeded(kind);
 	}
 }
 

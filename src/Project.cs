@@ -592,7 +592,7 @@ internal sealed class Project : _g2973
         {
             // Shared per-project state is reset and the progress display removed even when
             // conversion fails or is cancelled.
-            _g2994();
+            Reset();
             if (!_g2669._g2688)
                 _g2769.Remove();
         }

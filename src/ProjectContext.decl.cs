@@ -12,11 +12,9 @@ internal sealed partial class ProjectContext
 	/// <summary>The namespaces the Visual Basic project imports for all its files.</summary>
 	public readonly List<string> ProjectImports = NamespaceImportTracker.FormerlyVBImports;
 
-	/// <summary>True once converted code uses dynamic, so the C# project needs the Microsoft.CSharp reference.</summary>
-	public bool RequiresCSharpReference { get; private set; }
-
+	/// <summary>Converted code uses dynamic, so the C# project needs the Microsoft.CSharp reference.</summary>
 	public void SetRequiresCSharpReference(bool value)
 	{
-		RequiresCSharpReference = value;
+		Project.Instance.SetMustAddCSharpReference(value);
 	}
 }

@@ -5,7 +5,7 @@ using System.Text;
 internal sealed partial class ProjectContext
 {
 	/// <summary>The root namespace of the project ("" for a snippet or a file without a project).</summary>
-	public string RootNamespace = "";
+	public string RootNamespace { get { return ProjectSettings.RootNamespace; } set { ProjectSettings.RootNamespace = value; } }
 
 	/// <summary>The namespaces the files of the project import, with the files that import them.</summary>
 	public readonly Dictionary<string, List<string>> Imports = new Dictionary<string, List<string>>();

@@ -41,13 +41,25 @@ internal partial class SymbolTable
 		return TryGetVariable(name, out VariableRecord variable) ? variable.TypeName : "";
 	}
 
-	/// <summary>The type being converted (the innermost one), or null outside types.</summary>
+	/// <summary>
+	/// The type being converted (the innermost one), or null outside types; whether it has other
+	/// parts and the access another part declares come from the declaration scan.
+	/// </summary>
 	public TypeRecord CurrentType
 	{
 		get
 		{
 			string typeName = ConversionState.Current.GetCurrentTypeName();
-			return typeName.Length == 0 ? null : GetTypeRecord(typeName);
+			if (typeName.Length == 0)
+				return null;
+			TypeRecord record = GetTypeRecord(typeName);
+			TypeDetail detail;
+			if (TypeRegistry.TryGetType(typeName, out detail))
+			{
+				record.IsPartial = detail.IsPartial;
+				record.AccessModifier = detail.Access ?? "";
+			}
+			return record;
 		}
 	}
 

@@ -24,6 +24,7 @@ internal partial class TypeContext
 		Reset();
 		openTypes.Clear();
 		CurrentFileName = fileName;
+		CurrentFile.Instance.FileName = fileName;
 		TypeName = "";
 		CurrentTypeKind = TypeKind.None;
 		IsNested = false;

@@ -26,8 +26,6 @@ internal partial class frmMain
 		fileMenu.DropDownItems.Insert(0, convertFileMenuItem);
 		fileMenu.DropDownItems.Insert(1, convertFolderMenuItem);
 		fileMenu.DropDownItems.Insert(2, new ToolStripSeparator());
-		// The commands wait for the chain that converts a file's text (the snippet converter).
-		fileMenu.DropDownOpening += (s, e) => convertFileMenuItem.Enabled = convertFolderMenuItem.Enabled = ConversionJob.ConvertCode != null;
 		AddProjectCommand();
 	}
 
@@ -42,8 +40,7 @@ internal partial class frmMain
 		string targetFolder = SelectFolder("Select the folder for the converted " + App.CS + " file", Path.GetDirectoryName(sourceFile));
 		if (targetFolder.Length == 0)
 			return;
-		SourcePath = sourceFile;
-		ShowJobResult(ConversionRunner.ConvertFile(sourceFile, targetFolder), targetFolder);
+		ShowJobResult(ConversionRunner.ConvertVbFile(sourceFile, targetFolder), targetFolder);
 	}
 
 	private void ConvertFolderCommand()
@@ -54,7 +51,6 @@ internal partial class frmMain
 		string targetFolder = SelectFolder("Select the folder for the converted " + App.CS + " files", sourceFolder);
 		if (targetFolder.Length == 0)
 			return;
-		SourcePath = sourceFolder;
 		ShowJobResult(ConversionRunner.ConvertFolder(sourceFolder, targetFolder), targetFolder);
 	}
 

@@ -24,10 +24,12 @@ internal partial class frmMain
 				RefreshSettings();
 	}
 
-	/// <summary>Shows the code panes in the stored snippet fonts.</summary>
+	/// <summary>Shows the code panes in the stored snippet fonts and colours.</summary>
 	public void RefreshSettings()
 	{
 		txtSource.Font = SnippetFonts.SnippetSourceFont;
 		txtConverted.Font = SnippetFonts.SnippetTargetFont;
+		HighlightSource(txtSource.Text);
+		ShowResult(txtConverted.Text);
 	}
 }

@@ -26,7 +26,6 @@ internal partial class frmMain
 		string destinationFolder = SelectFolder("Select the folder for the converted " + App.CS + " project", Path.GetDirectoryName(sourceFolder));
 		if (destinationFolder.Length == 0)
 			return;
-		SourcePath = projectFile;
 		string destinationProject = Path.Combine(destinationFolder, Path.GetFileNameWithoutExtension(projectFile) + App.CSharpProjectExtension);
 		App.Cancelled = false;
 		DateTime started = DateTime.Now.AddSeconds(-2);

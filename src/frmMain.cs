@@ -39,15 +39,13 @@ internal partial class frmMain : BaseForm
 		_ResetColors();
 		_SetStatusBarDefaultTextAndStyle();
 		AddOptionCommands();
+		AddSnippetCommands();
 	}
 
 	public static frmMain Instance => MainModule.frmMain;
 
 	/// <summary>The main window shows one view: the snippet panes.</summary>
 	public frmMain ActiveView => this;
-
-	/// <summary>The folder or file the converted code came from.</summary>
-	public string SourcePath { get; set; } = "";
 
 	private void InitializeComponent()
 	{

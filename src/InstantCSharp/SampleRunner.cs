@@ -31,7 +31,7 @@ namespace InstantCSharp
             {
                 // Only sourceFolder is passed here; the targetFolder obtained above goes unused in
                 // this method.
-                string csCode = FolderConverter.ConvertFolder(sourceFolder, true, "", "");
+                string csCode = ConversionRunner.Convert(sourceFolder, true, "");
 
                 if (showResult)
                 {

@@ -13,10 +13,9 @@ namespace Instant_CSharp
 	{
 		/// <summary>
 		/// The chain that converts one file's Visual Basic text (with the file's name) into C#:
-		/// the snippet converter, ConversionRunner.Convert(code, false, fileName), which sets it
-		/// once it is in the build.
+		/// the snippet runner, which appends the helper classes the file needs to it.
 		/// </summary>
-		internal static Func<string, string, string> ConvertCode;
+		internal static Func<string, string, string> ConvertCode = (code, fileName) => ConversionRunner.Convert(code, false, fileName);
 
 		/// <summary>The converted files, in the order they were converted.</summary>
 		internal readonly List<SourceFile> ConvertedFiles = new List<SourceFile>();

@@ -1,0 +1,144 @@
+internal static partial class HelperClassManager {
+    private static readonly System.Collections.Generic.Dictionary<_g4180, HelperClassManager.HelperClass> helperClasses;
+    /// <summary>
+    /// The table is built once, when the class is first used.
+    /// </summary>
+    static HelperClassManager() {
+        helperClasses = new System.Collections.Generic.Dictionary<_g4180, HelperClassManager.HelperClass>();
+        Initialize();
+    }
+    public static void Initialize() {
+        // Clearing first lets Initialize run again. Otherwise Dictionary.Add would throw on keys
+        // that already exist.
+        helperClasses.Clear();
+        helperClasses.Add(_g4180.Collection, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBCollectionClassName, HelperClassesVBToCSharp.VBCollectionClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBCollectionClassText));
+        helperClasses.Add(_g4180.MyComputer, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyComputerClassName, "MyComputer" + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.MyComputerClassText));
+        // MyApplication stores empty class text. Its text is generated when it is written, from
+        // the current application type name.
+        helperClasses.Add(_g4180.MyApplication, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyApplicationClassName, HelperClassesVBToCSharp.MyApplicationClassName + App.Copyright_LorriVik_g126, ""));
+        helperClasses.Add(_g4180.MyApplicationPartial, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyApplicationClassName, "MyApplicationPartial" + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.MyApplicationPartialClassText));
+        helperClasses.Add(_g4180.ThreadSafeObjectProvider, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.ThreadSafeObjectProviderClassName, HelperClassesVBToCSharp.ThreadSafeObjectProviderClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.ThreadSafeObjectProviderClassText));
+        helperClasses.Add(_g4180.ConversionHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.ConversionHelperClassName, HelperClassesVBToCSharp.ConversionHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.ConversionHelperClassText));
+        helperClasses.Add(_g4180.NumericHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.NumericHelperClassName, HelperClassesVBToCSharp.NumericHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.NumericHelperClassText));
+        helperClasses.Add(_g4180.DateHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.DateHelperClassName, HelperClassesVBToCSharp.DateHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.DateHelperClassText));
+        helperClasses.Add(_g4180.VBStrings, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBStringsClassName, HelperClassesVBToCSharp.VBStringsClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBStringsClassText));
+        helperClasses.Add(_g4180.VBCasting, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBCastingClassName, HelperClassesVBToCSharp.VBCastingClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBCastingClassText));
+    }
+    public static void AppendCompileItems(System.Text.StringBuilder output) {
+        foreach (_g4180 kind in helperClasses.Keys) {
+            if (helperClasses[kind].IsNeeded) {
+                output.Append(helperClasses[kind].CompileItem);
+            }
+        }
+    }
+    public static void MarkNeeded(_g4180 kind) {
+        if (helperClasses.ContainsKey(kind)) {
+            // MyComputer is marked as needed only when this option is set. Kinds not in the table
+            // are ignored.
+            if (kind == _g4180.MyComputer && !Options.Copyright_LorriVik_g3986._g4023) {
+                return;
+            }
+            helperClasses[kind].MarkNeeded();
+        }
+    }
+    public static bool IsNeeded(_g4180 kind) {
+        return helperClasses.ContainsKey(kind) && helperClasses[kind].IsNeeded;
+    }
+    public static void ClearAll() {
+        foreach (_g4180 kind in helperClasses.Keys) {
+            helperClasses[kind].Clear();
+        }
+    }
+    public static void AppendHelperClasses(ref string text) {
+        foreach (_g4180 kind in helperClasses.Keys) {
+            if (helperClasses[kind].IsNeeded) {
+                // Each needed helper is appended after a comment line naming the product.
+                string helperText = "\r\n\r\n" + App._g8 + "Helper class added by " + App.ProductName + ":";
+                if (kind == _g4180.MyApplication) {
+                    string applicationTypeName = _g4780._g4789(_g4574._g3818._g4604);
+                    helperText = helperText + "\r\n\r\n" + HelperClassesVBToCSharp.MyApplicationClassText(applicationTypeName);
+                } else {
+                    helperText = helperText + "\r\n\r\n" + helperClasses[kind].ClassText;
+                }
+                text = text + helperText;
+                // The helper is cleared after it is appended, so a second call does not add it
+                // again.
+                helperClasses[kind].Clear();
+            }
+        }
+    }
+    public static void WriteHelperClassFiles(string folder, string rootNamespace) {
+        // Repeated trailing separators of the first matching kind are removed. A path separator is
+        // then added back when the file path is built, so exactly one separator separates folder
+        // and file name.
+        if (_g659._g662(folder, '\\')) {
+            folder = folder.TrimEnd(new char[]{'\\'});
+        } else if (_g659._g662(folder, '/')) {
+            folder = folder.TrimEnd(new char[]{'/'});
+        }
+        foreach (_g4180 kind in helperClasses.Keys) {
+            if (helperClasses[kind].IsNeeded) {
+                string directory = folder;
+                string classText;
+                char separator = System.IO.Path.DirectorySeparatorChar;
+                string filePath = string.Concat(directory, separator.ToString(), helperClasses[kind].FileName);
+                classText = "";
+                if (kind == _g4180.MyApplication) {
+                    classText = HelperClassesVBToCSharp.MyApplicationClassText(_g4780._g4789(_g4574._g3818._g4604));
+                } else {
+                    classText = helperClasses[kind].ClassText;
+                }
+                // With a root namespace, only the My classes are moved under it. For example, root
+                // "Root" turns "namespace My" into "namespace Root.My". An empty root namespace
+                // leaves the text unchanged.
+                if (rootNamespace.Length > 0) {
+                    if (kind == _g4180.MyComputer || kind == _g4180.MyApplication || kind == _g4180.MyApplicationPartial) {
+                        classText = classText.Replace("namespace My", "namespace " + rootNamespace + ".My");
+                    }
+                }
+                // Every needed helper is written to its own file with UTF-8 encoding. Written
+                // helpers are not cleared, so they stay marked as needed.
+                _g994._g1005(filePath, classText, System.Text.Encoding.UTF8);
+            }
+        }
+    }
+    public static bool AnyNeeded {
+        get {
+            foreach (_g4180 kind in helperClasses.Keys) {
+                if (helperClasses[kind].IsNeeded) {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+    private class HelperClass {
+        private readonly string className;
+        public readonly string FileName;
+        public readonly string ClassText;
+        public readonly string CompileItem;
+        public bool IsNeeded {
+            get;
+            private set;
+        }
+        public HelperClass(string className, string fileName, string classText) {
+            this.className = className;
+            FileName = fileName;
+            ClassText = classText;
+            // The project entry has the form: line break, one _g3117._g3125 indent, <Compile
+            // Include="FileName" />.
+            CompileItem = "\r\n" + _g3117._g3125 + "<Compile Include=\"" + FileName + "\" />";
+        }
+        public void MarkNeeded() {
+            IsNeeded = true;
+            // _g2712._g2719 is called only when App._g4 is set and there is a class name. IsNeeded
+            // is set in every case.
+            if (App._g4 && className.Length > 0) {
+                _g2712._g2719(className);
+            }
+        }
+        public void Clear() {
+            IsNeeded = false;
+        }
+    }
+}

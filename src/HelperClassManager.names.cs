@@ -1,0 +1,68 @@
+using System.Text;
+
+/// <summary>
+/// The names the snippet runner and the project conversion use for the helper-class manager's
+/// members (they reach it as Copyright_LorriVik_g4181), and the one tracker the conversion stages
+/// register the helper classes they call into (Require, HelperClassUsage.Register, _g627._g636).
+/// </summary>
+internal static partial class HelperClassManager
+{
+	/// <summary>A conversion starts: no helper class is needed yet.</summary>
+	public static void _g4193() => ClearAll();
+
+	/// <summary>Appends the helper classes the converted code needs to it.</summary>
+	public static void _g4194(ref string text) => AppendHelperClasses(ref text);
+
+	/// <summary>Writes each helper class the converted project needs into its file in the folder.</summary>
+	public static void _g4195(string folder, string rootNamespace) => WriteHelperClassFiles(folder, rootNamespace);
+
+	/// <summary>True when the converted code needs a helper class.</summary>
+	public static bool Copyright_LorriVik_g4196 => AnyNeeded;
+
+	/// <summary>Appends the project file's Compile items of the helper-class files.</summary>
+	public static void _g4190(StringBuilder output) => AppendCompileItems(output);
+}
+
+/// <summary>
+/// The classes of the converted code to compile with it (the helper classes it calls). This
+/// program does not compile the converted code (App._g4 stays false), so nothing is added.
+/// </summary>
+internal static class _g2712
+{
+	/// <summary>The names of the classes added.</summary>
+	public static readonly System.Collections.Generic.List<string> ClassNames = new System.Collections.Generic.List<string>();
+
+	/// <summary>Adds the class to the classes compiled with the converted code.</summary>
+	public static void _g2719(string className)
+	{
+		if (!ClassNames.Contains(className))
+			ClassNames.Add(className);
+	}
+}
+
+/// <summary>The project being converted, as the helper-class manager reads it.</summary>
+internal sealed class _g4574
+{
+	public static readonly _g4574 _g3818 = new _g4574();
+
+	/// <summary>The application base of the project (from its MyType), which My.Application derives from.</summary>
+	public ProjectBaseKind _g4604 => Project.Instance.ProjectBaseType;
+}
+
+/// <summary>The Visual Basic application base classes.</summary>
+internal static class _g4780
+{
+	/// <summary>The class My.Application derives from for the project's application base.</summary>
+	public static string _g4789(ProjectBaseKind applicationBase)
+	{
+		switch (applicationBase)
+		{
+			case ProjectBaseKind.WindowsFormBase:
+				return "Microsoft.VisualBasic.ApplicationServices.WindowsFormsApplicationBase";
+			case ProjectBaseKind.ConsoleBase:
+				return "Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase";
+			default:
+				return "Microsoft.VisualBasic.ApplicationServices.ApplicationBase";
+		}
+	}
+}
