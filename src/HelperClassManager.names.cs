@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 /// <summary>
@@ -7,11 +9,25 @@ using System.Text;
 /// </summary>
 internal static partial class HelperClassManager
 {
-	/// <summary>A conversion starts: no helper class is needed yet.</summary>
-	public static void _g4193() => ClearAll();
+	/// <summary>
+	/// Set while a file or folder job converts its files: the helper classes the files need are
+	/// gathered over all of them (and written as files beside them) instead of appended to each.
+	/// </summary>
+	public static bool GatherForFiles;
 
-	/// <summary>Appends the helper classes the converted code needs to it.</summary>
-	public static void _g4194(ref string text) => AppendHelperClasses(ref text);
+	/// <summary>A conversion starts: no helper class is needed yet (unless gathered for files).</summary>
+	public static void _g4193()
+	{
+		if (!GatherForFiles)
+			ClearAll();
+	}
+
+	/// <summary>Appends the helper classes the converted code needs to it (unless gathered for files).</summary>
+	public static void _g4194(ref string text)
+	{
+		if (!GatherForFiles)
+			AppendHelperClasses(ref text);
+	}
 
 	/// <summary>Writes each helper class the converted project needs into its file in the folder.</summary>
 	public static void _g4195(string folder, string rootNamespace) => WriteHelperClassFiles(folder, rootNamespace);
@@ -21,6 +37,9 @@ internal static partial class HelperClassManager
 
 	/// <summary>Appends the project file's Compile items of the helper-class files.</summary>
 	public static void _g4190(StringBuilder output) => AppendCompileItems(output);
+
+	/// <summary>The file names of the helper classes needed.</summary>
+	public static List<string> NeededFileNames => helperClasses.Values.Where(helper => helper.IsNeeded).Select(helper => helper.FileName).ToList();
 }
 
 /// <summary>

@@ -19,6 +19,9 @@ internal static class RichTextHelper
 		bool vb = language == CodeLanguage.VBCode;
 		box.Text = text;
 		text = box.Text;
+		// The new text can take the colour of the old text's first character (Mono): start plain.
+		box.SelectAll();
+		box.SelectionColor = box.ForeColor;
 		int i = 0;
 		while (i < text.Length)
 		{

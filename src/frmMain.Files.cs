@@ -65,7 +65,7 @@ internal partial class frmMain
 		else if (job.ConvertedFiles.Count == 0)
 			Messages.Information(this, "No " + App._g125 + " files were found to convert.");
 		else
-			Messages.Information(this, ConvertedFilesText(job.ConvertedFiles.Select(file => file.TargetPath).ToList(), targetFolder));
+			Messages.Information(this, ConvertedFilesText(job.ConvertedFiles.Select(file => file.TargetPath).ToList(), targetFolder) + HelperClassFilesText(job.HelperClassFiles.Select(Path.GetFileName)));
 	}
 
 	/// <summary>"Converted N Visual Basic files to C# in folder:" with the first files' names.</summary>
@@ -77,6 +77,13 @@ internal partial class frmMain
 		if (targetFiles.Count > ListedFiles)
 			text += "\r\n... and " + (targetFiles.Count - ListedFiles) + " more.";
 		return text;
+	}
+
+	/// <summary>The line that names the helper-class files written beside the converted files ("" for none).</summary>
+	internal static string HelperClassFilesText(IEnumerable<string> fileNames)
+	{
+		string names = string.Join(", ", fileNames);
+		return names.Length == 0 ? "" : "\r\n\r\nHelper classes the converted code calls: " + names;
 	}
 
 	/// <summary>The folder the user picks (starting at startFolder), or "" when cancelled.</summary>

@@ -30,11 +30,12 @@ internal partial class frmMain
 		App.Cancelled = false;
 		DateTime started = DateTime.Now.AddSeconds(-2);
 		Project.Instance.ConvertProject(sourceFolder, projectFile, destinationFolder, destinationProject, false, true, out int totalConversions, out string saveMessage, true, out int startTickCount, out bool aborted);
+		_SetStatusBarDefaultTextAndStyle();
 		if (aborted)
 			return;
 		if (App.Cancelled)
 			Messages.Information(this, "The conversion was cancelled; the " + App.CS + " project was not written.");
 		else if (File.Exists(destinationProject) && File.GetLastWriteTime(destinationProject) >= started)
-			Messages.Information(this, "Converted " + projectFile + " to " + destinationProject + " in " + (Environment.TickCount - startTickCount) / 1000 + " seconds.\r\n\r\n" + ConvertedFilesText(ConvertedTargetFiles, destinationFolder) + (saveMessage.Length > 0 ? "\r\n\r\n" + saveMessage : ""));
+			Messages.Information(this, "Converted " + projectFile + " to " + destinationProject + " in " + (Environment.TickCount - startTickCount) / 1000 + " seconds.\r\n\r\n" + ConvertedFilesText(ConvertedTargetFiles, destinationFolder) + HelperClassFilesText(HelperClassManager.NeededFileNames) + (saveMessage.Length > 0 ? "\r\n\r\n" + saveMessage : ""));
 	}
 }

@@ -20,6 +20,9 @@ namespace Instant_CSharp
 		/// <summary>The converted files, in the order they were converted.</summary>
 		internal readonly List<SourceFile> ConvertedFiles = new List<SourceFile>();
 
+		/// <summary>The helper-class files the converted code needs, written into the target folder.</summary>
+		internal readonly List<string> HelperClassFiles = new List<string>();
+
 		/// <summary>The error that stopped the job, or null.</summary>
 		internal Exception Failure { get; private set; }
 
@@ -42,6 +45,8 @@ namespace Instant_CSharp
 				_starterUpdater.Report(NumberOfConvertableFiles);
 
 				int converted = 0;
+				HelperClassManager.ClearAll();
+				HelperClassManager.GatherForFiles = true;
 				foreach (SourceFile file in sourceFiles.Values)
 				{
 					if (App.Cancelled)
@@ -68,12 +73,27 @@ namespace Instant_CSharp
 						_g994._g1005(file.TargetPath, file.Text, file.FileEncoding);
 					ConvertedFiles.Add(file);
 				}
+				if (_writeDestinationFiles && HelperClassManager.AnyNeeded)
+					WriteHelperClassFiles();
 			}
 			catch (Exception ex)
 			{
 				// The job runs on a task, which would keep the error to itself.
 				Failure = ex;
 			}
+			finally
+			{
+				HelperClassManager.GatherForFiles = false;
+				HelperClassManager.ClearAll();
+			}
+		}
+
+		/// <summary>Writes the helper classes the files need into the target folder, each in its file.</summary>
+		private void WriteHelperClassFiles()
+		{
+			foreach (string fileName in HelperClassManager.NeededFileNames)
+				HelperClassFiles.Add(System.IO.Path.Combine(_baseInputFilePath, fileName));
+			HelperClassManager.WriteHelperClassFiles(_baseInputFilePath, "");
 		}
 	}
 }

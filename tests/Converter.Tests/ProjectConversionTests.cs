@@ -25,6 +25,7 @@ public class ProjectConversionTests : IDisposable
 	{
 		App.IsSilent = false;
 		App.Cancelled = false;
+		App.Copyright_LorriVik_g1 = App._g7;
 		UserSettingsV2.SettingsFolder = settingsFolder;
 		Directory.Delete(folder, true);
 	}
@@ -181,7 +182,8 @@ public class ProjectConversionTests : IDisposable
 	[Fact]
 	public void FolderJobWritesEachFileIntoItsSubfolderInItsEncoding()
 	{
-		// A stand-in for the snippet chain (ConversionRunner.Convert), which joins with the main pass.
+		// A stand-in for the snippet chain (ConversionRunner.Convert), put back at the end.
+		Func<string, string, string> chain = Instant_CSharp.ConversionResults.ConvertCode;
 		Instant_CSharp.ConversionResults.ConvertCode = (code, fileName) => "// " + fileName + "\r\n" + code;
 		string source = Path.Combine(folder, "src"), target = Path.Combine(folder, "out");
 		Write(@"src\A.vb", "Module A\r\nEnd Module\r\n");
@@ -208,6 +210,92 @@ public class ProjectConversionTests : IDisposable
 			Assert.False(Directory.Exists(Path.Combine(target, "bin")));
 			Assert.Equal(new[] { Path.Combine(target, "A.cs"), Path.Combine(target, "Sub", "B.cs") }, MainModule.frmMain.ConvertedTargetFiles.OrderBy(f => f));
 		}
+		Instant_CSharp.ConversionResults.ConvertCode = chain;
+	}
+
+	[Fact]
+	public void FolderOfVbFilesConvertsThroughTheChainWithOneHelperClassFile()
+	{
+		string source = Path.Combine(folder, "vb"), target = Path.Combine(folder, "cs");
+		Write(@"vb\Tools.vb", "Module Tools\r\n    Public Function Twice(ByVal s As String) As Double\r\n        Return Val(s) * 2\r\n    End Function\r\nEnd Module\r\n");
+		Write(@"vb\Sub\Person.vb", "Public Class Person\r\n    Public Function Initial(ByVal name As String) As Double\r\n        Return Val(name)\r\n    End Function\r\nEnd Class\r\n");
+
+		Instant_CSharp.ConversionResults job;
+		// The job reports its progress to the main window.
+		using (MainModule.frmMain = new frmMain())
+			job = ConversionRunner.ConvertFolder(source, target);
+
+		Assert.Null(job.Failure);
+		Assert.Equal("internal static class Tools\r\n{\r\n\tpublic static double Twice(string s)\r\n\t{\r\n\t\treturn NumericHelper.Val(s) * 2;\r\n\t}\r\n}", File.ReadAllText(Path.Combine(target, "Tools.cs")));
+		string person = File.ReadAllText(Path.Combine(target, "Sub", "Person.cs"));
+		Assert.Contains("return NumericHelper.Val(name);", person);
+		Assert.DoesNotContain("class NumericHelper", person);
+		Assert.Equal(new[] { Path.Combine(target, "NumericHelper.cs") }, job.HelperClassFiles);
+		Assert.Contains("public static class NumericHelper", File.ReadAllText(job.HelperClassFiles[0]));
+		Assert.Contains("int i = 1;", ConversionRunner.Convert("Dim i As Integer = 1", false, ""));
+	}
+
+	private void WriteDemoProject()
+	{
+		Write(@"Demo\Demo.vbproj", @"<?xml version=""1.0"" encoding=""utf-8""?>
+<Project ToolsVersion=""15.0"" xmlns=""http://schemas.microsoft.com/developer/msbuild/2003"">
+  <PropertyGroup>
+    <OutputType>WinExe</OutputType>
+    <RootNamespace>Demo</RootNamespace>
+    <MyType>WindowsForms</MyType>
+    <TargetFrameworkVersion>v4.8</TargetFrameworkVersion>
+  </PropertyGroup>
+  <ItemGroup>
+    <Reference Include=""System"" />
+    <Reference Include=""System.Windows.Forms"" />
+    <Reference Include=""System.Xml"" />
+  </ItemGroup>
+  <ItemGroup>
+    <Import Include=""System"" />
+    <Import Include=""System.Windows.Forms"" />
+  </ItemGroup>
+  <ItemGroup>
+    <Compile Include=""Form1.vb""><SubType>Form</SubType></Compile>
+    <Compile Include=""Form1.Designer.vb""><DependentUpon>Form1.vb</DependentUpon></Compile>
+    <Compile Include=""Module1.vb"" />
+    <Compile Include=""Customer.vb"" />
+  </ItemGroup>
+  <Import Project=""$(MSBuildToolsPath)\Microsoft.VisualBasic.targets"" />
+</Project>");
+		Write(@"Demo\Form1.vb", "Public Class Form1\r\n    Private Sub Button1_Click(ByVal sender As Object, ByVal e As EventArgs) Handles Button1.Click\r\n        MessageBox.Show(Greeting(New Customer(\"Ann\").Name))\r\n    End Sub\r\nEnd Class\r\n");
+		Write(@"Demo\Form1.Designer.vb", "Partial Class Form1\r\n    Inherits System.Windows.Forms.Form\r\n    Friend WithEvents Button1 As System.Windows.Forms.Button\r\nEnd Class\r\n");
+		Write(@"Demo\Module1.vb", "Module Module1\r\n    Public Function Greeting(ByVal name As String) As String\r\n        Return \"Hello \" & name & Val(\"3\")\r\n    End Function\r\nEnd Module\r\n");
+		Write(@"Demo\Customer.vb", "Public Class Customer\r\n    Public Property Name As String\r\n    Public Sub New(ByVal name As String)\r\n        Me.Name = name\r\n    End Sub\r\nEnd Class\r\n");
+	}
+
+	[Fact]
+	public void ProjectConvertsToACSharpProjectWithItsHelperClassFile()
+	{
+		WriteDemoProject();
+		string source = Path.Combine(folder, "Demo"), target = Path.Combine(folder, "DemoCS");
+		for (int run = 0; run < 2; run++)
+		{
+			Project.Instance.ConvertProject(source, Path.Combine(source, "Demo.vbproj"), target, Path.Combine(target, "Demo.csproj"), false, true, out int conversions, out string saveMessage, true, out int started, out bool aborted);
+			Assert.False(aborted);
+		}
+
+		string project = File.ReadAllText(Path.Combine(target, "Demo.csproj"));
+		Assert.Contains("<Compile Include=\"NumericHelper.cs\" />", project);
+		Assert.Contains("<Compile Include=\"Form1.Designer.cs\"><DependentUpon>Form1.cs</DependentUpon></Compile>", project);
+		Assert.Contains("<Reference Include=\"System.Xml\" />", project);
+		Assert.Contains("Microsoft.CSharp.targets", project);
+		Assert.Contains("public static class NumericHelper", File.ReadAllText(Path.Combine(target, "NumericHelper.cs")));
+
+		string module = File.ReadAllText(Path.Combine(target, "Module1.cs"));
+		// The project's imports are written once, however often the project is converted.
+		Assert.Equal(1, module.Split('\n').Count(line => line.Trim() == "using System.Windows.Forms;"));
+		Assert.Contains("namespace Demo", module);
+		Assert.Contains("return \"Hello \" + name + NumericHelper.Val(\"3\");", module);
+		// The parts of the form are both partial and public, as the Visual Basic part says.
+		Assert.Contains("public partial class Form1\r\n", File.ReadAllText(Path.Combine(target, "Form1.cs")));
+		Assert.Contains("public partial class Form1 : System.Windows.Forms.Form", File.ReadAllText(Path.Combine(target, "Form1.Designer.cs")));
+		Assert.Contains("public Customer(string Name)", File.ReadAllText(Path.Combine(target, "Customer.cs")));
+		Assert.Equal("", ProjectSettings.RootNamespace);
 	}
 
 	[Fact]

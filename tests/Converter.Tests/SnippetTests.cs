@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using InstantCSharp;
+using Xunit;
+
+/// <summary>The main window's Convert, Cancel and Samples commands, through the snippet runner (ConversionRunner).</summary>
+public class SnippetTests : IDisposable
+{
+	private readonly frmMain window;
+
+	public SnippetTests()
+	{
+		App.Cancelled = false;
+		MainModule.frmMain = window = new frmMain();
+		window.Show();
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		App.Cancelled = false;
+		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
+		App.Copyright_LorriVik_g1 = App._g7;
+	}
+
+	private const string UsesVal = "Dim s As String = \"12\"\r\nDim n As Double = Val(s)\r\n";
+
+	[Fact]
+	public void ConvertShowsTheCSharpWithTheHelperClassItNeeds()
+	{
+		window.txtSource.Text = UsesVal;
+		window.btnConvert.PerformClick();
+
+		string converted = window.txtConverted.Text.Replace("\r\n", "\n");
+		Assert.StartsWith("string s = \"12\";\ndouble n = NumericHelper.Val(s);", converted);
+		Assert.Contains("//Helper class added by VB to C# Converter:", converted);
+		Assert.Contains("public static class NumericHelper", converted);
+		Assert.True(window.btnConvert.Enabled);
+		Assert.False(window.btnCancel.Enabled);
+		Assert.False(App._g79);
+	}
+
+	[Fact]
+	public void HelperClassesGoOnlyWithTheConversionThatCallsThem()
+	{
+		Assert.Contains("class NumericHelper", ConversionRunner.Convert(UsesVal, false, ""));
+		string next = ConversionRunner.Convert("Dim i As Integer = 1\r\n", false, "");
+		Assert.Equal("int i = 1;", next);
+	}
+
+	[Fact]
+	public void EmptySourceGivesTheMessageAndConvertsNothing()
+	{
+		TextWriter console = Console.Out;
+		StringWriter messages = new StringWriter();
+		Console.SetOut(messages);
+		App.IsSilent = true;
+		try
+		{
+			window.txtConverted.Text = "before";
+			window.txtSource.Text = "  \r\n ";
+			window.btnConvert.PerformClick();
+		}
+		finally
+		{
+			App.IsSilent = false;
+			Console.SetOut(console);
+		}
+		Assert.Equal("Enter some Visual Basic code to convert.", messages.ToString().Trim());
+		Assert.Equal("before", window.txtConverted.Text);
+	}
+
+	[Fact]
+	public void CancelStopsARunningConversion()
+	{
+		window.txtSource.Text = string.Concat(Enumerable.Repeat(UsesVal, 3000));
+		window.txtConverted.Text = "before";
+		// Cancel is clicked from the window's message loop while the conversion runs.
+		window.BeginInvoke(new Action(() => window.btnCancel.PerformClick()));
+		window.btnConvert.PerformClick();
+
+		Assert.True(App.Cancelled);
+		Assert.Equal("before", window.txtConverted.Text);
+		Assert.True(window.btnConvert.Enabled);
+		// The next conversion starts with the flag cleared.
+		Assert.Contains("NumericHelper.Val(s)", ConversionRunner.Convert(UsesVal, false, ""));
+	}
+
+	private static IEnumerable<ToolStripMenuItem> SampleItems(ToolStripItemCollection items)
+	{
+		foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+			if (item.DropDownItems.Count > 0)
+				foreach (ToolStripMenuItem inner in SampleItems(item.DropDownItems))
+					yield return inner;
+			else
+				yield return item;
+	}
+
+	[Fact]
+	public void EverySampleIsInTheMenuAndShowsItsCodeAndItsCSharp()
+	{
+		List<ToolStripMenuItem> items = SampleItems(window.samplesMenu.DropDownItems).ToList();
+		Assert.Equal(44, items.Select(item => item.Text).Distinct().Count());
+
+		foreach (ToolStripMenuItem item in items)
+		{
+			window.txtConverted.Text = "";
+			item.PerformClick();
+			Assert.True(window.txtSource.Text.Length > 0, item.Text);
+			Assert.True(window.txtConverted.Text.Length > 0, item.Text);
+		}
+
+		window.ShowSample(Sample.ForLoops.ToString());
+		Assert.StartsWith("Friend Sub LoopTest()", window.txtSource.Text);
+		Assert.Contains("for (i = 1; i <= 9; i++)", window.txtConverted.Text);
+	}
+}
