@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,9 +11,13 @@ using Xunit;
 public class SnippetTests : IDisposable
 {
 	private readonly frmMain window;
+	private readonly string settingsFolder = UserSettingsV2.SettingsFolder;
+	private readonly string folder = Path.Combine(Path.GetTempPath(), "SnippetTests-" + Guid.NewGuid().ToString("N"));
 
 	public SnippetTests()
 	{
+		// The stored options (fonts, colours) are this test's own.
+		UserSettingsV2.SettingsFolder = Directory.CreateDirectory(folder).FullName;
 		App.Cancelled = false;
 		MainModule.frmMain = window = new frmMain();
 		window.Show();
@@ -24,6 +29,8 @@ public class SnippetTests : IDisposable
 		App.Cancelled = false;
 		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
 		App.Copyright_LorriVik_g1 = App._g7;
+		UserSettingsV2.SettingsFolder = settingsFolder;
+		Directory.Delete(folder, true);
 	}
 
 	private const string UsesVal = "Dim s As String = \"12\"\r\nDim n As Double = Val(s)\r\n";
@@ -41,6 +48,14 @@ public class SnippetTests : IDisposable
 		Assert.True(window.btnConvert.Enabled);
 		Assert.False(window.btnCancel.Enabled);
 		Assert.False(App._g79);
+
+		// Keywords take the Snippet Syntax Coloring colour, and a newly stored colour once the options are applied.
+		window.txtConverted.Select(0, "string".Length);
+		Assert.Equal(Color.Blue.ToArgb(), window.txtConverted.SelectionColor.ToArgb());
+		_g2669.Copyright_LorriVik_g2706(SnippetColorItem.KeywordItems, Color.DarkRed);
+		window.RefreshSettings();
+		window.txtConverted.Select(0, "string".Length);
+		Assert.Equal(Color.DarkRed.ToArgb(), window.txtConverted.SelectionColor.ToArgb());
 	}
 
 	[Fact]
