@@ -60,12 +60,12 @@ internal partial class frmMain
 			txtSource.Text = code;
 	}
 
-	/// <summary>Runs a snippet or sample conversion with Cancel enabled and the other commands off.</summary>
+	/// <summary>Runs a snippet or sample conversion with Cancel enabled and the menus and Convert off.</summary>
 	private string RunSnippetConversion(System.Func<string> convert)
 	{
 		App.Cancelled = false;
 		btnConvert.Enabled = false;
-		samplesMenu.Enabled = false;
+		mainMenu.Enabled = false;
 		btnCancel.Enabled = true;
 		SetStatus("Converting...");
 		UseWaitCursor = true;
@@ -77,7 +77,7 @@ internal partial class frmMain
 		{
 			UseWaitCursor = false;
 			btnCancel.Enabled = false;
-			samplesMenu.Enabled = true;
+			mainMenu.Enabled = true;
 			btnConvert.Enabled = true;
 			_SetStatusBarDefaultTextAndStyle();
 			if (App.Cancelled)

@@ -93,10 +93,13 @@ public class SnippetTests : IDisposable
 	{
 		window.txtSource.Text = string.Concat(Enumerable.Repeat(UsesVal, 3000));
 		window.txtConverted.Text = "before";
-		// Cancel is clicked from the window's message loop while the conversion runs.
-		window.BeginInvoke(new Action(() => window.btnCancel.PerformClick()));
+		// Cancel is clicked from the window's message loop while the conversion runs (the menus are off then).
+		bool menusOn = true;
+		window.BeginInvoke(new Action(() => { menusOn = window.MainMenuStrip.Enabled; window.btnCancel.PerformClick(); }));
 		window.btnConvert.PerformClick();
 
+		Assert.False(menusOn);
+		Assert.True(window.MainMenuStrip.Enabled);
 		Assert.True(App.Cancelled);
 		Assert.Equal("before", window.txtConverted.Text);
 		Assert.True(window.btnConvert.Enabled);
