@@ -26,8 +26,6 @@ internal partial class frmMain
 		fileMenu.DropDownItems.Insert(0, convertFileMenuItem);
 		fileMenu.DropDownItems.Insert(1, convertFolderMenuItem);
 		fileMenu.DropDownItems.Insert(2, new ToolStripSeparator());
-		// The commands wait for the chain that converts a file's text (the snippet converter).
-		fileMenu.DropDownOpening += (s, e) => convertFileMenuItem.Enabled = convertFolderMenuItem.Enabled = ConversionJob.ConvertCode != null;
 		AddProjectCommand();
 	}
 
@@ -42,8 +40,7 @@ internal partial class frmMain
 		string targetFolder = SelectFolder("Select the folder for the converted " + App.CS + " file", Path.GetDirectoryName(sourceFile));
 		if (targetFolder.Length == 0)
 			return;
-		SourcePath = sourceFile;
-		ShowJobResult(ConversionRunner.ConvertFile(sourceFile, targetFolder), targetFolder);
+		ShowJobResult(ConversionRunner.ConvertVbFile(sourceFile, targetFolder), targetFolder);
 	}
 
 	private void ConvertFolderCommand()
@@ -54,7 +51,6 @@ internal partial class frmMain
 		string targetFolder = SelectFolder("Select the folder for the converted " + App.CS + " files", sourceFolder);
 		if (targetFolder.Length == 0)
 			return;
-		SourcePath = sourceFolder;
 		ShowJobResult(ConversionRunner.ConvertFolder(sourceFolder, targetFolder), targetFolder);
 	}
 
@@ -69,7 +65,7 @@ internal partial class frmMain
 		else if (job.ConvertedFiles.Count == 0)
 			Messages.Information(this, "No " + App._g125 + " files were found to convert.");
 		else
-			Messages.Information(this, ConvertedFilesText(job.ConvertedFiles.Select(file => file.TargetPath).ToList(), targetFolder));
+			Messages.Information(this, ConvertedFilesText(job.ConvertedFiles.Select(file => file.TargetPath).ToList(), targetFolder) + HelperClassFilesText(job.HelperClassFiles.Select(Path.GetFileName)));
 	}
 
 	/// <summary>"Converted N Visual Basic files to C# in folder:" with the first files' names.</summary>
@@ -81,6 +77,13 @@ internal partial class frmMain
 		if (targetFiles.Count > ListedFiles)
 			text += "\r\n... and " + (targetFiles.Count - ListedFiles) + " more.";
 		return text;
+	}
+
+	/// <summary>The line that names the helper-class files written beside the converted files ("" for none).</summary>
+	internal static string HelperClassFilesText(IEnumerable<string> fileNames)
+	{
+		string names = string.Join(", ", fileNames);
+		return names.Length == 0 ? "" : "\r\n\r\nHelper classes the converted code calls: " + names;
 	}
 
 	/// <summary>The folder the user picks (starting at startFolder), or "" when cancelled.</summary>

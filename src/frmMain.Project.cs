@@ -26,16 +26,16 @@ internal partial class frmMain
 		string destinationFolder = SelectFolder("Select the folder for the converted " + App.CS + " project", Path.GetDirectoryName(sourceFolder));
 		if (destinationFolder.Length == 0)
 			return;
-		SourcePath = projectFile;
 		string destinationProject = Path.Combine(destinationFolder, Path.GetFileNameWithoutExtension(projectFile) + App.CSharpProjectExtension);
 		App.Cancelled = false;
 		DateTime started = DateTime.Now.AddSeconds(-2);
 		Project.Instance.ConvertProject(sourceFolder, projectFile, destinationFolder, destinationProject, false, true, out int totalConversions, out string saveMessage, true, out int startTickCount, out bool aborted);
+		_SetStatusBarDefaultTextAndStyle();
 		if (aborted)
 			return;
 		if (App.Cancelled)
 			Messages.Information(this, "The conversion was cancelled; the " + App.CS + " project was not written.");
 		else if (File.Exists(destinationProject) && File.GetLastWriteTime(destinationProject) >= started)
-			Messages.Information(this, "Converted " + projectFile + " to " + destinationProject + " in " + (Environment.TickCount - startTickCount) / 1000 + " seconds.\r\n\r\n" + ConvertedFilesText(ConvertedTargetFiles, destinationFolder) + (saveMessage.Length > 0 ? "\r\n\r\n" + saveMessage : ""));
+			Messages.Information(this, "Converted " + projectFile + " to " + destinationProject + " in " + (Environment.TickCount - startTickCount) / 1000 + " seconds.\r\n\r\n" + ConvertedFilesText(ConvertedTargetFiles, destinationFolder) + HelperClassFilesText(HelperClassManager.NeededFileNames) + (saveMessage.Length > 0 ? "\r\n\r\n" + saveMessage : ""));
 	}
 }

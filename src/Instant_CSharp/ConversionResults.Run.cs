@@ -13,13 +13,15 @@ namespace Instant_CSharp
 	{
 		/// <summary>
 		/// The chain that converts one file's Visual Basic text (with the file's name) into C#:
-		/// the snippet converter, ConversionRunner.Convert(code, false, fileName), which sets it
-		/// once it is in the build.
+		/// the snippet runner, which appends the helper classes the file needs to it.
 		/// </summary>
-		internal static Func<string, string, string> ConvertCode;
+		internal static Func<string, string, string> ConvertCode = (code, fileName) => ConversionRunner.Convert(code, false, fileName);
 
 		/// <summary>The converted files, in the order they were converted.</summary>
 		internal readonly List<SourceFile> ConvertedFiles = new List<SourceFile>();
+
+		/// <summary>The helper-class files the converted code needs, written into the target folder.</summary>
+		internal readonly List<string> HelperClassFiles = new List<string>();
 
 		/// <summary>The error that stopped the job, or null.</summary>
 		internal Exception Failure { get; private set; }
@@ -43,6 +45,8 @@ namespace Instant_CSharp
 				_starterUpdater.Report(NumberOfConvertableFiles);
 
 				int converted = 0;
+				HelperClassManager.ClearAll();
+				HelperClassManager.GatherForFiles = true;
 				foreach (SourceFile file in sourceFiles.Values)
 				{
 					if (App.Cancelled)
@@ -69,12 +73,27 @@ namespace Instant_CSharp
 						_g994._g1005(file.TargetPath, file.Text, file.FileEncoding);
 					ConvertedFiles.Add(file);
 				}
+				if (_writeDestinationFiles && HelperClassManager.AnyNeeded)
+					WriteHelperClassFiles();
 			}
 			catch (Exception ex)
 			{
 				// The job runs on a task, which would keep the error to itself.
 				Failure = ex;
 			}
+			finally
+			{
+				HelperClassManager.GatherForFiles = false;
+				HelperClassManager.ClearAll();
+			}
+		}
+
+		/// <summary>Writes the helper classes the files need into the target folder, each in its file.</summary>
+		private void WriteHelperClassFiles()
+		{
+			foreach (string fileName in HelperClassManager.NeededFileNames)
+				HelperClassFiles.Add(System.IO.Path.Combine(_baseInputFilePath, fileName));
+			HelperClassManager.WriteHelperClassFiles(_baseInputFilePath, "");
 		}
 	}
 }
