@@ -1,4 +1,3 @@
-using System.Reflection;
 
 namespace Options
 {
@@ -50,14 +49,10 @@ namespace Options
 		public static string ToNullSafe(string expression, bool isComparison) => AddNullCoalescing(expression, isComparison);
 
 		/// <summary>
-		/// Puts every conversion option back to its default by removing its stored value: each
-		/// option's key is a constant of this class whose name ends in "Key".
+		/// Clears what an earlier conversion left behind (a project's root namespace, imports and
+		/// Option statements), so the next run starts from the user's stored options alone; the
+		/// stored options themselves stay.
 		/// </summary>
-		public static void Reset()
-		{
-			foreach (FieldInfo field in typeof(ConversionOptions).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-				if (field.IsLiteral && field.Name.EndsWith("Key"))
-					TorbeLio.Remove((string)field.GetRawConstantValue());
-		}
+		public static void Reset() => global::Project.Instance.Reset();
 	}
 }

@@ -52,16 +52,17 @@ public class SettingsTests : IDisposable
 	}
 
 	[Fact]
-	public void ImportsDefaultFollowsTheOlderSwitchAndResetRestoresDefaults()
+	public void ImportsDefaultFollowsTheOlderSwitchAndResetKeepsStoredOptions()
 	{
 		UserSettingsV2.SetBoolean("include_project_level_imports", false);
 		Assert.Equal(ProjectImportsConversionKind.Ignore, Options.ConversionOptions.ProjectLevelImportsConversion);
 		Options.ConversionOptions.SuppressCaseAdjustments = true;
 		Assert.True(Options.ConversionOptions.KeepOriginalCase);
 
+		ProjectSettings.RootNamespace = "EarlierProject";
 		Options.ConversionOptions.Reset();
-		Assert.False(Options.ConversionOptions.SuppressCaseAdjustments);
-		Assert.Equal(ProjectImportsConversionKind.CodeFileUsingStatements, Options.ConversionOptions.ProjectLevelImportsConversion);
+		Assert.Equal("", ProjectSettings.RootNamespace);
+		Assert.True(Options.ConversionOptions.SuppressCaseAdjustments);
 	}
 
 	[Fact]
