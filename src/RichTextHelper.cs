@@ -17,6 +17,7 @@ internal static class RichTextHelper
 	public static void Highlight(RichTextBox box, string text, HashSet<string> keywords, HashSet<string> types, CodeLanguage language, Dictionary<SnippetColorItem, Color> colors)
 	{
 		bool vb = language == CodeLanguage.VBCode;
+		box.Clear();
 		box.Text = text;
 		text = box.Text;
 		// The new text can take the colour of the old text's first character (Mono): start plain.
