@@ -1040,7 +1040,7 @@ internal static partial class LineConverter {
 					if (restart)
 						continue;
 				}
-				DeclarationConverter.InsertStaticLocals(output, state);
+				DeclarationConverter.AppendPendingMembers(output, state);
 				if (endClass)
 					CloseClass(line, output, ref comment);
 				output.Append("\r\n" + StringUtils.GetIndent(line) + "}");
@@ -1072,7 +1072,7 @@ internal static partial class LineConverter {
 				// Snippets may have members with no enclosing type. Needed constructors are then
 				// generated under a placeholder class name with a note.
 				if (App.IsSnippet && state.BodyStartIndex > -1) {
-					DeclarationConverter.InsertStaticLocals(output, state);
+					DeclarationConverter.AppendPendingMembers(output, state);
 					if (MemberRegistry.Instance.GetInstanceInitializers("").Count > 0) {
 						if (MemberRegistry.Instance.ConstructorCount == 0) {
 							Messages.AppendNow(output, MessageKind.ConstructorButNoType);

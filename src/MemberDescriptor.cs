@@ -4,7 +4,7 @@
 /// </summary>
 internal class MemberDescriptor
 {
-	/// <summary>The member yields a value, so it can stand inside an expression.</summary>
+	/// <summary>The member yields a value (a function or a property), so it can stand inside an expression.</summary>
 	public readonly bool IsExpressionMember;
 	/// <summary>The member is a constructor.</summary>
 	public readonly bool IsConstructor;
@@ -25,7 +25,8 @@ internal class MemberDescriptor
 
 	public MemberDescriptor(bool isExpressionMember, bool isConstructor, bool isProperty, bool hasParameters, int maxParameters, int minParameters, bool hasParamArray, bool isStatic)
 	{
-		IsExpressionMember = isExpressionMember;
+		// A property yields its value wherever it stands (the library's Now, Today... are listed without a returned value).
+		IsExpressionMember = isExpressionMember || isProperty;
 		IsConstructor = isConstructor;
 		IsProperty = isProperty;
 		HasParameters = hasParameters;

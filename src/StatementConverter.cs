@@ -347,8 +347,8 @@ internal static class StatementConverter
 			line = string.Join("\n", statements);
 			return;
 		}
-		// A for header is written in the C# form already: its '=' assigns the loop variable.
-		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal))
+		// A for or using header is written in the C# form already: its '=' assigns the loop variable or the resource.
+		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal) || line.TrimStart().StartsWith("using (", System.StringComparison.Ordinal))
 			return;
 		Copyright_LorriVik_g1700._g1751(ref line, false);
 	}

@@ -73,7 +73,7 @@ internal static class StatementHelper
 			return;
 		}
 		int typeStart = newIndex + "new".Length;
-		string typeName = Identifiers.GetIdentifierOnRight(text, typeStart);
+		string typeName = Identifiers.GetLeadingQualifiedName(text.Substring(typeStart));
 		int typeEnd = StringFunctions.IndexOf(text, typeName, typeStart) + typeName.Length;
 		if (StringTools.StartsWithAt(text, typeEnd, "(Of ", true, true, false))
 		{
@@ -142,15 +142,14 @@ internal static class StatementHelper
 	}
 
 	/// <summary>
-	/// The C# rank of an array declared without bounds (the brackets without spaces); such a
-	/// declaration has no initializer of its own.
+	/// The C# rank of an array declared without bounds (the brackets without spaces); its
+	/// deferred initializer (" = Split(s, ...)", " = new T() {...}") stays as the caller took it
+	/// off, and isArrayInitializer tells a brace list.
 	/// </summary>
-	public static void ConvertArrayDeclaration(string text, string typeArguments, string vbArrayBrackets, string declaredType, out string arrayBrackets, out string deferredInitializer, out bool hasDeferredInitializer, out bool isArrayInitializer)
+	public static void ConvertArrayDeclaration(string text, string typeArguments, string vbArrayBrackets, string declaredType, out string arrayBrackets, ref string deferredInitializer, ref bool hasDeferredInitializer, out bool isArrayInitializer)
 	{
 		arrayBrackets = StringFunctions.RemoveSpaces(vbArrayBrackets);
-		deferredInitializer = "";
-		hasDeferredInitializer = false;
-		isArrayInitializer = false;
+		isArrayInitializer = hasDeferredInitializer && StringFunctions.EndsWith(deferredInitializer.TrimEnd(), '}');
 	}
 
 	/// <summary>

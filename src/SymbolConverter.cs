@@ -49,14 +49,13 @@ internal sealed class SymbolConverter
 		}
 	}
 
-	/// <summary>Calls of the Visual Basic library rewritten to .NET: MsgBox, conversions, dates, Val, IsNumeric, IsDate, DateDiff.</summary>
+	/// <summary>Calls of the Visual Basic library rewritten to .NET: MsgBox, conversions, Val, IsNumeric, IsDate, DateDiff.</summary>
 	public void ConvertCalls(ref string line, bool isDeclaration, string typeName)
 	{
 		if (line.IndexOf("Microsoft.VisualBasic.", System.StringComparison.Ordinal) == -1)
 			return;
 		VisualBasicLibraryConversion.ConvertMsgBox(ref line);
 		VisualBasicLibraryConversion.ConvertConversionFunctions(ref line);
-		VisualBasicLibraryConversion.ConvertDateAndTimeFunctions(ref line);
 		VisualBasicLibraryConversion.ConvertVal(ref line);
 		VisualBasicLibraryConversion.ConvertIsNumeric(ref line);
 		VisualBasicLibraryConversion.ConvertIsDate(ref line);
@@ -64,9 +63,10 @@ internal sealed class SymbolConverter
 		VisualBasicLibraryConversion.CheckForErrFunction(line);
 	}
 
-	/// <summary>The Visual Basic constants (vbCrLf, ControlChars.Tab...) as C# literals.</summary>
+	/// <summary>The date and time members (Now, Today, Year(d)...; ConvertCalls only sees lines with a call) as DateTime members, and the Visual Basic constants (vbCrLf, ControlChars.Tab...) as C# literals.</summary>
 	public void ProcessMemberAccess(ref string line, bool isDeclaration, string typeName)
 	{
+		VisualBasicLibraryConversion.ConvertDateAndTimeFunctions(ref line);
 		VisualBasicLibraryConversion.ConvertControlChars(ref line, ConversionOptions.VbCrLfConversion == VbCrLfConversionKind.CrLfToNewLine);
 		HelperClassManager.ConvertConstants(ref line, false, "Constants");
 	}

@@ -589,7 +589,7 @@ internal static partial class VB2CSharpConvertOperators
 				vbVariableDeclarations[iVarDecl] = VbKeywords.Dim + " " + vbVariableDeclarations[iVarDecl].Trim();
 				declaration = vbVariableDeclarations[iVarDecl].Trim();
 				ConvertLocalDeclaration(ref declaration, context, out string variableName, out string arrayBrackets, csLines, index, false, isPreprocessing);
-				string variableType = Identifiers.GetIdentifierOnRight(declaration, 0);
+				string variableType = Identifiers.GetLeadingQualifiedName(declaration);
 				if (firstVariableType.Length == 0)
 				{
 					firstVariableType = variableType;
@@ -1519,7 +1519,7 @@ internal static partial class VB2CSharpConvertOperators
 				// unchanged.
 				if (StringTools.ConsistsOf(vbArrayBrackets, "[] ,"))
 				{
-					StatementHelper.ConvertArrayDeclaration(csInstructions, typeArguments, vbArrayBrackets, declaredArrayType, out arrayBrackets, out deferredInitializer, out hasDeferredInitializer, out isArrayInitializer);
+					StatementHelper.ConvertArrayDeclaration(csInstructions, typeArguments, vbArrayBrackets, declaredArrayType, out arrayBrackets, ref deferredInitializer, ref hasDeferredInitializer, out isArrayInitializer);
 				}
 				else
 				{
@@ -1914,7 +1914,7 @@ internal static partial class VB2CSharpConvertOperators
 					StatementHelper.ExtractArrayBrackets(ref csInstructions, out string vbArrayBrackets, "");
 					if (StringTools.ConsistsOf(vbArrayBrackets, "[] ,"))
 					{
-						StatementHelper.ConvertArrayDeclaration(csInstructions, typeArguments, vbArrayBrackets, declaredArrayType, out arrayBrackets, out deferredInitializer, out hasDeferredInitializer, out isArrayInitializer);
+						StatementHelper.ConvertArrayDeclaration(csInstructions, typeArguments, vbArrayBrackets, declaredArrayType, out arrayBrackets, ref deferredInitializer, ref hasDeferredInitializer, out isArrayInitializer);
 					}
 					else
 					{

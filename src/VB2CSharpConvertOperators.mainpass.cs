@@ -1,6 +1,18 @@
 /// <summary>The expression steps of the declaration converter that the main pass calls.</summary>
 internal static partial class VB2CSharpConvertOperators
 {
+	/// <summary>
+	/// Writes the fields of the type's Static locals (InsertStaticLocals): where the first member
+	/// body of the type started, or at the end of the type when that start is no longer recorded
+	/// (the main pass forgets it at the end of an instance method).
+	/// </summary>
+	public static void AppendPendingMembers(System.Text.StringBuilder output, LineConverter.ConversionState context)
+	{
+		if (context.StaticLocalsIndex == -1 && context.StaticLocals.Count > 0)
+			context.StaticLocalsIndex = output.Length;
+		InsertStaticLocals(output, context);
+	}
+
 	/// <summary>A method named with AddressOf is passed as a delegate by its name (a MenuItem's handler as a new EventHandler).</summary>
 	public static void ConvertAddressOf(ref string line)
 	{
