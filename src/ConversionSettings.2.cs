@@ -10,7 +10,7 @@ internal static partial class ConversionSettings
     private const string OptionInferKey = "Assume Option Infer On for snippets";
     private const string SelfAssignmentPostfixKey = "Self Assignment Postfix";
     private const string ForLoopEndingConditionKey = "Insert For Loop Ending Condition Variable";
-    private const string BitwiseToLogicalKey = "Change bitwise operators to logical operators";
+    private const string BitwiseToLogicalKey = "change_bitwise_operators_to_logical_operators";
 
     public static bool AssumeOptionStrictOnForSnippets
     {

@@ -24,8 +24,10 @@ internal static partial class Copyright_LorriVik_g1700
 	}
 
 	/// <summary>
-	/// Writes each "TypeOf x Is T" test as "x is T" (and "TypeOf x IsNot T" as "!(x is T)"), before
-	/// Is and IsNot become comparisons.
+	/// Writes each "TypeOf x Is T" test as "TypeOf x == T" (and "TypeOf x IsNot T" as "TypeOf x !=
+	/// T") with T's C# name, before Is and IsNot become comparisons (which would take a written
+	/// "is" for Is): the declaration converter's TypeOf step (ConvertTypeOfAndGetType) reads that
+	/// form and writes "x is T" and "!(x is T)".
 	/// </summary>
 	private static void _m16(ref string line)
 	{
@@ -50,9 +52,7 @@ internal static partial class Copyright_LorriVik_g1700
 				continue;
 			if (typeEnd < line.Length && line[typeEnd] == '(' && _g1454._g1466(line.Substring(typeEnd + 1).TrimStart(), "Of", false, false))
 				typeEnd = _g229._g234(line, typeEnd, _g227.Round) + 1;
-			string test = operand + " is " + _g2102.Copyright_LorriVik_g2105(line.Substring(typeStart, typeEnd - typeStart).Trim());
-			if (isNot)
-				test = "!(" + test + ")";
+			string test = "TypeOf " + operand + (isNot ? " != " : " == ") + _g2102.Copyright_LorriVik_g2105(line.Substring(typeStart, typeEnd - typeStart).Trim());
 			_g1454._g1484(ref line, index, typeEnd - index, test);
 		}
 	}

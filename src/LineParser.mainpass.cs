@@ -123,12 +123,13 @@ internal static partial class LineParser
 
 	/// <summary>
 	/// True when the local is what the method returns: every Return up to the end of the method
-	/// returns it, and there is at least one.
+	/// returns it, and there is at least one. Only a declaration without an initializer is taken
+	/// (the main pass writes the line as it stands, so an initializer would stay unconverted).
 	/// </summary>
 	public static bool IsReturnVariable(string variableName, List<string> lines, int index)
 	{
 		int end = _g1936._g1953(lines, index);
-		if (variableName.Length == 0 || end == -1)
+		if (variableName.Length == 0 || end == -1 || StringTools.IndexOfText(lines[index], '=', 0) > -1)
 			return false;
 		bool returned = false;
 		for (int i = index + 1; i < end; i++)

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 static class _g963
 {
-	private static Dictionary<string, List<_g2448>> typesByName = new Dictionary<string, List<_g2448>>();
+	private static Dictionary<string, List<_g2448>> typesByName = TypeRegistry.RewriterTypes;
 	private static HashSet<string> coreTypeNames = new HashSet<string>();
 	private static Dictionary<string, _g2429> variableCache = new Dictionary<string, _g2429>();
 	private static Dictionary<string, _g2442> memberCache = new Dictionary<string, _g2442>();

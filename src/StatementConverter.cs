@@ -334,6 +334,9 @@ internal static class StatementConverter
 		Copyright_LorriVik_g1700._g1752(ref line, false);
 	}
 
+	/// <summary>Stands for a C# "is" while the comparisons are converted.</summary>
+	private const string IsTestMarker = "DorbevoTempIsTest";
+
 	/// <summary>Comparisons (not in a for header): '=' that compares becomes "==", "&lt;&gt;" "!=", Is and IsNot the reference tests.</summary>
 	public static void ConvertComparisons(ref string line)
 	{
@@ -350,7 +353,14 @@ internal static class StatementConverter
 		// A for or using header is written in the C# form already: its '=' assigns the loop variable or the resource.
 		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal) || line.TrimStart().StartsWith("using (", System.StringComparison.Ordinal))
 			return;
+		// A lower-case "is" is a C# type test written by an earlier run ("x is T"); the rewriter
+		// reads Visual Basic's Is without regard to case, so the test is kept out of its sight.
+		line = StringTools.ReplaceWord(line, "is", IsTestMarker, true, true);
 		Copyright_LorriVik_g1700._g1751(ref line, false);
+		line = StringTools.ReplaceWord(line, IsTestMarker, "is", true, true);
+		// The TypeOf tests it wrote as comparisons become "is" tests, on lines with no call too.
+		if (StringTools.IndexOfWord(line, "TypeOf", 0, true) > -1)
+			DeclarationConverter.ConvertTypeOfAndGetType(ref line);
 	}
 
 	/// <summary>Concatenations of characters and strings keep string semantics (a char operand gets ToString()).</summary>

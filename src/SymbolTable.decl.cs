@@ -328,6 +328,9 @@ internal partial class SymbolTable
 /// <summary>The names the main pass writes with their declared casing.</summary>
 internal partial class SymbolTable
 {
+	/// <summary>The variables and parameters recorded, in the order they were declared.</summary>
+	public IEnumerable<VariableRecord> Variables => variables;
+
 	/// <summary>The names of the variables and parameters recorded, once each.</summary>
 	public List<string> VariableNames()
 	{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// What the declaration scan learned about one type declared in the code. Partial parts of a type
 /// share one detail.
 /// </summary>
-internal sealed class TypeDetail
+internal sealed class TypeDetail : _g2448
 {
     private readonly List<BaseTypeReference> _implementedTypes = new List<BaseTypeReference>();
     private readonly List<string> _wideningConversions = new List<string>();
@@ -127,5 +127,20 @@ internal sealed class TypeDetail
     public void AddDesignerField(string name)
     {
         _designerFields.Add(name);
+    }
+
+    // The type as the statement rewriters read it (_g2448).
+    public override int _g211 => Arity;
+    public override string _g212 => FullName;
+    public override string _g1258 => Name;
+    public override List<string> _g1256 => TypeParameters ?? new List<string>();
+    public override _g1248 _g1248 => Kind == TypeKind.DotNetStructType ? _g1248.StructureType : Kind == TypeKind.InterfaceType ? _g1248.InterfaceType : Kind == TypeKind.EnumType ? _g1248.EnumType : Kind == TypeKind.ModuleType ? _g1248.ModuleType : Kind == TypeKind.DelegateType ? _g1248.DelegateType : _g1248.ClassType;
+    public override Copyright_LorriVik_g1255 Copyright_LorriVik_g1255 => BaseType == null ? null : Reference(BaseType, BaseTypeDetail);
+    public override List<Copyright_LorriVik_g1255> _g972 => _implementedTypes.ConvertAll(reference => Reference(reference, null));
+
+    /// <summary>A base type or interface written in this type, as the rewriters take it (resolved when the scan found its type).</summary>
+    private Copyright_LorriVik_g1255 Reference(BaseTypeReference reference, TypeDetail resolved)
+    {
+        return new Copyright_LorriVik_g1255 { _g206 = global::TypeParameters.Count(reference.TypeArguments), _g1531 = reference.ShortName, _g1532 = reference.Name, _g1533 = resolved != null ? resolved.FullName : reference.Name, _g1537 = FullName };
     }
 }

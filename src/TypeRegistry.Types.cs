@@ -8,14 +8,17 @@ using System.Collections.Generic;
 /// </summary>
 internal partial class TypeRegistry
 {
-    private static readonly Dictionary<string, List<TypeDetail>> _types = new Dictionary<string, List<TypeDetail>>(StringComparer.OrdinalIgnoreCase);
+    private static readonly Dictionary<string, List<_g2448>> _types = new Dictionary<string, List<_g2448>>(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>The same types by short name, as the statement rewriters' registry (_g963) reads them.</summary>
+    public static Dictionary<string, List<_g2448>> RewriterTypes => _types;
 
     public static void Add(string name, TypeDetail detail)
     {
-        List<TypeDetail> group;
+        List<_g2448> group;
         if (!_types.TryGetValue(name, out group))
         {
-            group = new List<TypeDetail>();
+            group = new List<_g2448>();
             _types.Add(name, group);
         }
 
@@ -29,7 +32,7 @@ internal partial class TypeRegistry
     public static TypeDetail FindType(string name, int arity)
     {
         name = TypeNames.WithoutArity(name);
-        List<TypeDetail> group;
+        List<_g2448> group;
         if (!_types.TryGetValue(Names.GetShortName(name), out group))
             return null;
 

@@ -4,9 +4,9 @@ internal partial class TypeRegistry
 	/// <summary>True when the scan found a type of that short name and kind, generic or not as asked.</summary>
 	public static bool DeclaresType(string name, TypeKind kind, bool generic)
 	{
-		System.Collections.Generic.List<TypeDetail> group;
+		System.Collections.Generic.List<_g2448> group;
 		if (!_types.TryGetValue(name, out group))
 			return false;
-		return group.Exists(detail => detail.Kind == kind && detail.Arity > 0 == generic);
+		return group.Exists(type => ((TypeDetail)type).Kind == kind && ((TypeDetail)type).Arity > 0 == generic);
 	}
 }

@@ -12,30 +12,31 @@ internal enum _g1248
 }
 
 /// <summary>
-/// A type declared in the converted code, as registered with _g963: its names, arity, base type,
-/// implemented interfaces, type parameters and conversion operators.
+/// A type declared in the converted code as the rewriters look it up (_g963): its names, arity,
+/// base type, implemented interfaces, type parameters and conversion operators. The declaration
+/// scan's TypeDetail is this type, registered once (TypeRegistry.Add) for both.
 /// </summary>
-internal class _g2448
+internal abstract class _g2448
 {
 	/// <summary>Set for a file whose page class takes its event wireups in Page_Init.</summary>
 	public static bool _g2467;
 
 	/// <summary>The number of type parameters.</summary>
-	public int _g211;
+	public abstract int _g211 { get; }
 	/// <summary>The full name.</summary>
-	public string _g212 = "";
+	public abstract string _g212 { get; }
 	/// <summary>The implemented interfaces.</summary>
-	public List<Copyright_LorriVik_g1255> _g972;
+	public abstract List<Copyright_LorriVik_g1255> _g972 { get; }
 	/// <summary>The base type, or null.</summary>
-	public Copyright_LorriVik_g1255 Copyright_LorriVik_g1255;
+	public abstract Copyright_LorriVik_g1255 Copyright_LorriVik_g1255 { get; }
 	/// <summary>The kind of type.</summary>
-	public _g1248 _g1248;
+	public abstract _g1248 _g1248 { get; }
 	/// <summary>The type parameter names.</summary>
-	public List<string> _g1256;
+	public abstract List<string> _g1256 { get; }
 	/// <summary>Copied onto the members that deriving types inherit from it.</summary>
 	public bool _g1257;
 	/// <summary>The short name.</summary>
-	public string _g1258 = "";
+	public abstract string _g1258 { get; }
 	/// <summary>The target types of the type's user-defined conversion (CType) operators.</summary>
 	public readonly List<_g1098> ConversionOperatorTargets = new List<_g1098>();
 

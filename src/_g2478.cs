@@ -7,8 +7,38 @@ using System.Collections.Generic;
 /// </summary>
 internal static partial class _g2478
 {
-	/// <summary>The local variables of the method being converted.</summary>
-	public static List<_g2429> Locals = new List<_g2429>();
+	/// <summary>The temporaries the rewriters declare in the method (_g2509).</summary>
+	private static readonly List<_g2429> declaredLocals = new List<_g2429>();
+
+	/// <summary>
+	/// The local variables of the method being converted: the locals and parameters the main pass
+	/// recorded (SymbolTable), latest first, then the rewriters' temporaries.
+	/// </summary>
+	public static List<_g2429> Locals
+	{
+		get
+		{
+			List<_g2429> locals = new List<_g2429>();
+			foreach (VariableRecord local in SymbolTable.Current.Variables)
+			{
+				_g2429 variable = new _g2429();
+				variable._g53 = local.Name;
+				variable._g54 = local.IsStatic;
+				variable.Copyright_LorriVik_g2430 = local.IsConst;
+				variable.Copyright_LorriVik_g2440 = local.TypeName + local.TypeArguments + local.ArrayBrackets;
+				variable._g2441 = new _g2419(local.TypeName, local.TypeArguments, local.ArrayBrackets, false, new Copyright_LorriVik_g590(local.TypeName, local.TypeArguments), false);
+				locals.Insert(0, variable);
+			}
+			locals.AddRange(declaredLocals);
+			return locals;
+		}
+	}
+
+	/// <summary>The method ends: its temporaries go (the main pass forgets its own locals).</summary>
+	public static void ClearLocals()
+	{
+		declaredLocals.Clear();
+	}
 	/// <summary>The fields of each type, by type name.</summary>
 	public static Dictionary<string, List<_g2429>> Variables = new Dictionary<string, List<_g2429>>();
 	/// <summary>The fields of all types, by field name.</summary>
@@ -33,7 +63,7 @@ internal static partial class _g2478
 	/// <summary>Forgets the declarations and the wireups of the previous run.</summary>
 	public static void _g443()
 	{
-		Locals.Clear();
+		declaredLocals.Clear();
 		Variables.Clear();
 		QualifiedVariables.Clear();
 		Members.Clear();
@@ -117,7 +147,7 @@ internal static partial class _g2478
 		variable._g1664 = isSpecial;
 		variable._g56 = isInherited;
 		variable._g2441 = new _g2419(typeName, genericArguments, isArray && arraySuffix.Length == 0 ? "[]" : arraySuffix, isEnum, new Copyright_LorriVik_g590(typeName, genericArguments), isDelegate);
-		Locals.Add(variable);
+		declaredLocals.Add(variable);
 	}
 
 	#endregion

@@ -1,12 +1,18 @@
 using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
 /// <summary>Visual Basic snippets through the whole chain (ConversionRunner.Convert, as the main window's Convert calls it), asserting on the C#.</summary>
 public class ChainTests : IDisposable
 {
+	private readonly string settingsFolder = InstantCSharp.UserSettingsV2.SettingsFolder;
+	private readonly string folder = Path.Combine(Path.GetTempPath(), "ChainTests-" + Guid.NewGuid().ToString("N"));
+
 	public ChainTests()
 	{
+		// The options a test changes are stored in its own folder.
+		InstantCSharp.UserSettingsV2.SettingsFolder = Directory.CreateDirectory(folder).FullName;
 		App.IsSilent = true;
 	}
 
@@ -15,6 +21,8 @@ public class ChainTests : IDisposable
 		App.IsSilent = false;
 		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
 		App.Copyright_LorriVik_g1 = App._g7;
+		InstantCSharp.UserSettingsV2.SettingsFolder = settingsFolder;
+		Directory.Delete(folder, true);
 	}
 
 	private static string Convert(string vb)
@@ -54,5 +62,42 @@ public class ChainTests : IDisposable
 		string csharp = Convert("Class Counter\n    Sub Click()\n        Static count As Integer\n        count += 1\n    End Sub\nEnd Class\n");
 		Assert.Contains("Click_count += 1;", csharp);
 		Assert.Contains("private int Click_count;\n}", csharp);
+	}
+
+	[Fact]
+	public void TypeOfTestsBecomeIsTests()
+	{
+		string csharp = Convert("Function Check(ByVal o As Object) As Boolean\n    If TypeOf o Is Button Then Return True\n    If TypeOf o IsNot TextBox AndAlso o IsNot Nothing Then Return False\n    Dim isNumber As Boolean = TypeOf o Is Integer\n    Return isNumber\nEnd Function\n");
+		Assert.Contains("if (o is Button)", csharp);
+		Assert.Contains("if (!(o is TextBox) && o != null)", csharp);
+		Assert.Contains("bool isNumber = o is int;", csharp);
+	}
+
+	[Fact]
+	public void AndOrOfBooleansFollowTheStoredOption()
+	{
+		const string vb = "Sub Check(ByVal a As Boolean, ByVal b As Boolean, ByVal n As Integer)\n    If a And b Then n = n Or 4\n    If a Or b Then n = n And 1\nEnd Sub\n";
+		Assert.True(ConversionSettings.ChangeBitwiseToLogicalOperators);
+		string csharp = Convert(vb);
+		Assert.Contains("if (a && b)", csharp);
+		Assert.Contains("if (a || b)", csharp);
+		Assert.Contains("n |= 4;", csharp);
+
+		// The snippet options and the Enhancement Options screen share one stored value.
+		ConversionSettings.ChangeBitwiseToLogicalOperators = false;
+		Assert.False(Options.ConversionOptions.ChangeBitwiseOperatorsToLogicalOperators);
+		csharp = Convert(vb);
+		Assert.Contains("if (a & b)", csharp);
+		Assert.Contains("if (a | b)", csharp);
+	}
+
+	[Fact]
+	public void RewritersSeeTheLocalsAndTypesOfTheCode()
+	{
+		// A local string needs no conversion before Trim; a declared enum is known as a type.
+		string csharp = Convert("Enum Shade\n    Light\nEnd Enum\nSub Tidy(ByVal s As String)\n    Dim t As String = Trim(s)\nEnd Sub\n");
+		Assert.Contains("string t = s.Trim(' ');", csharp);
+		Assert.True(_g2478._g1682("Shade"));
+		Assert.True(_g963._g971("Shade", 0, out _g2448 type) && type._g1248 == _g1248.EnumType);
 	}
 }
