@@ -51,8 +51,30 @@ internal static partial class DeclarationProcessor
                 fieldType = ReadTypeName(initializer.Substring(Keywords.New.Length).Trim(), false);
         }
 
+        RecordField(access, declaration, name, className, fieldType, arraySuffix);
         fieldType += arraySuffix;
         MemberRegistry.AddMember(access, name, className, declaration, false, isModuleMember, false, false, false, false);
+    }
+
+    /// <summary>
+    /// Records the field with its C# type in the main pass's symbols (SymbolTable.Current), which
+    /// tell it, for one, that an index of the field is an indexer or array access.
+    /// </summary>
+    private static void RecordField(string access, string declaration, string name, string className, string typeText, string arraySuffix)
+    {
+        // Array bounds written after the type ("String()", "List(Of T)(,)") go with the name's.
+        while (typeText.EndsWith(")", StringComparison.Ordinal))
+        {
+            int open = Brackets.IndexOfOpeningBracket(typeText, typeText.Length - 1);
+            if (open < 1 || VbText.Find(typeText, "(Of ", open, false, false) == open)
+                break;
+            arraySuffix = typeText.Substring(open) + arraySuffix;
+            typeText = typeText.Substring(0, open);
+        }
+        string baseName, typeArguments;
+        TypeParameters.Split(typeText, out baseName, out typeArguments);
+        bool HasKeyword(string keyword) => VbText.FindKeyword(declaration, keyword, 0, false, false) > -1 || VbText.EqualsIgnoreCase(access, keyword);
+        SymbolTable.Current.AddField(name, className, access, TypeConverter.ConvertTypeName(baseName.Length > 0 ? baseName : "Object"), TypeArguments.Convert(typeArguments), Expressions.ConvertArrayRank(arraySuffix), HasKeyword("WithEvents"), HasKeyword("Shared"), HasKeyword("Protected"), HasKeyword("Const"), false, false, HasKeyword("ReadOnly"));
     }
 
     /// <summary>

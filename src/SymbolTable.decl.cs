@@ -132,7 +132,7 @@ internal partial class SymbolTable
 		return names;
 	}
 
-	/// <summary>Records "field = value" for the constructors of the current type; false outside types.</summary>
+	/// <summary>Records "field = value" for the constructors of the current type, the value converted as a statement of a method; false outside types.</summary>
 	public bool AddConstructorInitialization(string initialization)
 	{
 		TypeRecord type = CurrentType;
@@ -140,7 +140,7 @@ internal partial class SymbolTable
 		{
 			return false;
 		}
-		type.ConstructorInitializations.Add(initialization);
+		type.ConstructorInitializations.Add(LineConverter.ConvertFragment(initialization, true, null, false).Trim().TrimEnd(';'));
 		return true;
 	}
 

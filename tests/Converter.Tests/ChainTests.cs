@@ -100,4 +100,13 @@ public class ChainTests : IDisposable
 		Assert.True(_g2478._g1682("Shade"));
 		Assert.True(_g963._g971("Shade", 0, out _g2448 type) && type._g1248 == _g1248.EnumType);
 	}
+
+	[Fact]
+	public void FieldsAreIndexedAsTheirTypesAre()
+	{
+		string csharp = Convert("Class Store\n    Private items As New Dictionary(Of Integer, String)\n    Private names() As String = {\"a\"}\n    Private first As String = names(0)\n    Function Find(ByVal id As Integer) As String\n        Return items(id) & names(0)\n    End Function\nEnd Class\n");
+		Assert.Contains("return items[id] + names[0];", csharp);
+		// A field initializer that reads another field moves to the constructor.
+		Assert.Contains("first = names[0];", csharp);
+	}
 }
