@@ -5,8 +5,8 @@ internal static class ExpressionConverter
 {
 	/// <summary>
 	/// The first step on a code line: a directive is written in the C# form (#If becomes #if...),
-	/// other lines get the C# words of the Visual Basic literals (Nothing, Me, MyBase, New, True,
-	/// False, Return), and Await becomes await.
+	/// other lines get their reserved words in the Visual Basic case, the C# words of the Visual
+	/// Basic literals (Nothing, Me, MyBase, New, True, False, Return), and Await becomes await.
 	/// </summary>
 	public static void Normalize(ref string line)
 	{
@@ -14,6 +14,7 @@ internal static class ExpressionConverter
 			DeclarationConverter.ConvertPreprocessorDirectives(ref line);
 		else
 		{
+			Commands.WriteReservedWordsInTheirCase(ref line);
 			DeclarationConverter.ReplaceVbLiterals(ref line);
 			MiscellaneousConversion.ConvertAwait(ref line, ConversionStage.Initial);
 		}

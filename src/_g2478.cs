@@ -64,6 +64,7 @@ internal static partial class _g2478
 	public static void _g443()
 	{
 		declaredLocals.Clear();
+		SymbolTable.Current.ClearVariables();
 		Variables.Clear();
 		QualifiedVariables.Clear();
 		Members.Clear();

@@ -109,4 +109,11 @@ public class ChainTests : IDisposable
 		// A field initializer that reads another field moves to the constructor.
 		Assert.Contains("first = names[0];", csharp);
 	}
+
+	[Fact]
+	public void KeywordsAreReadInAnyCase()
+	{
+		string csharp = Convert("public class counter\n    private total as integer\n    public function add(byval n as integer) as integer\n        dim text as string = \"end if\"\n        if n > 0 then\n            total += n\n        end if\n        return total\n    end function\nend class\n");
+		Assert.Contains("public class counter\n{\nprivate int total;\npublic int add(int n)\n{\nstring text = \"end if\";\nif (n > 0)\n{\ntotal += n;\n}\nreturn total;\n}\n}", csharp);
+	}
 }
