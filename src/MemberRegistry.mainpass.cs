@@ -270,7 +270,7 @@ internal partial class MemberRegistry
 			FixCreationBounds(ref line);
 		reDimStatement = null;
 		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
-			DeclarationConverter.ConvertNewExpressions(ref line);
+			DeclarationConverter.ConvertNewExpressions(ref line, false);
 		System.Text.RegularExpressions.Match declaration = System.Text.RegularExpressions.Regex.Match(line, @"^(\s*(?:(?:public|private|protected|internal|static|readonly)\s+)*)([\w.<>, ?]+?)\[([^\[\]]*[^\[\],\s][^\[\]]*)\]((?:\[[,\s]*\])*)\s+(@?\w+)\s*(?:=\s*null)?\s*;?\s*$");
 		if (!declaration.Success)
 			return;

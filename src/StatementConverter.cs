@@ -435,8 +435,9 @@ internal static class StatementConverter
 	/// <summary>"new T" without arguments gets its parentheses; generic arguments and array creations take the C# form.</summary>
 	public static void ConvertParentheses(ref string line)
 	{
+		// The array creations are written by now (ConvertArrayCreation): a list after a creation is an initializer.
 		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
-			DeclarationConverter.ConvertNewExpressions(ref line);
+			DeclarationConverter.ConvertNewExpressions(ref line, true);
 	}
 
 	/// <summary>Parameterless methods that Visual Basic calls without parentheses ("s.Trim") are called with "()".</summary>

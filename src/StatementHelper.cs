@@ -64,6 +64,65 @@ internal static class StatementHelper
 		}
 	}
 
+	/// <summary>
+	/// True when the brace at braceIndex opens the list of a creation: "new T {", "new T(...) {",
+	/// "new T&lt;A&gt;() {" or an anonymous "new {" (an object or collection initializer once its
+	/// With or From is gone), not an array creation ("new T[] {") or a bare brace list.
+	/// </summary>
+	public static bool FollowsCreation(string text, int braceIndex)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(text.Substring(0, braceIndex), @"\bnew(\s+[\w.]+(<[^{}]*>)?\s*(\([^{}]*\))?)?\s*$");
+	}
+
+	/// <summary>True when the brace at braceIndex opens an object initializer: a creation's list whose first member is "Name = value".</summary>
+	public static bool IsObjectInitializer(string text, int braceIndex)
+	{
+		int close = Brackets.FindClosing(text, braceIndex, BracketType.Curly);
+		if (close == -1 || !FollowsCreation(text, braceIndex))
+		{
+			return false;
+		}
+		string[] members = StringTools.Split(text.Substring(braceIndex + 1, close - braceIndex - 1), ',', true);
+		return members.Length > 0 && System.Text.RegularExpressions.Regex.IsMatch(members[0], @"^\.?[A-Za-z_]\w*\s*=(?!=)");
+	}
+
+	/// <summary>True when the '=' at equalsIndex sets a member in an object initializer ("new T() {Name = value}"), which is no comparison.</summary>
+	public static bool IsInitializerAssignment(string text, int equalsIndex)
+	{
+		bool[] inLiteral = StringTools.LiteralMap(text);
+		int memberStart = -1;
+		int depth = 0;
+		for (int i = equalsIndex - 1; i >= 0; i--)
+		{
+			char c = text[i];
+			if (inLiteral[i])
+			{
+				continue;
+			}
+			if (c == ')' || c == ']' || c == '}')
+			{
+				depth++;
+			}
+			else if (c == '(' || c == '[')
+			{
+				if (depth-- == 0)
+				{
+					return false;
+				}
+			}
+			else if (c == ',' && depth == 0 && memberStart == -1)
+			{
+				memberStart = i + 1;
+			}
+			else if (c == '{' && depth-- == 0)
+			{
+				string member = text.Substring(memberStart == -1 ? i + 1 : memberStart, equalsIndex - (memberStart == -1 ? i + 1 : memberStart)).Trim().TrimStart('.');
+				return Identifiers.IsValidIdentifier(member) && FollowsCreation(text, i);
+			}
+		}
+		return false;
+	}
+
 	/// <summary>"x As new T(...)" becomes "x As T = new T(...)"; asIndex is the position of "As".</summary>
 	public static void ConvertAsNew(ref string text, int asIndex)
 	{

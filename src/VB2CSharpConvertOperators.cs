@@ -2385,7 +2385,7 @@ internal static partial class VB2CSharpConvertOperators
 				if (elements.Length != 0)
 				{
 					// The braces of an object or collection initializer ("new T() {A = 1}") are no array.
-					bool followsCreation = System.Text.RegularExpressions.Regex.IsMatch(csInstructions.Substring(0, braceIndex), @"\bnew\s+[\w.]+(<[^{}]*>)?\s*(\([^{}]*\))?\s*$");
+					bool followsCreation = StatementHelper.FollowsCreation(csInstructions, braceIndex);
 					if (!followsCreation && (braceIndex <= 0 || StringTools.PreviousChar(csInstructions, braceIndex - 1) != ']' && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, "From", true, false, false) && !StringTools.EndsWithAt(csInstructions, braceIndex - 1, VbKeywords.With, true, false, true)))
 					{
 						char charBefore = StringTools.PreviousChar(csInstructions, braceIndex - 1);

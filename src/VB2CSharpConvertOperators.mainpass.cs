@@ -37,11 +37,36 @@ internal static partial class VB2CSharpConvertOperators
 		}
 	}
 
-	/// <summary>Array creations and "new T" expressions in the C# form.</summary>
+	/// <summary>Array creations and "new T" expressions in the C# form; object initializers (their With already gone) stay lists.</summary>
 	public static void ConvertArrayCreation(ref string line)
 	{
 		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
-			ConvertNewExpressions(ref line);
+			ConvertNewExpressions(ref line, false);
+	}
+
+	/// <summary>Stand for the brace of an initializer list and the "new" of an anonymous type while ConvertNewExpressions runs.</summary>
+	private const string InitializerBrace = "DorbevoTempInitializerBrace";
+	private const string AnonymousNew = "DorbevoTempAnonymousNew";
+
+	/// <summary>
+	/// ConvertNewExpressions, which reads "New T() {...}" as Visual Basic's array creation, on a
+	/// line whose initializer lists it must leave: the object initializers, or (allLists, once the
+	/// line's array creations are written) every list after a creation.
+	/// </summary>
+	public static void ConvertNewExpressions(ref string line, bool allLists)
+	{
+		int brace = -1;
+		while ((brace = StringTools.IndexOfText(line, '{', brace + 1)) > -1)
+		{
+			if (!(allLists ? StatementHelper.FollowsCreation(line, brace) : StatementHelper.IsObjectInitializer(line, brace)))
+				continue;
+			line = line.Substring(0, brace) + InitializerBrace + line.Substring(brace + 1);
+			System.Text.RegularExpressions.Match anonymous = System.Text.RegularExpressions.Regex.Match(line.Substring(0, brace), @"\bnew\s*$");
+			if (anonymous.Success)
+				line = line.Substring(0, anonymous.Index) + AnonymousNew + line.Substring(anonymous.Index + "new".Length);
+		}
+		ConvertNewExpressions(ref line);
+		line = line.Replace(InitializerBrace, "{").Replace(AnonymousNew, "new");
 	}
 
 	/// <summary>The conversion functions (CInt, CStr, CBool, CType, DirectCast, CTypeDynamic...) as System.Convert calls and casts.</summary>

@@ -279,6 +279,8 @@ internal static partial class _g1851
 			return false;
 		if (_g1454._g1497(line, equalsIndex))
 			return false;
+		if (line.IndexOf('{') > -1 && StatementHelper.IsInitializerAssignment(line, equalsIndex))
+			return false;
 		if (equalsIndex != assignmentIndex)
 			return true;
 		string code = line.TrimStart();

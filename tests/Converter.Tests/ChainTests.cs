@@ -116,4 +116,16 @@ public class ChainTests : IDisposable
 		string csharp = Convert("public class counter\n    private total as integer\n    public function add(byval n as integer) as integer\n        dim text as string = \"end if\"\n        if n > 0 then\n            total += n\n        end if\n        return total\n    end function\nend class\n");
 		Assert.Contains("public class counter\n{\nprivate int total;\npublic int add(int n)\n{\nstring text = \"end if\";\nif (n > 0)\n{\ntotal += n;\n}\nreturn total;\n}\n}", csharp);
 	}
+
+	[Fact]
+	public void InitializersStayInitializersAndArraysStayArrays()
+	{
+		string csharp = Convert("Sub Build()\n    Dim c = New Customer With {.Name = \"x\", .Age = 3}\n    Dim p = New Person() With {.Home = New Point With {.X = 0}}\n    Dim a = New With {Key .Id = 1}\n    Dim l As New List(Of Integer) From {1, 2}\n    Dim lists = New List(Of Integer)() {New List(Of Integer)}\n    Dim flags = {c.Age = 3}\nEnd Sub\n");
+		Assert.Contains("var c = new Customer() {Name = \"x\", Age = 3};", csharp);
+		Assert.Contains("var p = new Person() {Home = new Point() {X = 0}};", csharp);
+		Assert.Contains("var a = new {Id = 1};", csharp);
+		Assert.Contains("List<int> l = new List<int>() {1, 2};", csharp);
+		Assert.Contains("var lists = new List<int>[] {new List<int>()};", csharp);
+		Assert.Contains("var flags = new[] {c.Age == 3};", csharp);
+	}
 }
