@@ -2479,8 +2479,12 @@ static class ConvertFile
     private static void SplitSingleLineStatements(ref string line, ref int insertIndex, List<string> lines)
     {
         // "Else If" is merged into ElseIf first, so it is not read as Else followed by an If
-        // statement.
-        StringAndCharUtilities.ReplaceKeyword(ref line, Keywords.ElseSpaceIf, Keywords.ElseIf, true, false, false);
+        // statement. Only where it starts the line: in a single-line If ("If a Then b Else If c
+        // Then d") it is Else followed by an If statement, split off below.
+        if (StringAndCharUtilities.StartsWithWord(line.TrimStart(), Keywords.ElseSpaceIf, false, false))
+        {
+            StringAndCharUtilities.ReplaceKeyword(ref line, Keywords.ElseSpaceIf, Keywords.ElseIf, true, false, false);
+        }
         int thenPos = StringAndCharUtilities.IndexOfKeyword(line, Keywords.Then, 0, false, false);
         string lambdaKind;
         int lambdaPos = StringAndCharUtilities.IndexOfKeyword(line, Keywords.Function + "(", 0, false, false);

@@ -128,4 +128,14 @@ public class ChainTests : IDisposable
 		Assert.Contains("var lists = new List<int>[] {new List<int>()};", csharp);
 		Assert.Contains("var flags = new[] {c.Age == 3};", csharp);
 	}
+
+	[Fact]
+	public void SingleLineIfsWithElseAndElseIfBecomeBlocks()
+	{
+		string csharp = Convert("Sub Pick(ByVal a As Boolean, ByVal c As Boolean)\n    If a Then Console.Write(1) Else Console.Write(2)\n    If a Then Console.Write(1) Else If c Then Console.Write(3) Else Console.Write(4)\n    If a Then If c Then Console.Write(5) Else Console.Write(6)\nEnd Sub\n");
+		Assert.Contains("if (a)\n{\nConsole.Write(1);\n}\nelse\n{\nConsole.Write(2);\n}", csharp);
+		Assert.Contains("if (a)\n{\nConsole.Write(1);\n}\nelse if (c)\n{\nConsole.Write(3);\n}\nelse\n{\nConsole.Write(4);\n}", csharp);
+		// An Else after a nested If belongs to the nested one.
+		Assert.Contains("if (a)\n{\nif (c)\n{\nConsole.Write(5);\n}\nelse\n{\nConsole.Write(6);\n}\n}", csharp);
+	}
 }
