@@ -15,8 +15,9 @@ internal static partial class ConversionRunner
 			_currentJob = job;
 
 			// System.Progress captures the current synchronization context, so these handlers must
-			// be built on the UI thread for the form updates to land there.
-			_currentJob.SetProgressHandlers(new System.Progress<string>(AppState.MainForm.SetStatus), new System.Progress<string>(AppState.MainForm.SetCurrentFile), new System.Progress<int>(AppState.MainForm.SetProgressValue), new System.Progress<int>(AppState.MainForm.SetProgressMaximum));
+			// be built on the UI thread for the form updates to land there. A silent run may have
+			// no window: its progress then goes nowhere.
+			_currentJob.SetProgressHandlers(new System.Progress<string>(text => AppState.MainForm?.SetStatus(text)), new System.Progress<string>(file => AppState.MainForm?.SetCurrentFile(file)), new System.Progress<int>(value => AppState.MainForm?.SetProgressValue(value)), new System.Progress<int>(maximum => AppState.MainForm?.SetProgressMaximum(maximum)));
 
 			if (AppState.IsSilent)
 			{

@@ -138,4 +138,23 @@ public class ChainTests : IDisposable
 		// An Else after a nested If belongs to the nested one.
 		Assert.Contains("if (a)\n{\nif (c)\n{\nConsole.Write(5);\n}\nelse\n{\nConsole.Write(6);\n}\n}", csharp);
 	}
+
+	[Fact]
+	public void SilentFileJobNeedsNoWindow()
+	{
+		frmMain window = MainModule.frmMain;
+		MainModule.frmMain = null;
+		try
+		{
+			string source = Path.Combine(folder, "Tools.vb");
+			File.WriteAllText(source, "Module Tools\r\n    Function Twice(ByVal n As Integer) As Integer\r\n        Return n * 2\r\n    End Function\r\nEnd Module\r\n");
+			Instant_CSharp.ConversionResults job = ConversionRunner.ConvertVbFile(source, Path.Combine(folder, "out"));
+			Assert.Null(job.Failure);
+			Assert.Contains("return n * 2;", File.ReadAllText(Path.Combine(folder, "out", "Tools.cs")));
+		}
+		finally
+		{
+			MainModule.frmMain = window;
+		}
+	}
 }
