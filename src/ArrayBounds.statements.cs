@@ -26,13 +26,14 @@ internal static partial class ArrayBounds
 	}
 
 	/// <summary>
-	/// Takes the bounds that follow the last arrayName of the line off it: bounds receives them
-	/// as C# lengths in square brackets ("(4, n)" gives "[5, n + 1]"), or "" when the name has none.
+	/// Takes the bounds that follow the arrayName the ReDim line sets off it (the first: the bounds
+	/// may name the array too, as in "ReDim a(UBound(a) + 1)"): bounds receives them as C#
+	/// lengths in square brackets ("(4, n)" gives "[5, n + 1]"), or "" when the name has none.
 	/// </summary>
 	public static void Extract(ref string line, out string bounds, string arrayName)
 	{
 		bounds = "";
-		int name = StringAndCharUtilities.LastIndexOfNonComment(line, arrayName, line.Length, false, false);
+		int name = StringAndCharUtilities.FindNonComment(line, arrayName, 0, false, false);
 		if (name == -1)
 			return;
 		int open = name + arrayName.Length;

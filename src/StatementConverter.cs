@@ -79,17 +79,10 @@ internal static class StatementConverter
 			DeclarationConverter.ConvertMids(ref line);
 	}
 
-	/// <summary>"Erase a, b" sets each array to null.</summary>
+	/// <summary>The rewriter's bounds step: UBound(a) and LBound(a, 2) as a.GetUpperBound(0) and a.GetLowerBound(1), and "Erase a, b" setting each array to null.</summary>
 	public static void ConvertErase(ref string line, List<string> lines, int index)
 	{
-		if (!StringTools.StartsWithAt(line, 0, "Erase", true, false, true))
-			return;
-		string indent = StringTools.GetLeadingWhiteSpace(line);
-		string[] arrays = StringTools.Split(line.Trim().Substring("Erase".Length), ',', true);
-		string statements = "";
-		for (int i = 0; i < arrays.Length; i++)
-			statements += (i > 0 ? "; " : "") + arrays[i] + " = null";
-		line = indent + statements;
+		Copyright_LorriVik_g1700._g1722(ref line);
 	}
 
 	/// <summary>"If cond Then" becomes "if (cond)".</summary>

@@ -83,7 +83,10 @@ internal partial class SymbolTable
 
 	private FieldRecord FindField(string name)
 	{
+		// A snippet's fields outside any type are recorded under "".
 		TypeRecord type = CurrentType;
+		if (type == null)
+			typeRecords.TryGetValue("", out type);
 		return type == null ? null : type.Fields.Find(field => string.Equals(field.Name, name, StringComparison.OrdinalIgnoreCase));
 	}
 
