@@ -471,13 +471,13 @@ internal partial class _g1977
 			line = indent + "return " + _g2004;
 	}
 
-	/// <summary>At the end of a function whose paths may end without a return: returns its result variable.</summary>
+	/// <summary>At the end of a function whose paths may end without a return: returns its result variable, or (as Visual Basic does) the default value of its type.</summary>
 	public void AppendReturn(LineConverter.ConversionState state, string indent, StringBuilder output)
 	{
-		if (!state.TrackReturns || !state.ReturnPaths.NeedsReturn || _g688)
+		// An Async function's end needs no return (see ConvertExit).
+		if (!state.TrackReturns || !state.ReturnPaths.NeedsReturn || _g688 || _g1996 && ReturnVariable.Length == 0)
 			return;
-		if (ReturnVariable.Length > 0)
-			output.Append("\r\n" + indent + Format.Indent + "return " + ReturnVariable + ";");
+		output.Append("\r\n" + indent + Format.Indent + "return " + (ReturnVariable.Length > 0 ? ReturnVariable : _g2004) + ";");
 		state.TrackReturns = false;
 	}
 
