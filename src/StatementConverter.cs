@@ -266,7 +266,10 @@ internal static class StatementConverter
 					groupEnd = close + 1;
 				}
 				if (groups > 0 && StringTools.NextChar(line, groupEnd) == '{')
+				{
 					_g1323._g1362(ref line, open, groups);
+					StatementHelper.RemoveEmptyList(ref line, line.IndexOf('{', open));
+				}
 				continue;
 			}
 			if (IsIndexable(name))

@@ -269,9 +269,31 @@ internal static class StatementHelper
 		value = result.ToString();
 	}
 
-	/// <summary>An array creation whose only item is a brace list ("new int[] {{1, 2}}") loses the outer braces.</summary>
+	/// <summary>
+	/// An array creation with its size and an empty list ("New Integer(2) {}", now "new int[2]
+	/// {}") loses the list, which C# does not take with a size; true when it did.
+	/// </summary>
+	public static bool RemoveEmptyList(ref string text, int braceIndex)
+	{
+		int closeIndex = Brackets.IndexOfClosingBracket(text, braceIndex);
+		if (closeIndex == -1 || Brackets.GetInnerText(text, braceIndex, closeIndex).Trim().Length > 0 || !System.Text.RegularExpressions.Regex.IsMatch(text.Substring(0, braceIndex), @"\[[^\[\]]*[^\[\],\s][^\[\]]*\](\[[,\s]*\])*\s*$"))
+		{
+			return false;
+		}
+		text = text.Substring(0, braceIndex).TrimEnd() + text.Substring(closeIndex + 1);
+		return true;
+	}
+
+	/// <summary>
+	/// An array creation whose only item is a brace list ("new int[] {{1, 2}}") loses the outer
+	/// braces; one with its size and an empty list loses the list (RemoveEmptyList).
+	/// </summary>
 	public static void RemoveExtraBraces(ref string text, int braceIndex)
 	{
+		if (RemoveEmptyList(ref text, braceIndex))
+		{
+			return;
+		}
 		int closeIndex = Brackets.IndexOfClosingBracket(text, braceIndex);
 		if (closeIndex == -1 || !text.Substring(0, braceIndex).TrimEnd().EndsWith("[]"))
 		{

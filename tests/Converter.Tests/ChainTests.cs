@@ -157,4 +157,16 @@ public class ChainTests : IDisposable
 			MainModule.frmMain = window;
 		}
 	}
+
+	[Fact]
+	public void ArraysAndBoundsOfVisualBasicConvert()
+	{
+		string csharp = Convert("Function Grow(ByVal a As Boolean, ByVal b As Boolean) As Integer\n    Dim x() As Integer = New Integer (2) {}\n    Dim s As String = IIf (a OrElse b, \"y\", \"n\")\n    ReDim Preserve x(UBound(x) + 1)\n    Erase x\nEnd Function\n");
+		Assert.Contains("int[] x = new int[3];", csharp);
+		Assert.Contains("string s = (a || b) ? \"y\" : \"n\";", csharp);
+		Assert.Contains("System.Array.Resize(ref x, x.GetUpperBound(0) + 1 + 1);", csharp);
+		Assert.Contains("x = null;", csharp);
+		// Visual Basic returns the default value of a function that ends without a return.
+		Assert.Contains("x = null;\nreturn 0;\n}", csharp);
+	}
 }
