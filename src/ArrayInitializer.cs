@@ -1,4 +1,4 @@
-/// <summary>A brace list ("{1, 2}") given the array creation of a known type ("new int[] {1, 2}").</summary>
+/// <summary>A value fitted to a known type: a brace list ("{1, 2}") given the array creation ("new int[] {1, 2}"), another value made one of the type.</summary>
 internal sealed class ArrayInitializer
 {
 	private readonly string typeName;
@@ -16,11 +16,16 @@ internal sealed class ArrayInitializer
 	/// <summary>
 	/// Gives the value, when it is a brace list, its array creation: the array type, or the
 	/// element type with one rank per level of leading braces. With typeNestedLists the lists of a
-	/// jagged array get their own creations too. False when the value is no brace list.
+	/// jagged array get their own creations too. Another value is fitted to the type
+	/// (DeclaredTypeFixer: "3.5" for a float gives "3.5F"). False when the value stays as it is.
 	/// </summary>
 	public bool Convert(ref string value, bool typeNestedLists)
 	{
 		string text = value.Trim();
+		if (typeName.Length > 0 && !StringFunctions.StartsWith(text, '{'))
+		{
+			return text.Length > 0 && new DeclaredTypeFixer(typeName, typeArguments, arrayBrackets).Fix(ref value, "", false);
+		}
 		if (!StringFunctions.StartsWith(text, '{') || Brackets.IndexOfClosingBracket(text, 0) != text.Length - 1 || typeName.Length == 0)
 		{
 			return false;

@@ -305,20 +305,33 @@ internal static class StatementConverter
 		VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
 	}
 
-	/// <summary>An assignment of Nothing to a local of a value type gives it its default value.</summary>
+	/// <summary>
+	/// The value given to a variable of a known type in a declaration or an assignment is fitted
+	/// to that type (DeclaredTypeFixer): Nothing gives a value type its default value, a literal
+	/// takes the type's suffix ("float f = 1.5F")...
+	/// </summary>
 	public static void ConvertNothing(ref string line)
 	{
 		int equals = StringTools.IndexOfText(line, '=', 0);
-		if (equals < 1 || line.Substring(equals + 1).Trim() != "null" || line[equals - 1] == '=' || line[equals - 1] == '!' || equals + 1 < line.Length && line[equals + 1] == '=')
+		if (equals < 1 || "<>!=+-*/\\&|^:".IndexOf(line[equals - 1]) > -1 || equals + 1 < line.Length && (line[equals + 1] == '=' || line[equals + 1] == '>'))
 			return;
 		string target = line.Substring(0, equals).Trim();
+		string name = Identifiers.GetTrailingIdentifier(target);
+		// The target is the variable, or (a declaration) its type and name.
+		string declaredType = target.Substring(0, target.Length - name.Length).Trim();
 		VariableRecord variable;
-		if (Identifiers.IsValidIdentifier(target) && SymbolTable.Current.TryGetVariable(target, out variable) && variable.ArrayBrackets.Length == 0)
+		if (name.Length == 0 || declaredType.IndexOfAny(new[] { '(', '=', '.', ' ' }) > -1 || !SymbolTable.Current.TryGetVariable(name, out variable) || variable.ArrayBrackets.Length > 0 || variable.TypeArguments.Length > 0)
+			return;
+		string value = line.Substring(equals + 1).Trim();
+		if (value == "null")
 		{
-			string value = Converter.GetDefaultValue(variable.TypeName, variable.TypeArguments, true);
+			value = Converter.GetDefaultValue(variable.TypeName, variable.TypeArguments, true);
 			if (value != "null")
 				line = line.Substring(0, equals + 1) + " " + value;
+			return;
 		}
+		if (value.Length > 0 && new DeclaredTypeFixer(variable.TypeName, variable.TypeArguments, "").Fix(ref value, "", false))
+			line = line.Substring(0, equals + 1) + " " + value;
 	}
 
 	/// <summary>And, Or, Xor, Not, AndAlso and OrElse as C# operators.</summary>
