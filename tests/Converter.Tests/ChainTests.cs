@@ -173,11 +173,11 @@ public class ChainTests : IDisposable
 	[Fact]
 	public void ValuesAreFittedToTheDeclaredType()
 	{
-		string csharp = Convert("Sub Scale(ByVal d As Double, Optional ByVal factor As Single = 3.5, Optional ByVal rate As Decimal = 1.5)\n    Dim s As Single = 1.5\n    Dim i As Integer = d\n    Dim when As Date = Nothing\n    s = 2.5\nEnd Sub\n");
+		string csharp = Convert("Sub Scale(ByVal d As Double, Optional ByVal factor As Single = 3.5, Optional ByVal rate As Decimal = 1.5)\n    Dim s As Single = 1.5\n    Dim i As Integer = d\n    Dim stamp As Date = Nothing\n    s = 2.5\nEnd Sub\n");
 		Assert.Contains("public void Scale(double d, float factor = 3.5F, decimal rate = 1.5M)", csharp);
 		Assert.Contains("float s = 1.5F;", csharp);
 		Assert.Contains("int i = (int)d;", csharp);
-		Assert.Contains("DateTime when = new DateTime();", csharp);
+		Assert.Contains("DateTime stamp = new DateTime();", csharp);
 		Assert.Contains("s = 2.5F;", csharp);
 	}
 }
