@@ -340,19 +340,32 @@ internal partial class MemberRegistry
 		}
 	}
 
-	/// <summary>Accesses of a default property of a type in the code ("x(i)" on an object whose type has one) use the indexer.</summary>
+	/// <summary>Accesses of a default property of a type in the code ("x(i)", or "x.Item(i)" by its name, on an object whose type has one) use the indexer.</summary>
 	public void ConvertIndexedCalls(ref string line, LineConverter.ConversionState state, bool inConstructor, StringBuilder output, string typeName, List<string> lines, int index, bool isDeclaration, ref bool closePrevious, bool needsSemicolon)
 	{
 		int open = -1;
 		while ((open = StringTools.IndexOfText(line, '(', open + 1)) > -1)
 		{
 			string name = Identifiers.GetTrailingIdentifier(line.Substring(0, open));
+			int nameStart = open - name.Length;
+			string property = "";
+			if (name.Length > 0 && nameStart > 0 && line[nameStart - 1] == '.')
+			{
+				property = name;
+				name = Identifiers.GetTrailingIdentifier(line.Substring(0, nameStart - 1));
+			}
 			VariableRecord variable;
 			if (name.Length == 0 || !SymbolTable.Current.TryGetVariable(name, out variable) || variable.ArrayBrackets.Length > 0)
 				continue;
 			List<MemberDetail> members;
-			if (_members.TryGetValue(Tokenizer.LastSegment(variable.TypeName, -1), out members) && members.Exists(m => _g1851._g114(m.Line) && StringTools.IndexOfWord(m.Line, "Default", 0, false) > -1))
-				_g1323._g1362(ref line, open);
+			if (!_members.TryGetValue(Tokenizer.LastSegment(variable.TypeName, -1), out members) || !members.Exists(m => _g1851._g114(m.Line) && StringTools.IndexOfWord(m.Line, "Default", 0, false) > -1 && (property.Length == 0 || VbText.EqualsIgnoreCase(m.Name, property))))
+				continue;
+			if (property.Length > 0)
+			{
+				line = line.Remove(nameStart - 1, property.Length + 1);
+				open = nameStart - 1;
+			}
+			_g1323._g1362(ref line, open);
 		}
 	}
 

@@ -108,6 +108,9 @@ public class ChainTests : IDisposable
 		Assert.Contains("return items[id] + names[0];", csharp);
 		// A field initializer that reads another field moves to the constructor.
 		Assert.Contains("first = names[0];", csharp);
+		// A default property is the indexer, by its name too.
+		csharp = Convert("Class Bag\n    Default Public ReadOnly Property Item(ByVal i As Integer) As String\n        Get\n            Return \"\"\n        End Get\n    End Property\nEnd Class\nClass User\n    Sub Run()\n        Dim b As New Bag\n        Dim s As String = b.Item(1) & b(2)\n    End Sub\nEnd Class\n");
+		Assert.Contains("string s = b[1] + b[2];", csharp);
 	}
 
 	[Fact]
