@@ -79,17 +79,10 @@ internal static class StatementConverter
 			DeclarationConverter.ConvertMids(ref line);
 	}
 
-	/// <summary>"Erase a, b" sets each array to null.</summary>
+	/// <summary>The rewriter's bounds step: UBound(a) and LBound(a, 2) as a.GetUpperBound(0) and a.GetLowerBound(1), and "Erase a, b" setting each array to null.</summary>
 	public static void ConvertErase(ref string line, List<string> lines, int index)
 	{
-		if (!StringTools.StartsWithAt(line, 0, "Erase", true, false, true))
-			return;
-		string indent = StringTools.GetLeadingWhiteSpace(line);
-		string[] arrays = StringTools.Split(line.Trim().Substring("Erase".Length), ',', true);
-		string statements = "";
-		for (int i = 0; i < arrays.Length; i++)
-			statements += (i > 0 ? "; " : "") + arrays[i] + " = null";
-		line = indent + statements;
+		Copyright_LorriVik_g1700._g1722(ref line);
 	}
 
 	/// <summary>"If cond Then" becomes "if (cond)".</summary>
@@ -273,7 +266,10 @@ internal static class StatementConverter
 					groupEnd = close + 1;
 				}
 				if (groups > 0 && StringTools.NextChar(line, groupEnd) == '{')
+				{
 					_g1323._g1362(ref line, open, groups);
+					StatementHelper.RemoveEmptyList(ref line, line.IndexOf('{', open));
+				}
 				continue;
 			}
 			if (IsIndexable(name))
@@ -309,20 +305,33 @@ internal static class StatementConverter
 		VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
 	}
 
-	/// <summary>An assignment of Nothing to a local of a value type gives it its default value.</summary>
+	/// <summary>
+	/// The value given to a variable of a known type in a declaration or an assignment is fitted
+	/// to that type (DeclaredTypeFixer): Nothing gives a value type its default value, a literal
+	/// takes the type's suffix ("float f = 1.5F")...
+	/// </summary>
 	public static void ConvertNothing(ref string line)
 	{
 		int equals = StringTools.IndexOfText(line, '=', 0);
-		if (equals < 1 || line.Substring(equals + 1).Trim() != "null" || line[equals - 1] == '=' || line[equals - 1] == '!' || equals + 1 < line.Length && line[equals + 1] == '=')
+		if (equals < 1 || "<>!=+-*/\\&|^:".IndexOf(line[equals - 1]) > -1 || equals + 1 < line.Length && (line[equals + 1] == '=' || line[equals + 1] == '>'))
 			return;
 		string target = line.Substring(0, equals).Trim();
+		string name = Identifiers.GetTrailingIdentifier(target);
+		// The target is the variable, or (a declaration) its type and name.
+		string declaredType = target.Substring(0, target.Length - name.Length).Trim();
 		VariableRecord variable;
-		if (Identifiers.IsValidIdentifier(target) && SymbolTable.Current.TryGetVariable(target, out variable) && variable.ArrayBrackets.Length == 0)
+		if (name.Length == 0 || declaredType.IndexOfAny(new[] { '(', '=', '.', ' ' }) > -1 || !SymbolTable.Current.TryGetVariable(name, out variable) || variable.ArrayBrackets.Length > 0 || variable.TypeArguments.Length > 0)
+			return;
+		string value = line.Substring(equals + 1).Trim();
+		if (value == "null")
 		{
-			string value = Converter.GetDefaultValue(variable.TypeName, variable.TypeArguments, true);
+			value = Converter.GetDefaultValue(variable.TypeName, variable.TypeArguments, true);
 			if (value != "null")
 				line = line.Substring(0, equals + 1) + " " + value;
+			return;
 		}
+		if (value.Length > 0 && new DeclaredTypeFixer(variable.TypeName, variable.TypeArguments, "").Fix(ref value, "", false))
+			line = line.Substring(0, equals + 1) + " " + value;
 	}
 
 	/// <summary>And, Or, Xor, Not, AndAlso and OrElse as C# operators.</summary>
@@ -333,6 +342,9 @@ internal static class StatementConverter
 		ConvertComparisons(ref line);
 		Copyright_LorriVik_g1700._g1752(ref line, false);
 	}
+
+	/// <summary>Stands for a C# "is" while the comparisons are converted.</summary>
+	private const string IsTestMarker = "DorbevoTempIsTest";
 
 	/// <summary>Comparisons (not in a for header): '=' that compares becomes "==", "&lt;&gt;" "!=", Is and IsNot the reference tests.</summary>
 	public static void ConvertComparisons(ref string line)
@@ -347,10 +359,17 @@ internal static class StatementConverter
 			line = string.Join("\n", statements);
 			return;
 		}
-		// A for header is written in the C# form already: its '=' assigns the loop variable.
-		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal))
+		// A for or using header is written in the C# form already: its '=' assigns the loop variable or the resource.
+		if (line.TrimStart().StartsWith("for (", System.StringComparison.Ordinal) || line.TrimStart().StartsWith("using (", System.StringComparison.Ordinal))
 			return;
+		// A lower-case "is" is a C# type test written by an earlier run ("x is T"); the rewriter
+		// reads Visual Basic's Is without regard to case, so the test is kept out of its sight.
+		line = StringTools.ReplaceWord(line, "is", IsTestMarker, true, true);
 		Copyright_LorriVik_g1700._g1751(ref line, false);
+		line = StringTools.ReplaceWord(line, IsTestMarker, "is", true, true);
+		// The TypeOf tests it wrote as comparisons become "is" tests, on lines with no call too.
+		if (StringTools.IndexOfWord(line, "TypeOf", 0, true) > -1)
+			DeclarationConverter.ConvertTypeOfAndGetType(ref line);
 	}
 
 	/// <summary>Concatenations of characters and strings keep string semantics (a char operand gets ToString()).</summary>
@@ -425,8 +444,9 @@ internal static class StatementConverter
 	/// <summary>"new T" without arguments gets its parentheses; generic arguments and array creations take the C# form.</summary>
 	public static void ConvertParentheses(ref string line)
 	{
+		// The array creations are written by now (ConvertArrayCreation): a list after a creation is an initializer.
 		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
-			DeclarationConverter.ConvertNewExpressions(ref line);
+			DeclarationConverter.ConvertNewExpressions(ref line, true);
 	}
 
 	/// <summary>Parameterless methods that Visual Basic calls without parentheses ("s.Trim") are called with "()".</summary>

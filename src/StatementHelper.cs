@@ -64,6 +64,65 @@ internal static class StatementHelper
 		}
 	}
 
+	/// <summary>
+	/// True when the brace at braceIndex opens the list of a creation: "new T {", "new T(...) {",
+	/// "new T&lt;A&gt;() {" or an anonymous "new {" (an object or collection initializer once its
+	/// With or From is gone), not an array creation ("new T[] {") or a bare brace list.
+	/// </summary>
+	public static bool FollowsCreation(string text, int braceIndex)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(text.Substring(0, braceIndex), @"\bnew(\s+[\w.]+(<[^{}]*>)?\s*(\([^{}]*\))?)?\s*$");
+	}
+
+	/// <summary>True when the brace at braceIndex opens an object initializer: a creation's list whose first member is "Name = value".</summary>
+	public static bool IsObjectInitializer(string text, int braceIndex)
+	{
+		int close = Brackets.FindClosing(text, braceIndex, BracketType.Curly);
+		if (close == -1 || !FollowsCreation(text, braceIndex))
+		{
+			return false;
+		}
+		string[] members = StringTools.Split(text.Substring(braceIndex + 1, close - braceIndex - 1), ',', true);
+		return members.Length > 0 && System.Text.RegularExpressions.Regex.IsMatch(members[0], @"^\.?[A-Za-z_]\w*\s*=(?!=)");
+	}
+
+	/// <summary>True when the '=' at equalsIndex sets a member in an object initializer ("new T() {Name = value}"), which is no comparison.</summary>
+	public static bool IsInitializerAssignment(string text, int equalsIndex)
+	{
+		bool[] inLiteral = StringTools.LiteralMap(text);
+		int memberStart = -1;
+		int depth = 0;
+		for (int i = equalsIndex - 1; i >= 0; i--)
+		{
+			char c = text[i];
+			if (inLiteral[i])
+			{
+				continue;
+			}
+			if (c == ')' || c == ']' || c == '}')
+			{
+				depth++;
+			}
+			else if (c == '(' || c == '[')
+			{
+				if (depth-- == 0)
+				{
+					return false;
+				}
+			}
+			else if (c == ',' && depth == 0 && memberStart == -1)
+			{
+				memberStart = i + 1;
+			}
+			else if (c == '{' && depth-- == 0)
+			{
+				string member = text.Substring(memberStart == -1 ? i + 1 : memberStart, equalsIndex - (memberStart == -1 ? i + 1 : memberStart)).Trim().TrimStart('.');
+				return Identifiers.IsValidIdentifier(member) && FollowsCreation(text, i);
+			}
+		}
+		return false;
+	}
+
 	/// <summary>"x As new T(...)" becomes "x As T = new T(...)"; asIndex is the position of "As".</summary>
 	public static void ConvertAsNew(ref string text, int asIndex)
 	{
@@ -73,7 +132,7 @@ internal static class StatementHelper
 			return;
 		}
 		int typeStart = newIndex + "new".Length;
-		string typeName = Identifiers.GetIdentifierOnRight(text, typeStart);
+		string typeName = Identifiers.GetLeadingQualifiedName(text.Substring(typeStart));
 		int typeEnd = StringFunctions.IndexOf(text, typeName, typeStart) + typeName.Length;
 		if (StringTools.StartsWithAt(text, typeEnd, "(Of ", true, true, false))
 		{
@@ -142,15 +201,14 @@ internal static class StatementHelper
 	}
 
 	/// <summary>
-	/// The C# rank of an array declared without bounds (the brackets without spaces); such a
-	/// declaration has no initializer of its own.
+	/// The C# rank of an array declared without bounds (the brackets without spaces); its
+	/// deferred initializer (" = Split(s, ...)", " = new T() {...}") stays as the caller took it
+	/// off, and isArrayInitializer tells a brace list.
 	/// </summary>
-	public static void ConvertArrayDeclaration(string text, string typeArguments, string vbArrayBrackets, string declaredType, out string arrayBrackets, out string deferredInitializer, out bool hasDeferredInitializer, out bool isArrayInitializer)
+	public static void ConvertArrayDeclaration(string text, string typeArguments, string vbArrayBrackets, string declaredType, out string arrayBrackets, ref string deferredInitializer, ref bool hasDeferredInitializer, out bool isArrayInitializer)
 	{
 		arrayBrackets = StringFunctions.RemoveSpaces(vbArrayBrackets);
-		deferredInitializer = "";
-		hasDeferredInitializer = false;
-		isArrayInitializer = false;
+		isArrayInitializer = hasDeferredInitializer && StringFunctions.EndsWith(deferredInitializer.TrimEnd(), '}');
 	}
 
 	/// <summary>
@@ -211,9 +269,31 @@ internal static class StatementHelper
 		value = result.ToString();
 	}
 
-	/// <summary>An array creation whose only item is a brace list ("new int[] {{1, 2}}") loses the outer braces.</summary>
+	/// <summary>
+	/// An array creation with its size and an empty list ("New Integer(2) {}", now "new int[2]
+	/// {}") loses the list, which C# does not take with a size; true when it did.
+	/// </summary>
+	public static bool RemoveEmptyList(ref string text, int braceIndex)
+	{
+		int closeIndex = Brackets.IndexOfClosingBracket(text, braceIndex);
+		if (closeIndex == -1 || Brackets.GetInnerText(text, braceIndex, closeIndex).Trim().Length > 0 || !System.Text.RegularExpressions.Regex.IsMatch(text.Substring(0, braceIndex), @"\[[^\[\]]*[^\[\],\s][^\[\]]*\](\[[,\s]*\])*\s*$"))
+		{
+			return false;
+		}
+		text = text.Substring(0, braceIndex).TrimEnd() + text.Substring(closeIndex + 1);
+		return true;
+	}
+
+	/// <summary>
+	/// An array creation whose only item is a brace list ("new int[] {{1, 2}}") loses the outer
+	/// braces; one with its size and an empty list loses the list (RemoveEmptyList).
+	/// </summary>
 	public static void RemoveExtraBraces(ref string text, int braceIndex)
 	{
+		if (RemoveEmptyList(ref text, braceIndex))
+		{
+			return;
+		}
 		int closeIndex = Brackets.IndexOfClosingBracket(text, braceIndex);
 		if (closeIndex == -1 || !text.Substring(0, braceIndex).TrimEnd().EndsWith("[]"))
 		{

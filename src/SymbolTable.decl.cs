@@ -83,7 +83,10 @@ internal partial class SymbolTable
 
 	private FieldRecord FindField(string name)
 	{
+		// A snippet's fields outside any type are recorded under "".
 		TypeRecord type = CurrentType;
+		if (type == null)
+			typeRecords.TryGetValue("", out type);
 		return type == null ? null : type.Fields.Find(field => string.Equals(field.Name, name, StringComparison.OrdinalIgnoreCase));
 	}
 
@@ -132,7 +135,7 @@ internal partial class SymbolTable
 		return names;
 	}
 
-	/// <summary>Records "field = value" for the constructors of the current type; false outside types.</summary>
+	/// <summary>Records "field = value" for the constructors of the current type, the value converted as a statement of a method; false outside types.</summary>
 	public bool AddConstructorInitialization(string initialization)
 	{
 		TypeRecord type = CurrentType;
@@ -140,7 +143,7 @@ internal partial class SymbolTable
 		{
 			return false;
 		}
-		type.ConstructorInitializations.Add(initialization);
+		type.ConstructorInitializations.Add(LineConverter.ConvertFragment(initialization, true, null, false).Trim().TrimEnd(';'));
 		return true;
 	}
 
@@ -328,6 +331,9 @@ internal partial class SymbolTable
 /// <summary>The names the main pass writes with their declared casing.</summary>
 internal partial class SymbolTable
 {
+	/// <summary>The variables and parameters recorded, in the order they were declared.</summary>
+	public IEnumerable<VariableRecord> Variables => variables;
+
 	/// <summary>The names of the variables and parameters recorded, once each.</summary>
 	public List<string> VariableNames()
 	{

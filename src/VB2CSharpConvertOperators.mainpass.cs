@@ -1,6 +1,18 @@
 /// <summary>The expression steps of the declaration converter that the main pass calls.</summary>
 internal static partial class VB2CSharpConvertOperators
 {
+	/// <summary>
+	/// Writes the fields of the type's Static locals (InsertStaticLocals): where the first member
+	/// body of the type started, or at the end of the type when that start is no longer recorded
+	/// (the main pass forgets it at the end of an instance method).
+	/// </summary>
+	public static void AppendPendingMembers(System.Text.StringBuilder output, LineConverter.ConversionState context)
+	{
+		if (context.StaticLocalsIndex == -1 && context.StaticLocals.Count > 0)
+			context.StaticLocalsIndex = output.Length;
+		InsertStaticLocals(output, context);
+	}
+
 	/// <summary>A method named with AddressOf is passed as a delegate by its name (a MenuItem's handler as a new EventHandler).</summary>
 	public static void ConvertAddressOf(ref string line)
 	{
@@ -25,11 +37,36 @@ internal static partial class VB2CSharpConvertOperators
 		}
 	}
 
-	/// <summary>Array creations and "new T" expressions in the C# form.</summary>
+	/// <summary>Array creations and "new T" expressions in the C# form; object initializers (their With already gone) stay lists.</summary>
 	public static void ConvertArrayCreation(ref string line)
 	{
 		if (StringTools.IndexOfWord(line, "new", 0, true) > -1)
-			ConvertNewExpressions(ref line);
+			ConvertNewExpressions(ref line, false);
+	}
+
+	/// <summary>Stand for the brace of an initializer list and the "new" of an anonymous type while ConvertNewExpressions runs.</summary>
+	private const string InitializerBrace = "DorbevoTempInitializerBrace";
+	private const string AnonymousNew = "DorbevoTempAnonymousNew";
+
+	/// <summary>
+	/// ConvertNewExpressions, which reads "New T() {...}" as Visual Basic's array creation, on a
+	/// line whose initializer lists it must leave: the object initializers, or (allLists, once the
+	/// line's array creations are written) every list after a creation.
+	/// </summary>
+	public static void ConvertNewExpressions(ref string line, bool allLists)
+	{
+		int brace = -1;
+		while ((brace = StringTools.IndexOfText(line, '{', brace + 1)) > -1)
+		{
+			if (!(allLists ? StatementHelper.FollowsCreation(line, brace) : StatementHelper.IsObjectInitializer(line, brace)))
+				continue;
+			line = line.Substring(0, brace) + InitializerBrace + line.Substring(brace + 1);
+			System.Text.RegularExpressions.Match anonymous = System.Text.RegularExpressions.Regex.Match(line.Substring(0, brace), @"\bnew\s*$");
+			if (anonymous.Success)
+				line = line.Substring(0, anonymous.Index) + AnonymousNew + line.Substring(anonymous.Index + "new".Length);
+		}
+		ConvertNewExpressions(ref line);
+		line = line.Replace(InitializerBrace, "{").Replace(AnonymousNew, "new");
 	}
 
 	/// <summary>The conversion functions (CInt, CStr, CBool, CType, DirectCast, CTypeDynamic...) as System.Convert calls and casts.</summary>

@@ -1,0 +1,186 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>Visual Basic snippets through the whole chain (ConversionRunner.Convert, as the main window's Convert calls it), asserting on the C#.</summary>
+public class ChainTests : IDisposable
+{
+	private readonly string settingsFolder = InstantCSharp.UserSettingsV2.SettingsFolder;
+	private readonly string folder = Path.Combine(Path.GetTempPath(), "ChainTests-" + Guid.NewGuid().ToString("N"));
+
+	public ChainTests()
+	{
+		// The options a test changes are stored in its own folder.
+		InstantCSharp.UserSettingsV2.SettingsFolder = Directory.CreateDirectory(folder).FullName;
+		App.IsSilent = true;
+	}
+
+	public void Dispose()
+	{
+		App.IsSilent = false;
+		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
+		App.Copyright_LorriVik_g1 = App._g7;
+		InstantCSharp.UserSettingsV2.SettingsFolder = settingsFolder;
+		Directory.Delete(folder, true);
+	}
+
+	private static string Convert(string vb)
+	{
+		string csharp = ConversionRunner.Convert(vb.Replace("\r\n", "\n").Replace("\n", "\r\n"), false, "");
+		return string.Join("\n", csharp.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
+	}
+
+	[Fact]
+	public void UsingDeclaresItsResourcesWithTheirTypes()
+	{
+		string csharp = Convert("Sub Save(ByVal path As String, ByVal append As Boolean)\n    Using writer As New StreamWriter(path, append)\n        writer.WriteLine(1)\n    End Using\n    Using a As New System.IO.StringWriter(), b As New System.IO.StringWriter()\n    End Using\nEnd Sub\n");
+		Assert.Contains("using (StreamWriter writer = new StreamWriter(path, append))", csharp);
+		Assert.Contains("using (System.IO.StringWriter a = new System.IO.StringWriter(), b = new System.IO.StringWriter())", csharp);
+	}
+
+	[Fact]
+	public void ArrayDeclaredWithoutBoundsKeepsItsInitializer()
+	{
+		string csharp = Convert("Sub Words(ByVal text As String)\n    Dim parts() As String = Split(text, \" \")\n    Dim values() As Integer = New Integer() {1, 2}\n    Dim names() As String\nEnd Sub\n");
+		Assert.Contains("string[] parts = text.Split(' ');", csharp);
+		Assert.Contains("int[] values = new int[] {1, 2};", csharp);
+		Assert.Contains("string[] names = null;", csharp);
+	}
+
+	[Fact]
+	public void LibraryPropertiesBecomeDateTimeMembers()
+	{
+		string csharp = Convert("Sub Stamp()\n    Dim started As Date = Now\n    Console.WriteLine(Today.AddDays(1))\nEnd Sub\n");
+		Assert.Contains("DateTime started = System.DateTime.Now;", csharp);
+		Assert.Contains("Console.WriteLine(System.DateTime.Today.AddDays(1));", csharp);
+	}
+
+	[Fact]
+	public void StaticLocalBecomesAFieldOfItsClass()
+	{
+		string csharp = Convert("Class Counter\n    Sub Click()\n        Static count As Integer\n        count += 1\n    End Sub\nEnd Class\n");
+		Assert.Contains("Click_count += 1;", csharp);
+		Assert.Contains("private int Click_count;\n}", csharp);
+	}
+
+	[Fact]
+	public void TypeOfTestsBecomeIsTests()
+	{
+		string csharp = Convert("Function Check(ByVal o As Object) As Boolean\n    If TypeOf o Is Button Then Return True\n    If TypeOf o IsNot TextBox AndAlso o IsNot Nothing Then Return False\n    Dim isNumber As Boolean = TypeOf o Is Integer\n    Return isNumber\nEnd Function\n");
+		Assert.Contains("if (o is Button)", csharp);
+		Assert.Contains("if (!(o is TextBox) && o != null)", csharp);
+		Assert.Contains("bool isNumber = o is int;", csharp);
+	}
+
+	[Fact]
+	public void AndOrOfBooleansFollowTheStoredOption()
+	{
+		const string vb = "Sub Check(ByVal a As Boolean, ByVal b As Boolean, ByVal n As Integer)\n    If a And b Then n = n Or 4\n    If a Or b Then n = n And 1\nEnd Sub\n";
+		Assert.True(ConversionSettings.ChangeBitwiseToLogicalOperators);
+		string csharp = Convert(vb);
+		Assert.Contains("if (a && b)", csharp);
+		Assert.Contains("if (a || b)", csharp);
+		Assert.Contains("n |= 4;", csharp);
+
+		// The snippet options and the Enhancement Options screen share one stored value.
+		ConversionSettings.ChangeBitwiseToLogicalOperators = false;
+		Assert.False(Options.ConversionOptions.ChangeBitwiseOperatorsToLogicalOperators);
+		csharp = Convert(vb);
+		Assert.Contains("if (a & b)", csharp);
+		Assert.Contains("if (a | b)", csharp);
+	}
+
+	[Fact]
+	public void RewritersSeeTheLocalsAndTypesOfTheCode()
+	{
+		// A local string needs no conversion before Trim; a declared enum is known as a type.
+		string csharp = Convert("Enum Shade\n    Light\nEnd Enum\nSub Tidy(ByVal s As String)\n    Dim t As String = Trim(s)\nEnd Sub\n");
+		Assert.Contains("string t = s.Trim(' ');", csharp);
+		Assert.True(_g2478._g1682("Shade"));
+		Assert.True(_g963._g971("Shade", 0, out _g2448 type) && type._g1248 == _g1248.EnumType);
+	}
+
+	[Fact]
+	public void FieldsAreIndexedAsTheirTypesAre()
+	{
+		string csharp = Convert("Class Store\n    Private items As New Dictionary(Of Integer, String)\n    Private names() As String = {\"a\"}\n    Private first As String = names(0)\n    Function Find(ByVal id As Integer) As String\n        Return items(id) & names(0)\n    End Function\nEnd Class\n");
+		Assert.Contains("return items[id] + names[0];", csharp);
+		// A field initializer that reads another field moves to the constructor.
+		Assert.Contains("first = names[0];", csharp);
+		// A default property is the indexer, by its name too.
+		csharp = Convert("Class Bag\n    Default Public ReadOnly Property Item(ByVal i As Integer) As String\n        Get\n            Return \"\"\n        End Get\n    End Property\nEnd Class\nClass User\n    Sub Run()\n        Dim b As New Bag\n        Dim s As String = b.Item(1) & b(2)\n    End Sub\nEnd Class\n");
+		Assert.Contains("string s = b[1] + b[2];", csharp);
+	}
+
+	[Fact]
+	public void KeywordsAreReadInAnyCase()
+	{
+		string csharp = Convert("public class counter\n    private total as integer\n    public function add(byval n as integer) as integer\n        dim text as string = \"end if\"\n        if n > 0 then\n            total += n\n        end if\n        return total\n    end function\nend class\n");
+		Assert.Contains("public class counter\n{\nprivate int total;\npublic int add(int n)\n{\nstring text = \"end if\";\nif (n > 0)\n{\ntotal += n;\n}\nreturn total;\n}\n}", csharp);
+	}
+
+	[Fact]
+	public void InitializersStayInitializersAndArraysStayArrays()
+	{
+		string csharp = Convert("Sub Build()\n    Dim c = New Customer With {.Name = \"x\", .Age = 3}\n    Dim p = New Person() With {.Home = New Point With {.X = 0}}\n    Dim a = New With {Key .Id = 1}\n    Dim l As New List(Of Integer) From {1, 2}\n    Dim lists = New List(Of Integer)() {New List(Of Integer)}\n    Dim flags = {c.Age = 3}\nEnd Sub\n");
+		Assert.Contains("var c = new Customer() {Name = \"x\", Age = 3};", csharp);
+		Assert.Contains("var p = new Person() {Home = new Point() {X = 0}};", csharp);
+		Assert.Contains("var a = new {Id = 1};", csharp);
+		Assert.Contains("List<int> l = new List<int>() {1, 2};", csharp);
+		Assert.Contains("var lists = new List<int>[] {new List<int>()};", csharp);
+		Assert.Contains("var flags = new[] {c.Age == 3};", csharp);
+	}
+
+	[Fact]
+	public void SingleLineIfsWithElseAndElseIfBecomeBlocks()
+	{
+		string csharp = Convert("Sub Pick(ByVal a As Boolean, ByVal c As Boolean)\n    If a Then Console.Write(1) Else Console.Write(2)\n    If a Then Console.Write(1) Else If c Then Console.Write(3) Else Console.Write(4)\n    If a Then If c Then Console.Write(5) Else Console.Write(6)\nEnd Sub\n");
+		Assert.Contains("if (a)\n{\nConsole.Write(1);\n}\nelse\n{\nConsole.Write(2);\n}", csharp);
+		Assert.Contains("if (a)\n{\nConsole.Write(1);\n}\nelse if (c)\n{\nConsole.Write(3);\n}\nelse\n{\nConsole.Write(4);\n}", csharp);
+		// An Else after a nested If belongs to the nested one.
+		Assert.Contains("if (a)\n{\nif (c)\n{\nConsole.Write(5);\n}\nelse\n{\nConsole.Write(6);\n}\n}", csharp);
+	}
+
+	[Fact]
+	public void SilentFileJobNeedsNoWindow()
+	{
+		frmMain window = MainModule.frmMain;
+		MainModule.frmMain = null;
+		try
+		{
+			string source = Path.Combine(folder, "Tools.vb");
+			File.WriteAllText(source, "Module Tools\r\n    Function Twice(ByVal n As Integer) As Integer\r\n        Return n * 2\r\n    End Function\r\nEnd Module\r\n");
+			Instant_CSharp.ConversionResults job = ConversionRunner.ConvertVbFile(source, Path.Combine(folder, "out"));
+			Assert.Null(job.Failure);
+			Assert.Contains("return n * 2;", File.ReadAllText(Path.Combine(folder, "out", "Tools.cs")));
+		}
+		finally
+		{
+			MainModule.frmMain = window;
+		}
+	}
+
+	[Fact]
+	public void ArraysAndBoundsOfVisualBasicConvert()
+	{
+		string csharp = Convert("Function Grow(ByVal a As Boolean, ByVal b As Boolean) As Integer\n    Dim x() As Integer = New Integer (2) {}\n    Dim s As String = IIf (a OrElse b, \"y\", \"n\")\n    ReDim Preserve x(UBound(x) + 1)\n    Erase x\nEnd Function\n");
+		Assert.Contains("int[] x = new int[3];", csharp);
+		Assert.Contains("string s = (a || b) ? \"y\" : \"n\";", csharp);
+		Assert.Contains("System.Array.Resize(ref x, x.GetUpperBound(0) + 1 + 1);", csharp);
+		Assert.Contains("x = null;", csharp);
+		// Visual Basic returns the default value of a function that ends without a return.
+		Assert.Contains("x = null;\nreturn 0;\n}", csharp);
+	}
+
+	[Fact]
+	public void ValuesAreFittedToTheDeclaredType()
+	{
+		string csharp = Convert("Sub Scale(ByVal d As Double, Optional ByVal factor As Single = 3.5, Optional ByVal rate As Decimal = 1.5)\n    Dim s As Single = 1.5\n    Dim i As Integer = d\n    Dim stamp As Date = Nothing\n    s = 2.5\nEnd Sub\n");
+		Assert.Contains("public void Scale(double d, float factor = 3.5F, decimal rate = 1.5M)", csharp);
+		Assert.Contains("float s = 1.5F;", csharp);
+		Assert.Contains("int i = (int)d;", csharp);
+		Assert.Contains("DateTime stamp = new DateTime();", csharp);
+		Assert.Contains("s = 2.5F;", csharp);
+	}
+}
