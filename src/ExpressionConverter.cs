@@ -70,7 +70,14 @@ internal static class ExpressionConverter
 		}
 		if (prefix.Length == 0)
 			prefix = keyword;
-		string[] declarators = StringTools.Split(rest, ',', true);
+		List<string> parts = new List<string>();
+		// A comma of the value (a query's "Order By a, b") separates no declarators: each declarator starts with its name.
+		foreach (string part in StringTools.Split(rest, ',', true))
+			if (parts.Count == 0 || System.Text.RegularExpressions.Regex.IsMatch(part, @"^\[?[A-Za-z_]\w*\]?[?!#$%&@]?\s*(\([^()]*\))?\s*(As\b|=|$)", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+				parts.Add(part);
+			else
+				parts[parts.Count - 1] += ", " + part;
+		string[] declarators = parts.ToArray();
 		if (declarators.Length < 2)
 			return;
 		string first = declarators[0];

@@ -474,12 +474,155 @@ internal static class LinqConverter
 {
 	private static readonly string[] QueryKeywords = { "From", "In", "Where", "Select", "Let", "Join", "On", "Equals", "Into", "Ascending", "Descending" };
 
-	/// <summary>"Order By" and "Group By", which Visual Basic writes as two words, become C#'s keywords before the line is taken apart.</summary>
+	private static readonly string[] ClauseKeywords = { "From", "Where", "Select", "Order", "Group", "Join", "Let", "Distinct", "Skip", "Take" };
+
+	/// <summary>
+	/// The query's clauses in C#'s order and form before the line is taken apart: each range
+	/// variable of a From gets its own from, "Order By" is orderby, a Select of several values or
+	/// named values projects into an anonymous type, "Group x By k Into g = Group" is
+	/// "group x by k into g" (the key's name reads g.Key after it), a query that ends without a
+	/// projection selects its range variable, and Distinct, Skip and Take call those methods on the query.
+	/// </summary>
 	public static void Prepare(ref string line)
 	{
 		if (!IsQuery(line))
 			return;
-		line = StringTools.ReplaceText(line, "Order By", "orderby", true, false, false);
+		int start = StringTools.IndexOfWord(line, "From", 0, true);
+		int end = QueryEnd(line, start);
+		List<int> clauseStarts = new List<int>();
+		bool[] inLiteral = StringTools.LiteralMap(line);
+		int depth = 0;
+		for (int i = start; i < end; i++)
+		{
+			char c = line[i];
+			if (inLiteral[i])
+				continue;
+			if (c == '(' || c == '{' || c == '[')
+				depth++;
+			else if (c == ')' || c == '}' || c == ']')
+				depth--;
+			else if (depth == 0 && Identifiers.IsIdentifierStartChar(c) && (i == 0 || !Identifiers.IsIdentifierChar(line[i - 1]) && line[i - 1] != '.'))
+			{
+				string word = Identifiers.GetLeadingIdentifier(line.Substring(i));
+				if (Array.Exists(ClauseKeywords, k => VbText.EqualsIgnoreCase(k, word)) && !AfterInto(line.Substring(start, i - start).TrimEnd()) && !(VbText.EqualsIgnoreCase(word, "Order") && !line.Substring(i + word.Length).TrimStart().StartsWith("By", StringComparison.OrdinalIgnoreCase)))
+					clauseStarts.Add(i);
+				i += Math.Max(word.Length, 1) - 1;
+			}
+		}
+		StringBuilder query = new StringBuilder();
+		string rangeVariable = "";
+		string keyName = "";
+		string group = "";
+		string methods = "";
+		bool projected = false;
+		for (int n = 0; n < clauseStarts.Count; n++)
+		{
+			string clause = line.Substring(clauseStarts[n], (n + 1 < clauseStarts.Count ? clauseStarts[n + 1] : end) - clauseStarts[n]).Trim();
+			string word = Identifiers.GetLeadingIdentifier(clause);
+			string rest = clause.Substring(word.Length).Trim();
+			if (keyName.Length > 0)
+				rest = ReplaceKeyName(rest, keyName, group);
+			projected = false;
+			switch (word.ToLowerInvariant())
+			{
+				case "from":
+					foreach (string source in StringTools.Split(rest, ',', true))
+					{
+						int inPos = StringTools.IndexOfWord(source, "In", 0, false);
+						string variable = source.Substring(0, inPos).Trim();
+						int asPos = StringTools.IndexOfWord(variable, "As", 0, false);
+						if (asPos > -1)
+							variable = variable.Substring(asPos + 2).Trim() + " " + variable.Substring(0, asPos).Trim();
+						if (rangeVariable.Length == 0)
+							rangeVariable = Identifiers.GetTrailingIdentifier(variable);
+						query.Append(" from " + variable + " in " + source.Substring(inPos + 2).Trim());
+					}
+					break;
+				case "select":
+					string[] values = StringTools.Split(rest, ',', true);
+					if (values.Length > 1 || StringTools.IndexOfText(values[0], "=", 0, true, true) > -1 && !values[0].StartsWith("New", StringComparison.OrdinalIgnoreCase))
+						rest = "New With {" + string.Join(", ", Array.ConvertAll(values, v => "Key ." + (StringTools.IndexOfText(v, "=", 0, true, true) > -1 ? v : Identifiers.GetTrailingIdentifier(v) + " = " + v))) + "}";
+					query.Append(" select " + rest);
+					projected = true;
+					break;
+				case "order":
+					query.Append(" orderby " + Lower(rest.Substring(2).Trim()));
+					break;
+				case "group":
+					int byPos = StringTools.IndexOfWord(rest, "By", 0, false);
+					int intoPos = StringTools.IndexOfWord(rest, "Into", byPos, false);
+					string element = rest.Substring(0, byPos).Trim();
+					string key = (intoPos > -1 ? rest.Substring(byPos + 2, intoPos - byPos - 2) : rest.Substring(byPos + 2)).Trim();
+					int equals = StringTools.IndexOfText(key, "=", 0, true, true);
+					keyName = equals > -1 ? key.Substring(0, equals).Trim() : Identifiers.GetTrailingIdentifier(key);
+					if (equals > -1)
+						key = key.Substring(equals + 1).Trim();
+					group = intoPos > -1 ? rest.Substring(intoPos + 4).Trim() : "Group";
+					group = StringTools.IndexOfText(group, "=", 0, true, true) > -1 ? group.Substring(0, group.IndexOf('=')).Trim() : group;
+					query.Append(" group " + (element.Length > 0 ? element : rangeVariable) + " by " + key + " into " + group);
+					break;
+				case "distinct":
+					methods += ".Distinct()";
+					projected = true;
+					break;
+				case "skip":
+				case "take":
+					methods += "." + char.ToUpperInvariant(word[0]) + word.Substring(1).ToLowerInvariant() + "(" + rest + ")";
+					projected = true;
+					break;
+				default:
+					query.Append(" " + word.ToLowerInvariant() + " " + Lower(rest));
+					break;
+			}
+		}
+		if (!projected && methods.Length == 0)
+			query.Append(keyName.Length > 0 ? " select New With {Key ." + keyName + " = " + group + ".Key, " + group + "}" : " select " + rangeVariable);
+		string converted = query.ToString().Trim();
+		if (methods.Length > 0)
+			converted = "(" + converted + (projected || keyName.Length > 0 ? "" : " select " + rangeVariable) + ")" + methods;
+		line = line.Substring(0, start) + converted + line.Substring(end);
+	}
+
+	/// <summary>True when the text before a word ends with "=" or Into: the word is the group ("Into g = Group"), no clause.</summary>
+	private static bool AfterInto(string before)
+	{
+		return before.EndsWith("=") || before.EndsWith(" Into", StringComparison.OrdinalIgnoreCase);
+	}
+
+	/// <summary>The query keywords within a clause (In, On, Equals, Ascending...) in C#'s case.</summary>
+	private static string Lower(string clause)
+	{
+		foreach (string keyword in QueryKeywords)
+			clause = StringTools.ReplaceWord(clause, keyword, keyword.ToLowerInvariant(), true, true);
+		return clause;
+	}
+
+	/// <summary>Where the query that starts at start ends: at the bracket that closes around it, or at the end of the line.</summary>
+	private static int QueryEnd(string line, int start)
+	{
+		bool[] inLiteral = StringTools.LiteralMap(line);
+		int depth = 0;
+		for (int i = start; i < line.Length; i++)
+		{
+			if (inLiteral[i])
+				continue;
+			if (line[i] == '(' || line[i] == '{' || line[i] == '[')
+				depth++;
+			else if (line[i] == ')' || line[i] == '}' || line[i] == ']')
+				if (--depth < 0)
+					return i;
+		}
+		return line.Length;
+	}
+
+	/// <summary>After a Group By the key is read by its name; in C# it is the group's Key.</summary>
+	private static string ReplaceKeyName(string text, string keyName, string group)
+	{
+		int pos = -1;
+		while ((pos = StringTools.IndexOfWord(text, keyName, pos + 1, false)) > -1)
+			if (pos == 0 || text[pos - 1] != '.')
+				text = text.Substring(0, pos) + group + ".Key" + text.Substring(pos + keyName.Length);
+		return text;
 	}
 
 	/// <summary>The query keywords of the line in C#.</summary>

@@ -281,6 +281,9 @@ internal static partial class _g1851
 			return false;
 		if (line.IndexOf('{') > -1 && StatementHelper.IsInitializerAssignment(line, equalsIndex))
 			return false;
+		// A query's "let name = value" assigns.
+		if (System.Text.RegularExpressions.Regex.IsMatch(line.Substring(0, equalsIndex), @"\blet\s+\w+\s*$"))
+			return false;
 		if (equalsIndex != assignmentIndex)
 			return true;
 		string code = line.TrimStart();

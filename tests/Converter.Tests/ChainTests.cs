@@ -118,6 +118,8 @@ public class ChainTests : IDisposable
 	{
 		string csharp = Convert("public class counter\n    private total as integer\n    public function add(byval n as integer) as integer\n        dim text as string = \"end if\"\n        if n > 0 then\n            total += n\n        end if\n        return total\n    end function\nend class\n");
 		Assert.Contains("public class counter\n{\nprivate int total;\npublic int add(int n)\n{\nstring text = \"end if\";\nif (n > 0)\n{\ntotal += n;\n}\nreturn total;\n}\n}", csharp);
+		// A member named as a local keeps its own casing.
+		Assert.Contains("int count = items.Count;", Convert("Sub S(ByVal items As List(Of Integer))\n    Dim count As Integer = items.Count\nEnd Sub\n"));
 	}
 
 	[Fact]
@@ -182,5 +184,17 @@ public class ChainTests : IDisposable
 		Assert.Contains("int i = (int)d;", csharp);
 		Assert.Contains("DateTime stamp = new DateTime();", csharp);
 		Assert.Contains("s = 2.5F;", csharp);
+	}
+
+	[Fact]
+	public void QueriesTakeTheirClausesInCSharpForm()
+	{
+		string csharp = Convert("Sub S()\n    Dim q = From c In categories, p In products\n            Where c.CategoryID = p.CategoryID\n            Group p By c.CategoryName Into g = Group\n            Select New With {Key .Name = CategoryName, Key .Products = g}\n" +
+			"    Dim r = From c In customers Join o In orders On c.ID Equals o.CustomerID Let total = o.Amount * 2 Order By c.Name, total Descending Select c.Name, total\n" +
+			"    Dim w = From n In numbers Where n > 1\n    Dim t = (From n In numbers Select n Distinct Take 2).ToList()\nEnd Sub\n");
+		Assert.Contains("var q = from c in categories from p in products where c.CategoryID == p.CategoryID group p by c.CategoryName into g select new {Name = g.Key, Products = g};", csharp);
+		Assert.Contains("var r = from c in customers join o in orders on c.ID equals o.CustomerID let total = o.Amount * 2 orderby c.Name, total descending select new {Name = c.Name, total = total};", csharp);
+		Assert.Contains("var w = from n in numbers where n > 1 select n;", csharp);
+		Assert.Contains("var t = ((from n in numbers select n).Distinct().Take(2)).ToList();", csharp);
 	}
 }
