@@ -298,10 +298,7 @@ internal static partial class StringAndCharUtilities
 	}
 
 	/// <summary>Visual Basic equality: the texts match, ignoring case.</summary>
-	public static bool IsEqual(string first, string second)
-	{
-		return string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
-	}
+	public static bool IsEqual(string first, string second) => _g1454.Copyright_LorriVik_g1465(first, second);
 
 	/// <summary>
 	/// Counts the code matches of find. Matches do not overlap unless overlapping is set.
@@ -337,26 +334,10 @@ internal static partial class StringAndCharUtilities
 	}
 
 	/// <summary>The first character at or after position that is not white space, or '\0'.</summary>
-	public static char NextNonSpaceChar(string text, int position)
-	{
-		for (int index = Math.Max(position, 0); index < text.Length; index++)
-		{
-			if (!char.IsWhiteSpace(text[index]))
-				return text[index];
-		}
-		return '\0';
-	}
+	public static char NextNonSpaceChar(string text, int position) => _g1454._g1506(text, position);
 
 	/// <summary>The first character at or before position that is not white space, or '\0'.</summary>
-	public static char PreviousNonSpaceChar(string text, int position)
-	{
-		for (int index = Math.Min(position, text.Length - 1); index >= 0; index--)
-		{
-			if (!char.IsWhiteSpace(text[index]))
-				return text[index];
-		}
-		return '\0';
-	}
+	public static char PreviousNonSpaceChar(string text, int position) => _g1454._g1508(text, position);
 
 	/// <summary>True for a Visual Basic Char literal such as "a"c.</summary>
 	public static bool IsCharLiteral(string text)
@@ -371,10 +352,7 @@ internal static partial class StringAndCharUtilities
 	#region Replace
 
 	/// <summary>Replaces length characters at start with replacement.</summary>
-	public static void Replace(ref string text, int start, int length, string replacement)
-	{
-		text = text.Substring(0, start) + replacement + text.Substring(start + length);
-	}
+	public static void Replace(ref string text, int start, int length, string replacement) => _g1454._g1484(ref text, start, length, replacement);
 
 	/// <summary>
 	/// Replaces the code matches of find: the first one, or every one with replaceAll. With partial
@@ -409,10 +387,7 @@ internal static partial class StringAndCharUtilities
 	}
 
 	/// <summary>The leading white space of text.</summary>
-	public static string GetIndentation(string text)
-	{
-		return text.Substring(0, text.Length - text.TrimStart().Length);
-	}
+	public static string GetIndentation(string text) => _g1454._g1461(text);
 
 	public static string TrimLeadingWhiteSpace(string text)
 	{
@@ -452,13 +427,7 @@ internal static partial class StringAndCharUtilities
 	}
 
 	/// <summary>text repeated count times.</summary>
-	public static string Repeat(int count, string text)
-	{
-		StringBuilder result = new StringBuilder();
-		for (int index = 0; index < count; index++)
-			result.Append(text);
-		return result.ToString();
-	}
+	public static string Repeat(int count, string text) => StringTools.DupeString(count, text);
 
 	/// <summary>
 	/// Splits text at separator characters in code that are outside round, square and curly

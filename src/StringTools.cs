@@ -214,30 +214,10 @@ internal static partial class StringTools
 	}
 
 	/// <summary>The first character at or after index that is not white space, or '\0'.</summary>
-	public static char NextChar(string text, int index)
-	{
-		for (int i = Math.Max(index, 0); i < text.Length; i++)
-		{
-			if (!char.IsWhiteSpace(text[i]))
-			{
-				return text[i];
-			}
-		}
-		return '\0';
-	}
+	public static char NextChar(string text, int index) => _g1454._g1506(text, index);
 
 	/// <summary>The last character at or before index that is not white space, or '\0'.</summary>
-	public static char PreviousChar(string text, int index)
-	{
-		for (int i = Math.Min(index, text.Length - 1); i >= 0; i--)
-		{
-			if (!char.IsWhiteSpace(text[i]))
-			{
-				return text[i];
-			}
-		}
-		return '\0';
-	}
+	public static char PreviousChar(string text, int index) => _g1454._g1508(text, index);
 
 	/// <summary>
 	/// Splits text at the separator where it stands outside string literals and brackets; trim
@@ -282,10 +262,7 @@ internal static partial class StringTools
 	}
 
 	/// <summary>The leading white space of the line.</summary>
-	public static string GetLeadingWhiteSpace(string line)
-	{
-		return line.Substring(0, line.Length - line.TrimStart().Length);
-	}
+	public static string GetLeadingWhiteSpace(string line) => _g1454._g1461(line);
 
 	/// <summary>True when every character of text is one of chars.</summary>
 	public static bool ConsistsOf(string text, string chars)

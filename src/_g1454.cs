@@ -212,15 +212,7 @@ internal static partial class _g1454
 	}
 
 	/// <summary>True when every character of text is one of chars.</summary>
-	public static bool _g1477(string text, string chars)
-	{
-		foreach (char c in text)
-		{
-			if (chars.IndexOf(c) == -1)
-				return false;
-		}
-		return true;
-	}
+	public static bool _g1477(string text, string chars) => StringTools.ConsistsOf(text, chars);
 
 	/// <summary>
 	/// The position of the opening quote of the string literal that ends with the last character
@@ -364,20 +356,7 @@ internal static partial class _g1454
 	}
 
 	/// <summary>The position of the quote that closes the string literal opened at start, or -1.</summary>
-	public static int _g1502(string text, int start)
-	{
-		for (int i = start + 1; i < text.Length; i++)
-		{
-			if (text[i] == '"')
-			{
-				if (i + 1 < text.Length && text[i + 1] == '"')
-					i++;
-				else
-					return i;
-			}
-		}
-		return -1;
-	}
+	public static int _g1502(string text, int start) => StringTools.IndexOfClosingQuote(text, start);
 
 	/// <summary>
 	/// Counts the character outside string literals; topLevelOnly counts only those outside
@@ -442,13 +421,7 @@ internal static partial class _g1454
 	}
 
 	/// <summary>The text repeated count times.</summary>
-	public static string _g1514(int count, string text)
-	{
-		StringBuilder result = new StringBuilder();
-		for (int i = 0; i < count; i++)
-			result.Append(text);
-		return result.ToString();
-	}
+	public static string _g1514(int count, string text) => StringTools.DupeString(count, text);
 
 	/// <summary>The indentation of the nearest non-blank line at or before index.</summary>
 	public static string Copyright_LorriVik_g1515(List<string> lines, int index)
