@@ -21,49 +21,13 @@ internal static class TypeArguments
 	}
 
 	/// <summary>The arguments of a list in either form, one entry each.</summary>
-	public static List<string> ToList(string typeArguments)
-	{
-		List<string> arguments = new List<string>();
-		string inner = Unwrap(typeArguments);
-		if (inner.Length == 0)
-		{
-			return arguments;
-		}
-		int depth = 0;
-		int start = 0;
-		for (int i = 0; i < inner.Length; i++)
-		{
-			char c = inner[i];
-			if (c == '<' || c == '(' || c == '[' || c == '{')
-			{
-				depth++;
-			}
-			else if (c == '>' || c == ')' || c == ']' || c == '}')
-			{
-				depth--;
-			}
-			else if (c == ',' && depth == 0)
-			{
-				arguments.Add(inner.Substring(start, i - start).Trim());
-				start = i + 1;
-			}
-		}
-		arguments.Add(inner.Substring(start).Trim());
-		return arguments;
-	}
+	public static List<string> ToList(string typeArguments) => _g596.Copyright_LorriVik_g620(typeArguments);
 
 	/// <summary>The number of arguments of a list in either form.</summary>
-	public static int Count(string typeArguments)
-	{
-		return ToList(typeArguments).Count;
-	}
+	public static int Count(string typeArguments) => _g596._g606(typeArguments);
 
 	/// <summary>The element type of a collection with the list: its first argument.</summary>
-	public static string ElementType(string typeArguments)
-	{
-		List<string> arguments = ToList(typeArguments);
-		return arguments.Count > 0 ? arguments[0] : "";
-	}
+	public static string ElementType(string typeArguments) => _g596._g613(typeArguments);
 
 	/// <summary>A list in the Visual Basic form (or already in the C# form) as a C# list; "" stays "".</summary>
 	public static string Convert(string typeArguments)
