@@ -129,17 +129,7 @@ internal static class NumberHelper
 	private static readonly Dictionary<string, string> Suffixes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "US", "" }, { "UI", "U" }, { "UL", "UL" }, { "S", "" }, { "I", "" }, { "R", "D" }, { "@", "M" }, { "!", "F" }, { "%", "" }, { "&", "L" } };
 
 	/// <summary>True for a label made of digits (a line number).</summary>
-	public static bool IsNumber(string text)
-	{
-		if (text.Length == 0)
-			return false;
-		foreach (char c in text)
-		{
-			if (!char.IsDigit(c))
-				return false;
-		}
-		return true;
-	}
+	public static bool IsNumber(string text) => Numbers.IsLineNumber(text);
 
 	/// <summary>Decimal literals with Visual Basic type characters ("5S", "2.5R", "3@") written in the C# form.</summary>
 	public static void ConvertLiterals(ref string line)

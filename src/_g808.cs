@@ -44,14 +44,7 @@ internal static partial class _g808
 		string value = text.Trim();
 		if (value.StartsWith("-", StringComparison.Ordinal) || value.StartsWith("+", StringComparison.Ordinal))
 			value = value.Substring(1).TrimStart();
-		if (value.Length == 0)
-			return false;
-		foreach (char c in value)
-		{
-			if (!char.IsDigit(c))
-				return false;
-		}
-		return true;
+		return Numbers.IsLineNumber(value);
 	}
 
 	/// <summary>True for a whole number (digits only) that fits an int.</summary>
