@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 /// <summary>Visual Basic snippets through the whole chain (ConversionRunner.Convert, as the main window's Convert calls it), asserting on the C#.</summary>
@@ -27,8 +26,7 @@ public class ChainTests : IDisposable
 
 	private static string Convert(string vb)
 	{
-		string csharp = ConversionRunner.Convert(vb.Replace("\r\n", "\n").Replace("\n", "\r\n"), false, "");
-		return string.Join("\n", csharp.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
+		return Chain.Compact(ConversionRunner.Convert(vb.Replace("\r\n", "\n").Replace("\n", "\r\n"), false, ""));
 	}
 
 	[Fact]

@@ -37,8 +37,7 @@ public class DeclarationScanTests
 	{
 		App.Cancelled = false;
 		CodeDetails.Reset();
-		foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
-			CodeDetails._g3715(code, pass, startInsideMember, "Shop.vb", "");
+		Chain.ScanPasses(code, startInsideMember, "Shop.vb");
 	}
 
 	[Fact]

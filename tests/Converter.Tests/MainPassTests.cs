@@ -1,45 +1,10 @@
 using System;
-using System.CodeDom.Compiler;
-using System.Linq;
 using System.Text;
 using Xunit;
 
 /// <summary>The main and final pass (LineConverter) on Visual Basic code, after the pre-pass and the declaration scan, as the snippet runner calls them.</summary>
 public class MainPassTests
 {
-	/// <summary>The chain of ConversionRunner's RunConversion: pre-pass, the five scan passes, main pass, final pass.</summary>
-	private static string Convert(string vb)
-	{
-		ConversionState.Reset();
-		CodeDetails.Reset();
-		App.Copyright_LorriVik_g1 = App._g7;
-		string code = ConvertFile.RunCleanupPass(vb, out int errorPos, true, false, "");
-		App.Copyright_LorriVik_g1 = App._g8;
-		try
-		{
-			bool inMember = CodeDetails.Copyright_LorriVik_g3696(code);
-			foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
-				CodeDetails._g3715(code, pass, inMember, "", "");
-			code = LineConverter.MainPass(code, false, false, null, inMember, "");
-			return LineConverter.FinalPass(code, out int bodyStart, "", false).TrimStart('\n', '\r').TrimEnd();
-		}
-		finally
-		{
-			// The other tests read code with the Visual Basic comment marker.
-			App.Copyright_LorriVik_g1 = App._g7;
-		}
-	}
-
-	private static string Compact(string text) => string.Join("\n", text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
-
-	private static string[] CompileErrors(string csharp)
-	{
-		string source = "using System;\nusing System.Collections.Generic;\nusing System.Text;\nnamespace Converted\n{\n" + csharp + "\n}\n";
-		CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Core.dll" }) { GenerateInMemory = true };
-		CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
-		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
-	}
-
 	private const string Program = @"Public Class Person
     Private _name As String = """"
     Public Property Name() As String
@@ -103,8 +68,8 @@ End Module";
 	[Fact]
 	public void ClassModuleAndStatementsBecomeCompilableCSharp()
 	{
-		string csharp = Convert(Program);
-		string compact = Compact(csharp);
+		string csharp = Chain.Convert(Program);
+		string compact = Chain.Compact(csharp);
 		foreach (string expected in new[] {
 			"public class Person", "private string _name = \"\";", "public string Name\n{\nget\n{\nreturn _name;\n}\nset\n{\n_name = value;\n}\n}",
 			"public void Process(List<string> items)", "int count = 0;", "if (count > 5)\n{\ncount = 1;\n}\nelse if (count < 2)\n{\ncount = 2;\n}\nelse\n{\ncount = 3;\n}",
@@ -114,7 +79,7 @@ End Module";
 			"StringBuilder sb = new StringBuilder();\nsb.Append(\"a\");\nsb.Append(\"b\");",
 			"public int Twice(int x)\n{\nreturn x * 2;\n}", "internal static class Helpers", "public static int Add(int a, int b)\n{\nreturn a + b;\n}" })
 			Assert.Contains(expected, compact);
-		Assert.Empty(CompileErrors(csharp));
+		Assert.Empty(Chain.CompileErrors("using System;\nusing System.Collections.Generic;\nusing System.Text;\nnamespace Converted\n{\n" + csharp + "\n}\n", "System.dll", "System.Core.dll"));
 	}
 
 	[Fact]
@@ -124,7 +89,7 @@ End Module";
 		for (int i = 0; i < App.FreeEditionLineLimit + 20; i++)
 			vb.Append("    total += " + i + "\n");
 		vb.Append("End Sub\n");
-		string csharp = Convert(vb.ToString());
+		string csharp = Chain.Convert(vb.ToString());
 		Assert.Contains("The Free Edition converts only the first " + App.FreeEditionLineLimit + " lines of code.", csharp);
 		Assert.Contains("total += " + (App.FreeEditionLineLimit - 3) + ";", csharp);
 		Assert.DoesNotContain("total += " + (App.FreeEditionLineLimit + 10) + ";", csharp);
@@ -134,7 +99,7 @@ End Module";
 	[Fact]
 	public void FunctionResultAssignedToItsNameIsReturned()
 	{
-		string csharp = Compact(Convert("Function Sign(ByVal n As Integer) As Integer\n    If n < 0 Then\n        Sign = -1\n        Exit Function\n    End If\n    Sign = 1\nEnd Function\n"));
+		string csharp = Chain.Compact(Chain.Convert("Function Sign(ByVal n As Integer) As Integer\n    If n < 0 Then\n        Sign = -1\n        Exit Function\n    End If\n    Sign = 1\nEnd Function\n"));
 		Assert.Contains("private int Sign(int n)", csharp.Replace("public", "private"));
 		Assert.Contains("return -1;", csharp);
 		Assert.Contains("return 1;", csharp);
@@ -144,7 +109,7 @@ End Module";
 	[Fact]
 	public void ExitOfAnOuterLoopJumpsToALabelAfterIt()
 	{
-		string csharp = Compact(Convert("Sub Find()\n    For i As Integer = 1 To 3\n        Do While True\n            Exit For\n        Loop\n    Next\nEnd Sub\n"));
+		string csharp = Chain.Compact(Chain.Convert("Sub Find()\n    For i As Integer = 1 To 3\n        Do While True\n            Exit For\n        Loop\n    Next\nEnd Sub\n"));
 		Assert.Contains("goto ExitLabel1;", csharp);
 		Assert.Contains("}\nExitLabel1: ;\n}", csharp);
 	}
@@ -152,7 +117,7 @@ End Module";
 	[Fact]
 	public void ArraysGetTheirInclusiveBoundsAndReDimResizes()
 	{
-		string csharp = Compact(Convert("Sub Grow()\n    Dim values(4) As Integer\n    values(0) = 1\n    ReDim Preserve values(9)\n    ReDim values(2)\nEnd Sub\n"));
+		string csharp = Chain.Compact(Chain.Convert("Sub Grow()\n    Dim values(4) As Integer\n    values(0) = 1\n    ReDim Preserve values(9)\n    ReDim values(2)\nEnd Sub\n"));
 		Assert.Contains("int[] values = new int[5];", csharp);
 		Assert.Contains("values[0] = 1;", csharp);
 		Assert.Contains("System.Array.Resize(ref values, 10);", csharp);
@@ -162,7 +127,7 @@ End Module";
 	[Fact]
 	public void SelectWithRangesBecomesAnIfChain()
 	{
-		string csharp = Compact(Convert("Sub Grade(ByVal n As Integer)\n    Select Case n\n        Case 1 To 5\n            Console.WriteLine(\"low\")\n        Case Is > 10\n            Console.WriteLine(\"high\")\n        Case Else\n            Console.WriteLine(\"mid\")\n    End Select\nEnd Sub\n"));
+		string csharp = Chain.Compact(Chain.Convert("Sub Grade(ByVal n As Integer)\n    Select Case n\n        Case 1 To 5\n            Console.WriteLine(\"low\")\n        Case Is > 10\n            Console.WriteLine(\"high\")\n        Case Else\n            Console.WriteLine(\"mid\")\n    End Select\nEnd Sub\n"));
 		Assert.Contains("if (n >= 1 && n <= 5)\n{\nConsole.WriteLine(\"low\");\n}\nelse if (n > 10)\n{\nConsole.WriteLine(\"high\");\n}\nelse\n{\nConsole.WriteLine(\"mid\");\n}", csharp);
 		Assert.DoesNotContain("switch (", csharp);
 	}

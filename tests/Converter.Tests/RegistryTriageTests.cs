@@ -58,23 +58,11 @@ public class RegistryTriageTests
 		Assert.Equal("x = Total(Count); Item z = new Item();", code);
 	}
 
-	/// <summary>The declaration scan of the snippet runner on Visual Basic code: it registers the types the code declares.</summary>
-	private static void Scan(string vb)
-	{
-		ConversionState.Reset();
-		CodeDetails.Reset();
-		App.Copyright_LorriVik_g1 = App._g7;
-		string code = ConvertFile.RunCleanupPass(vb, out int errorPos, true, false, "");
-		bool inMember = CodeDetails.Copyright_LorriVik_g3696(code);
-		foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
-			CodeDetails._g3715(code, pass, inMember, "", "");
-	}
-
 	/// <summary>System qualifiers go where the short name names no type of the code and no conflict was marked; the namespaces they named are returned.</summary>
 	[Fact]
 	public void QualifiedTypeSimplifierKeepsQualifiersThatAvoidAClash()
 	{
-		Scan("Public Class Convert\r\nEnd Class\r\n");
+		Chain.Scan("Public Class Convert\r\nEnd Class\r\n");
 		QualifiedTypeSimplifier.ResetConflicts();
 		string code = "x = System.Math.Abs(System.Convert.ToInt32(s)); System.Windows.Forms.MessageBox.Show(\"System.Math\");";
 		Assert.True(QualifiedTypeSimplifier.RemoveQualifiers(ref code, out HashSet<string> namespaces));

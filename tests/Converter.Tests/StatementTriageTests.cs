@@ -1,46 +1,13 @@
 using System;
-using System.CodeDom.Compiler;
-using System.Linq;
 using Xunit;
 
 /// <summary>The first-commit statement converters the main pass calls (strings functions, For loops, operators, My namespace...).</summary>
 public class StatementTriageTests
 {
-	/// <summary>The chain of the snippet runner: pre-pass, declaration scan, main pass, final pass.</summary>
-	private static string Convert(string vb)
-	{
-		ConversionState.Reset();
-		CodeDetails.Reset();
-		App.Copyright_LorriVik_g1 = App._g7;
-		string code = ConvertFile.RunCleanupPass(vb, out int errorPos, true, false, "");
-		App.Copyright_LorriVik_g1 = App._g8;
-		try
-		{
-			bool inMember = CodeDetails.Copyright_LorriVik_g3696(code);
-			foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
-				CodeDetails._g3715(code, pass, inMember, "", "");
-			code = LineConverter.MainPass(code, false, false, null, inMember, "");
-			return LineConverter.FinalPass(code, out int bodyStart, "", false).TrimStart('\n', '\r').TrimEnd();
-		}
-		finally
-		{
-			App.Copyright_LorriVik_g1 = App._g7;
-		}
-	}
-
-	private static string Compact(string text) => string.Join("\n", text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
-
-	private static string[] CompileErrors(string csharp)
-	{
-		string source = "using System;\nnamespace Converted\n{\npublic class C\n{\n" + csharp + "\n}\n}\n";
-		CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }) { GenerateInMemory = true }, source);
-		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
-	}
-
 	[Fact]
 	public void StringsFunctionsBecomeStringMembers()
 	{
-		string cs = Compact(Convert("Sub Go(ByVal s As String)\n    Dim n As Integer = Len(s)\n    Dim t As String = Left(s, 2) & Mid(s, 3, 1) & Right(s, 1)\n    Dim i As Integer = InStr(s, \"a\")\n    t = Replace(s, \"a\", \"b\") & UCase(t) & Space(3)\n    n = AscW(\"A\") + GetChar(s, 2)\nEnd Sub\n"));
+		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal s As String)\n    Dim n As Integer = Len(s)\n    Dim t As String = Left(s, 2) & Mid(s, 3, 1) & Right(s, 1)\n    Dim i As Integer = InStr(s, \"a\")\n    t = Replace(s, \"a\", \"b\") & UCase(t) & Space(3)\n    n = AscW(\"A\") + GetChar(s, 2)\nEnd Sub\n"));
 		Assert.Contains("int n = s.Length;", cs);
 		Assert.Contains("string t = s.Substring(0, 2) + s.Substring(2, 1) + s.Substring(s.Length - 1);", cs);
 		Assert.Contains("int i = s.IndexOf(\"a\") + 1;", cs);
@@ -52,20 +19,20 @@ public class StatementTriageTests
 	[Fact]
 	public void DivisionsAndReDimPreserveFollowVisualBasic()
 	{
-		string cs = Convert("Sub Go()\n    Dim grid(2, 3) As String\n    ReDim Preserve grid(5, 6)\n    Dim d As Double = 7 / 2\n    Dim r As Integer = 7.5 \\ 2\n    Console.WriteLine(r / 4)\nEnd Sub\n");
-		string compact = Compact(cs);
+		string cs = Chain.Convert("Sub Go()\n    Dim grid(2, 3) As String\n    ReDim Preserve grid(5, 6)\n    Dim d As Double = 7 / 2\n    Dim r As Integer = 7.5 \\ 2\n    Console.WriteLine(r / 4)\nEnd Sub\n");
+		string compact = Chain.Compact(cs);
 		Assert.Contains("double d = 7 / 2.0;", compact);
 		Assert.Contains("int r = System.Convert.ToInt32(7.5) / 2;", compact);
 		Assert.Contains("Console.WriteLine(r / 4.0);", compact);
 		Assert.Contains("string[,] tempVar = new string[6, 7];", compact);
 		Assert.Contains("tempVar[Dimension0, Dimension1] = grid[Dimension0, Dimension1];\n}\n}\n}\ngrid = tempVar;", compact);
-		Assert.Empty(CompileErrors(cs));
+		Assert.Empty(Chain.CompileErrors("using System;\nnamespace Converted\n{\npublic class C\n{\n" + cs + "\n}\n}\n", "System.dll"));
 	}
 
 	[Fact]
 	public void ForLoopsIndexersAndCTypeDynamicComeFromBasicStatementConverter()
 	{
-		string cs = Compact(Convert("Sub Go(ByVal n As Integer, ByVal s As Integer, ByVal o As Object)\n    For k = n - 1 To 0 Step -1\n    Next\n    For j As Integer = 1 To n - 1\n    Next\n    For i As Integer = 10 To 0 Step s\n    Next\n    For i As Integer = 0 To n Step s\n    Next\n    Dim t As String = CTypeDynamic(o, GetType(String))\n    t = System.Configuration.ConfigurationManager.AppSettings(\"key\")\nEnd Sub\n"));
+		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal n As Integer, ByVal s As Integer, ByVal o As Object)\n    For k = n - 1 To 0 Step -1\n    Next\n    For j As Integer = 1 To n - 1\n    Next\n    For i As Integer = 10 To 0 Step s\n    Next\n    For i As Integer = 0 To n Step s\n    Next\n    Dim t As String = CTypeDynamic(o, GetType(String))\n    t = System.Configuration.ConfigurationManager.AppSettings(\"key\")\nEnd Sub\n"));
 		Assert.Contains("for (var k = n - 1; k >= 0; k--)", cs);
 		Assert.Contains("for (int j = 1; j < n; j++)", cs);
 		// Literal bounds decide the direction of a step whose sign is unknown; other bounds get a warning.
@@ -78,7 +45,7 @@ public class StatementTriageTests
 	[Fact]
 	public void MyNamespaceReferencesBecomeFrameworkCalls()
 	{
-		string cs = Compact(Convert("Class A\n    Sub Go()\n        Dim n As String = My.Computer.Name & My.User.Name\n        Dim s As String = My.Settings.UserName\n        My.Computer.Audio.PlaySystemSound(System.Media.SystemSounds.Beep)\n        Console.WriteLine(\"My.Computer.Name\")\n    End Sub\nEnd Class\n"));
+		string cs = Chain.Compact(Chain.Convert("Class A\n    Sub Go()\n        Dim n As String = My.Computer.Name & My.User.Name\n        Dim s As String = My.Settings.UserName\n        My.Computer.Audio.PlaySystemSound(System.Media.SystemSounds.Beep)\n        Console.WriteLine(\"My.Computer.Name\")\n    End Sub\nEnd Class\n"));
 		Assert.Contains("string n = System.Environment.MachineName + System.Threading.Thread.CurrentPrincipal.Identity.Name;", cs);
 		// A settings reference gets the Properties prefix once.
 		Assert.Contains("string s = Properties.Settings.@Default.UserName;", cs);
@@ -90,13 +57,13 @@ public class StatementTriageTests
 	public void LongConditionsAndArgumentListsAreBrokenWhenTheOptionsSaySo()
 	{
 		const string vb = "Sub Go(ByVal a As Boolean, ByVal b As Boolean, ByVal c As Boolean)\n    If a AndAlso (b OrElse c) AndAlso Check(a, b) Then\n        Console.WriteLine(\"x\", 1, 2)\n    End If\nEnd Sub\n";
-		Assert.Contains("if (a && (b || c) && Check(a, b))", Compact(Convert(vb)));
+		Assert.Contains("if (a && (b || c) && Check(a, b))", Chain.Compact(Chain.Convert(vb)));
 		bool conditions = Settings.BreakControlStructures, methods = Settings.BreakMethods;
 		try
 		{
 			Settings.BreakControlStructures = true;
 			Settings.BreakMethods = true;
-			string cs = Compact(Convert(vb));
+			string cs = Chain.Compact(Chain.Convert(vb));
 			// The condition breaks only at its own operators (not inside the parentheses), operators first.
 			Assert.Contains("if (a\n&& (b || c)\n&& Check(a,\nb))", cs);
 			Assert.Contains("Console.WriteLine(\"x\",\n1,\n2);", cs);
@@ -111,7 +78,7 @@ public class StatementTriageTests
 	[Fact]
 	public void BranchesOfAConditionalAreFittedToTheDeclaredType()
 	{
-		string cs = Compact(Convert("Function Go(ByVal c As Boolean, ByVal s As String) As Integer\n    Return If(c, Nothing, 3)\nEnd Function\n"));
+		string cs = Chain.Compact(Chain.Convert("Function Go(ByVal c As Boolean, ByVal s As String) As Integer\n    Return If(c, Nothing, 3)\nEnd Function\n"));
 		Assert.Contains("return (c ? 0 : 3);", cs);
 		// The Visual Basic form: a value branch of an Object conditional is cast so both branches have one type.
 		string value = "If(c, 5, \"a\")";
@@ -122,7 +89,7 @@ public class StatementTriageTests
 	[Fact]
 	public void StringsFunctionsFollowTheirVisualBasicRules()
 	{
-		string cs = Compact(Convert("Sub Go(ByVal s As String, ByVal n As Integer)\n    Dim c As Char = Chr(200)\n    c = Chr(65)\n    Dim parts() As String\n    parts = Split(s, \",\")\n    Dim m As String = Mid(s, n + 1, 2)\n    Dim k As Integer = StrComp(s, \"a\", CompareMethod.Text)\n    Dim r As String = Replace(s, \"a\", \"b\", 2)\n    k = Len(n)\nEnd Sub\n"));
+		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal s As String, ByVal n As Integer)\n    Dim c As Char = Chr(200)\n    c = Chr(65)\n    Dim parts() As String\n    parts = Split(s, \",\")\n    Dim m As String = Mid(s, n + 1, 2)\n    Dim k As Integer = StrComp(s, \"a\", CompareMethod.Text)\n    Dim r As String = Replace(s, \"a\", \"b\", 2)\n    k = Len(n)\nEnd Sub\n"));
 		// Chr above 127 depends on the code page: only lower codes become casts.
 		Assert.Contains("char c = Microsoft.VisualBasic.Strings.Chr(200);", cs);
 		Assert.Contains("c = (char)65;", cs);

@@ -1,0 +1,58 @@
+using System.CodeDom.Compiler;
+using System.Linq;
+
+/// <summary>The snippet runner's chain step by step, as the tests run it, and what they read its C# with.</summary>
+internal static class Chain
+{
+	/// <summary>The five declaration-scan passes, in the order the runners call them.</summary>
+	internal static void ScanPasses(string code, bool startInsideMember, string fileName)
+	{
+		foreach (AnalysisPass pass in new[] { AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, AnalysisPass.BaseClasses, AnalysisPass.Members, AnalysisPass.Fields, AnalysisPass.UserBaseClassMembers })
+			CodeDetails._g3715(code, pass, startInsideMember, fileName, "");
+	}
+
+	/// <summary>The pre-pass on a fresh conversion state, reading Visual Basic comments.</summary>
+	internal static string PrePass(string vb)
+	{
+		ConversionState.Reset();
+		CodeDetails.Reset();
+		App.Copyright_LorriVik_g1 = App._g7;
+		return ConvertFile.RunCleanupPass(vb, out int errorPos, true, false, "");
+	}
+
+	/// <summary>The pre-pass and the declaration scan of the snippet runner: it registers what the code declares.</summary>
+	internal static void Scan(string vb)
+	{
+		string code = PrePass(vb);
+		ScanPasses(code, CodeDetails.Copyright_LorriVik_g3696(code), "");
+	}
+
+	/// <summary>The chain of ConversionRunner's RunConversion: pre-pass, the five scan passes, main pass, final pass.</summary>
+	internal static string Convert(string vb)
+	{
+		string code = PrePass(vb);
+		App.Copyright_LorriVik_g1 = App._g8;
+		try
+		{
+			bool inMember = CodeDetails.Copyright_LorriVik_g3696(code);
+			ScanPasses(code, inMember, "");
+			code = LineConverter.MainPass(code, false, false, null, inMember, "");
+			return LineConverter.FinalPass(code, out int bodyStart, "", false).TrimStart('\n', '\r').TrimEnd();
+		}
+		finally
+		{
+			// The other tests read code with the Visual Basic comment marker.
+			App.Copyright_LorriVik_g1 = App._g7;
+		}
+	}
+
+	/// <summary>The non-blank lines of the text, trimmed, joined by '\n'.</summary>
+	internal static string Compact(string text) => string.Join("\n", text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
+
+	/// <summary>The errors (line: text) of compiling the C# source with the assemblies named.</summary>
+	internal static string[] CompileErrors(string source, params string[] assemblies)
+	{
+		CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(assemblies) { GenerateInMemory = true }, source);
+		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
+	}
+}
