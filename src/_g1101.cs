@@ -404,7 +404,8 @@ internal static partial class _g1101
 		return _g149(expression, lookupNames, out typeName, out genericArguments, out arraySuffix);
 	}
 
-	private static void SplitType(string typeText, out string typeName, out string genericArguments, out string arraySuffix)
+	/// <summary>A type in its name, type arguments (C# form) and array suffix.</summary>
+	internal static void SplitType(string typeText, out string typeName, out string genericArguments, out string arraySuffix)
 	{
 		string genericPart;
 		string arrayPart;

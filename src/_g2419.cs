@@ -70,14 +70,7 @@ internal class _g2419
 		}
 	}
 
-	private static void Split(string typeText, out string typeName, out string genericArguments, out string arraySuffix)
-	{
-		string genericPart;
-		string arrayPart;
-		_g1036._g1048(typeText, out typeName, out genericPart, out arrayPart);
-		genericArguments = genericPart.Length > 0 ? _g596._g612(genericPart) : "";
-		arraySuffix = _g1036._g1086(arrayPart);
-	}
+	private static void Split(string typeText, out string typeName, out string genericArguments, out string arraySuffix) => _g1101.SplitType(typeText, out typeName, out genericArguments, out arraySuffix);
 
 	/// <summary>The result type of calling a delegate of this type.</summary>
 	public bool Copyright_LorriVik_g1185(out string typeName, out string genericArguments, out string arraySuffix)
