@@ -13,30 +13,13 @@ internal static partial class StringFunctions
 	}
 
 	/// <summary>The first occurrence of find (exact case), or -1.</summary>
-	public static int IndexOf(string text, string find)
-	{
-		return text.IndexOf(find, StringComparison.Ordinal);
-	}
+	public static int IndexOf(string text, string find) => _g1444._g1451(text, find);
 
 	/// <summary>The first occurrence of find (exact case) at or after start, or -1.</summary>
-	public static int IndexOf(string text, string find, int start)
-	{
-		if (start < 0)
-		{
-			start = 0;
-		}
-		return start > text.Length ? -1 : text.IndexOf(find, start, StringComparison.Ordinal);
-	}
+	public static int IndexOf(string text, string find, int start) => TextSearch.IndexOf(text, find, start);
 
 	/// <summary>The last occurrence of find (exact case) that lies within the first start + 1 characters, or -1.</summary>
-	public static int LastIndexOf(string text, string find, int start)
-	{
-		if (start >= text.Length)
-		{
-			start = text.Length - 1;
-		}
-		return start < 0 ? -1 : text.LastIndexOf(find, start, StringComparison.Ordinal);
-	}
+	public static int LastIndexOf(string text, string find, int start) => _g1444._g1453(text, find, start);
 
 	/// <summary>Replaces length characters at index with replacement.</summary>
 	public static string ReplaceAt(string text, int index, int length, string replacement)
@@ -55,25 +38,13 @@ internal static partial class StringFunctions
 		return ReplaceAt(text, index, 1, replacement);
 	}
 
-	public static bool StartsWith(string text, char find)
-	{
-		return text.Length > 0 && text[0] == find;
-	}
+	public static bool StartsWith(string text, char find) => _g1444._g1446(text, find);
 
-	public static bool StartsWith(string text, string find)
-	{
-		return text.StartsWith(find, StringComparison.Ordinal);
-	}
+	public static bool StartsWith(string text, string find) => _g1444._g1448(text, find);
 
-	public static bool EndsWith(string text, char find)
-	{
-		return text.Length > 0 && text[text.Length - 1] == find;
-	}
+	public static bool EndsWith(string text, char find) => _g1444._g1447(text, find);
 
-	public static bool EndsWith(string text, string find)
-	{
-		return text.EndsWith(find, StringComparison.Ordinal);
-	}
+	public static bool EndsWith(string text, string find) => _g1444._g1449(text, find);
 
 	/// <summary>The text without its spaces.</summary>
 	public static string RemoveSpaces(string text)

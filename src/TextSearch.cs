@@ -7,30 +7,15 @@ using System.Text;
 /// </summary>
 internal static partial class TextSearch
 {
-	public static bool StartsWith(string text, char value)
-	{
-		return text.Length > 0 && text[0] == value;
-	}
+	public static bool StartsWith(string text, char value) => _g1444._g1446(text, value);
 
-	public static bool StartsWith(string text, string value)
-	{
-		return text.StartsWith(value, StringComparison.Ordinal);
-	}
+	public static bool StartsWith(string text, string value) => _g1444._g1448(text, value);
 
-	public static bool EndsWith(string text, char value)
-	{
-		return text.Length > 0 && text[text.Length - 1] == value;
-	}
+	public static bool EndsWith(string text, char value) => _g1444._g1447(text, value);
 
-	public static bool EndsWith(string text, string value)
-	{
-		return text.EndsWith(value, StringComparison.Ordinal);
-	}
+	public static bool EndsWith(string text, string value) => _g1444._g1449(text, value);
 
-	public static int IndexOf(string text, string value)
-	{
-		return text.IndexOf(value, StringComparison.Ordinal);
-	}
+	public static int IndexOf(string text, string value) => _g1444._g1451(text, value);
 
 	/// <summary>The first match at or after start, or -1.</summary>
 	public static int IndexOf(string text, string value, int start)
@@ -43,26 +28,10 @@ internal static partial class TextSearch
 	}
 
 	/// <summary>The last match that lies wholly at or before start, or -1.</summary>
-	public static int LastIndexOf(string text, string value, int start)
-	{
-		if (start < 0 || text.Length == 0)
-			return -1;
-		if (start >= text.Length)
-			start = text.Length - 1;
-		return text.LastIndexOf(value, start, StringComparison.Ordinal);
-	}
+	public static int LastIndexOf(string text, string value, int start) => _g1444._g1453(text, value, start);
 
 	/// <summary>text without any white space.</summary>
-	public static string RemoveWhiteSpace(string text)
-	{
-		StringBuilder result = new StringBuilder(text.Length);
-		foreach (char c in text)
-		{
-			if (!char.IsWhiteSpace(c))
-				result.Append(c);
-		}
-		return result.ToString();
-	}
+	public static string RemoveWhiteSpace(string text) => _g1444.Copyright_LorriVik_g1445(text);
 
 	#region The same operations under the names other parts call them by
 
