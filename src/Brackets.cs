@@ -131,25 +131,10 @@ internal static partial class Brackets
 	}
 
 	/// <summary>True when position lies within an open bracket of type (closed later or not at all).</summary>
-	public static bool IsInside(string text, int position, BracketType type)
-	{
-		int depth = 0;
-		for (int index = 0; index < position && index < text.Length; index++)
-		{
-			depth += BracketAt(text, index, type);
-			if (depth < 0)
-				depth = 0;
-		}
-		return depth > 0;
-	}
+	public static bool IsInside(string text, int position, BracketType type) => DepthAt(text, position, type) > 0;
 
 	/// <summary>The text between the brackets at open and close.</summary>
-	public static string GetContents(string text, int open, int close)
-	{
-		if (open < 0 || close <= open)
-			return "";
-		return text.Substring(open + 1, close - open - 1);
-	}
+	public static string GetContents(string text, int open, int close) => _g229.Copyright_LorriVik_g230(text, open, close);
 
 	/// <summary>The text inside the bracket of type opening at open, or "" when it is not closed.</summary>
 	public static string GetContents(string text, int open, BracketType type)
