@@ -107,7 +107,8 @@ internal partial class MemberRegistry
         }
     }
 
-    private static void AddToGroup<T>(Dictionary<string, List<T>> groups, string key, T item)
+    /// <summary>Adds item to the group under key, creating the group when needed.</summary>
+    internal static void AddToGroup<T>(Dictionary<string, List<T>> groups, string key, T item)
     {
         List<T> group;
         if (!groups.TryGetValue(key, out group))
