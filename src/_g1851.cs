@@ -52,7 +52,8 @@ internal static partial class _g1851
 		new KeyValuePair<string, _g1811>("Resume Next", _g1811.ResumeNext),
 	};
 
-	private static string CodeOf(string line)
+	/// <summary>The line trimmed, without its comment.</summary>
+	internal static string CodeOf(string line)
 	{
 		string code = line.Trim();
 		string remark;

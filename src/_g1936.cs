@@ -32,13 +32,7 @@ internal static partial class _g1936
 		return false;
 	}
 
-	private static string Code(string line)
-	{
-		string code = line.Trim();
-		string remark;
-		_g1036._g1063(ref code, out remark);
-		return code;
-	}
+	private static string Code(string line) => _g1851.CodeOf(line);
 
 	/// <summary>The functions whose second argument is a type (CType(x, T)).</summary>
 	public static readonly string[] _g1937 = { "CType", "DirectCast", "TryCast" };
