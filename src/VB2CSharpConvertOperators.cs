@@ -4417,6 +4417,7 @@ internal static partial class VB2CSharpConvertOperators
 			else if (withEvents && Options.Conversion.MoveInitializerToConstructor(DeclarationParser.GetDeclaredName(csInstructions)))
 			{
 				movedInitializer = " = " + value;
+				SymbolTable.Current.AddConstructorInitialization(DeclarationParser.GetDeclaredName(csInstructions) + movedInitializer);
 				csInstructions = csInstructions.Substring(0, equalsIndex).TrimEnd();
 			}
 		}

@@ -195,4 +195,13 @@ public class ChainTests : IDisposable
 		Assert.Contains("var w = from n in numbers where n > 1 select n;", csharp);
 		Assert.Contains("var t = ((from n in numbers select n).Distinct().Take(2)).ToList();", csharp);
 	}
+
+	[Fact]
+	public void WithEventsFieldCreatedAsNewIsSetInTheConstructor()
+	{
+		string csharp = Convert("Public Class Form1\n    Private WithEvents btnAdd As New Button\n    Private Sub btnAdd_Click(ByVal sender As Object, ByVal e As EventArgs) Handles btnAdd.Click\n    End Sub\nEnd Class\n");
+		Assert.Contains("private Button _btnAdd;", csharp);
+		Assert.Contains("_btnAdd.Click += btnAdd_Click;", csharp);
+		Assert.Contains("public Form1()\n{\nbtnAdd = new Button();\n}", csharp);
+	}
 }
