@@ -21,10 +21,16 @@ public class SnippetTests : IDisposable
 		App.Cancelled = false;
 		MainModule.frmMain = window = new frmMain();
 		window.Show();
+		// Mono hands a Windows Forms context's posts to the thread that made the first one, and tests run
+		// on several threads: conversions run on the calling thread (silent), and the one test of the
+		// runner's worker has it report its end through the thread pool.
+		App.IsSilent = true;
+		System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
 	}
 
 	public void Dispose()
 	{
+		App.IsSilent = false;
 		window.Dispose();
 		App.Cancelled = false;
 		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
@@ -72,7 +78,6 @@ public class SnippetTests : IDisposable
 		TextWriter console = Console.Out;
 		StringWriter messages = new StringWriter();
 		Console.SetOut(messages);
-		App.IsSilent = true;
 		try
 		{
 			window.txtConverted.Text = "before";
@@ -81,7 +86,6 @@ public class SnippetTests : IDisposable
 		}
 		finally
 		{
-			App.IsSilent = false;
 			Console.SetOut(console);
 		}
 		Assert.Equal("Enter some Visual Basic code to convert.", messages.ToString().Trim());
@@ -91,6 +95,7 @@ public class SnippetTests : IDisposable
 	[Fact]
 	public void CancelStopsARunningConversion()
 	{
+		App.IsSilent = false;
 		window.txtSource.Text = string.Concat(Enumerable.Repeat(UsesVal, 3000));
 		window.txtConverted.Text = "before";
 		// Cancel is clicked from the window's message loop while the conversion runs (the menus are off then).
