@@ -240,6 +240,8 @@ internal partial class _g1977
 				rest = rest.Substring(close + 1).TrimStart();
 				bool hasOptional, hasOptionalByRef;
 				parameters = DeclarationConverter.ConvertParameterList(vbParameters, out hasOptional, out hasOptionalByRef, lines != null, false, false, lines, index);
+				// The Visual Basic library's types (MsgBoxStyle, DateInterval...) are qualified, as in statements.
+				EnumQualifier.Finish(ref parameters);
 			}
 		}
 		if (isExtension && parameters.Length > 0)

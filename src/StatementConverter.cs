@@ -385,10 +385,22 @@ internal static class StatementConverter
 		Copyright_LorriVik_g1700._g1753(ref line);
 	}
 
-	/// <summary>GetType(T) as typeof(T).</summary>
+	/// <summary>GetType(T) as typeof(T), a Visual Basic type keyword written as C# does (typeof(Integer) gives typeof(int)).</summary>
 	public static void ConvertGetType(ref string line)
 	{
 		DeclarationConverter.ConvertTypeOfAndGetType(ref line);
+		int index = -1;
+		while ((index = StringTools.IndexOfWord(line, "typeof", index + 1, true)) > -1)
+		{
+			int open = index + "typeof".Length;
+			int close = open < line.Length && line[open] == '(' ? Brackets.IndexOfClosingBracket(line, open) : -1;
+			if (close == -1)
+				continue;
+			string operand = line.Substring(open + 1, close - open - 1);
+			int nameEnd = operand.IndexOfAny(new[] { '[', '?' });
+			string name = nameEnd == -1 ? operand : operand.Substring(0, nameEnd);
+			line = line.Substring(0, open + 1) + TypeConverter.ConvertTypeName(name) + operand.Substring(name.Length) + line.Substring(close);
+		}
 	}
 
 	/// <summary>"TypeOf x Is T" as "x is T".</summary>

@@ -3171,7 +3171,14 @@ internal static class VisualBasicLibraryConversion
 						}
 						default:
 						{
-							intervalName = interval;
+							// A member of the library's DateInterval is the helper's member of that name. The
+							// helper takes no other interval, so for any other expression the library call stays.
+							string member = interval.StartsWith("Microsoft.VisualBasic.") ? interval.Substring("Microsoft.VisualBasic.".Length) : interval;
+							if (!System.Text.RegularExpressions.Regex.IsMatch(member, @"^DateInterval\.\w+$"))
+							{
+								continue;
+							}
+							intervalName = HelperClasses.DateHelperClassName + "." + member;
 							break;
 						}
 					}

@@ -183,4 +183,14 @@ public class ChainTests : IDisposable
 		Assert.Contains("DateTime stamp = new DateTime();", csharp);
 		Assert.Contains("s = 2.5F;", csharp);
 	}
+
+	[Fact]
+	public void TypesOfTheVisualBasicLibraryConvert()
+	{
+		string csharp = Convert("Function Span(ByVal a As Date, ByVal b As Date, Optional ByVal unit As DateInterval = DateInterval.Day) As Type\n    Dim d As Long = DateDiff(DateInterval.Month, a, b) + DateDiff(unit, a, b)\n    Return GetType(Integer())\nEnd Function\n");
+		Assert.Contains("public Type Span(DateTime a, DateTime b, Microsoft.VisualBasic.DateInterval unit = Microsoft.VisualBasic.DateInterval.Day)", csharp);
+		// The date helper takes its own DateInterval: a library member maps to it, any other interval keeps the library call.
+		Assert.Contains("long d = DateHelper.DateDiff(DateHelper.DateInterval.Month, a, b) + Microsoft.VisualBasic.DateAndTime.DateDiff(unit, a, b);", csharp);
+		Assert.Contains("return typeof(int[]);", csharp);
+	}
 }
