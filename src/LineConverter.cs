@@ -1510,7 +1510,7 @@ internal static partial class LineConverter {
 			int returnLine;
 			// Functions without an explicit Return need every path tracked, so a return of the
 			// result variable can be added where needed.
-			if (state.Method.IsFunction && ! BlockFinder.Find(lines, VBKeywords.Return, Scope.Local, index, false, true, out returnLine, "")) {
+			if ((state.Method.IsFunction || state.Method.IsOperator) && ! BlockFinder.Find(lines, VBKeywords.Return, Scope.Local, index, false, true, out returnLine, "")) {
 				state.TrackReturns = true;
 				state.ReturnPaths = new ReturnTracker();
 			}

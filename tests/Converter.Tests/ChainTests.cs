@@ -193,4 +193,11 @@ public class ChainTests : IDisposable
 		Assert.Contains("long d = DateHelper.DateDiff(DateHelper.DateInterval.Month, a, b) + Microsoft.VisualBasic.DateAndTime.DateDiff(unit, a, b);", csharp);
 		Assert.Contains("return typeof(int[]);", csharp);
 	}
+
+	[Fact]
+	public void MembersThatEndWithoutAReturnReturnTheDefault()
+	{
+		string csharp = Convert("Class V\n    Public Shared Operator <<(ByVal x As V, ByVal y As Integer) As V\n    End Operator\nEnd Class\n");
+		Assert.Contains("public static V operator <<(V x, int y)\n{\nreturn null;\n}", csharp);
+	}
 }
