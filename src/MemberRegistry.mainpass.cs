@@ -454,13 +454,13 @@ internal partial class MemberRegistry
 			line = line.TrimEnd() + "()";
 	}
 
-	/// <summary>The methods of the type being converted with ByRef parameters: the positions of those parameters.</summary>
+	/// <summary>The methods of the type being converted (Declare statements too) with ByRef parameters: the positions of those parameters.</summary>
 	public Dictionary<string, List<int>> ByRefParameters()
 	{
 		Dictionary<string, List<int>> methods = new Dictionary<string, List<int>>();
 		foreach (MemberDetail member in CurrentMembers)
 		{
-			if (!_g1851._g1876(member.Line) || StringTools.IndexOfWord(member.Line, "ByRef", 0, false) == -1)
+			if (!_g1851._g1876(member.Line) && StringTools.IndexOfWord(member.Line, "Declare", 0, false) == -1 || StringTools.IndexOfWord(member.Line, "ByRef", 0, false) == -1)
 				continue;
 			int open = member.Line.IndexOf('(', member.Line.IndexOf(member.Name, System.StringComparison.OrdinalIgnoreCase) + member.Name.Length);
 			if (open == -1)

@@ -200,4 +200,11 @@ public class ChainTests : IDisposable
 		string csharp = Convert("Class V\n    Public Shared Operator <<(ByVal x As V, ByVal y As Integer) As V\n    End Operator\nEnd Class\n");
 		Assert.Contains("public static V operator <<(V x, int y)\n{\nreturn null;\n}", csharp);
 	}
+
+	[Fact]
+	public void ArgumentsOfByRefParametersAreRef()
+	{
+		string csharp = Convert("Class K\n    Private Declare Function Fill Lib \"kernel32\" (ByRef text As String, ByVal size As Integer) As Integer\n    Function Test(ByVal s As String) As Integer\n        Return Fill(s, 1)\n    End Function\nEnd Class\n");
+		Assert.Contains("return Fill(ref s, 1);", csharp);
+	}
 }
