@@ -1,6 +1,8 @@
 using System;
+using System.CodeDom.Compiler;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Visual Basic snippets through the whole chain (ConversionRunner.Convert, as the main window's Convert calls it), asserting on the C#.</summary>
@@ -206,5 +208,34 @@ public class ChainTests : IDisposable
 	{
 		string csharp = Convert("Class K\n    Private Declare Function Fill Lib \"kernel32\" (ByRef text As String, ByVal size As Integer) As Integer\n    Function Test(ByVal s As String) As Integer\n        Return Fill(s, 1)\n    End Function\nEnd Class\n");
 		Assert.Contains("return Fill(ref s, 1);", csharp);
+	}
+
+	/// <summary>The samples whose C# compiles; the others use names they never declare, or VB forms left for the programmer (On Error Resume Next, Group By queries).</summary>
+	private static readonly string[] CompilingSamples = { "ArrayBasic", "ArrayBoundQueries", "ArrayReDim", "AssignmentVsEquality", "ClassLevelDeclarations", "ConditionalCompilation", "DateFunctions", "Enums", "GarbageInput", "IIf", "InheritanceKeywords", "Interfaces", "LineContinuations", "LocalDeclarations", "LogicalExpressions", "ModulePrefixing", "MultiDeclarationLines", "MultiStatementLines", "NamedArguments", "OptionalParameters", "StaticVariables", "StringFunctions", "StringLiterals", "WhileLoops" };
+
+	[Fact]
+	public void EverySampleConvertsAndTheCompilingOnesCompile()
+	{
+		foreach (string sample in Enum.GetNames(typeof(InstantCSharp.Sample)).Where(name => name != "EOF"))
+		{
+			InstantCSharp.Samples.GetSourceAndTarget(sample, out string source, out string target);
+			// As the Samples menu runs it (SampleRunner.ConvertSample).
+			Options.ConversionOptions.Reset();
+			string csharp = ConversionRunner.Convert(source, true, "");
+			Assert.True(csharp.Length > 0, sample);
+			if (!CompilingSamples.Contains(sample))
+				continue;
+			// Symbol definitions and the usings (of helper classes too) go first; members (written with their access) go in a class, statements in a method of it.
+			string[] lines = csharp.Split('\n');
+			string defines = string.Join("\n", lines.Where(l => Regex.IsMatch(l, @"^\s*#(define|undef)")).Concat(lines.Where(l => Regex.IsMatch(l, @"^\s*using [\w.]+;"))));
+			string code = string.Join("\n", lines.Where(l => !Regex.IsMatch(l, @"^\s*(#(define|undef)|using [\w.]+;)")));
+			string first = lines.Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0 && !l.StartsWith("//") && !l.StartsWith("#")) ?? "";
+			if (!Regex.IsMatch(first, @"^(\[|(public|private|protected|internal|static|const)\b)"))
+				code = "void SampleBody()\n{\n" + code + "\n}";
+			string program = defines + "\nusing System;\nusing System.Collections.Generic;\nusing System.Linq;\nusing System.Text;\nnamespace Converted\n{\npublic class SampleHost\n{\n" + code + "\n}\n}\n";
+			CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.dll", "Microsoft.VisualBasic.dll" }) { GenerateInMemory = true };
+			CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, program);
+			Assert.True(!results.Errors.HasErrors, sample + ": " + string.Join("; ", results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText)));
+		}
 	}
 }
