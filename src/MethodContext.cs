@@ -262,6 +262,8 @@ internal partial class _g1977
 					string attributeText = typeText.Substring(0, close + 1);
 					DeclarationConverter.ConvertAttributes(ref attributeText, out attributes);
 					ReturnAttributes = attributes;
+					if (attributes.Length > 0)
+						TrailingAttributes = "[return: " + attributes.Substring(1);
 					typeText = typeText.Substring(close + 1).Trim();
 				}
 			}

@@ -210,6 +210,13 @@ public class ChainTests : IDisposable
 		Assert.Contains("return Fill(ref s, 1);", csharp);
 	}
 
+	[Fact]
+	public void AttributesOfTheResultAreReturnAttributes()
+	{
+		string csharp = Convert("Class K\n    <Obsolete()> Function F() As <CLSCompliant(False)> Integer\n        Return 1\n    End Function\nEnd Class\n");
+		Assert.Contains("[Obsolete()]\n[return: CLSCompliant(false)]\npublic int F()", csharp);
+	}
+
 	/// <summary>The samples whose C# compiles; the others use names they never declare, or VB forms left for the programmer (On Error Resume Next, Group By queries).</summary>
 	private static readonly string[] CompilingSamples = { "ArrayBasic", "ArrayBoundQueries", "ArrayReDim", "AssignmentVsEquality", "ClassLevelDeclarations", "ConditionalCompilation", "DateFunctions", "Enums", "GarbageInput", "IIf", "InheritanceKeywords", "Interfaces", "LineContinuations", "LocalDeclarations", "LogicalExpressions", "ModulePrefixing", "MultiDeclarationLines", "MultiStatementLines", "NamedArguments", "OptionalParameters", "StaticVariables", "StringFunctions", "StringLiterals", "WhileLoops" };
 
