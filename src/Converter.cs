@@ -40,6 +40,15 @@ internal static class Converter
 		{
 			return useDefaultKeyword ? "default(" + typeName + typeArguments + ")" : "new " + typeName + typeArguments + "()";
 		}
+		// The enumerations and structures the code declares are value types too.
+		_g2448 declared;
+		if (_g963._g971(typeName, typeArgumentCount, out declared))
+		{
+			if (declared._g1248 == _g1248.EnumType)
+				return "0";
+			if (declared._g1248 == _g1248.StructureType)
+				return useDefaultKeyword ? "default(" + typeName + typeArguments + ")" : "new " + typeName + typeArguments + "()";
+		}
 		return "null";
 	}
 

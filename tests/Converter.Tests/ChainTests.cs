@@ -184,6 +184,10 @@ public class ChainTests : IDisposable
 		Assert.Contains("int i = (int)d;", csharp);
 		Assert.Contains("DateTime stamp = new DateTime();", csharp);
 		Assert.Contains("s = 2.5F;", csharp);
+		// The enumerations and structures of the code are value types.
+		csharp = Convert("Enum Shade\n    Light\nEnd Enum\nStructure Pt\n    Public X As Integer\nEnd Structure\nClass K\n    Function Pick() As Shade\n    End Function\n    Sub Run()\n        Dim s As Shade\n        Dim p As Pt\n    End Sub\nEnd Class\n");
+		Assert.Contains("return 0;", csharp);
+		Assert.Contains("Shade s = 0;\nPt p = new Pt();", csharp);
 	}
 
 	[Fact]
