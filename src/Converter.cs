@@ -40,7 +40,10 @@ internal static class Converter
 		{
 			return useDefaultKeyword ? "default(" + typeName + typeArguments + ")" : "new " + typeName + typeArguments + "()";
 		}
-		// The enumerations and structures the code declares are value types too.
+		// The Visual Basic library's enumerations, and the enumerations and structures the code declares, are value types too.
+		string enumName;
+		if (VisualBasicLibraryConversion.IsLibraryEnum(typeName, out enumName))
+			return "0";
 		_g2448 declared;
 		if (_g963._g971(typeName, typeArgumentCount, out declared))
 		{

@@ -63,12 +63,15 @@ internal sealed class SymbolConverter
 		VisualBasicLibraryConversion.CheckForErrFunction(line);
 	}
 
-	/// <summary>The date and time members (Now, Today, Year(d)...; ConvertCalls only sees lines with a call) as DateTime members, and the Visual Basic constants (vbCrLf, ControlChars.Tab...) as C# literals.</summary>
+	/// <summary>The date and time members (Now, Today, Year(d)...; ConvertCalls only sees lines with a call) as DateTime members, the Visual Basic constants (vbCrLf, ControlChars.Tab...) as C# literals, and MsgBoxResult values as DialogResult values.</summary>
 	public void ProcessMemberAccess(ref string line, bool isDeclaration, string typeName)
 	{
 		VisualBasicLibraryConversion.ConvertDateAndTimeFunctions(ref line);
 		VisualBasicLibraryConversion.ConvertControlChars(ref line, ConversionOptions.VbCrLfConversion == VbCrLfConversionKind.CrLfToNewLine);
 		HelperClassManager.ConvertConstants(ref line, false, "Constants");
+		// MsgBoxResult values on lines without a call (ConvertCalls maps them on the others).
+		if (line.IndexOf('(') == -1)
+			VisualBasicLibraryConversion.ConvertMsgBox(ref line);
 	}
 
 	/// <summary>Len of a string as its Length.</summary>

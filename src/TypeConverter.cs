@@ -9,8 +9,8 @@ internal static partial class TypeConverter
 	private static readonly Dictionary<string, string> IntrinsicTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "Integer", "int" }, { "Long", "long" }, { "Short", "short" }, { "Byte", "byte" }, { "SByte", "sbyte" }, { "UInteger", "uint" }, { "ULong", "ulong" }, { "UShort", "ushort" }, { "Single", "float" }, { "Double", "double" }, { "Decimal", "decimal" }, { "Boolean", "bool" }, { "Char", "char" }, { "String", "string" }, { "Object", "object" }, { "Date", "DateTime" } };
 
 	/// <summary>
-	/// A Visual Basic type name as C# writes it ("Integer" gives "int", "Integer?" gives "int?");
-	/// other names stay as they are. In the type-inference pre-pass the name is recorded.
+	/// A Visual Basic type name as C# writes it ("Integer" gives "int", "Integer?" gives "int?",
+	/// "MsgBoxStyle" gives "Microsoft.VisualBasic.MsgBoxStyle"); other names stay as they are. In the type-inference pre-pass the name is recorded.
 	/// </summary>
 	public static string ConvertTypeName(string typeName)
 	{
@@ -26,7 +26,13 @@ internal static partial class TypeConverter
 			TypeInferenceTracker.Register(name);
 		}
 		string converted;
-		return (IntrinsicTypes.TryGetValue(name, out converted) ? converted : name) + suffix;
+		if (!IntrinsicTypes.TryGetValue(name, out converted))
+		{
+			// The Visual Basic library's types (MsgBoxStyle, DateInterval...) are qualified, as in statements.
+			converted = name;
+			EnumQualifier.Finish(ref converted);
+		}
+		return converted + suffix;
 	}
 
 	/// <summary>The type of the value assigned after the '=' at equalsIndex ("" when it cannot be told).</summary>

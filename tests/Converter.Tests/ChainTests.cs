@@ -198,6 +198,10 @@ public class ChainTests : IDisposable
 		// The date helper takes its own DateInterval: a library member maps to it, any other interval keeps the library call.
 		Assert.Contains("long d = DateHelper.DateDiff(DateHelper.DateInterval.Month, a, b) + Microsoft.VisualBasic.DateAndTime.DateDiff(unit, a, b);", csharp);
 		Assert.Contains("return typeof(int[]);", csharp);
+		// Locals of the library's enumerations: qualified, 0 by default; MsgBoxResult values are DialogResult values on lines without a call too.
+		csharp = Convert("Sub Ask()\n    Dim style As MsgBoxStyle\n    Dim answer As MsgBoxResult = MsgBoxResult.Ok\nEnd Sub\n");
+		Assert.Contains("Microsoft.VisualBasic.MsgBoxStyle style = 0;", csharp);
+		Assert.Contains("DialogResult answer = System.Windows.Forms.DialogResult.OK;", csharp);
 	}
 
 	[Fact]
