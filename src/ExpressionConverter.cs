@@ -49,6 +49,109 @@ internal static class ExpressionConverter
 	}
 
 	/// <summary>
+	/// The names a declaration declares with type characters take the types as As clauses: "Dim
+	/// d%, e$" gives "Dim d As Integer, e As String", "Function F%(ByVal n#)" gives "Function
+	/// F(ByVal n As Double) As Integer". The characters are removed from the other lines later.
+	/// </summary>
+	public static void DeclareTypeCharacters(ref string line)
+	{
+		if (line.IndexOfAny(new[] { '%', '&', '@', '!', '#', '$' }) == -1)
+			return;
+		List<string> modifiers;
+		string rest = LineParser.SkipModifiers(line, out modifiers);
+		string keyword = Identifiers.GetLeadingIdentifier(rest);
+		string indent = StringTools.GetLeadingWhiteSpace(line);
+		string head = string.Join(" ", modifiers.ToArray());
+		bool typed = false;
+		if (System.Array.Exists(new[] { "Function", "Sub", "Property" }, k => VbText.EqualsIgnoreCase(k, keyword)))
+		{
+			// The header: the name's type character gives the result type, and the parameters theirs.
+			rest = rest.Substring(keyword.Length).TrimStart();
+			// The identifier reader takes a '$' as part of the name.
+			string name = Identifiers.GetLeadingIdentifier(rest).TrimEnd('$');
+			string resultType;
+			if (name.Length == 0 || name.Length >= rest.Length || !_g1851._g1903(rest.Substring(0, name.Length + 1), out resultType))
+				resultType = "";
+			rest = rest.Substring(name.Length + (resultType.Length > 0 ? 1 : 0)).TrimStart();
+			string parameters = "";
+			if (rest.StartsWith("("))
+			{
+				int close = Brackets.FindClosing(rest, 0);
+				if (close == -1)
+					return;
+				string[] list = StringTools.Split(rest.Substring(1, close - 1), ',', true);
+				for (int i = 0; i < list.Length; i++)
+				{
+					string parameter = DeclareParameterTypeCharacter(list[i]);
+					typed |= parameter != list[i];
+					list[i] = parameter;
+				}
+				parameters = "(" + string.Join(", ", list) + ")";
+				rest = rest.Substring(close + 1);
+			}
+			rest = rest.TrimStart();
+			if (resultType.Length > 0 && !StringTools.StartsWithAt(rest, 0, "As", false, false, false))
+				rest = "As " + resultType + (rest.Length > 0 ? " " + rest : "");
+			if (typed || resultType.Length > 0)
+				line = indent + (head + " " + keyword).Trim() + " " + name + parameters + (rest.Length > 0 ? " " + rest : "");
+			return;
+		}
+		if (VbText.EqualsIgnoreCase(keyword, "Dim") || VbText.EqualsIgnoreCase(keyword, "Const"))
+		{
+			head = (head + " " + keyword).Trim();
+			rest = rest.Substring(keyword.Length).TrimStart();
+		}
+		else if (modifiers.Count == 0 || keyword.Length == 0 || _g666._g674(keyword))
+			return;
+		string[] declarators = StringTools.Split(rest, ',', true);
+		for (int i = 0; i < declarators.Length; i++)
+			typed |= DeclareTypeCharacter(ref declarators[i]);
+		if (typed)
+			line = indent + head + " " + string.Join(", ", declarators);
+	}
+
+	/// <summary>A parameter with a type character ("ByVal n#") with the type as an As clause ("ByVal n As Double").</summary>
+	private static string DeclareParameterTypeCharacter(string parameter)
+	{
+		string declarator = parameter.Trim();
+		string prefix = "";
+		string word;
+		while ((word = Identifiers.GetLeadingIdentifier(declarator)).Length > 0 && System.Array.Exists(new[] { "ByVal", "ByRef", "Optional", "ParamArray" }, m => VbText.EqualsIgnoreCase(m, word)))
+		{
+			prefix += word + " ";
+			declarator = declarator.Substring(word.Length).TrimStart();
+		}
+		return DeclareTypeCharacter(ref declarator) ? prefix + declarator : parameter;
+	}
+
+	/// <summary>
+	/// A declared name with a type character takes the type as an As clause: "count%" gives "count
+	/// As Integer", "names$(9) = x" gives "names(9) As String = x". False when the declarator has none.
+	/// </summary>
+	private static bool DeclareTypeCharacter(ref string declarator)
+	{
+		string text = declarator.Trim();
+		string name = Identifiers.GetLeadingIdentifier(text).TrimEnd('$');
+		string typeName;
+		if (name.Length == 0 || name.Length >= text.Length || !_g1851._g1903(text.Substring(0, name.Length + 1), out typeName))
+			return false;
+		string rest = text.Substring(name.Length + 1);
+		string bounds = "";
+		if (rest.StartsWith("("))
+		{
+			int close = Brackets.FindClosing(rest, 0);
+			if (close == -1)
+				return false;
+			bounds = rest.Substring(0, close + 1);
+			rest = rest.Substring(close + 1);
+		}
+		if (StringTools.StartsWithAt(rest.TrimStart(), 0, "As", false, false, false))
+			return false;
+		declarator = name + bounds + " As " + typeName + (rest.Trim().Length > 0 ? " " + rest.Trim() : "");
+		return true;
+	}
+
+	/// <summary>
 	/// A declaration of several names ("Dim a, b As Integer", "Private x = 1, y = 2") keeps its
 	/// first name (with the type the names share), and remaining receives the rest as a
 	/// declaration of its own ("" when there is one name).

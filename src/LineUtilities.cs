@@ -204,6 +204,9 @@ internal static partial class LineContinuation
 			return false;
 
 		char last = code[code.Length - 1];
+		// "Dim total&" ends with the type character of a Long, no operator.
+		if (last == '&' && code.Length > 1 && Identifiers.IsIdentifierChar(code[code.Length - 2]))
+			return false;
 		switch (last)
 		{
 			case ',': case '(': case '{': case '=': case '&': case '+': case '-': case '*': case '/': case '\\': case '^': case '<':

@@ -16,6 +16,7 @@ internal static class StatementConverter
 	{
 		if (line.IndexOf('#') > -1)
 			VBSyntaxConverter.ConvertDateLiteralsAndTypeCharacters(ref line);
+		ExpressionConverter.DeclareTypeCharacters(ref line);
 		VBSyntaxConverter.RemoveIdentifierTypeCharacters(ref line);
 		if (line.IndexOf('\\') > -1)
 		{

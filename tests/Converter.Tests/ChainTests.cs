@@ -219,6 +219,17 @@ public class ChainTests : IDisposable
 	}
 
 	[Fact]
+	public void TypeCharactersDeclareTypes()
+	{
+		string csharp = Convert("Class C\n    Private total&, label$\n    Function Count% (ByVal a#, Optional ByVal b$ = \"x\")\n        Dim n%(3), s$\n        Count = n%(0)\n    End Function\nEnd Class\n");
+		Assert.Contains("private long total;\nprivate string label;", csharp);
+		Assert.Contains("public int Count(double a, string b = \"x\")", csharp);
+		Assert.Contains("int[] n = new int[4];\nstring s = null;", csharp);
+		// A '&' after a name is its type character, no operator that continues the statement.
+		Assert.Contains("long f;\nf = 1;", Convert("Sub S()\n    Dim f&\n    f = 1\nEnd Sub\n"));
+	}
+
+	[Fact]
 	public void AttributesOfTheResultAreReturnAttributes()
 	{
 		string csharp = Convert("Class K\n    <Obsolete()> Function F() As <CLSCompliant(False)> Integer\n        Return 1\n    End Function\nEnd Class\n");
