@@ -242,6 +242,7 @@ public class ChainTests : IDisposable
 	[Fact]
 	public void EverySampleConvertsAndTheCompilingOnesCompile()
 	{
+		var programs = new System.Collections.Generic.Dictionary<string, string>();
 		foreach (string sample in Enum.GetNames(typeof(InstantCSharp.Sample)).Where(name => name != "EOF"))
 		{
 			InstantCSharp.Samples.GetSourceAndTarget(sample, out string source, out string target);
@@ -258,10 +259,17 @@ public class ChainTests : IDisposable
 			string first = lines.Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0 && !l.StartsWith("//") && !l.StartsWith("#")) ?? "";
 			if (!Regex.IsMatch(first, @"^(\[|(public|private|protected|internal|static|const)\b)"))
 				code = "void SampleBody()\n{\n" + code + "\n}";
-			string program = defines + "\nusing System;\nusing System.Collections.Generic;\nusing System.Linq;\nusing System.Text;\nnamespace Converted\n{\npublic class SampleHost\n{\n" + code + "\n}\n}\n";
-			CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.dll", "Microsoft.VisualBasic.dll" }) { GenerateInMemory = true };
-			CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, program);
-			Assert.True(!results.Errors.HasErrors, sample + ": " + string.Join("; ", results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText)));
+			programs.Add(sample, defines + "\nusing System;\nusing System.Collections.Generic;\nusing System.Linq;\nusing System.Text;\nnamespace Converted." + sample + "\n{\npublic class SampleHost\n{\n" + code + "\n}\n}\n");
 		}
+		// One compilation of all of them; when it fails, each alone names the samples that do.
+		if (CompileErrors(programs.Values.ToArray()).Length > 0)
+			Assert.Empty(programs.Where(p => CompileErrors(p.Value).Length > 0).Select(p => p.Key + ": " + string.Join("; ", CompileErrors(p.Value))));
+	}
+
+	private static string[] CompileErrors(params string[] sources)
+	{
+		CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.dll", "Microsoft.VisualBasic.dll" }) { GenerateInMemory = true };
+		CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, sources);
+		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
 	}
 }
