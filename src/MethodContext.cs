@@ -240,6 +240,8 @@ internal partial class _g1977
 				rest = rest.Substring(close + 1).TrimStart();
 				bool hasOptional, hasOptionalByRef;
 				parameters = DeclarationConverter.ConvertParameterList(vbParameters, out hasOptional, out hasOptionalByRef, lines != null, false, false, lines, index);
+				// The Visual Basic library's types (MsgBoxStyle, DateInterval...) are qualified, as in statements.
+				EnumQualifier.Finish(ref parameters);
 			}
 		}
 		if (isExtension && parameters.Length > 0)
@@ -260,6 +262,8 @@ internal partial class _g1977
 					string attributeText = typeText.Substring(0, close + 1);
 					DeclarationConverter.ConvertAttributes(ref attributeText, out attributes);
 					ReturnAttributes = attributes;
+					if (attributes.Length > 0)
+						TrailingAttributes = "[return: " + attributes.Substring(1);
 					typeText = typeText.Substring(close + 1).Trim();
 				}
 			}

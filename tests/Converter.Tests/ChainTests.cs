@@ -1,5 +1,8 @@
 using System;
+using System.CodeDom.Compiler;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Visual Basic snippets through the whole chain (ConversionRunner.Convert, as the main window's Convert calls it), asserting on the C#.</summary>
@@ -182,6 +185,93 @@ public class ChainTests : IDisposable
 		Assert.Contains("int i = (int)d;", csharp);
 		Assert.Contains("DateTime stamp = new DateTime();", csharp);
 		Assert.Contains("s = 2.5F;", csharp);
+		// The enumerations and structures of the code are value types.
+		csharp = Convert("Enum Shade\n    Light\nEnd Enum\nStructure Pt\n    Public X As Integer\nEnd Structure\nClass K\n    Function Pick() As Shade\n    End Function\n    Sub Run()\n        Dim s As Shade\n        Dim p As Pt\n    End Sub\nEnd Class\n");
+		Assert.Contains("return 0;", csharp);
+		Assert.Contains("Shade s = 0;\nPt p = new Pt();", csharp);
+	}
+
+	[Fact]
+	public void TypesOfTheVisualBasicLibraryConvert()
+	{
+		string csharp = Convert("Function Span(ByVal a As Date, ByVal b As Date, Optional ByVal unit As DateInterval = DateInterval.Day) As Type\n    Dim d As Long = DateDiff(DateInterval.Month, a, b) + DateDiff(unit, a, b)\n    Return GetType(Integer())\nEnd Function\n");
+		Assert.Contains("public Type Span(DateTime a, DateTime b, Microsoft.VisualBasic.DateInterval unit = Microsoft.VisualBasic.DateInterval.Day)", csharp);
+		// The date helper takes its own DateInterval: a library member maps to it, any other interval keeps the library call.
+		Assert.Contains("long d = DateHelper.DateDiff(DateHelper.DateInterval.Month, a, b) + Microsoft.VisualBasic.DateAndTime.DateDiff(unit, a, b);", csharp);
+		Assert.Contains("return typeof(int[]);", csharp);
+		// Locals of the library's enumerations: qualified, 0 by default; MsgBoxResult values are DialogResult values on lines without a call too.
+		csharp = Convert("Sub Ask()\n    Dim style As MsgBoxStyle\n    Dim answer As MsgBoxResult = MsgBoxResult.Ok\nEnd Sub\n");
+		Assert.Contains("Microsoft.VisualBasic.MsgBoxStyle style = 0;", csharp);
+		Assert.Contains("DialogResult answer = System.Windows.Forms.DialogResult.OK;", csharp);
+	}
+
+	[Fact]
+	public void MembersThatEndWithoutAReturnReturnTheDefault()
+	{
+		string csharp = Convert("Class V\n    Public Shared Operator <<(ByVal x As V, ByVal y As Integer) As V\n    End Operator\nEnd Class\n");
+		Assert.Contains("public static V operator <<(V x, int y)\n{\nreturn null;\n}", csharp);
+	}
+
+	[Fact]
+	public void ArgumentsOfByRefParametersAreRef()
+	{
+		string csharp = Convert("Class K\n    Private Declare Function Fill Lib \"kernel32\" (ByRef text As String, ByVal size As Integer) As Integer\n    Function Test(ByVal s As String) As Integer\n        Return Fill(s, 1)\n    End Function\nEnd Class\n");
+		Assert.Contains("return Fill(ref s, 1);", csharp);
+	}
+
+	[Fact]
+	public void TypeCharactersDeclareTypes()
+	{
+		string csharp = Convert("Class C\n    Private total&, label$\n    Function Count% (ByVal a#, Optional ByVal b$ = \"x\")\n        Dim n%(3), s$\n        Count = n%(0)\n    End Function\nEnd Class\n");
+		Assert.Contains("private long total;\nprivate string label;", csharp);
+		Assert.Contains("public int Count(double a, string b = \"x\")", csharp);
+		Assert.Contains("int[] n = new int[4];\nstring s = null;", csharp);
+		// A '&' after a name is its type character, no operator that continues the statement.
+		Assert.Contains("long f;\nf = 1;", Convert("Sub S()\n    Dim f&\n    f = 1\nEnd Sub\n"));
+	}
+
+	[Fact]
+	public void AttributesOfTheResultAreReturnAttributes()
+	{
+		string csharp = Convert("Class K\n    <Obsolete()> Function F() As <CLSCompliant(False)> Integer\n        Return 1\n    End Function\nEnd Class\n");
+		Assert.Contains("[Obsolete()]\n[return: CLSCompliant(false)]\npublic int F()", csharp);
+	}
+
+	/// <summary>The samples whose C# compiles; the others use names they never declare, or VB forms left for the programmer (On Error Resume Next, Group By queries).</summary>
+	private static readonly string[] CompilingSamples = { "ArrayBasic", "ArrayBoundQueries", "ArrayReDim", "AssignmentVsEquality", "ClassLevelDeclarations", "ConditionalCompilation", "DateFunctions", "Enums", "GarbageInput", "IIf", "InheritanceKeywords", "Interfaces", "LineContinuations", "LocalDeclarations", "LogicalExpressions", "ModulePrefixing", "MultiDeclarationLines", "MultiStatementLines", "NamedArguments", "OptionalParameters", "StaticVariables", "StringFunctions", "StringLiterals", "WhileLoops" };
+
+	[Fact]
+	public void EverySampleConvertsAndTheCompilingOnesCompile()
+	{
+		var programs = new System.Collections.Generic.Dictionary<string, string>();
+		foreach (string sample in Enum.GetNames(typeof(InstantCSharp.Sample)).Where(name => name != "EOF"))
+		{
+			InstantCSharp.Samples.GetSourceAndTarget(sample, out string source, out string target);
+			// As the Samples menu runs it (SampleRunner.ConvertSample).
+			Options.ConversionOptions.Reset();
+			string csharp = ConversionRunner.Convert(source, true, "");
+			Assert.True(csharp.Length > 0, sample);
+			if (!CompilingSamples.Contains(sample))
+				continue;
+			// Symbol definitions and the usings (of helper classes too) go first; members (written with their access) go in a class, statements in a method of it.
+			string[] lines = csharp.Split('\n');
+			string defines = string.Join("\n", lines.Where(l => Regex.IsMatch(l, @"^\s*#(define|undef)")).Concat(lines.Where(l => Regex.IsMatch(l, @"^\s*using [\w.]+;"))));
+			string code = string.Join("\n", lines.Where(l => !Regex.IsMatch(l, @"^\s*(#(define|undef)|using [\w.]+;)")));
+			string first = lines.Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0 && !l.StartsWith("//") && !l.StartsWith("#")) ?? "";
+			if (!Regex.IsMatch(first, @"^(\[|(public|private|protected|internal|static|const)\b)"))
+				code = "void SampleBody()\n{\n" + code + "\n}";
+			programs.Add(sample, defines + "\nusing System;\nusing System.Collections.Generic;\nusing System.Linq;\nusing System.Text;\nnamespace Converted." + sample + "\n{\npublic class SampleHost\n{\n" + code + "\n}\n}\n");
+		}
+		// One compilation of all of them; when it fails, each alone names the samples that do.
+		if (CompileErrors(programs.Values.ToArray()).Length > 0)
+			Assert.Empty(programs.Where(p => CompileErrors(p.Value).Length > 0).Select(p => p.Key + ": " + string.Join("; ", CompileErrors(p.Value))));
+	}
+
+	private static string[] CompileErrors(params string[] sources)
+	{
+		CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.dll", "Microsoft.VisualBasic.dll" }) { GenerateInMemory = true };
+		CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, sources);
+		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
 	}
 
 	[Fact]
