@@ -20,11 +20,6 @@ internal static partial class Module1
 	/// <summary>CompareForm: the Find dialogs search with no extra options (RichTextBoxFinds.None).</summary>
 	public const int SourceFindMode = 0;
 	public const int ConvertedFindMode = 0;
-	/// <summary>InfoForm: Select All is enabled while not all the text is selected.</summary>
-	public const int AllSelectedFlag = 0;
-	/// <summary>NameListForm: Remove acts on exactly one selected row.</summary>
-	public const int RemovableSelectionCount = 1;
-	public const int RemoveEnabledSelectionCount = 1;
 	/// <summary>SnippetColorsDialog: the SnippetColorItem of a tab (aco and acp the keywords tab,
 	/// then the types, third, fourth, fifth and sixth tabs).</summary>
 	public const int aco = (int)SnippetColorItem.KeywordItems;
