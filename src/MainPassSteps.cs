@@ -511,7 +511,7 @@ internal static class LinqConverter
 			string word = Identifiers.GetLeadingIdentifier(clause);
 			string rest = clause.Substring(word.Length).Trim();
 			if (keyName.Length > 0)
-				rest = ReplaceKeyName(rest, keyName, group);
+				rest = StringTools.ReplaceWordOutsideMemberAccess(rest, keyName, group + ".Key", false);
 			projected = false;
 			switch (word.ToLowerInvariant())
 			{
@@ -605,23 +605,11 @@ internal static class LinqConverter
 		return line.Length;
 	}
 
-	/// <summary>After a Group By the key is read by its name; in C# it is the group's Key.</summary>
-	private static string ReplaceKeyName(string text, string keyName, string group)
-	{
-		int pos = -1;
-		while ((pos = StringTools.IndexOfWord(text, keyName, pos + 1, false)) > -1)
-			if (pos == 0 || text[pos - 1] != '.')
-				text = text.Substring(0, pos) + group + ".Key" + text.Substring(pos + keyName.Length);
-		return text;
-	}
-
 	/// <summary>The query keywords of the line in C#.</summary>
 	public static void Convert(ref string line, bool isDeclaration)
 	{
-		if (!IsQuery(line))
-			return;
-		foreach (string keyword in QueryKeywords)
-			line = StringTools.ReplaceWord(line, keyword, keyword.ToLowerInvariant(), true, true);
+		if (IsQuery(line))
+			line = Lower(line);
 	}
 
 	/// <summary>A projection into an anonymous type ("select new With {.A = x}") in the C# form.</summary>

@@ -154,6 +154,21 @@ internal static partial class StringTools
 		return ReplaceText(text, find, replacement, replaceAll, false, matchCase);
 	}
 
+	/// <summary>Replaces every whole word find outside string literals that is no member access (not after '.').</summary>
+	public static string ReplaceWordOutsideMemberAccess(string text, string find, string replacement, bool matchCase)
+	{
+		int index = -1;
+		while ((index = IndexOfWord(text, find, index + 1, matchCase)) > -1)
+		{
+			if (index == 0 || text[index - 1] != '.')
+			{
+				text = StringFunctions.ReplaceAt(text, index, find.Length, replacement);
+				index += replacement.Length - 1;
+			}
+		}
+		return text;
+	}
+
 	/// <summary>True when find stands at index (after white space, with skipWhiteSpace).</summary>
 	public static bool StartsWithAt(string text, int index, string find, bool skipWhiteSpace, bool partialWord, bool matchCase)
 	{

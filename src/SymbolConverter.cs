@@ -22,13 +22,9 @@ internal sealed class SymbolConverter
 		{
 			foreach (string name in SymbolTable.Current.VariableNames())
 			{
-				int index = -1;
 				// A member of the same name ("x.Count" beside a local "count") keeps its own casing.
-				while (line.IndexOf(name, System.StringComparison.OrdinalIgnoreCase) > -1 && (index = StringTools.IndexOfWord(line, name, index + 1, false)) > -1)
-				{
-					if (index == 0 || line[index - 1] != '.')
-						line = line.Remove(index, name.Length).Insert(index, name);
-				}
+				if (line.IndexOf(name, System.StringComparison.OrdinalIgnoreCase) > -1)
+					line = StringTools.ReplaceWordOutsideMemberAccess(line, name, name, false);
 			}
 		}
 		if (line.IndexOf('#') == -1 || !StringTools.StartsWithAt(line, 0, '#', true))
