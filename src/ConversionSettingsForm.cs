@@ -132,7 +132,7 @@ internal class ConversionSettingsForm : DialogFormBase
         ReferenceSettingsStore.SaveCoreVersion(_coreVersionsListView.SelectedItems[0].Text);
 
         MainWindow.Instance.ActiveView.RefreshSettings();
-        MainWindow.Instance.ActiveView.Reconvert();
+        MainWindow.Instance.ActiveView.ConvertSnippet();
 
         // The reference and import settings are saved after RefreshSettings and Reconvert run, not
         // before them like the framework assemblies and core version.

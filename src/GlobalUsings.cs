@@ -46,6 +46,7 @@ global using TargetFramework = AssemblySource;
 global using _g1127 = AssemblySource;
 global using ConversionOptions = Options.ConversionOptions;
 global using AppUI = frmMain;
+global using MainWindow = frmMain;
 global using FontSettings = SnippetFonts;
 global using FindMode = System.Windows.Forms.RichTextBoxFinds;
 global using FindValuesView = TextFinder;

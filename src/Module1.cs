@@ -96,4 +96,26 @@ internal static partial class Module1
 	/// <summary>_g4373: a range variable with a name no longer than bul is unnamed, a method name longer than bum is one.</summary>
 	public const int bul = 0;
 	public const int bum = 0;
+	/// <summary>ConversionSettingsForm: its info panels are resized once the form is shown (compared
+	/// with != 0); OK with the .NET Framework choice stores DotNetFramework.</summary>
+	public const int InitialShownFlag = 1;
+	public const int DefaultTargetFramework = (int)AssemblySource.DotNetFramework;
+	/// <summary>ConversionSettingsForm: Check All and Uncheck All cover the framework assemblies from the first.</summary>
+	public const int FirstAssemblyIndex = 0;
+	public const int FirstAssemblyIndexToClear = 0;
+	/// <summary>ConversionSettingsForm: with no reference or import selected, Remove is disabled (compared with != 0).</summary>
+	public const int ReferenceButtonDefaultState = 0;
+	public const int ImportButtonDefaultState = 0;
+	/// <summary>ConversionSettingsForm: the item lists and their Check All buttons act on the first selected reference or import.</summary>
+	public const int SelectedReferenceIndex = 0;
+	public const int SelectedImportIndex = 0;
+	public const int ReferenceCheckAllIndex = 0;
+	public const int ReferenceUncheckAllIndex = 0;
+	public const int ImportCheckAllIndex = 0;
+	public const int ImportUncheckAllIndex = 0;
+	/// <summary>_g1269: Add closes the list asking for a new application, and the content view follows
+	/// resizes once the form is shown (both compared with != 0); Open needs one selected application.</summary>
+	public const int us = 1;
+	public const int ut = 1;
+	public const int uu = 1;
 }

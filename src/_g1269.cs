@@ -9,7 +9,7 @@ internal partial class _g1269 : _g915
 	private bool dialogAccepted;
 	private bool addApplicationRequested;
 	private readonly string applicationPath;
-	private readonly Copyright_LorriVik_g3056 contentView;
+	private readonly ResizablePanel contentView;
 	private bool shown;
 
 	private System.ComponentModel.Container components;
@@ -66,7 +66,7 @@ internal partial class _g1269 : _g915
 		// in OnShown keeps the content view from refreshing that early.
 		if (shown) {
 			if (contentView != null) {
-				contentView.Copyright_LorriVik_g3061();
+				contentView.AdjustSize();
 			}
 			Invalidate();
 		}
@@ -77,7 +77,18 @@ internal partial class _g1269 : _g915
 		base.OnLoad(e);
 		// Resizes are ignored until the form is shown, so the content view is refreshed once here.
 		if (contentView != null) {
-			contentView.Copyright_LorriVik_g3061();
+			contentView.AdjustSize();
+		}
+	}
+
+	/// <summary>
+	/// Opens the selected application: with one application selected, the list closes accepted.
+	/// </summary>
+	private void _g1277()
+	{
+		if (listViewApplications.SelectedItems.Count == Module1.uu) {
+			dialogAccepted = true;
+			Close();
 		}
 	}
 
