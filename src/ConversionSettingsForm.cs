@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// each reference and each import. Edits change the two dictionaries in memory, and OkButton_Click
 /// saves them. Cancel closes without saving anything.
 /// </summary>
-internal class ConversionSettingsForm : DialogFormBase
+internal partial class ConversionSettingsForm : DialogFormBase
 {
     #region Instance Variables ************************************************
     private readonly Dictionary<String, ReferenceSettings> _referenceSettings;
