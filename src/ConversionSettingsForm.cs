@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// each reference and each import. Edits change the two dictionaries in memory, and OkButton_Click
 /// saves them. Cancel closes without saving anything.
 /// </summary>
-internal class ConversionSettingsForm : DialogFormBase
+internal partial class ConversionSettingsForm : DialogFormBase
 {
     #region Instance Variables ************************************************
     private readonly Dictionary<String, ReferenceSettings> _referenceSettings;
@@ -132,7 +132,7 @@ internal class ConversionSettingsForm : DialogFormBase
         ReferenceSettingsStore.SaveCoreVersion(_coreVersionsListView.SelectedItems[0].Text);
 
         MainWindow.Instance.ActiveView.RefreshSettings();
-        MainWindow.Instance.ActiveView.Reconvert();
+        MainWindow.Instance.ActiveView.ConvertSnippet();
 
         // The reference and import settings are saved after RefreshSettings and Reconvert run, not
         // before them like the framework assemblies and core version.
