@@ -16,7 +16,7 @@ internal sealed class CasingRule
     public readonly bool AllowPartial = false;
 
 
-    public readonly ParseOptions ParseSettings;
+    public readonly MemberDescriptor ParseSettings;
 
     /// <summary>
     /// The short constructors leave ParseSettings null; only the full constructor builds it.
@@ -49,6 +49,6 @@ internal sealed class CasingRule
         AllowPartial = allowPartial;
         // A positive StartLine turns on line-range limiting, using StartLine and EndLine as the
         // bounds.
-        ParseSettings = new ParseOptions(CaseSensitive, Module1.CasingFlag != 0, AllowPartial, StartLine > 0, StartLine, EndLine, false, true, matchWholeWord);
+        ParseSettings = new MemberDescriptor(CaseSensitive, Module1.CasingFlag != 0, AllowPartial, StartLine > 0, StartLine, EndLine, false, true, matchWholeWord);
     }
 }

@@ -2,7 +2,7 @@
 /// Each setting resolves in a fixed order: an override first, then a default, then values that
 /// depend on whether the app is loading or on the current file.
 /// </summary>
-public static class ConversionSettings
+internal static partial class ConversionSettings
 {
 	private static bool? _langCS = null;
 	private static bool? _useNamespace = null;

@@ -137,3 +137,5 @@ global using _g923 = CollectionCopy;
 global using Copyright_LorriVik_g4181 = HelperClassManager;
 global using Sample = InstantCSharp.Sample;
 global using _g3117 = Format;
+global using _g380 = MemberDescriptor;
+global using _g364 = CodeOrigin;

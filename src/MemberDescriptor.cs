@@ -36,6 +36,15 @@ internal class MemberDescriptor
 		IsStatic = isStatic;
 	}
 
+	/// <summary>
+	/// The signature as other versions build it (as _g380, and as CasingRule's ParseOptions), with a
+	/// ninth flag after isStatic that nothing reads, so it is not kept.
+	/// </summary>
+	public MemberDescriptor(bool isExpressionMember, bool isConstructor, bool isProperty, bool hasParameters, int maxParameters, int minParameters, bool hasParamArray, bool isStatic, bool unusedFlag)
+		: this(isExpressionMember, isConstructor, isProperty, hasParameters, maxParameters, minParameters, hasParamArray, isStatic)
+	{
+	}
+
 	/// <summary>A method (or constructor), as opposed to a property.</summary>
 	public bool IsMethod => !IsProperty;
 

@@ -96,4 +96,24 @@ internal static partial class Module1
 	/// <summary>_g4373: a range variable with a name no longer than bul is unnamed, a method name longer than bum is one.</summary>
 	public const int bul = 0;
 	public const int bum = 0;
+	/// <summary>ScopeState: a reset scope is active (compared with != 0).</summary>
+	public const int bed = 1;
+	/// <summary>ConverterBase: ResetDefaultMode turns the default mode on (tested with "is not 0", which
+	/// a const would turn into a warning that the test always holds).</summary>
+	public static readonly int it = 1;
+	/// <summary>CasingRule: the member a rule names is no constructor (MemberDescriptor's isConstructor,
+	/// compared with != 0).</summary>
+	public const int CasingFlag = 0;
+	/// <summary>ReferencedAssemblyClassExpr: a class has generic parameters when it has more than all.</summary>
+	public const int all = 0;
+	/// <summary>ConversionSettings: outside loading, LangCS and UseNamespace are on for a C# file
+	/// (compared with != 0); ExtraOption is off unless it is set.</summary>
+	public const int LanguageFlag = 1;
+	public const int NamespaceFlag = 1;
+	public const int ExtraFlag = 0;
+	/// <summary>NestingCounter: the depth starts at InitialDepth, rises by DepthStep and is lowered (and
+	/// reported) only while above MinimumDepth.</summary>
+	public const int InitialDepth = 0;
+	public const int DepthStep = 1;
+	public const int MinimumDepth = 0;
 }

@@ -51,6 +51,12 @@ internal class _g2973
 	/// <summary>A web project.</summary>
 	public bool _g2982;
 
+	/// <summary>The file being converted is a C# file (its name ends in Copyright_LorriVik_g126).</summary>
+	public bool IsCSharpFile => CurrentFile.Instance.FileName.EndsWith(App.Copyright_LorriVik_g126, StringComparison.OrdinalIgnoreCase);
+	/// <summary>A setting of the project being converted that SettingsState reads outside the console;
+	/// no project file here sets it.</summary>
+	public bool ElvaLin_g511;
+
 	/// <summary>True while a whole project (not a snippet, file or folder) is converted.</summary>
 	public bool _g2983 { get { return ProjectContext.Instance.IsProjectConversion; } set { ProjectContext.Instance.IsProjectConversion = value; } }
 
