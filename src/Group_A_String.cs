@@ -29,38 +29,64 @@ internal static class Group_A_String
 			return;
 		}
 
+		// Each function is converted only when its box of the Microsoft.VisualBasic Namespace
+		// Options is ticked; an unticked one stays a call of the Visual Basic library.
 		// Trim, LTrim and RTrim pass only the space character, which keeps them to spaces rather
 		// than all whitespace. Trim is handled after LTrim and RTrim.
-		MethodReplacer.ReplaceWithInstanceMethod(ref code, "LTrim", "Strings", "TrimStart(' ')", VBVarTypes.String, "System.Convert.ToString");
-		MethodReplacer.ReplaceWithInstanceMethod(ref code, "RTrim", "Strings", "TrimEnd(' ')", VBVarTypes.String, "System.Convert.ToString");
-		MethodReplacer.ReplaceWithInstanceMethod(ref code, "Trim", "Strings", "Trim(' ')", VBVarTypes.String, "System.Convert.ToString");
+		if (ConversionOptions.ConvertLTrim)
+			MethodReplacer.ReplaceWithInstanceMethod(ref code, "LTrim", "Strings", "TrimStart(' ')", VBVarTypes.String, "System.Convert.ToString");
+		if (ConversionOptions.ConvertRTrim)
+			MethodReplacer.ReplaceWithInstanceMethod(ref code, "RTrim", "Strings", "TrimEnd(' ')", VBVarTypes.String, "System.Convert.ToString");
+		if (ConversionOptions.ConvertTrim)
+			MethodReplacer.ReplaceWithInstanceMethod(ref code, "Trim", "Strings", "Trim(' ')", VBVarTypes.String, "System.Convert.ToString");
 
 		// Order matters here. Chr and ChrW become "(char)..." casts before AscW runs, and AscW
 		// relies on that prefix to detect a char argument. Left, Right and Mid produce
 		// ".Substring(" text that AscW can then reduce to an indexer.
-		ConvertSpace(ref code);
-		VisualBasic_String_Methods_With_CharType_Arg(ref code, "LCase");
-		VisualBasic_String_Methods_With_CharType_Arg(ref code, "UCase");
-		ConvertLen(ref code);
-		VisualBasic_String_Methods_With_Integer_Arg(ref code, "ChrW");
+		if (ConversionOptions.ConvertSpace)
+			ConvertSpace(ref code);
+		if (ConversionOptions.ConvertLCase)
+			VisualBasic_String_Methods_With_CharType_Arg(ref code, "LCase");
+		if (ConversionOptions.ConvertUCase)
+			VisualBasic_String_Methods_With_CharType_Arg(ref code, "UCase");
+		if (ConversionOptions.ConvertLen)
+			ConvertLen(ref code);
+		if (ConversionOptions.ConvertChrW)
+			VisualBasic_String_Methods_With_Integer_Arg(ref code, "ChrW");
 		VisualBasic_String_Methods_With_Integer_Arg(ref code, "Chr");
-		ConvertMid(ref code);
-		ConvertLeft(ref code);
-		ConvertRight(ref code);
-		ConvertStrComp(ref code);
-		ConvertStrDup(ref code);
-		ConvertGetChar(ref code);
-		ConvertInStr(ref code);
-		ConvertInStrRev(ref code);
-		ConvertSplit(ref code);
-		ConvertFormat(ref code);
-		ConvertJoin(ref code);
-		ConvertFormatCurrency(ref code);
-		ConvertFormatDateTime(ref code);
-		ConvertFormatNumber(ref code);
-		ConvertReplace(ref code);
+		if (ConversionOptions.ConvertMid)
+			ConvertMid(ref code);
+		if (ConversionOptions.ConvertLeft)
+			ConvertLeft(ref code);
+		if (ConversionOptions.ConvertRight)
+			ConvertRight(ref code);
+		if (ConversionOptions.ConvertStrComp)
+			ConvertStrComp(ref code);
+		if (ConversionOptions.ConvertStrDup)
+			ConvertStrDup(ref code);
+		if (ConversionOptions.ConvertGetChar)
+			ConvertGetChar(ref code);
+		if (ConversionOptions.ConvertInStr)
+			ConvertInStr(ref code);
+		if (ConversionOptions.ConvertInStrRev)
+			ConvertInStrRev(ref code);
+		if (ConversionOptions.ConvertSplit)
+			ConvertSplit(ref code);
+		if (ConversionOptions.ConvertFormat)
+			ConvertFormat(ref code);
+		if (ConversionOptions.ConvertJoin)
+			ConvertJoin(ref code);
+		if (ConversionOptions.ConvertFormatCurrency)
+			ConvertFormatCurrency(ref code);
+		if (ConversionOptions.ConvertFormatDateTime)
+			ConvertFormatDateTime(ref code);
+		if (ConversionOptions.ConvertFormatNumber)
+			ConvertFormatNumber(ref code);
+		if (ConversionOptions.ConvertReplace)
+			ConvertReplace(ref code);
 		// AscW runs last so it sees the output of every earlier rewrite in its argument.
-		ConvertAsc(ref code, "AscW");
+		if (ConversionOptions.ConvertAscW)
+			ConvertAsc(ref code, "AscW");
 	}
 
 
@@ -142,7 +168,7 @@ internal static class Group_A_String
 							// With null preservation, LCase writes an explicit null test, e.g. "(s
 							// == null ? null : s.ToLower())". UCase goes through ToNullSafe
 							// instead.
-							if (ConversionOptions.PreserveNullBehavior)
+							if (methodName == "LCase" ? ConversionOptions.ConvertLCaseUsingNullCoalescing : ConversionOptions.ConvertUCaseUsingNullCoalescing)
 							{
 								if (NamespaceAndMethodName == "Microsoft.VisualBasic.Strings.LCase")
 								{
@@ -526,7 +552,7 @@ internal static class Group_A_String
 								continue;
 							}
 
-							if (ConversionOptions.PreserveNullBehavior)
+							if (ConversionOptions.ConvertLenUsingNullCoalescing)
 							{
 								StringHelper.Replace(ref code, NextIndex, 1 + CloseParenIndex - NextIndex, ConversionOptions.ToNullSafe(Param, true) + ".Length");
 							}
@@ -815,7 +841,7 @@ internal static class Group_A_String
 				{
 					// With null preservation, only the name is redirected to the helper class and
 					// the arguments are kept as they are.
-					if (ConversionOptions.PreserveNullBehavior)
+					if (ConversionOptions.ConvertRightUsingHelperMethod)
 					{
 						StringHelper.Replace(ref code, NextIndex, NamespaceAndMethodName.Length, HelperClasses.VBStringsClassName + ".Right");
 						AnySuccessfulConversions = true;
@@ -977,7 +1003,7 @@ internal static class Group_A_String
 
 				if (Arg.Length == 2)
 				{
-					if (ConversionOptions.PreserveNullBehavior)
+					if (ConversionOptions.ConvertLeftUsingHelperMethod)
 					{
 						StringHelper.Replace(ref code, NextIndex, NamespaceAndMethodName.Length, HelperClasses.VBStringsClassName + ".Left");
 						AnySuccessfulConversions = true;
@@ -1400,7 +1426,7 @@ internal static class Group_A_String
 
 				if (Arg.Length > 1)
 				{
-					if (ConversionOptions.PreserveNullBehavior)
+					if (ConversionOptions.ConvertMidUsingHelperMethod)
 					{
 						StringHelper.Replace(ref code, NextIndex, NamespaceAndMethodName.Length, HelperClasses.VBStringsClassName + ".Mid");
 						AnySuccessfulConversions = true;
@@ -1544,7 +1570,7 @@ internal static class Group_A_String
 				// three-argument String.Replace matches.
 				if (Arg.Length == 3 || (Arg.Length == 4 && IsReplaceCompareMethod(Arg[3])) || (Arg.Length == 4 && IsStart1(Arg[3])) || (Arg.Length == 4 && IsCount_Minus1(Arg[3])) || (Arg.Length == 5 && ((Arg[3].Trim().Length == 0 || IsStart1(Arg[3])) && IsCount_Minus1(Arg[4]))) || (Arg.Length == 5 && ((Arg[3].Trim().Length == 0 || IsStart1(Arg[3])) && IsReplaceCompareMethod(Arg[4]))) || (Arg.Length == 5 && ((Arg[3].Trim().Length == 0 || IsCount_Minus1(Arg[3])) && IsReplaceCompareMethod(Arg[4]))) || (Arg.Length == 6 && (Arg[3].Trim().Length == 0 || IsStart1(Arg[3])) && (Arg[4].Trim().Length == 0 || IsCount_Minus1(Arg[4])) && IsReplaceCompareMethod(Arg[5])))
 				{
-					if (ConversionOptions.PreserveNullBehavior)
+					if (ConversionOptions.ConvertReplaceUsingHelperMethod)
 					{
 						// With null preservation, the arguments are cut down to the first three,
 						// which are all the helper receives.
@@ -1759,7 +1785,7 @@ internal static class Group_A_String
 					string Converted;
 					if (CompareText)
 					{
-						if (ConversionOptions.PreserveNullBehavior)
+						if (ConversionOptions.ConvertInStrUsingNullCoalescing)
 						{
 							// The "+ 1" maps IndexOf's 0-based result, with -1 for not found, to
 							// InStr's 1-based result, with 0 for not found. Example:
@@ -1774,7 +1800,7 @@ internal static class Group_A_String
 					}
 					else
 					{
-						if (ConversionOptions.PreserveNullBehavior)
+						if (ConversionOptions.ConvertInStrUsingNullCoalescing)
 						{
 							Converted = (NeedParen ? "(" : "") + ConversionOptions.ToNullSafe(ToStringIfNeeded, true) + ".IndexOf(" + Find + (Start == "0" ? "" : ", " + Start) + ") + 1" + (NeedParen ? ")" : "");
 						}
@@ -1921,7 +1947,7 @@ internal static class Group_A_String
 					{
 						if (CompareText)
 						{
-							if (ConversionOptions.PreserveNullBehavior)
+							if (ConversionOptions.ConvertInStrRevUsingNullCoalescing)
 							{
 								Converted = (NeedParen ? "(" : "") + ConversionOptions.ToNullSafe(ToStringIfNeeded, true) + ".LastIndexOf(" + Find + ", System.StringComparison.OrdinalIgnoreCase) + 1" + (NeedParen ? ")" : "");
 							}
@@ -1932,7 +1958,7 @@ internal static class Group_A_String
 						}
 						else
 						{
-							if (ConversionOptions.PreserveNullBehavior)
+							if (ConversionOptions.ConvertInStrRevUsingNullCoalescing)
 							{
 								Converted = (NeedParen ? "(" : "") + ConversionOptions.ToNullSafe(ToStringIfNeeded, true) + ".LastIndexOf(" + Find + ") + 1" + (NeedParen ? ")" : "");
 							}
@@ -1946,7 +1972,7 @@ internal static class Group_A_String
 					{
 						if (CompareText)
 						{
-							if (ConversionOptions.PreserveNullBehavior)
+							if (ConversionOptions.ConvertInStrRevUsingNullCoalescing)
 							{
 								Converted = (NeedParen ? "(" : "") + ConversionOptions.ToNullSafe(ToStringIfNeeded, true) + ".LastIndexOf(" + Find + ", " + Start + ", System.StringComparison.OrdinalIgnoreCase) + 1" + (NeedParen ? ")" : "");
 							}
@@ -1957,7 +1983,7 @@ internal static class Group_A_String
 						}
 						else
 						{
-							if (ConversionOptions.PreserveNullBehavior)
+							if (ConversionOptions.ConvertInStrRevUsingNullCoalescing)
 							{
 								Converted = (NeedParen ? "(" : "") + ConversionOptions.ToNullSafe(ToStringIfNeeded, true) + ".LastIndexOf(" + Find + ", " + Start + ") + 1" + (NeedParen ? ")" : "");
 							}
@@ -2167,7 +2193,7 @@ internal static class Group_A_String
 						Delimiter = "char.ToLower(" + Delimiter + "), char.ToUpper(" + Delimiter + ")";
 					}
 
-					if (ConversionOptions.PreserveNullBehavior)
+					if (ConversionOptions.ConvertSplitUsingNullCoalescing)
 					{
 						if (Type.Length > 0)
 						{

@@ -50,17 +50,21 @@ internal sealed class SymbolConverter
 		}
 	}
 
-	/// <summary>Calls of the Visual Basic library rewritten to .NET: MsgBox, conversions, Val, IsNumeric, IsDate, DateDiff.</summary>
+	/// <summary>Calls of the Visual Basic library rewritten to .NET: MsgBox, conversions, Val, IsNumeric, IsDate, DateDiff (the last four when their Microsoft.VisualBasic Namespace Options box is ticked).</summary>
 	public void ConvertCalls(ref string line, bool isDeclaration, string typeName)
 	{
 		if (line.IndexOf("Microsoft.VisualBasic.", System.StringComparison.Ordinal) == -1)
 			return;
 		VisualBasicLibraryConversion.ConvertMsgBox(ref line);
 		VisualBasicLibraryConversion.ConvertConversionFunctions(ref line);
-		VisualBasicLibraryConversion.ConvertVal(ref line);
-		VisualBasicLibraryConversion.ConvertIsNumeric(ref line);
-		VisualBasicLibraryConversion.ConvertIsDate(ref line);
-		VisualBasicLibraryConversion.ConvertDateDiff(ref line);
+		if (ConversionOptions.ConvertValFunction)
+			VisualBasicLibraryConversion.ConvertVal(ref line);
+		if (ConversionOptions.ConvertIsNumericFunction)
+			VisualBasicLibraryConversion.ConvertIsNumeric(ref line);
+		if (ConversionOptions.ConvertIsDateFunction)
+			VisualBasicLibraryConversion.ConvertIsDate(ref line);
+		if (ConversionOptions.ConvertDateDiffFunction)
+			VisualBasicLibraryConversion.ConvertDateDiff(ref line);
 		VisualBasicLibraryConversion.CheckForErrFunction(line);
 	}
 
@@ -75,10 +79,11 @@ internal sealed class SymbolConverter
 			VisualBasicLibraryConversion.ConvertMsgBox(ref line);
 	}
 
-	/// <summary>Len of a string as its Length.</summary>
+	/// <summary>Len of a string as its Length, when the Len box of the Microsoft.VisualBasic Namespace Options is ticked.</summary>
 	public void ConvertMembers(ref string line, bool isDeclaration, string typeName)
 	{
-		VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "Len", "Strings", "Length", PrimitiveType.String, "");
+		if (ConversionOptions.ConvertLen)
+			VisualBasicLibraryConversion.ConvertToMemberAccess(ref line, "Len", "Strings", "Length", PrimitiveType.String, "");
 	}
 
 	/// <summary>

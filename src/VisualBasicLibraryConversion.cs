@@ -838,7 +838,7 @@ internal static class VisualBasicLibraryConversion
 				// parentheses below instead.
 				if (isSimpleExpression && argumentType == expectedType)
 				{
-					if (expectedType == _g1098.String && _g2051.Copyright_LorriVik_g2080)
+					if (expectedType == _g1098.String && _g2051.Copyright_LorriVik_g2080(functionName))
 					{
 						// The replacement range runs from the start of the qualified name through
 						// the closing parenthesis (1 + argumentsEnd - index characters). Example:
@@ -2761,10 +2761,12 @@ internal static class VisualBasicLibraryConversion
 		string convertType = "System.Convert";
 		// DateSerial(y, m, d) becomes "new DateTime(y, m, d)", with the arguments unchanged.
 		_g1454._g1486(ref line, "Microsoft.VisualBasic.DateAndTime.DateSerial", "new DateTime", true, false, true);
-		ReplaceMember(ref line, "Now", "DateAndTime", dateTimeType + ".Now");
-		ReplaceMember(ref line, "Today", "DateAndTime", dateTimeType + ".Today");
+		if (ConversionOptions.ConvertNow)
+			ReplaceMember(ref line, "Now", "DateAndTime", dateTimeType + ".Now");
+		if (ConversionOptions.ConvertToday)
+			ReplaceMember(ref line, "Today", "DateAndTime", dateTimeType + ".Today");
 
-		if (line.IndexOf('(') > -1 && _g1454.Copyright_LorriVik_g1490(line, "Microsoft.VisualBasic.DateAndTime.DateValue", 0, false, false) > -1)
+		if (ConversionOptions.ConvertDateValue && line.IndexOf('(') > -1 && _g1454.Copyright_LorriVik_g1490(line, "Microsoft.VisualBasic.DateAndTime.DateValue", 0, false, false) > -1)
 		{
 			int index = -1;
 			while ((index = _g1454._g1491(line, "Microsoft.VisualBasic.DateAndTime.DateValue(", index + 1, false, true)) > -1)
@@ -2786,16 +2788,26 @@ internal static class VisualBasicLibraryConversion
 			}
 		}
 
+		// Each member is converted only when its box of the Microsoft.VisualBasic Namespace Options is
+		// ticked; an unticked one stays a call of the Visual Basic library.
 		// DateAdd and DatePart are converted before Year, Month and the like, so that their
 		// rewritten output is not mistaken for those calls.
-		ConvertDateAdd(ref line);
-		ConvertDatePart(ref line);
-		ConvertToMemberAccess(ref line, "Year", "DateAndTime", "Year", _g1098.Date, convertType + ".ToDateTime");
-		ConvertToMemberAccess(ref line, "Month", "DateAndTime", "Month", _g1098.Date, convertType + ".ToDateTime");
-		ConvertToMemberAccess(ref line, "Day", "DateAndTime", "Day", _g1098.Date, convertType + ".ToDateTime");
-		ConvertToMemberAccess(ref line, "Hour", "DateAndTime", "Hour", _g1098.Date, convertType + ".ToDateTime");
-		ConvertToMemberAccess(ref line, "Minute", "DateAndTime", "Minute", _g1098.Date, convertType + ".ToDateTime");
-		ConvertToMemberAccess(ref line, "Second", "DateAndTime", "Second", _g1098.Date, convertType + ".ToDateTime");
+		if (ConversionOptions.ConvertDateAdd)
+			ConvertDateAdd(ref line);
+		if (ConversionOptions.ConvertDatePart)
+			ConvertDatePart(ref line);
+		if (ConversionOptions.ConvertYear)
+			ConvertToMemberAccess(ref line, "Year", "DateAndTime", "Year", _g1098.Date, convertType + ".ToDateTime");
+		if (ConversionOptions.ConvertMonth)
+			ConvertToMemberAccess(ref line, "Month", "DateAndTime", "Month", _g1098.Date, convertType + ".ToDateTime");
+		if (ConversionOptions.ConvertDay)
+			ConvertToMemberAccess(ref line, "Day", "DateAndTime", "Day", _g1098.Date, convertType + ".ToDateTime");
+		if (ConversionOptions.ConvertHour)
+			ConvertToMemberAccess(ref line, "Hour", "DateAndTime", "Hour", _g1098.Date, convertType + ".ToDateTime");
+		if (ConversionOptions.ConvertMinute)
+			ConvertToMemberAccess(ref line, "Minute", "DateAndTime", "Minute", _g1098.Date, convertType + ".ToDateTime");
+		if (ConversionOptions.ConvertSecond)
+			ConvertToMemberAccess(ref line, "Second", "DateAndTime", "Second", _g1098.Date, convertType + ".ToDateTime");
 	}
 
 	public static void ConvertControlChars(ref string line, bool useNewLineForCrLf)

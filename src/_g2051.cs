@@ -4,8 +4,8 @@
 /// </summary>
 internal static partial class _g2051
 {
-	/// <summary>How vbCrLf and similar constants are written.</summary>
-	public static Copyright_LorriVik_g2050 _g2052 = Copyright_LorriVik_g2050.CrLfToBackslashRBackslashN;
+	/// <summary>How vbCrLf and similar constants are written (the Microsoft.VisualBasic Namespace Options' choice).</summary>
+	public static Copyright_LorriVik_g2050 _g2052 => ConversionOptions.VbCrLfConversion;
 	/// <summary>Handles clauses become subscriptions to a delegate of the event's type.</summary>
 	public static bool _g2053;
 	/// <summary>Designer wireups are not moved into InitializeComponent.</summary>
@@ -20,8 +20,22 @@ internal static partial class _g2051
 	public static bool _g2076;
 	/// <summary>Numeric conversions use the helper class's Visual Basic style casts.</summary>
 	public static bool _g2078;
-	/// <summary>A string passed to a Visual Basic string function may be Nothing, so it is read as "" when null.</summary>
-	public static bool Copyright_LorriVik_g2080;
+	/// <summary>
+	/// A string passed to the Visual Basic string function (Trim, LTrim, RTrim or Len, as its
+	/// argument's member) may be Nothing, so it is read as "" when null: the function's own "Use
+	/// null coalescing" box of the Microsoft.VisualBasic Namespace Options.
+	/// </summary>
+	public static bool Copyright_LorriVik_g2080(string function)
+	{
+		switch (function)
+		{
+			case "Trim": return ConversionOptions.ConvertTrimUsingNullCoalescing;
+			case "LTrim": return ConversionOptions.ConvertLTrimUsingNullCoalescing;
+			case "RTrim": return ConversionOptions.ConvertRTrimUsingNullCoalescing;
+			case "Len": return ConversionOptions.ConvertLenUsingNullCoalescing;
+			default: return false;
+		}
+	}
 	/// <summary>String comparisons treat a null string as "", as Visual Basic does.</summary>
 	public static bool _g2081;
 

@@ -45,7 +45,6 @@ namespace Options
 		public static bool KeepOriginalCase => SuppressCaseAdjustments;
 		public static bool LeaveCaseAsIs => SuppressCaseAdjustments;
 		public static bool PreserveCase => SuppressCaseAdjustments;
-		public static bool PreserveNullBehavior => StrictConversionOfStringFunctionCalls;
 		public static string ToNullSafe(string expression, bool isComparison) => AddNullCoalescing(expression, isComparison);
 
 		/// <summary>
