@@ -14,6 +14,10 @@ internal static partial class App
 {
 	public const string ProductName = "VB to C# Converter";
 	public const string CompanyName = "Converter Software";
+	/// <summary>The title and text of the start-up notice (StartupNoticeForm): this program holds
+	/// no such notice, so both are empty.</summary>
+	public const string StartupTitle = "";
+	public const string StartupText = "";
 
 	/// <summary>The Free Edition stops the converted output after this many code lines.</summary>
 	public const int FreeEditionLineLimit = 100;

@@ -88,4 +88,16 @@ internal static partial class ConversionSettings
             TorbeLio.SetOptionValue(BitwiseToLogicalKey, value.ToString().ToLower());
         }
     }
+
+    /// <summary>
+    /// The stored choice that MixedConversionRestrictionsForm's option check box shows when its
+    /// option is picked; nothing in this program writes it, so it reads as false.
+    /// </summary>
+    public static bool MixedOption
+    {
+        get
+        {
+            return Convert.ToBoolean(TorbeLio.GetOptionValue("Mixed Option", "false"));
+        }
+    }
 }

@@ -27,7 +27,7 @@ internal partial class LogInWindow : BaseForm
         InitializeComponent();
 
         // Gives full paths, not bare folder names, and throws if the directory is missing.
-        string[] dirs = Directory.GetDirectories(Common.DefaultLogInDir);
+        string[] dirs = Directory.GetDirectories(OptionStore.SettingsFolder);
         for (int i = 0; i < dirs.Length; i++)
         {
             string dir = dirs[i];

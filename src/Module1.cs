@@ -20,6 +20,20 @@ internal static partial class Module1
 	/// <summary>CompareForm: the Find dialogs search with no extra options (RichTextBoxFinds.None).</summary>
 	public const int SourceFindMode = 0;
 	public const int ConvertedFindMode = 0;
+	/// <summary>InfoForm: Select All is enabled while not all the text is selected.</summary>
+	public const int AllSelectedFlag = 0;
+	/// <summary>NameListForm: Remove acts on exactly one selected row.</summary>
+	public const int RemovableSelectionCount = 1;
+	public const int RemoveEnabledSelectionCount = 1;
+	/// <summary>CommentListForm: the list's one column (the comment name); Delete and Edit act on
+	/// exactly one selected comment; Create needs a name of at least one character.</summary>
+	public const int CommentColumnIndex = 0;
+	public const int DeleteSelectionCount = 1;
+	public const int EditSelectionCount = 1;
+	public const int MinimumNameLength = 0;
+	/// <summary>StartupNoticeForm: a display-only notice hides the accept option with the decline
+	/// option (the notice box grows by both their heights).</summary>
+	public const int ShowAcceptOption = 0;
 	/// <summary>SnippetColorsDialog: the SnippetColorItem of a tab (aco and acp the keywords tab,
 	/// then the types, third, fourth, fifth and sixth tabs).</summary>
 	public const int aco = (int)SnippetColorItem.KeywordItems;
