@@ -1,4 +1,4 @@
-internal class AddFile : BaseForm
+internal partial class AddFile : BaseForm
 {
     bool _accepted = false;
     public bool Accepted

@@ -1,4 +1,4 @@
-internal class ConfigureSearchLocations : BaseForm
+internal partial class ConfigureSearchLocations : BaseForm
 {
     System.ComponentModel.IContainer components;
 

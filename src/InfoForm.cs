@@ -1,7 +1,7 @@
 /// <summary>
 /// Read-only text dialog with select-all and copy on the context menu.
 /// </summary>
-internal class InfoForm : BaseForm
+internal partial class InfoForm : BaseForm
 {
 	private System.ComponentModel.IContainer components;
 	private System.Windows.Forms.Button btnOK;

@@ -34,6 +34,9 @@ internal static partial class Module1
 	/// <summary>StartupNoticeForm: a display-only notice hides the accept option with the decline
 	/// option (the notice box grows by both their heights).</summary>
 	public const int ShowAcceptOption = 0;
+	/// <summary>FindAndReplaceDevelopmentTool: showing the window lifts the resize suppression, so
+	/// that resizing refreshes the rule file's view from then on.</summary>
+	public const int FindReplaceSuppressResize = 0;
 	/// <summary>SnippetColorsDialog: the SnippetColorItem of a tab (aco and acp the keywords tab,
 	/// then the types, third, fourth, fifth and sixth tabs).</summary>
 	public const int aco = (int)SnippetColorItem.KeywordItems;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// Dialog listing names; the remove button acts on a single selected row and stays disabled until
 /// the selection allows it.
 /// </summary>
-class NameListForm : BaseForm
+partial class NameListForm : BaseForm
 {
 	private System.ComponentModel.IContainer components;
 
