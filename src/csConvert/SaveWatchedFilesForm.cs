@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace csConvert
 {
-	internal class SaveWatchedFilesForm : BaseForm
+	internal partial class SaveWatchedFilesForm : BaseForm
 	{
 		private IContainer components;
 		private Button okButton;
