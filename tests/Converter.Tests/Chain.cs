@@ -1,9 +1,20 @@
+using System;
 using System.CodeDom.Compiler;
 using System.Linq;
+
+namespace System.Runtime.CompilerServices
+{
+	/// <summary>Marks the test run's start-up method (net48 lacks the attribute).</summary>
+	internal sealed class ModuleInitializerAttribute : Attribute { }
+}
 
 /// <summary>The snippet runner's chain step by step, as the tests run it, and what they read its C# with.</summary>
 internal static class Chain
 {
+	/// <summary>The whole run stores its options in a folder of its own, never in the user's settings file.</summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void UseOwnSettingsFolder() => InstantCSharp.UserSettingsV2.SettingsFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ConverterTests-" + System.Guid.NewGuid().ToString("N"));
+
 	/// <summary>The five declaration-scan passes, in the order the runners call them.</summary>
 	internal static void ScanPasses(string code, bool startInsideMember, string fileName)
 	{
