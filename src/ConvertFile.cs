@@ -400,6 +400,7 @@ static class ConvertFile
         // lines is edited while it is being walked: later lines can be inserted after the current
         // index or overwritten with "ignore". The loop therefore reads lines.Count every time.
         lines.AddRange(StringAndCharUtilities.GetLines(input));
+        AdditionsAndOmissions.PrePass(lines);
         StringBuilder outputText = new StringBuilder();
         string line = "";
         string eolComment = "";

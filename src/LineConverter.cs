@@ -179,6 +179,8 @@ internal static partial class LineConverter {
 					else {
 						LocalScope.BeginLine();
 						CommentUtils.SplitTrailingComment(ref line, out comment);
+						if (Options.ConversionOptions.MoveFollowingInitializationToVariableDeclaration)
+							MoveFollowingInitialization(ref line, lines, index, ref comment);
 						// Option statements are only recognised until the first one is handled,
 						// then the check is skipped for the rest of the file.
 						if (! state.OptionsHandled && OptionStatements.TryHandle(line, ref state.OptionsHandled))
@@ -1395,6 +1397,7 @@ internal static partial class LineConverter {
 		OutputCleaner.Clean(ref result);
 		if (trace)
 			ConversionTrace.TraceTiming(fileName, Environment.TickCount - startTicks, "FP");
+		AdditionsAndOmissions.FinalPass(ref result);
 		// The header text is only added for named files, not snippets.
 		if (fileName.Length > 0 && Options.Formatting.HeaderText.Length > 0)
 			return Options.Formatting.HeaderText + result;

@@ -45,6 +45,38 @@ internal static partial class LineConverter
 		}
 	}
 
+	/// <summary>
+	/// Enhancement "Move initialization to variable declaration if immediately following the
+	/// declaration": a Dim of one variable without a value ("Dim x As T") whose next line gives it
+	/// a value that does not read it ("x = value") takes that value as its initializer, and the
+	/// assignment line is consumed. A comment of either line stays (the lines are left apart when
+	/// both have one).
+	/// </summary>
+	private static void MoveFollowingInitialization(ref string line, List<string> lines, int index, ref string comment)
+	{
+		if (index + 1 >= lines.Count || !StringUtils.StartsWithToken(line, 0, VBKeywords.Dim, true, false, false))
+			return;
+		string declaration = line.Trim().Substring(VBKeywords.Dim.Length).Trim();
+		string name = Identifiers.GetLeadingIdentifier(declaration);
+		string type = declaration.Substring(name.Length).TrimStart();
+		if (name.Length == 0 || !StringUtils.StartsWithToken(type, 0, VBKeywords.As, false, false, false) || type.IndexOf('=') > -1
+			|| StringUtils.IndexOfWord(type, "New", 0, false) > -1 || StringUtils.SplitTopLevel(type, ',', false).Length > 1)
+			return;
+		string next = lines[index + 1].TrimEnd('\r');
+		string nextComment;
+		CommentUtils.SplitTrailingComment(ref next, out nextComment);
+		next = next.Trim();
+		if (!StringUtils.StartsWithToken(next, 0, name, false, false, false) || (comment.Length > 0 && nextComment.Length > 0))
+			return;
+		string assignment = next.Substring(name.Length).TrimStart();
+		string value = assignment.Length > 1 && assignment[0] == '=' && assignment[1] != '=' ? assignment.Substring(1).Trim() : "";
+		if (value.Length == 0 || StringUtils.IndexOfWord(value, name, 0, false) > -1)
+			return;
+		line = line.TrimEnd() + " = " + value;
+		comment += nextComment;
+		lines[index + 1] = "ignore";
+	}
+
 	/// <summary>A Visual Basic expression (such as attribute arguments) converted as a fragment of the main pass.</summary>
 	public static string ConvertExpression(string code, bool inMethodBody, ConversionState state, bool trackMessages)
 	{

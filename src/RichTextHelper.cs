@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 /// <summary>Colouring and scrolling of the code panes.</summary>
@@ -9,8 +10,10 @@ internal static class RichTextHelper
 	private static bool syncing;
 
 	/// <summary>
-	/// Puts text into the box and colours it: keywords, type names, comments, preprocessor lines
-	/// and string and character literals, by the language's rules (Visual Basic: ' and REM
+	/// Puts text into the box and colours it: keywords, type names, comments, preprocessor lines,
+	/// string and character literals and module names (the names of the modules the text declares,
+	/// Visual Basic "Module X" or C# "static class X", wherever they stand, and the names an
+	/// Imports or using directive imports), by the language's rules (Visual Basic: ' and REM
 	/// comments, "" inside strings, keywords in any case; C#: // and /* */ comments, \ escapes,
 	/// @"" strings). Items with no colour in colors keep the box's colour.
 	/// </summary>
@@ -23,6 +26,11 @@ internal static class RichTextHelper
 		// The new text can take the colour of the old text's first character (Mono): start plain.
 		box.SelectAll();
 		box.SelectionColor = box.ForeColor;
+		HashSet<string> modules = new HashSet<string>(vb ? StringComparer.OrdinalIgnoreCase : StringComparer.Ordinal);
+		foreach (Match declaration in Regex.Matches(text, vb ? @"(?im)^[ \t]*(?:(?:Public|Friend)\s+)?Module\s+(\w+)" : @"\bstatic\s+(?:partial\s+)?class\s+(\w+)"))
+			modules.Add(declaration.Groups[1].Value);
+		// The end of the line of an Imports or using directive, whose names are module names.
+		int importsEnd = -1;
 		int i = 0;
 		while (i < text.Length)
 		{
@@ -74,7 +82,18 @@ internal static class RichTextHelper
 					item = SnippetColorItem.CommentItems;
 				}
 				else if (keywords != null && keywords.Contains(vb ? word.ToLowerInvariant() : word))
+				{
 					item = SnippetColorItem.KeywordItems;
+					if (string.Equals(word, vb ? "Imports" : "using", vb ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal)
+						&& text.Substring(LineStart(text, start), start - LineStart(text, start)).Trim().Length == 0 && i < text.Length && text[i] == ' ' && i + 1 < text.Length && char.IsLetter(text[i + 1]))
+						importsEnd = LineEnd(text, i);
+				}
+				else if (start < importsEnd || modules.Contains(word))
+				{
+					while (start < importsEnd && i + 1 < text.Length && text[i] == '.' && IdentifierHelper.IsIdentifierChar(text[i + 1]))
+						for (i++; i < text.Length && IdentifierHelper.IsIdentifierChar(text[i]); i++) { }
+					item = SnippetColorItem.IncludeFilesOrModuleNames;
+				}
 				else if (types != null && types.Contains(word))
 					item = SnippetColorItem.TypeItems;
 			}

@@ -251,7 +251,7 @@ internal static partial class TypeInference
 	/// <summary>The type created by the text after "new": "T(...)", "T(Of X)(...)", "T&lt;X&gt;()", "T[] {...}", "T() {...}".</summary>
 	private static void InferCreation(string creation, ref string typeName, ref string typeArguments, ref string arrayBrackets)
 	{
-		string name = Identifiers.GetIdentifierOnRight(creation, 0);
+		string name = Identifiers.GetLeadingQualifiedName(creation);
 		if (name.Length == 0 || name == VbKeywords.With)
 		{
 			return;

@@ -302,6 +302,43 @@ internal static partial class _g1036
 	}
 
 	/// <summary>
+	/// True when the expression is, at its top level, a comparison or a logical expression: its
+	/// operands are joined last by a relational or equality operator ('=' included, Is, IsNot,
+	/// Like) or by AndAlso, OrElse, &amp;&amp; or ||, or it is a TypeOf...Is test.
+	/// </summary>
+	public static bool IsComparisonOrLogical(string expression)
+	{
+		string text = _g1083(expression);
+		int end = ReadOperand(text, 0);
+		if (end == 0)
+			return false;
+		if (end >= text.Length)
+			return _g1454._g1466(text, "TypeOf", false, false);
+		_g1027 loosest = _g1027.UnaryOps;
+		while (true)
+		{
+			int opStart = SkipSpaces(text, end);
+			if (opStart >= text.Length)
+				break;
+			_g1027 opLevel;
+			int opLength;
+			if (text[opStart] == '=' && opStart + 1 < text.Length && text[opStart + 1] != '=' && text[opStart + 1] != '>')
+			{
+				opLevel = _g1027.EqualityOrHigher;
+				opLength = 1;
+			}
+			else if (!IsBinaryOperator(text, opStart, out opLevel, out opLength))
+				return false;
+			if (opLevel > loosest)
+				loosest = opLevel;
+			end = ReadOperand(text, opStart + opLength);
+			if (end == opStart + opLength)
+				return false;
+		}
+		return loosest == _g1027.RelationalOrHigher || loosest == _g1027.EqualityOrHigher || loosest == _g1027.LogicalOrHigher;
+	}
+
+	/// <summary>
 	/// Where the expression that ends at end can begin: after the nearest unmatched opening
 	/// bracket, ',', ';', '?', ':', assignment or line start before it.
 	/// </summary>

@@ -312,6 +312,20 @@ internal static partial class _g1101
 			return literal != _g1098.None;
 		}
 
+		// A comparison, AndAlso, OrElse, Like and TypeOf...Is are Boolean; Not has its operand's
+		// type, Boolean when that is not known.
+		if (_g1036.IsComparisonOrLogical(text) || text[0] == '!')
+		{
+			typeName = "bool";
+			return true;
+		}
+		if (_g1454._g1466(text, "Not", false, false) && !_g1036._g1084(text.Substring("Not".Length)))
+		{
+			if (!_g149(text.Substring("Not".Length), lookupNames, out typeName, out genericArguments, out arraySuffix))
+				typeName = "bool";
+			return true;
+		}
+
 		// A C# cast: (T)x.
 		if (text[0] == '(')
 		{
