@@ -27,6 +27,8 @@ public class OptionScreensTests : IDisposable
 	{
 		if (Directory.Exists(folder))
 			Directory.Delete(folder, true);
+		// The options stored here go with the folder: the next tests read the defaults.
+		UserSettingsV2.Reload();
 	}
 
 	private static T Get<T>(Form form, string field) => (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);

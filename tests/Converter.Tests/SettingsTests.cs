@@ -17,6 +17,8 @@ public class SettingsTests : IDisposable
 	{
 		if (Directory.Exists(folder))
 			Directory.Delete(folder, true);
+		// The options stored here go with the folder: the next tests read the defaults.
+		UserSettingsV2.Reload();
 	}
 
 	[Fact]
