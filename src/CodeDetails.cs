@@ -920,7 +920,7 @@ internal static partial class CodeDetails
                                     if (!pastDesignerFields)
                                     {
                                         string target = line.Substring(0, newPosition).Trim();
-                                        if (Identifiers.IsIdentifier(target))
+                                        if (Identifiers.IsIdentifier(TextUtil.StartsWith(target, Keywords.Me + ".") ? target.Substring(Keywords.Me.Length + 1) : target))
                                         {
                                             TypeDetail currentType = TypeRegistry.CurrentType;
                                             if (currentType != null)

@@ -21,6 +21,9 @@ internal static partial class ConversionState
 		{
 			Copyright_LorriVik_g1540._g1549();
 		}
+		// The temporary names (tempVar, tempVar2...) restart at every conversion, so a snippet
+		// converts the same each time.
+		Copyright_LorriVik_g1540.RestartTempNames();
 
 		_g689._g249();
 

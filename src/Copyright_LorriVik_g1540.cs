@@ -48,6 +48,12 @@ internal static partial class Copyright_LorriVik_g1540
 	public static void _g1549()
 	{
 		createdTypes.Clear();
+		RestartTempNames();
+	}
+
+	/// <summary>The next temporary name is tempVar again: each conversion starts its names afresh.</summary>
+	public static void RestartTempNames()
+	{
 		tempCount = 0;
 	}
 

@@ -71,6 +71,9 @@ internal static partial class Copyright_LorriVik_g1700
 			{
 				if (App._g21)
 					return;
+				// A member of that name (the helper class's VBCasting.CInt written here) is no conversion function.
+				if (index > 0 && code[index - 1] == '.')
+					continue;
 				int openParen = code.IndexOf('(', index);
 				int closeParen = _g229._g234(code, openParen, _g227.Round);
 				// An unmatched parenthesis stops all rewriting of this line, not just this call,

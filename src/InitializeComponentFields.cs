@@ -1,30 +1,16 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// The fields that the designer's InitializeComponent method creates ("x = New T") in the code
-/// being converted, kept lower-cased without a leading "Me.", as the declaration scan records them.
+/// The fields that the designer's InitializeComponent method creates ("x = New T") in the type
+/// being converted: the declaration scan records them (TypeDetail.DesignerFields), lower-cased
+/// without a leading "Me.".
 /// </summary>
 internal sealed class InitializeComponentFields
 {
 	public static readonly InitializeComponentFields Instance = new InitializeComponentFields();
 
-	private readonly HashSet<string> fields = new HashSet<string>();
-
-	/// <summary>Records a field created in InitializeComponent.</summary>
-	public void Add(string fieldName)
-	{
-		fields.Add(Normalize(fieldName));
-	}
-
-	/// <summary>Forgets the fields of the previous file.</summary>
-	public void Clear()
-	{
-		fields.Clear();
-	}
-
 	public bool IsInitializedInInitializeComponent(string fieldName)
 	{
-		return fields.Contains(Normalize(fieldName));
+		TypeDetail type = TypeRegistry.FindType(TypeContext.Instance.GetCurrentTypeName(), TypeContext.CurrentTypeArity);
+		return type != null && type.DesignerFields.Contains(Normalize(fieldName));
 	}
 
 	private static string Normalize(string fieldName)

@@ -815,10 +815,10 @@ internal static partial class LineConverter {
 													if (kind == LineKind.Other)
 														LambdaConverter.ConvertLambdas(ref line, lines, index);
 													TrackStringHelpers(line);
-													if (trackCasting)
-														TrackCastingHelpers(line);
 													if (line.IndexOf('(') > -1)
 														DeclarationConverter.ConvertConversionCalls(ref line);
+													if (trackCasting)
+														TrackCastingHelpers(line);
 													if (line.IndexOf('(') > -1)
 														FixResourceManager(ref line);
 													// Embedded resource names differ between VB and C#
@@ -945,6 +945,8 @@ internal static partial class LineConverter {
 											if (kind == LineKind.Other || kind == LineKind.FieldDeclaration)
 												EnumQualifier.Finish(ref line);
 										}
+										if (isDeclaration && Options.Syntax.UseTargetTypedNew)
+											StatementConverter.UseTargetTypedNew(ref line);
 									}
 								}
 							}

@@ -60,6 +60,11 @@ internal partial class MemberRegistry
 	/// </summary>
 	public void PreProcess(ref string line, bool inMethodBody)
 	{
+		foreach (KeyValuePair<string, List<MemberDetail>> type in _members)
+		{
+			if (line.IndexOf(type.Key, System.StringComparison.Ordinal) > -1 && type.Value.Exists(m => !m.IsConstructor && m.Name == type.Key))
+				RenameMemberNamedAsType(ref line, type.Key, type.Key == TypeContext.Instance.GetCurrentTypeName());
+		}
 		if (LineParser.IsLocalDeclaration(line))
 			return;
 		VariableRecord local;
@@ -69,6 +74,42 @@ internal partial class MemberRegistry
 				continue;
 			if (member.Name.Length > 0 && !member.IsConstructor && !lambdaParameters.Contains(member.Name) && line.IndexOf(member.Name, System.StringComparison.OrdinalIgnoreCase) > -1)
 				line = StringTools.ReplaceWord(line, member.Name, member.Name, true, false);
+		}
+	}
+
+	/// <summary>The words after which a name stands for a type, not for a member.</summary>
+	private static readonly HashSet<string> TypeContextWords = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "As", "New", "Of", "Inherits", "Implements", "Is", "Class", "Structure", "Module", "Interface", "Enum", "GetType" };
+
+	/// <summary>The words that may stand before the name a declaration declares.</summary>
+	private static readonly HashSet<string> DeclarationWords = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "Public", "Private", "Protected", "Friend", "Shared", "ReadOnly", "WriteOnly", "WithEvents", "Dim", "Const", "Shadows", "Overridable", "Overrides", "NotOverridable", "MustOverride", "Overloads", "Default", "Partial", "Async", "Iterator", "Custom", "Sub", "Function", "Property", "Event" };
+
+	/// <summary>
+	/// A member named as its enclosing type, which C# refuses (NamingConflict.MemberSameNameAsEnclosingType),
+	/// takes the name the renaming tag gives it (Settings.GetRenamedName) where the line names the
+	/// member: after a variable of the type and '.', and in the type itself (inType) also alone or
+	/// after Me. (not where the type is meant: As, New, Of, GetType(...)); its declaration gets
+	/// the note that says so.
+	/// </summary>
+	private static void RenameMemberNamedAsType(ref string line, string name, bool inType)
+	{
+		string renamed = Settings.GetRenamedName(name);
+		int index = -1;
+		while ((index = StringTools.IndexOfWord(line, name, index + 1, true)) > -1)
+		{
+			string before = line.Substring(0, index).TrimEnd();
+			if (before.EndsWith("."))
+			{
+				string target = Identifiers.GetTrailingIdentifier(before.Substring(0, before.Length - 1));
+				bool self = target == "Me" || target == "MyClass" || target == "this";
+				if (!(inType && self) && (target.Length == 0 || TypeAnalysis.GetVariableType(target, false) != name))
+					continue;
+			}
+			else if (!inType || TypeContextWords.Contains(Identifiers.GetTrailingIdentifier(before.TrimEnd('('))))
+				continue;
+			else if (before.Length > 0 && System.Array.TrueForAll(before.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries), DeclarationWords.Contains))
+				Messages.Add(MessageKind.MembersCannotBeNamedSameAsEnclosingType);
+			line = line.Substring(0, index) + renamed + line.Substring(index + name.Length);
+			index += renamed.Length - 1;
 		}
 	}
 

@@ -371,6 +371,65 @@ internal static class StatementConverter
 		// The TypeOf tests it wrote as comparisons become "is" tests, on lines with no call too.
 		if (StringTools.IndexOfWord(line, "TypeOf", 0, true) > -1)
 			DeclarationConverter.ConvertTypeOfAndGetType(ref line);
+		if (_g2051._g2081)
+			CoalesceStringComparisons(ref line);
+	}
+
+	/// <summary>
+	/// The strict conversion of Visual Basic string comparisons: as Visual Basic compares Nothing
+	/// equal to "", the string operands of "==" and "!=" read null as "" ("(a ?? "") == (b ?? "")").
+	/// A literal or null on either side keeps the comparison as it is.
+	/// </summary>
+	private static void CoalesceStringComparisons(ref string line)
+	{
+		foreach (string op in new[] { "==", "!=" })
+		{
+			int index = -1;
+			while ((index = _g1454._g1491(line, op, index + 1, true, true)) > -1)
+			{
+				string left = _g1036._g1076(line, index, OperatorPrecedence.RelationalOrHigher);
+				string right = _g1036._g1077(line, index + op.Length - 1, OperatorPrecedence.RelationalOrHigher);
+				if (!IsStringOperand(left) || !IsStringOperand(right))
+					continue;
+				int leftStart = line.LastIndexOf(left, index, System.StringComparison.Ordinal);
+				int rightEnd = line.IndexOf(right, index + op.Length, System.StringComparison.Ordinal) + right.Length;
+				string comparison = _g2051._g2082(left, true) + " " + op + " ";
+				line = line.Substring(0, leftStart) + comparison + _g2051._g2082(right, true) + line.Substring(rightEnd);
+				index = leftStart + comparison.Length - 1;
+			}
+		}
+	}
+
+	/// <summary>A string operand that may be null: of type String, no literal, not read as "" already.</summary>
+	private static bool IsStringOperand(string operand) => operand.Length > 0 && operand != "null" && !_g1101._g1113(operand) && operand.IndexOf("??") == -1 && _g1101._g1112(operand);
+
+	/// <summary>
+	/// Target-typed new in a field or local declaration: the object created is of the type the
+	/// declaration names ("List&lt;int&gt; l = new List&lt;int&gt;();"), so "new()" says it
+	/// ("List&lt;int&gt; l = new();"). Arrays, var and other types keep their creation.
+	/// </summary>
+	public static void UseTargetTypedNew(ref string line)
+	{
+		int equals = _g1454._g1491(line, "= new ", 0, true, true);
+		if (equals == -1)
+			return;
+		int typeStart = equals + "= new ".Length;
+		int typeEnd = typeStart;
+		int depth = 0;
+		while (typeEnd < line.Length && (depth > 0 || (line[typeEnd] != '(' && line[typeEnd] != '{')))
+		{
+			if (line[typeEnd] == '<')
+				depth++;
+			else if (line[typeEnd] == '>')
+				depth--;
+			typeEnd++;
+		}
+		string createdType = line.Substring(typeStart, typeEnd - typeStart).Trim();
+		string declared = line.Substring(0, equals).TrimEnd();
+		int nameStart = declared.LastIndexOf(' ');
+		if (typeEnd == line.Length || createdType.Length == 0 || createdType.IndexOf('[') > -1 || nameStart == -1 || !(" " + declared.Substring(0, nameStart).Trim()).EndsWith(" " + createdType))
+			return;
+		line = line.Substring(0, typeStart - 1) + (line[typeEnd] == '(' ? "" : "() ") + line.Substring(typeEnd).TrimStart();
 	}
 
 	/// <summary>Concatenations of characters and strings keep string semantics (a char operand gets ToString()).</summary>
@@ -383,7 +442,11 @@ internal static class StatementConverter
 	/// <summary>"x = x &amp; y" and "x = x + 1" as compound assignments.</summary>
 	public static void ConvertAssignment(ref string line)
 	{
-		Copyright_LorriVik_g1700._g1753(ref line);
+		// The rewriter reads a finished statement ("x = x + 1;"); the main pass adds the ';' after it.
+		bool ended = line.TrimEnd().EndsWith(";");
+		string statement = ended ? line : line.TrimEnd() + ";";
+		Copyright_LorriVik_g1700._g1753(ref statement);
+		line = ended ? statement : statement.TrimEnd().TrimEnd(';');
 	}
 
 	/// <summary>GetType(T) as typeof(T), a Visual Basic type keyword written as C# does (typeof(Integer) gives typeof(int)).</summary>

@@ -32,6 +32,9 @@ internal static partial class TypeConverter
 			converted = name;
 			EnumQualifier.Finish(ref converted);
 		}
+		// A nullable type in the Nullable Type Syntax chosen: "int?" or "Nullable<int>".
+		if (suffix.Length > 0 && !Options.ConversionOptions.NullableShortSyntax)
+			return "Nullable<" + converted + ">";
 		return converted + suffix;
 	}
 

@@ -3096,7 +3096,7 @@ internal static partial class VB2CSharpConvertOperators
 
 	public static void ConvertNullableTypes(ref string csInstructions)
 	{
-		if (csInstructions.IndexOf('<') == -1)
+		if (csInstructions.IndexOf('<') == -1 || !Options.ConversionOptions.NullableShortSyntax)
 		{
 			return;
 		}

@@ -489,7 +489,7 @@ internal static class _g1323
 				// With a single part, that part holds the temp's declaration. With several parts,
 				// index 1 holds the declaration and the others are written as they are.
 				if (j == 1 || (j == 0 && parts.Length == 1))
-					newValue = _g1454._g1461(line) + typeName + " " + the_op + " = " + expSegment;
+					newValue = _g1454._g1461(line) + typeName + " " + the_op + " = " + expSegment.TrimEnd(';') + ";";
 				else
 					newValue = _g1454._g1461(line) + expSegment;
 

@@ -17,13 +17,13 @@ internal static partial class _g2051
 	/// <summary>Each reference to an imported type is qualified, even after its first one.</summary>
 	public static bool _g2067;
 	/// <summary>No casts or conversions are added to assignments (as Option Strict Off would need them).</summary>
-	public static bool _g2076;
+	public static bool _g2076 => Options.ConversionOptions.SuppressCasting;
 	/// <summary>Numeric conversions use the helper class's Visual Basic style casts.</summary>
-	public static bool _g2078;
+	public static bool _g2078 => Options.ConversionOptions.ConvertVbNumericCastsStrictly;
 	/// <summary>A string passed to a Visual Basic string function may be Nothing, so it is read as "" when null.</summary>
 	public static bool Copyright_LorriVik_g2080;
 	/// <summary>String comparisons treat a null string as "", as Visual Basic does.</summary>
-	public static bool _g2081;
+	public static bool _g2081 => Options.ConversionOptions.StrictConversionOfStringComparisons;
 
 	/// <summary>
 	/// The string operand with null read as "" (operand ?? ""); inParentheses wraps it, as a
