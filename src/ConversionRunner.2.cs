@@ -71,7 +71,8 @@ internal partial class ConversionRunner
         string code;
         int errorPos;
 
-        code = ConvertFile.RunCleanupPass(arg.Code, out errorPos, true, arg.Flag, arg.Context);
+        // A file conversion names its file (Context); only a snippet or a sample has none.
+        code = ConvertFile.RunCleanupPass(arg.Code, out errorPos, arg.Context.Length == 0, arg.Flag, arg.Context);
 
         if (App._g84)
         {

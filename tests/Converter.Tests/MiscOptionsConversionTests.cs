@@ -114,4 +114,23 @@ public class MiscOptionsConversionTests : IDisposable
 		SetThroughScreen(new Dictionary<string, bool> { { "chkAssumeOptionStrictOn", false }, { "chkSuppressTypeCasts", true } });
 		Assert.Contains("int n = o;", Chain.Compact(Chain.Convert(Snippet)));
 	}
+
+	[Fact]
+	public void OptionStrictIsAssumedForSnippetsButNotForFiles()
+	{
+		SetThroughScreen(new Dictionary<string, bool> { { "chkAssumeOptionStrictOn", true } });
+		const string code = "Module M\r\n    Sub F(ByVal o As Object)\r\n        Dim n As Integer = o\r\n    End Sub\r\nEnd Module\r\n";
+		App.IsSilent = true;
+		try
+		{
+			Assert.Contains("int n = o;", ConversionRunner.Convert(code, false, ""));
+			File.WriteAllText(Path.Combine(folder, "M.vb"), code);
+			ConversionRunner.ConvertVbFile(Path.Combine(folder, "M.vb"), Path.Combine(folder, "cs"));
+			Assert.Contains("int n = System.Convert.ToInt32(o);", File.ReadAllText(Path.Combine(folder, "cs", "M.cs")));
+		}
+		finally
+		{
+			App.IsSilent = false;
+		}
+	}
 }
