@@ -56,7 +56,8 @@ internal partial class MemberRegistry
 	/// <summary>
 	/// Before the line is converted: the names of the type's members are written as they are
 	/// declared (Visual Basic ignores case, C# does not), except where a lambda parameter of the
-	/// same name stands (nor on a declaration of locals, nor for a name a local has).
+	/// same name stands (nor on a declaration of locals, nor for a name a local has, nor with
+	/// "Suppress case adjustments").
 	/// </summary>
 	public void PreProcess(ref string line, bool inMethodBody)
 	{
@@ -65,7 +66,7 @@ internal partial class MemberRegistry
 			if (line.IndexOf(type.Key, System.StringComparison.Ordinal) > -1 && type.Value.Exists(m => !m.IsConstructor && m.Name == type.Key))
 				RenameMemberNamedAsType(ref line, type.Key, type.Key == TypeContext.Instance.GetCurrentTypeName());
 		}
-		if (LineParser.IsLocalDeclaration(line))
+		if (LineParser.IsLocalDeclaration(line) || ConversionOptions.SuppressCaseAdjustments)
 			return;
 		VariableRecord local;
 		foreach (MemberDetail member in CurrentMembers)

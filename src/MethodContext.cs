@@ -297,7 +297,16 @@ internal partial class _g1977
 			_g1992 = vbParameters.Length > 0 && !HasModifier("Default");
 		}
 
-		line = Indent + CSharpModifiers(access, inInterface, inModule, inStructure, isDelegate, isProperty) + HeaderBody(name, returnType, typeParameters, parameters, constraints, typeName, isProperty, isDelegate, isAutoProperty, inInterface);
+		// "Always convert to explicit interface implementation": a member that implements one interface
+		// member (and that C# lets be explicit: not virtual, abstract, an override or an indexer) is
+		// written as its explicit implementation, without modifiers, and needs no other.
+		if (ConversionOptions.ExplicitInterfaceImplementation && !inInterface && Implementations.Count == 1 && !IsAbstract && !HasModifier("Overridable") && !HasModifier("Overrides") && !HasModifier("Default") && !_g1992)
+		{
+			line = Indent + (HasModifier("Async") ? "async " : "") + HeaderBody(Implementations[0], returnType, typeParameters, parameters, constraints, typeName, isProperty, isDelegate, isAutoProperty, inInterface);
+			Implementations.Clear();
+		}
+		else
+			line = Indent + CSharpModifiers(access, inInterface, inModule, inStructure, isDelegate, isProperty) + HeaderBody(name, returnType, typeParameters, parameters, constraints, typeName, isProperty, isDelegate, isAutoProperty, inInterface);
 		_g1984 = Copyright_LorriVik_g1985;
 	}
 

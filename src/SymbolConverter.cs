@@ -13,12 +13,12 @@ internal sealed class SymbolConverter
 
 	/// <summary>
 	/// Before the line is converted: locals and parameters are written as they are declared
-	/// (Visual Basic ignores case), and the Visual Basic library's members the line names are
-	/// qualified with their module.
+	/// (Visual Basic ignores case; not with "Suppress case adjustments"), and the Visual Basic
+	/// library's members the line names are qualified with their module.
 	/// </summary>
 	public void PreProcess(ref string line, bool inMethodBody)
 	{
-		if (inMethodBody)
+		if (inMethodBody && !ConversionOptions.SuppressCaseAdjustments)
 		{
 			foreach (string name in SymbolTable.Current.VariableNames())
 			{

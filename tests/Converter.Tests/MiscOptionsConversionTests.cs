@@ -31,6 +31,7 @@ public class MiscOptionsConversionTests : IDisposable
 	private const string Snippet =
 		"Class Widget\r\n" +
 		"    Inherits System.Windows.Forms.Form\r\n" +
+		"    Implements System.ICloneable\r\n" +
 		"    Private Sub InitializeComponent()\r\n" +
 		"        Me.Button1 = New System.Windows.Forms.Button()\r\n" +
 		"    End Sub\r\n" +
@@ -41,12 +42,16 @@ public class MiscOptionsConversionTests : IDisposable
 		"    Sub Run(ByVal items As List(Of Integer), ByVal a As String, ByVal b As String, ByVal o As Object)\r\n" +
 		"        Dim x As Integer = CInt(a)\r\n" +
 		"        x = x + 1\r\n" +
+		"        items.Add(X)\r\n" +
 		"        Dim n As Integer = o\r\n" +
 		"        For i As Integer = 0 To items.Count - 1\r\n" +
 		"            items.RemoveAt(0)\r\n" +
 		"        Next\r\n" +
 		"        If a = b Then Widget = a\r\n" +
 		"    End Sub\r\n" +
+		"    Public Function Clone() As Object Implements System.ICloneable.Clone\r\n" +
+		"        Return Me\r\n" +
+		"    End Function\r\n" +
 		"    Private Sub Button1_Click(ByVal sender As Object, ByVal e As EventArgs) Handles Button1.Click\r\n" +
 		"    End Sub\r\n" +
 		"End Class\r\n";
@@ -89,12 +94,16 @@ public class MiscOptionsConversionTests : IDisposable
 		Assert.Contains("Widget_Conflict = a;", defaults);
 		Assert.Contains("internal System.Windows.Forms.Button Button1;", defaults);
 		Assert.Contains("\nButton1.Click += Button1_Click;", defaults);
+		// A local is written as declared; a member implementing an interface member keeps its name.
+		Assert.Contains("items.Add(x);", defaults);
+		Assert.Contains("\npublic object Clone()", defaults);
 
 		SetThroughScreen(new Dictionary<string, bool>
 		{
 			{ "chkPostfixSelfIncrement", true }, { "chkInsertForLoopEndingConditionVariable", false }, { "chkAssumeOptionStrictOn", true },
 			{ "optNumericCastHelperClass", true }, { "chkStrictConversionOfVBStringComparisons", true }, { "optNullableTypeLongSyntax", true },
-			{ "chkUseTargetTypedNew", true }, { "optConflictRenamingPrefix", true }, { "chkApplyStrictHandlesConversionToFieldsInitializedInInitializeComponent", true }
+			{ "chkUseTargetTypedNew", true }, { "optConflictRenamingPrefix", true }, { "chkApplyStrictHandlesConversionToFieldsInitializedInInitializeComponent", true },
+			{ "chkSuppressCaseAdjustments", true }, { "chkExplicitInterfaceImplementation", true }
 		}, "Renamed_");
 		string options = Chain.Compact(Chain.Convert(Snippet));
 		Assert.Contains("\nfor (int i = 0; i < items.Count; i++)", options);
@@ -109,6 +118,8 @@ public class MiscOptionsConversionTests : IDisposable
 		Assert.Contains("Renamed_Widget = a;", options);
 		Assert.Contains("internal System.Windows.Forms.Button Button1\n{", options);
 		Assert.Contains("_Button1.Click += Button1_Click;", options);
+		Assert.Contains("items.Add(X);", options);
+		Assert.Contains("\nobject System.ICloneable.Clone()", options);
 
 		// Without Option Strict assumed, suppressing the casts leaves the implicit conversion as it is.
 		SetThroughScreen(new Dictionary<string, bool> { { "chkAssumeOptionStrictOn", false }, { "chkSuppressTypeCasts", true } });
