@@ -67,3 +67,28 @@ internal static class Chain
 		return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.Line + ": " + e.ErrorText).ToArray();
 	}
 }
+
+/// <summary>
+/// Tests that convert through the runner on the calling thread, with the options they set stored in
+/// a folder of their own that goes with the test.
+/// </summary>
+public abstract class SilentRunnerTests : IDisposable
+{
+	private readonly string settingsFolder = InstantCSharp.UserSettingsV2.SettingsFolder;
+	protected readonly string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ConverterRunnerTests-" + Guid.NewGuid().ToString("N"));
+
+	protected SilentRunnerTests()
+	{
+		InstantCSharp.UserSettingsV2.SettingsFolder = System.IO.Directory.CreateDirectory(folder).FullName;
+		App.IsSilent = true;
+	}
+
+	public void Dispose()
+	{
+		App.IsSilent = false;
+		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
+		App.Copyright_LorriVik_g1 = App._g7;
+		InstantCSharp.UserSettingsV2.SettingsFolder = settingsFolder;
+		System.IO.Directory.Delete(folder, true);
+	}
+}

@@ -6,27 +6,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Visual Basic snippets through the whole chain (ConversionRunner.Convert, as the main window's Convert calls it), asserting on the C#.</summary>
-public class ChainTests : IDisposable
+public class ChainTests : SilentRunnerTests
 {
-	private readonly string settingsFolder = InstantCSharp.UserSettingsV2.SettingsFolder;
-	private readonly string folder = Path.Combine(Path.GetTempPath(), "ChainTests-" + Guid.NewGuid().ToString("N"));
-
-	public ChainTests()
-	{
-		// The options a test changes are stored in its own folder.
-		InstantCSharp.UserSettingsV2.SettingsFolder = Directory.CreateDirectory(folder).FullName;
-		App.IsSilent = true;
-	}
-
-	public void Dispose()
-	{
-		App.IsSilent = false;
-		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
-		App.Copyright_LorriVik_g1 = App._g7;
-		InstantCSharp.UserSettingsV2.SettingsFolder = settingsFolder;
-		Directory.Delete(folder, true);
-	}
-
 	private static string Convert(string vb)
 	{
 		return Chain.Compact(ConversionRunner.Convert(vb.Replace("\r\n", "\n").Replace("\n", "\r\n"), false, ""));

@@ -9,27 +9,8 @@ using Xunit;
 /// The Microsoft.VisualBasic Namespace Options as a user sets them (the page's OK), then a snippet
 /// converted as the main window's Convert does: each box changes the C# of its own function.
 /// </summary>
-public class VBNamespaceOptionsConversionTests : IDisposable
+public class VBNamespaceOptionsConversionTests : SilentRunnerTests
 {
-	private readonly string settingsFolder = InstantCSharp.UserSettingsV2.SettingsFolder;
-	private readonly string folder = Path.Combine(Path.GetTempPath(), "VBNamespaceOptionsConversionTests-" + Guid.NewGuid().ToString("N"));
-
-	public VBNamespaceOptionsConversionTests()
-	{
-		// The options the tests set are stored in their own folder, dropped afterwards.
-		InstantCSharp.UserSettingsV2.SettingsFolder = Directory.CreateDirectory(folder).FullName;
-		App.IsSilent = true;
-	}
-
-	public void Dispose()
-	{
-		App.IsSilent = false;
-		// The runner leaves the converted code's comment marker current; other tests read Visual Basic.
-		App.Copyright_LorriVik_g1 = App._g7;
-		InstantCSharp.UserSettingsV2.SettingsFolder = settingsFolder;
-		Directory.Delete(folder, true);
-	}
-
 	private static T Get<T>(Form form, string field) => (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
 	/// <summary>Opens the page, ticks the boxes named with true and unticks the others named, and clicks OK.</summary>
