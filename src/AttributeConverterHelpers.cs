@@ -291,10 +291,10 @@ internal static class AttributeConverterHelpers {
 
         string contents = BracketHelpers.getBracketContents(declaration, openIndex, BracketType.Round);
         parameterText = contents;
-        // The list is split and converted only when the text holds a comma, so a single parameter
-        // such as "(x As Integer)" leaves parameters null and parameterCount at zero; empty
-        // brackets give the same result.
-        if (contents.Length > 0 && ConverterHelpers.contains(contents, ",")) {
+        // The list is split and converted whenever the brackets hold text, so a single parameter
+        // such as "(x As Integer)" is read as well; empty brackets leave parameters null and
+        // parameterCount at zero.
+        if (contents.Trim().Length > 0) {
             string[] parts = ConverterHelpers.split(contents, ',', false);
             parameterCount = parts.Length;
             if (flagMismatch && !VbNameHelpers.isExemptDeclaration(declaration)) {
