@@ -432,7 +432,7 @@ static partial class BasicStatementConverter
 		string startValue;
 		startValue = line.Substring(equalsIndex + 1, startLength).Trim();
 		int asIndex;
-		asIndex = StringHelper.IndexOfIgnoreCase(variable, Keywords.As, 0, false, false);
+		asIndex = StringHelper.IndexOfIgnoreCase(variable, " " + Keywords.As + " ", 0, false, false) + 1;
 		string declaredType;
 		if (asIndex > 0)
 		{
@@ -548,7 +548,7 @@ static partial class BasicStatementConverter
 			int minusIndex, plusIndex;
 			// The '-' must be the last non-space character before the final '1'; for "n - 1" with
 			// " <= " the result is "i < n".
-			if (comparison == " <= " && StringHelper.PreviousNonSpaceChar(endValue, endValue.Length - 2) == '-')
+			if (comparison == " <= " && StringHelper.PreviousNonSpaceChar(endValue, endValue.Length - 2) == '-' && endValue.Substring(0, endValue.LastIndexOf('-')).Trim().Length > 0)
 			{
 				minusIndex = endValue.LastIndexOf('-');
 				// Rechecked although the outer condition already holds; only this branch rewrites
