@@ -251,7 +251,7 @@ internal static class CSharp_JavaScript_Main
 	}
 
 	/// <summary>
-	/// The loop closes only on a line starting with "Loop While". Every line starting with "Do"
+	/// The loop closes on a line starting with "Loop". Every line starting with "Do"
 	/// opens a further level.
 	/// </summary>
 	public static int GetDoLoopEnd(List<string> list, int startIndex)
@@ -267,7 +267,7 @@ internal static class CSharp_JavaScript_Main
 
 			CSharp_Conversion.RemoveLabelStringFromStartOfLine(ref line, out _);
 
-			if (StringHelper.LineStartsWith(line, "Loop While", false, false))
+			if (StringHelper.LineStartsWithCodeWord(line, "Loop"))
 			{
 				dCount --;
 				if (dCount == 0)
@@ -473,7 +473,7 @@ internal static class CSharp_JavaScript_Main
 
 		if (StringHelper.LineStartsWith(line, "End", false, !caseInsensitive))
 		{
-			if (StringHelper.LineStartsWith(line, "End If", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End Select", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End With", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End While", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End Using", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End SyncLock", false, !caseInsensitive))
+			if (StringHelper.LineStartsWith(line, "End If", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End Select", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End With", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End While", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End Using", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End SyncLock", false, !caseInsensitive) || StringHelper.LineStartsWith(line, "End Try", false, !caseInsensitive))
 				return true;
 		}
 
