@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 /// <summary>
@@ -14,7 +16,11 @@ internal partial class ConversionRunner
         conversionWorker = new BackgroundWorker();
         conversionWorker.WorkerReportsProgress = true;
         conversionWorker.WorkerSupportsCancellation = true;
-        conversionWorker.DoWork += RunConversion;
+        conversionWorker.DoWork += (s, e) =>
+        {
+            try { RunConversion(s, e); }
+            catch (Exception ex) { ((ConversionArgs)e.Argument).Error = ex; }
+        };
     }
 
     public static void RegisterSamples()
@@ -182,6 +188,11 @@ internal partial class ConversionRunner
                     Application.DoEvents();
                 }
 
+                if (arg.Error != null)
+                {
+                    ExceptionDispatchInfo.Capture(arg.Error).Throw();
+                }
+
                 return arg.Result;
             }
         }
@@ -198,6 +209,8 @@ internal partial class ConversionRunner
         public readonly string Context;
 
         public string Result { get; private set; }
+
+        public Exception Error;
 
         public ConversionArgs(string code, bool flag, string context)
         {
