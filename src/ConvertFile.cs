@@ -338,7 +338,7 @@ static class ConvertFile
     public static void SplitCommaStatement(ref string input, List<string> lines, ref int index)
     {
         if (input.IndexOf(',') == -1) { return; }
-        if (!StringAndCharUtilities.StartsWithWord(input.TrimStart(), Keywords.Implements, false, false)) { return; }
+        if (!StringAndCharUtilities.StartsWithWord(input.TrimStart(), Keywords.Implements, false, false) && !StringAndCharUtilities.StartsWithWord(input.TrimStart(), Keywords.Handles, false, false)) { return; }
         if (StringAndCharUtilities.StartsWithWord(input.TrimStart(), Keywords.Handles, false, false) || StringAndCharUtilities.StartsWithWord(input.TrimStart(), Keywords.Implements, false, false))
         {
             int pos = FindCommaPos(input);
@@ -2267,6 +2267,7 @@ static class ConvertFile
                         // leftStart stays valid.
                         line = line.Insert(ampPos - 1, ")");
                         line = line.Insert(leftStart, "(");
+                        ampPos += 2;
                     }
                 }
 
