@@ -172,7 +172,7 @@ static class Copyright_CalnoTia_Solutions_g1915
           int startIndex = -1;
 
           // The search starts at -1 + 1 = 0, and each later search begins one character past the
-          // previous match.
+          // previous match, or past the inserted full namespace when one was expanded.
           while ((startIndex = _g1491(text, replacement.SubNamespace + ".", startIndex + 1, false, false)) > -1)
           {
                if (App._g21)
@@ -196,7 +196,10 @@ static class Copyright_CalnoTia_Solutions_g1915
                // The sub-namespace is expanded only when that member is known in the full
                // namespace, so unrelated text that looks like "IO." is left alone.
                if (NamespaceHasMember(currentValue, replacement.FullNamespace))
+               {
                     _g1484(ref text, startIndex, replacement.SubNamespace.Length, replacement.FullNamespace);
+                    startIndex += replacement.FullNamespace.Length - 1;
+               }
           }
      }
 
