@@ -19,7 +19,7 @@ internal sealed class TypeDeclarationInfo : _g782
 
 	internal bool IsCompleted { get; private set; }
 
-	private readonly HashSet<string> trackedNames = new HashSet<string>();
+	private readonly HashSet<string> trackedNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 	private readonly HashSet<_g382> kinds = new HashSet<_g382>();
 
 	internal TypeDeclarationInfo(string name, string fullName, _g383 declarationKind, bool isSpecial,
@@ -79,8 +79,7 @@ internal sealed class TypeDeclarationInfo : _g782
 
 	internal bool IsTrackedName(string name)
 	{
-		// The lookup lowercases the name, but AddTrackedName and MergeTrackedNames store names as
-		// given. Names added with uppercase letters therefore never match, and nothing matches
+		// The lookup lowercases the name, and the set compares names ignoring case. Nothing matches
 		// until tracking is enabled.
 		return IsNameTrackingEnabled && trackedNames.Contains(name.ToLower());
 	}
