@@ -72,9 +72,9 @@ internal static partial class Copyright_LorriVik_g1700
 						if (previousChar == '=')
 						{
 							int equalsIndex = line.LastIndexOf('=', callIndex - 1);
-							// Excludes "==" and "!=", where the call is an operand of a comparison
-							// and still needs its own parentheses.
-							if (equalsIndex > 0 && line[equalsIndex - 1] != '=' && line[equalsIndex - 1] != '!')
+							// Excludes "==", "!=", "<=" and ">=", where the call is an operand of a
+							// comparison and still needs its own parentheses.
+							if (equalsIndex > 0 && line[equalsIndex - 1] != '=' && line[equalsIndex - 1] != '!' && line[equalsIndex - 1] != '<' && line[equalsIndex - 1] != '>')
 							{
 								// The closing bracket must be the last character before any
 								// trailing semicolons, e.g. "x = f(a, b);" qualifies but "x = f(a,
@@ -236,23 +236,24 @@ internal static partial class Copyright_LorriVik_g1700
 				_g1098 literalType = _g808.Copyright_LorriVik_g845(rightSide, Copyright_LorriVik_g0.VBCode, out isLiteral);
 				if (isLiteral)
 				{
-					// A literal wider than the target type gets an explicit narrowing cast, e.g. a
-					// long literal assigned to an int becomes "= (int)literal".
-					if (targetType == _g1098.Int)
+					// A literal wider than the target type gets an explicit narrowing cast when the
+					// line still holds an '=', e.g. a long literal assigned to an int becomes
+					// "= (int)literal".
+					if (equalsIndex > -1 && targetType == _g1098.Int)
 					{
 						if (literalType == _g1098.UnsignedInt || literalType == _g1098.Long || literalType == _g1098.UnsignedLong)
 						{
 							line = line.Substring(0, equalsIndex).TrimEnd(new char[0]) + " = (int)" + rightSide;
 						}
 					}
-					else if (targetType == _g1098.UnsignedInt)
+					else if (equalsIndex > -1 && targetType == _g1098.UnsignedInt)
 					{
 						if (literalType == _g1098.Long || literalType == _g1098.UnsignedLong)
 						{
 							line = line.Substring(0, equalsIndex).TrimEnd(new char[0]) + " = (uint)" + rightSide;
 						}
 					}
-					else if (targetType == _g1098.Long)
+					else if (equalsIndex > -1 && targetType == _g1098.Long)
 					{
 						if (literalType == _g1098.UnsignedLong)
 						{
@@ -565,8 +566,11 @@ internal static partial class Copyright_LorriVik_g1700
 					if (opIndex + 1 < expression.Length && _g1454._g1506(expression, opIndex + 1) != op)
 					{
 						string remainder = expression.Substring(opIndex + 1).TrimStart(new char[0]);
-						line = _g1454._g1461(line) + target + " " + op + "= " + remainder;
-						return;
+						if (remainder.IndexOfAny(new char[] { '&', '|', '^', '?' }) == -1)
+						{
+							line = _g1454._g1461(line) + target + " " + op + "= " + remainder;
+							return;
+						}
 					}
 				}
 			}
