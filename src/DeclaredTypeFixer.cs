@@ -247,9 +247,9 @@ partial class DeclaredTypeFixer
 			{
 				if (_g1454._g1471(expression) == true && expression.Length == 3)
 				{
-					// A three-character string literal such as "a" becomes the char 'a'; other
-					// string expressions become char arrays.
-					expression = "'" + expression[1] + "'";
+					// A three-character string literal such as "a" becomes a one-element char
+					// array; other string expressions become char arrays.
+					expression = "new char[] {'" + expression[1] + "'}";
 				}
 				else
 				{
@@ -461,7 +461,7 @@ partial class DeclaredTypeFixer
 
 								if (signature._g58)
 								{
-									if (signature._g698 > 0)
+									if (parameters.Length > 0 && hasUntypedParameter == false)
 									{
 										delegateType = delegateType + ", ";
 									}
@@ -1339,7 +1339,14 @@ partial class DeclaredTypeFixer
 				{
 					// Enum values are compared through int, since an enum cannot be compared with
 					// the literal 0.
-					expression = "(int)" + expression + " != 0";
+					if (_g1036._g1084(expression))
+					{
+						expression = "(int)(" + expression + ") != 0";
+					}
+					else
+					{
+						expression = "(int)" + expression + " != 0";
+					}
 					return true;
 				}
 			}
