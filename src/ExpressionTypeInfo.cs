@@ -681,7 +681,9 @@ internal class ExpressionTypeInfo : TypeInfoBase {
                                                 // typed from the element argument of the generic
                                                 // arguments, and the text after the call is adjusted
                                                 // as that element type.
-                                                ExpressionTypeInfo elementType = new ExpressionTypeInfo(TypeTextHelper.GetElementTypeArgument(current.GenericArguments), "", "", false, null, false);
+                                                string elementName, elementArguments, elementSuffix;
+                                                TypeNameParser.Split(TypeTextHelper.GetElementTypeArgument(current.GenericArguments), out elementName, out elementArguments, out elementSuffix);
+                                                ExpressionTypeInfo elementType = new ExpressionTypeInfo(elementName, elementArguments, elementSuffix, false, null, false);
                                                 bool elementHandled;
                                                 elementType.AdjustExpression(ref code, currentExpression, ref start, ref elementEnd, "", out elementHandled);
                                             }
