@@ -191,6 +191,7 @@ static partial class ExtensionMethodCache
 		}
 		string typeKey = null;
 		var matches = new List<_g1134>();
+		var keysSeenThisCall = new HashSet<string>();
 		// Each reference contributes at most one match, because the inner loop breaks after the
 		// first key that fits.
 		foreach (var reference in methodsByReference.Keys)
@@ -219,7 +220,7 @@ static partial class ExtensionMethodCache
 							seenTypes = new HashSet<string>();
 							frameworkSharedTypesSeen.Add(key, seenTypes);
 						}
-						else if (seenTypes.Contains(typeKey))
+						else if (seenTypes.Contains(typeKey) && !keysSeenThisCall.Contains(key))
 							continue;
 					}
 					else if (!frameworkLocalTypesSeen.TryGetValue(key, out seenTypes))
@@ -227,7 +228,7 @@ static partial class ExtensionMethodCache
 						seenTypes = new HashSet<string>();
 						frameworkLocalTypesSeen.Add(key, seenTypes);
 					}
-					else if (seenTypes.Contains(typeKey))
+					else if (seenTypes.Contains(typeKey) && !keysSeenThisCall.Contains(key))
 						continue;
 				}
 				else if (_g410.ConvertingDotNetCoreCode)
@@ -239,7 +240,7 @@ static partial class ExtensionMethodCache
 							seenTypes = new HashSet<string>();
 							coreSharedTypesSeen.Add(key, seenTypes);
 						}
-						else if (seenTypes.Contains(typeKey))
+						else if (seenTypes.Contains(typeKey) && !keysSeenThisCall.Contains(key))
 							continue;
 					}
 					else if (!coreLocalTypesSeen.TryGetValue(key, out seenTypes))
@@ -247,12 +248,13 @@ static partial class ExtensionMethodCache
 						seenTypes = new HashSet<string>();
 						coreLocalTypesSeen.Add(key, seenTypes);
 					}
-					else if (seenTypes.Contains(typeKey))
+					else if (seenTypes.Contains(typeKey) && !keysSeenThisCall.Contains(key))
 						continue;
 				}
 				// seenTypes is non-null here only because a mode flag was set when the methods
 				// were added. The caller returns early unless one is set.
 				seenTypes.Add(typeKey);
+				keysSeenThisCall.Add(key);
 				string extendedTypeName;
 				int extendedParameterCount;
 				SplitTypeKey(key, out extendedTypeName, out extendedParameterCount);
