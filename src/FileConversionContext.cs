@@ -31,8 +31,8 @@ internal class FileConversionContext
         HasOtherImports = otherImports.Length > 0;
         OtherImports = otherImports;
         Argument = argument;
-        // Only the full argument is parsed into a tree. Reset does not reparse it, so ArgumentTree
-        // can fall out of step with Argument.
+        // Only the full argument is parsed into a tree. Reset reparses it, so ArgumentTree
+        // stays in step with Argument.
         ArgumentTree = SyntaxParser.Parse(Argument);
         NamespacesArgument = namespacesArgument;
         ContentArgument = contentArgument;
@@ -87,8 +87,11 @@ internal class FileConversionContext
         Issues.CurrentIndex = -1;
 
         Argument = argument;
+        ArgumentTree = SyntaxParser.Parse(Argument);
         ContentArgument = contentArgument;
         NamespacesArgument = namespacesArgument;
+        HasContentArgument = contentArgument.Length > 0;
+        HasNamespacesArgument = namespacesArgument.Length > 0;
         ProcessedNamespaces = NamespaceProcessor.ProcessNamespaces(NamespacesArgument);
         ProcessedContent = ActionProcessor.ProcessContent(ContentArgument);
 
