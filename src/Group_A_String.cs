@@ -765,7 +765,7 @@ internal static class Group_A_String
 					}
 					else
 					{
-						StringHelper.Replace(ref code, NextIndex, 1 + CloseParenIndex - NextIndex, "string.Compare(" + Arg0 + ", " + Arg1 + ", System.StringComparison.OrdinalIgnoreCase)");
+						StringHelper.Replace(ref code, NextIndex, 1 + CloseParenIndex - NextIndex, "System.Math.Sign(string.Compare(" + Arg0 + ", " + Arg1 + ", System.StringComparison.OrdinalIgnoreCase))");
 					}
 
 					AnySuccessfulConversions = true;
@@ -2029,16 +2029,15 @@ internal static class Group_A_String
 		char ch = StringHelper.PrevNonSpaceChar(code, startIndex - 1); //Final char before InStr() call.
 		switch (ch)
 		{
-			// After an assignment, comparison, comma, open parenthesis, plus or minus, no
-			// parentheses are needed when the call ends the line or is followed by a comparison,
-			// an additive operator, a comma or ")". Every other case is wrapped.
+			// After an assignment, comparison, comma, open parenthesis or plus, no parentheses
+			// are needed when the call ends the line or is followed by a comparison, an additive
+			// operator, a comma or ")". After a minus, and in every other case, it is wrapped.
 			case '=':
 			case ',':
 			case '(':
 			case '<':
 			case '>':
 			case '+':
-			case '-':
 				if (CloseParenIndex2 == code.Length - 1)
 				{
 					return false;

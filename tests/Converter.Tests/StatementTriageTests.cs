@@ -95,7 +95,7 @@ public class StatementTriageTests
 		Assert.Contains("c = (char)65;", cs);
 		Assert.Contains("parts = s.Split(',');", cs);
 		Assert.Contains("string m = s.Substring(n, 2);", cs);
-		Assert.Contains("int k = string.Compare(s, \"a\", System.StringComparison.OrdinalIgnoreCase);", cs);
+		Assert.Contains("int k = System.Math.Sign(string.Compare(s, \"a\", System.StringComparison.OrdinalIgnoreCase));", cs);
 		// A Replace that starts after the first character has no String.Replace: a note, and the call stays.
 		Assert.Contains("has a 1-based 'Start' parameter greater than 1, while the closest System.String.Replace method has no 'Start' parameter:\nstring r = Microsoft.VisualBasic.Strings.Replace(s, \"a\", \"b\", 2);", cs);
 		Assert.Contains("k = sizeof(int);", cs);
