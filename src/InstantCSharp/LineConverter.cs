@@ -821,12 +821,13 @@ namespace InstantCSharp
                         // Visual Basic types an eight-digit hex literal without a suffix as
                         // Integer, so "&HFFFFFFFF" is -1. In C#, 0xFFFFFFFF is a uint. Wrapping it
                         // in unchecked((int)...) keeps the Integer value.
-                        if (literalType == VariableType.UnsignedInt || literalType == VariableType.Long || literalType == VariableType.UnsignedLong)
+                        if (literalType == VariableType.UnsignedInt || literalType == VariableType.UnsignedLong)
                         {
-                            StringHelper.ReplaceRange(ref line, hexIndex, literalLength, "unchecked((int)" + literal + ")");
+                            string castPrefix = literalType == VariableType.UnsignedInt ? "unchecked((int)" : "unchecked((long)";
+                            StringHelper.ReplaceRange(ref line, hexIndex, literalLength, castPrefix + literal + ")");
                             // The index moves past the inserted prefix so the next search starts
                             // inside the rewritten literal, not at the "0x" just handled.
-                            hexIndex += "unchecked((int)".Length;
+                            hexIndex += castPrefix.Length;
                         }
                     }
                 }
