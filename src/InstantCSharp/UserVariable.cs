@@ -161,7 +161,7 @@ namespace InstantCSharp
 				int callPosition = -1;
 				// The search restarts one past the match; after the two characters are removed the
 				// match position still holds the identifier, so nothing is skipped.
-				while ((callPosition = StringSearch.IndexOf(code, Identifier + "()", callPosition + 1, false)) > -1)
+				while ((callPosition = StringSearch.IndexOfWord(code, Identifier, callPosition + 1, false, Identifiers.NeedsEscaping(Identifier))) > -1)
 				{
 					// Cancellation leaves the code partly converted.
 					if (App.Cancelled)
@@ -170,7 +170,7 @@ namespace InstantCSharp
 					}
 					// "new X()" is a constructor call, not a property access, so its parentheses
 					// stay.
-					if (Words.Previous(code, callPosition - 1) != "new")
+					if (Words.Previous(code, callPosition - 1) != "new" && callPosition + Identifier.Length + 2 <= code.Length && code.Substring(callPosition + Identifier.Length, 2) == "()")
 					{
 						code = code.Remove(callPosition + Identifier.Length, 2);
 					}
