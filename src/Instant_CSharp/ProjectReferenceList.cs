@@ -20,7 +20,7 @@ namespace Instant_CSharp
         private readonly Dictionary<string, string> referenceNameMap = new Dictionary<string, string>();
         private readonly Dictionary<string, string> coreReferenceNameMap = new Dictionary<string, string>();
         private List<ReferenceItem> pendingReferences;
-        private bool finished;
+        private volatile bool finished;
 
         internal IReadOnlyList<ReferenceItem> References => references;
 
@@ -121,6 +121,7 @@ namespace Instant_CSharp
                 if (referencesToProcess.Count > Module1.MinimumReferenceCount)
                 {
                     pendingReferences = referencesToProcess;
+                    finished = Module1.InitialProcessingState != 0;
                     Thread worker = new Thread(ProcessReferences);
                     worker.Start();
                 }
@@ -136,8 +137,8 @@ namespace Instant_CSharp
 
         private void ProcessReferences()
         {
-            // The finished flag is reset on the worker, so a check made just after StartProcessing
-            // may still see the previous value.
+            // The finished flag is also reset before the worker starts, so a check made just after
+            // StartProcessing sees the new run.
             finished = Module1.InitialProcessingState != 0;
             StatusDisplay.Clear();
 
