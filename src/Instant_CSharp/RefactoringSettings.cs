@@ -162,12 +162,12 @@ namespace Instant_CSharp
                     // Leading whitespace width, measured before any trailing comment is cut off.
                     // The line is shortened by the amount over the allowance, e.g. an indent of 12
                     // with an allowance of 4 leaves 8 spaces.
-                    int indent = input.Length - trimmed.Length;
+                    int indent = input.Length - input.TrimStart().Length;
                     int allowedIndent = _stopCopyBeforeLine - _itemInLineToCopyAt;
                     if (indent > allowedIndent)
                     {
                         // Any leading tabs are replaced by spaces here.
-                        input = new string(' ', indent - allowedIndent) + trimmed;
+                        input = new string(' ', indent - allowedIndent) + input.TrimStart();
                     }
                 }
                 _linesAfterRegion.Add(input);
@@ -179,11 +179,11 @@ namespace Instant_CSharp
             {
                 if (_beginCopyAfterLine > _itemInLineToCopyAt)
                 {
-                    int indent = input.Length - trimmed.Length;
+                    int indent = input.Length - input.TrimStart().Length;
                     int allowedIndent = _beginCopyAfterLine - _itemInLineToCopyAt;
                     if (indent > allowedIndent)
                     {
-                        input = new string(' ', indent - allowedIndent) + trimmed;
+                        input = new string(' ', indent - allowedIndent) + input.TrimStart();
                     }
                 }
                 // A begin-copy line is re-indented for the caller through the ref parameter but
