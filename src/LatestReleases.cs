@@ -294,7 +294,7 @@ internal static class LatestReleases
 					}
 					if ( endIndex > -1 )
 					{
-						string build = releasesPage.Substring( dashIndex + 1, endIndex - dashIndex ).Trim();
+						string build = releasesPage.Substring( dashIndex + 1, endIndex - dashIndex - 1 ).Trim();
 						int firstDash = build.IndexOf( '-' );
 						if ( firstDash > -1 )
 						{
