@@ -31,7 +31,7 @@ internal partial class LogInWindow : BaseForm
         for (int i = 0; i < dirs.Length; i++)
         {
             string dir = dirs[i];
-            comboBox1.Items.Add(dir);
+            comboBox1.Items.Add(Path.GetFileName(dir));
         }
 
         // Keeps the caller's list itself, not a copy, so changes are shared.
