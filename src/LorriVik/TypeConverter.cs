@@ -950,7 +950,9 @@ namespace LorriVik
                                                 // of the constraint is then converted as if it were
                                                 // the expression's type, covering text up to the
                                                 // closing parenthesis of the call.
-                                                TypeConverter elementConverter = new TypeConverter(GenericConstraintHelper.ElementTypeArgument(thisTypeConverter._typeConstraint), "", "", false, null, false);
+                                                ExpressionParser.SplitTypeName(GenericConstraintHelper.ElementTypeArgument(thisTypeConverter._typeConstraint), out string elementTypeName, out string elementConstraint, out string elementArrayChange);
+
+                                                TypeConverter elementConverter = new TypeConverter(elementTypeName, elementConstraint, elementArrayChange, false, null, false);
 
                                                 elementConverter.ConvertAccess(ref s, ref StartPos, ref elementEnd, out bool _);
                                             }
