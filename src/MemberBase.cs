@@ -96,7 +96,7 @@ internal sealed partial class MemberBase : Member
         {
             // A match that was rewritten still reports failure for an overridable member of a
             // generated source file, so the caller keeps looking for another match.
-            return !(IsOverridable && SourceFile.IsGenerated);
+            return !(IsOverridable && SourceFile != null && SourceFile.IsGenerated);
         }
         return false;
     }
