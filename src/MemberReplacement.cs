@@ -67,9 +67,9 @@ internal class MemberReplacement
             if (_qualifierHasArguments)
             {
                 // When the qualifier expects arguments and the next character is not '(', the
-                // whole scan stops rather than moving on to the next occurrence.
+                // scan moves on to the next occurrence.
                 if (_g1454._g1506(code, cEndPos1) != '(')
-                    break;
+                    continue;
                 int cOpenParenPosition = code.IndexOf('(', cEndPos1);
                 int cCloseParenPosition = _g229._g234(code, cOpenParenPosition, _g227.Round);
                 if (cCloseParenPosition == -1)
