@@ -365,7 +365,7 @@ internal static partial class MiscellaneousConversion
 
             // A placeholder followed by = is a compound assignment, and its operands are left
             // unchanged.
-            if (placeholderIndex + 1 >= line.Length || StringUtil.NextNonSpaceChar(line, placeholderIndex + 1) != '=')
+            if (placeholderIndex + IntegerDivisionPlaceholder.Length >= line.Length || StringUtil.NextNonSpaceChar(line, placeholderIndex + IntegerDivisionPlaceholder.Length) != '=')
             {
                 string leftOperand = Operands.GetLeft(line, placeholderIndex, OperandOptions.None).Trim();
                 if (leftOperand.Length > 0)
