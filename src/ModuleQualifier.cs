@@ -54,8 +54,8 @@ internal class ModuleQualifier
 							_g1454._g1484(ref code, j, _typeNames[i].Length, !isEvent ? s : s.TrimEnd('?'));
 						// Skips past the inserted prefix, module and dot so the search does not
 						// find the same type name again inside its own new qualifier. This skip
-						// does not count the namespace part.
-						j += _prefix.Length + _moduleName.Length + 1;
+						// also counts the namespace part when one is set.
+						j += (_namespaceName.Length > 0 ? _namespaceName.Length + 1 : 0) + _prefix.Length + _moduleName.Length + 1;
 					}
 				}
 			}
