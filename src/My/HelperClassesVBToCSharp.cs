@@ -896,7 +896,7 @@ namespace My
 internal sealed class " + ThreadSafeObjectProviderClassName + @"<T> where T : new()
 {
 	[System.ThreadStaticAttribute]
-	private static T instance = System.Activator.CreateInstance<T>();
+	private static T instance;
 
 	static " + ThreadSafeObjectProviderClassName + @"()
 	{
@@ -904,6 +904,8 @@ internal sealed class " + ThreadSafeObjectProviderClassName + @"<T> where T : ne
 
 	public T GetInstance()
 	{
+		if (instance == null)
+			instance = System.Activator.CreateInstance<T>();
 		return instance;
 	}
 }";
