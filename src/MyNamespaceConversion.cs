@@ -69,7 +69,7 @@ internal class MyNamespaceConversion
 		    StringFunctions.ReplaceWord(ref line, "My.Resources.Resources.", "Properties.Resources.", true, false, false);
 			foreach (string resourceFileName in ResourceFiles.FileNames)
 				StringFunctions.ReplaceWord(ref line, "My.Resources." + resourceFileName, "Properties.Resources." + resourceFileName, true, false, false);
-		    StringFunctions.ReplaceWord(ref line, "My.Resources.", "Properties.", true, false, false);
+		    StringFunctions.ReplaceWord(ref line, "My.Resources.", "Properties.Resources.", true, false, false);
 		}
 		if (StringFunctions.IndexOfWord(line, "My.Computer.", 0, false, false) > -1)
 		{
