@@ -1020,7 +1020,8 @@ class NetReferencedAssembly : ReferencedAssembly
 						{
 							ParameterInfo[] otherParameterInfos = allMethods[otherIndex].GetParameters();
 							
-							if (otherParameterInfos.Length == parameterCount)
+							int offset = isExtension ? 1 : 0;
+							if (otherParameterInfos.Length == parameterCount + offset)
 							{ 			
 								Type[] otherTypeArguments = allMethods[otherIndex].GetGenericArguments();
 
@@ -1034,28 +1035,28 @@ class NetReferencedAssembly : ReferencedAssembly
 								
 								for (int parameterIndex = 0; parameterIndex < parameterCount; parameterIndex++)
 								{
-									if (convertibleParameters[parameterIndex])
+									if (convertibleParameters[parameterIndex + offset])
 									{
-										if (parameters[parameterIndex].IsOut != otherParameters[parameterIndex].IsOut || parameters[parameterIndex].IsRef != otherParameters[parameterIndex].IsRef)
+										if (parameters[parameterIndex].IsOut != otherParameters[parameterIndex + offset].IsOut || parameters[parameterIndex].IsRef != otherParameters[parameterIndex + offset].IsRef)
 										{
 											overloadsDiffer = true;
 										}
 										else
 										{
-											if (otherParameterInfos[parameterIndex].ParameterType.IsGenericParameter)
+											if (otherParameterInfos[parameterIndex + offset].ParameterType.IsGenericParameter)
 											{
 												hasGenericOverload = true;
 												break;
 											}
 											
-											if (parameterTypeNames[parameterIndex] != otherTypeNames[parameterIndex])
+											if (parameterTypeNames[parameterIndex + offset] != otherTypeNames[parameterIndex + offset])
 											{
 												overloadsDiffer = true;
 												
 												TypeConversion conversion = parameters[parameterIndex].GetDefaultConversion();
 												if (conversion != null && conversion.AllowsAlternateTypes)
 												{
-													ConvertibleType alternateType = TypeMatcher.ParseType(otherTypeNames[parameterIndex]);
+													ConvertibleType alternateType = TypeMatcher.ParseType(otherTypeNames[parameterIndex + offset]);
 													if (TypeMatcher.IsConvertible(alternateType))
 													{
 														parameters[parameterIndex].AlternateTypes.Add(alternateType);			
