@@ -226,9 +226,9 @@ static partial class OpsChecker
             return false;
 
         int endIndex = text.IndexOf('=', startIndex);
-        // Makes sure the '=' is not the first half of "==". If '=' were the last character,
-        // endIndex + 1 would be out of range.
-        return text[endIndex + 1] != '=';
+        // Makes sure the '=' is not the first half of "==". A '=' as the last character counts
+        // as a plain '='.
+        return endIndex + 1 >= text.Length || text[endIndex + 1] != '=';
     }
 
     public static bool IsBlockStart(List<string> lines, int index)
