@@ -873,7 +873,7 @@ static class _g963
 			memberFlag = member._g58;
 			isProperty = member._g217;
 			propertyFlag = member._g1982;
-			isIndexedValue = (isIndexed && (member._g2447.IsArray == false));
+			isIndexedValue = (isIndexed && member._g2447 != null && (member._g2447.IsArray == false));
 			return true;
 		}
 
