@@ -713,7 +713,7 @@ internal sealed class Project : _g2973
             {
                 string line = lines[i].TrimEnd();
 
-                if (_g659._g667(line, "<Reference Include", 0) > -1)  // this assumes it comes before any found references
+                if (mustAddCSharpReference && _g659._g667(line, "<Reference Include", 0) > -1)  // this assumes it comes before any found references
                 {
                     SetMustAddCSharpReference(false);
                     sb.Append("\r\n" + _g3035._g3054(line) + "<Reference Include=\"Microsoft.CSharp\" />");
