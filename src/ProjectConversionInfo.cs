@@ -282,13 +282,13 @@ public sealed class ProjectConversionInfo : ProjectConversionInfoBase
     }
 
     /// <summary>
-    /// The Microsoft.CSharp reference is added only to non-SDK projects that do not target a v4
+    /// The Microsoft.CSharp reference is added only to non-SDK projects that target a v4
     /// framework version. It goes just before the first &lt;Reference Include line, with the same
     /// indentation.
     /// </summary>
     public void AddMicrosoftCSharpReference(ref string fileContentStr)
     {
-        if (_needsCSharpReference && !IsSdkStyleProject && Utilities.IndexOfStringComparison(fileContentStr, "<TargetFrameworkVersion>v4") == -1)
+        if (_needsCSharpReference && !IsSdkStyleProject && Utilities.IndexOfStringComparison(fileContentStr, "<TargetFrameworkVersion>v4") > -1)
         {
             bool addedReference = false;
             var sb = new StringBuilder();
