@@ -37,7 +37,7 @@ internal static class StringExtensionConvInit
             // resource indexing is converted between the two steps.
             htmlModDefProject = StringExtensionConv.ReplaceWithOptions(htmlModDefProject, "My.Resources.Resources.", "Properties.Resources.", true, false, false);
             ConversionContext.Instance.ConvertVBResIndToCS(ref htmlModDefProject);
-            htmlModDefProject = StringExtensionConv.ReplaceWithOptions(htmlModDefProject, "My.Resources.", "Properties.", true, false, false);
+            htmlModDefProject = StringExtensionConv.ReplaceWithOptions(htmlModDefProject, "My.Resources.", "Properties.Resources.", true, false, false);
         }
         if (StringRoutines.IndexOfOrdinal(htmlModDefProject, "My.Application.") > -1)
         {
