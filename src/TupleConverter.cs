@@ -153,9 +153,9 @@ internal static class TupleConverter
 					{
 						int memberIndex = strtIndx + 1;
 						string memberString = TokenHelper.FirstIdentifier(result.Substring(memberIndex));
-						// A member access matches unless the member is a shared Form or Control
-						// name or was registered as forbidden for this class.
-						if (memberString.Length > 0 && !forbiddenNames.Contains(memberString) && (info.forbidden.Count == 0 || !info.forbidden.Contains(memberString.ToLower())))
+						// A member access matches unless the member is the default-instance member,
+						// a shared Form or Control name or was registered as forbidden for this class.
+						if (memberString.Length > 0 && memberString != DefInstanceMemberName && !forbiddenNames.Contains(memberString) && (info.forbidden.Count == 0 || !info.forbidden.Contains(memberString.ToLower())))
 							match = true;
 					}
 					else if (index > 0)
