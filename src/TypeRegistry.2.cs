@@ -1072,6 +1072,9 @@ internal partial class TypeRegistry
 
 			lines.Insert(position, indent + CSharpSyntax.PrivateModifier + " " + CSharpSyntax.VoidKeyword + " " + CodeText.HandlerMethodName + "()");
 
+			position++;
+			lines.Insert(position, indent + "{");
+
 			string condition = "";
 			foreach (HandlerEntry handler in handlers)
 			{
