@@ -331,6 +331,7 @@ internal static class VariablesToCSharpProj {
                 if (TempParameterNumber > 1) {
                   pConvertCodeLine = pConvertCodeLine.Insert(TempClosingParen, ", ");
                   TempClosingParen += ", ".Length;
+                  pEnd = pEnd + ", ".Length;
                 }
                 pConvertCodeLine = pConvertCodeLine.Insert(TempClosingParen, pMethod.Parameters[TempParameterNumber - 1].DefaultValue);
                 TempClosingParen += pMethod.Parameters[TempParameterNumber - 1].DefaultValue.Length;
@@ -543,10 +544,10 @@ internal static class VariablesToCSharpProj {
               }
               string TempTemporaryDeclaration, TempTemporaryName;
               if (pParameters[I].IsOut) {
-                ConversionHelper.CreateOutArgumentTemporary(pParameters[I].Name, TempAdjuster.TypeName, TempGenericText, TempArrayText, TempArguments[I], TempIsIndexed, pParameters[I].TypeInfo, out TempTemporaryDeclaration, out TempTemporaryName);
+                ConversionHelper.CreateOutArgumentTemporary(pParameters[I].Name, TempAdjuster != null ? TempAdjuster.TypeName : pParameters[I].TypeName, TempGenericText, TempArrayText, TempArguments[I], TempIsIndexed, pParameters[I].TypeInfo, out TempTemporaryDeclaration, out TempTemporaryName);
               }
               else {
-                ConversionHelper.CreateRefArgumentTemporary(pParameters[I].Name, TempAdjuster.TypeName, TempGenericText, TempArrayText, out TempTemporaryDeclaration, out TempTemporaryName);
+                ConversionHelper.CreateRefArgumentTemporary(pParameters[I].Name, TempAdjuster != null ? TempAdjuster.TypeName : pParameters[I].TypeName, TempGenericText, TempArrayText, out TempTemporaryDeclaration, out TempTemporaryName);
               }
               TempTemporaryDeclaration = LineConverter.Convert(TempTemporaryDeclaration, true, false, null, true, "");
               TempArguments[I] = TempTemporaryName;
@@ -1138,7 +1139,7 @@ internal static class VariablesToCSharpProj {
   }
 
   public static void ReplaceLocalVariableAccesses(ref string pConvertCodeLine, string pClassName, StringBuilder pStr, List<string> pCommentsList, int pCurrentCommentsIndex, bool pStrictMatch) {
-    foreach (ClassVariableInfo TempVariable in LocalVariables) {
+    foreach (ClassVariableInfo TempVariable in LocalVariables.ToArray()) {
       ReplaceVariableAccesses(ref pConvertCodeLine, TempVariable, AccessScope.Local, pStr, pCommentsList, pCurrentCommentsIndex, pClassName, pStrictMatch);
     }
   }
