@@ -1013,8 +1013,15 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Conversion.Oct".Length;
-			// The helper call's result is not used. Only the name is replaced.
-			_g229._g234(line, argumentsStart, _g227.Round);
+			int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+			string argument = _g229.Copyright_LorriVik_g230(line, argumentsStart, argumentsEnd).Trim();
+			// As for Hex, an argument that is not of an integer type is wrapped in
+			// System.Convert.ToInt64, and the base 8 is added as a second argument.
+			if (!_g1101._g1117(_g1101.Copyright_LorriVik_g975(argument, true)))
+			{
+				argument = "System.Convert.ToInt64(" + argument + ")";
+			}
+			_g1454._g1484(ref line, argumentsStart + 1, argumentsEnd - argumentsStart - 1, argument + ", 8");
 			_g1454._g1484(ref line, index, "Microsoft.VisualBasic.Conversion.Oct".Length, "System.Convert.ToString");
 		}
 	}
@@ -2831,7 +2838,7 @@ internal static class VisualBasicLibraryConversion
 			ReplaceMember(ref line, "NullChar", "ControlChars", "'\\0'");
 			ReplaceMember(ref line, "Cr", "ControlChars", "'\\r'");
 			ReplaceMember(ref line, "Lf", "ControlChars", "'\\n'");
-			ReplaceMember(ref line, "Quote", "ControlChars", "\"\"\"\"c");
+			ReplaceMember(ref line, "Quote", "ControlChars", "'\\\"'");
 		}
 
 		if (line.IndexOf('(') > -1)
