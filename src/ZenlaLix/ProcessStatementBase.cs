@@ -1948,7 +1948,8 @@ namespace ZenlaLix
                             {
                                 isConstant = true;
                             }
-                            else if (member.IsProperty && PropertyRules.IsWritableProperty(Argument))
+                            // Writable or not, a property cannot be passed as ref, so it needs a temporary.
+                            else if (member.IsProperty)
                             {
                                 IsReadOnlyMember = true;
                             }
@@ -2318,7 +2319,8 @@ namespace ZenlaLix
                 // stays empty and the default handler is used.
                 if (commaIdx > 0)
                 {
-                    baseName = Parameters.Substring(commaIdx + 1, argsIdx - commaIdx - 1).Trim();
+                    int nameStart = Math.Max(commaIdx, Parameters.LastIndexOf(' ', argsIdx));
+                    baseName = Parameters.Substring(nameStart + 1, argsIdx - nameStart - 1).Trim();
                 }
             }
             else
