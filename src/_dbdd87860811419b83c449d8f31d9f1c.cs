@@ -61,7 +61,7 @@ NewLine = Line.Substring(0, Loc).TrimEnd();
 NewLine = Line.Substring(0, Loc + 2);
 }}
 else if (Settings.Break_control_structures_logical_ops_at_start) {
-ExtraLines.Add(Spaces + ConversionBase.TabSection + Line.Substring(RunningIndex, Loc - RunningIndex - 1).TrimEnd());
+ExtraLines.Add(Spaces + ConversionBase.TabSection + Line.Substring(RunningIndex, Loc - RunningIndex).TrimEnd());
 } else {
 ExtraLines.Add(Spaces + ConversionBase.TabSection + Line.Substring(RunningIndex + 2, 1 + Loc + 2 - (RunningIndex + 2)).TrimStart().TrimEnd());
 }RunningIndex = Loc;
