@@ -1625,7 +1625,7 @@ internal static class _g1323
 			if (backP > -1)
 			{
 				string inBetweenChars = _g1444.Copyright_LorriVik_g1445(_g229.Copyright_LorriVik_g230(line, backP, frontP));
-				if (inBetweenChars.Length == 0 || !_g1454._g1477(inBetweenChars, ","))
+				if (inBetweenChars.Length == 0 || _g1454._g1477(inBetweenChars, ","))
 				{
 					char charBeforeInBetween = _g1454._g1508(line, backP - 1);
 					if (charBeforeInBetween == ']')
@@ -2288,12 +2288,9 @@ internal static class _g1323
 				// default. The loop stops at the first gap that has neither.
 				if (!redone)
 				{
-					if (initArray.Length > index)
-					{
-						//Was this placed without the param names (positionally), i.e. missing the ":="
-						if (_g1454.Copyright_LorriVik_g1490(initArray[index], ":=", 0, false, false) == -1)
-							arguments = arguments + initArray[index];
-					}
+					//Was this placed without the param names (positionally), i.e. missing the ":="
+					if (initArray.Length > index && _g1454.Copyright_LorriVik_g1490(initArray[index], ":=", 0, false, false) == -1)
+						arguments = arguments + initArray[index];
 					else if (parameters[index].Copyright_LorriVik_g1645 && parameters[index]._g1646.Length > 0)
 						arguments = arguments + parameters[index]._g1646;
 					else
