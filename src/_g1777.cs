@@ -29,8 +29,8 @@ internal static class _g1777
 		handlerLabels.Clear();
 		catchEmitted = false;
 		indentation = indent;
-		hasErrorHandler = FindErrorHandlerLabels(lines, startIndex, out usesHandlerSwitch);
 		useKeywordBoundaries = keywordBoundaries;
+		hasErrorHandler = FindErrorHandlerLabels(lines, startIndex, out usesHandlerSwitch);
 		if (hasErrorHandler)
 		{
 			// With several handler labels, or with a reset to 0, a string variable tracks which
@@ -79,9 +79,10 @@ internal static class _g1777
 					line = _g1454._g1461(line) + "ActiveErrorHandler = \"" + lineNumberLabel + "\";"; //includes indent
 				else
 					line = "";
-				// Labels are added in the order they are met and may repeat. The switch in _g1783
+				// Labels are added in the order they are first met, each only once. The switch in _g1783
 				// lists one case per entry.
-				handlerLabels.Add(lineNumberLabel);
+				if (!handlerLabels.Contains(lineNumberLabel))
+					handlerLabels.Add(lineNumberLabel);
 			}
 		}
 	}
