@@ -33,6 +33,14 @@ internal abstract partial class _g2432
 
     private readonly HashSet<string> _g2439 = new HashSet<string>();
 
+    private readonly HashSet<string> _g137Visiting = new HashSet<string>();
+
+    private readonly HashSet<string> _g2456Visiting = new HashSet<string>();
+
+    private readonly HashSet<string> _g2457Visiting = new HashSet<string>();
+
+    private readonly HashSet<string> _g2460Visiting = new HashSet<string>();
+
     private readonly Dictionary<string, Copyright_LorriVik_g4356> _g2440 = new Dictionary<string, Copyright_LorriVik_g4356>();
 
     private readonly Dictionary<string, _g4315> Copyright_LorriVik_g2441 = new Dictionary<string, _g4315>();
@@ -359,14 +367,25 @@ internal abstract partial class _g2432
                         // to avoid infinite recursion
                         if (baseType.Copyright_LorriVik_g391 != typeData._g775)
                         {
-                            if (_g137(baseType._g393, baseType._g278, baseName))
+                            string visitKey = baseType._g393 + ":" + baseType._g278.ToString();
+                            if (_g137Visiting.Add(visitKey))
                             {
-                                return true;
-                            }
+                                try
+                                {
+                                    if (_g137(baseType._g393, baseType._g278, baseName))
+                                    {
+                                        return true;
+                                    }
 
-                            if (_g3909._g3910._g137(baseType._g393, baseType._g278, baseName))
-                            {
-                                return true;
+                                    if (_g3909._g3910._g137(baseType._g393, baseType._g278, baseName))
+                                    {
+                                        return true;
+                                    }
+                                }
+                                finally
+                                {
+                                    _g137Visiting.Remove(visitKey);
+                                }
                             }
                         }
                     }
@@ -383,16 +402,24 @@ internal abstract partial class _g2432
                 }
 
                 // to avoid infinite recursion
-                if (typeData._g277.Copyright_LorriVik_g391 != typeData._g775)
+                string visitKey = typeData._g277._g393 + ":" + typeData._g277._g278.ToString();
+                if (typeData._g277.Copyright_LorriVik_g391 != typeData._g775 && _g137Visiting.Add(visitKey))
                 {
-                    if (_g137(typeData._g277._g393, typeData._g277._g278, baseName))
+                    try
                     {
-                        return true;
-                    }
+                        if (_g137(typeData._g277._g393, typeData._g277._g278, baseName))
+                        {
+                            return true;
+                        }
 
-                    if (_g3909._g3910._g137(typeData._g277._g393, typeData._g277._g278, baseName))
+                        if (_g3909._g3910._g137(typeData._g277._g393, typeData._g277._g278, baseName))
+                        {
+                            return true;
+                        }
+                    }
+                    finally
                     {
-                        return true;
+                        _g137Visiting.Remove(visitKey);
                     }
                 }
             }
@@ -423,7 +450,18 @@ internal abstract partial class _g2432
 
                     if (baseType.Copyright_LorriVik_g391 != typeData._g775)
                     {
-                        Copyright_LorriVik_g2456(baseType._g393, baseType._g278, baseTypes);
+                        string visitKey = baseType._g393 + ":" + baseType._g278.ToString();
+                        if (_g2456Visiting.Add(visitKey))
+                        {
+                            try
+                            {
+                                Copyright_LorriVik_g2456(baseType._g393, baseType._g278, baseTypes);
+                            }
+                            finally
+                            {
+                                _g2456Visiting.Remove(visitKey);
+                            }
+                        }
                     }
                 }
             }
@@ -435,9 +473,17 @@ internal abstract partial class _g2432
                     return;
                 }
 
-                if (typeData._g277.Copyright_LorriVik_g391 != typeData._g775)
+                string visitKey = typeData._g277._g393 + ":" + typeData._g277._g278.ToString();
+                if (typeData._g277.Copyright_LorriVik_g391 != typeData._g775 && _g2456Visiting.Add(visitKey))
                 {
-                    Copyright_LorriVik_g2456(typeData._g277._g393, typeData._g277._g278, baseTypes);
+                    try
+                    {
+                        Copyright_LorriVik_g2456(typeData._g277._g393, typeData._g277._g278, baseTypes);
+                    }
+                    finally
+                    {
+                        _g2456Visiting.Remove(visitKey);
+                    }
                 }
             }
         }
@@ -461,7 +507,18 @@ internal abstract partial class _g2432
 
                     if (baseType.Copyright_LorriVik_g391 != typeData._g775)
                     {
-                        _g2457(baseType._g393, baseType._g278, baseTypes);
+                        string visitKey = baseType._g393 + ":" + baseType._g278.ToString();
+                        if (_g2457Visiting.Add(visitKey))
+                        {
+                            try
+                            {
+                                _g2457(baseType._g393, baseType._g278, baseTypes);
+                            }
+                            finally
+                            {
+                                _g2457Visiting.Remove(visitKey);
+                            }
+                        }
                     }
                 }
             }
@@ -473,9 +530,17 @@ internal abstract partial class _g2432
                     return;
                 }
 
-                if (typeData._g277.Copyright_LorriVik_g391 != typeData._g775)
+                string visitKey = typeData._g277._g393 + ":" + typeData._g277._g278.ToString();
+                if (typeData._g277.Copyright_LorriVik_g391 != typeData._g775 && _g2457Visiting.Add(visitKey))
                 {
-                    _g2457(typeData._g277._g393, typeData._g277._g278, baseTypes);
+                    try
+                    {
+                        _g2457(typeData._g277._g393, typeData._g277._g278, baseTypes);
+                    }
+                    finally
+                    {
+                        _g2457Visiting.Remove(visitKey);
+                    }
                 }
             }
         }
@@ -611,7 +676,20 @@ internal abstract partial class _g2432
                     return false;
                 }
 
-                return _g2460(typeData._g277._g393, typeData._g277._g278, baseName, baseKind);
+                string visitKey = typeData._g277._g393 + ":" + typeData._g277._g278.ToString();
+                if (!_g2460Visiting.Add(visitKey))
+                {
+                    return false;
+                }
+
+                try
+                {
+                    return _g2460(typeData._g277._g393, typeData._g277._g278, baseName, baseKind);
+                }
+                finally
+                {
+                    _g2460Visiting.Remove(visitKey);
+                }
             }
         }
 
@@ -758,8 +836,7 @@ internal abstract partial class _g2432
             }
         }
 
-        // Names of equal length that still differ are not rejected here, and the method returns
-        // true for them.
+        // Names of equal length that still differ are rejected here.
         if (firstName != secondName)
         {
             if (firstName.Length > secondName.Length)
@@ -771,6 +848,8 @@ internal abstract partial class _g2432
             {
                 return _g2794._g2912(firstName, secondName);
             }
+
+            return false;
         }
 
         return true;
@@ -1670,7 +1749,8 @@ internal abstract partial class _g2432
 
     /// <summary>
     /// Lists the type followed by its _g277 chain. The walk stops at a missing base, when App._g53
-    /// is set, or when a type names itself as its own base. A null argument gives an empty list.
+    /// is set, when a type names itself as its own base, or when the chain returns to a type
+    /// already listed. A null argument gives an empty list.
     /// </summary>
     public List<_g4337> Copyright_LorriVik_g2516(_g4337 typeData)
     {
@@ -1696,14 +1776,18 @@ internal abstract partial class _g2432
                 return types;
             }
 
-            // This stops only a direct self-reference. A longer cycle through two or more types
-            // keeps the loop running.
+            // This stops a direct self-reference. A longer cycle through two or more types is
+            // stopped below, when the chain returns to a type already listed.
             if (current._g279 == current._g277._g393)
             {
                 return types;
             }
 
             current = _g4627._g3910.Copyright_LorriVik_g2451(current._g277._g393, current._g277._g278);
+            if (types.Contains(current))
+            {
+                return types;
+            }
         }
 
         return types;
