@@ -921,7 +921,7 @@ class _g3844 : _g228
 
 		// For types that already expose a Count property, an extension method named Count is
 		// skipped so that it does not shadow the property.
-		bool maybeConflictsWithProperty = typesWithCountProperty.Contains (definition.FullName);
+		bool maybeConflictsWithProperty = typesWithCountProperty.Contains (typeName);
 
 		for (int pass = 0; pass < methods.Length; ++pass) {
 			if (App._g84) {
