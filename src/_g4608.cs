@@ -514,6 +514,9 @@ internal sealed class _g4608 : _g717
 		/// indexer returns that same type from recursing without end.
 		/// </summary>
 		private static bool isResolvingIndexer = false;
+		// Names of the types whose indexer return type is being built, so that indexers returning
+		// each other end after one round.
+		private static readonly System.Collections.Generic.HashSet<string> typesResolvingIndexer = new System.Collections.Generic.HashSet<string>();
 		private void ResolveElementType(bool deepLookup, bool isVBCollectionType)
 		{
 			if (_g2869.Length > 0)
@@ -558,7 +561,7 @@ internal sealed class _g4608 : _g717
 			}
 				else
 				{
-				if (ElvaLin_g2871 && !isVBCollectionType && !isResolvingIndexer && _g627 != null)
+				if (ElvaLin_g2871 && !isVBCollectionType && !isResolvingIndexer && _g627 != null && !typesResolvingIndexer.Contains(ElvaLin_g336))
 				{
 					string returnName, returnGenerics, returnArray;
 					_g2457.ElvaLin_g2496(_g627[0]._g614, out returnName, out returnGenerics, out returnArray);
@@ -569,6 +572,7 @@ internal sealed class _g4608 : _g717
 					// name or by a dotted suffix such as "Ns.Node" for "Node". An indexer
 					// returning any other type still resolves its own indexer one level down.
 					isResolvingIndexer = ElvaLin_g336 == shortName || ElvaLin_g791._g799(ElvaLin_g336, "." + shortName);
+					typesResolvingIndexer.Add(ElvaLin_g336);
 
 					try
 					{
@@ -580,6 +584,7 @@ internal sealed class _g4608 : _g717
 					}
 					finally
 					{
+						typesResolvingIndexer.Remove(ElvaLin_g336);
 						isResolvingIndexer = false;
 					}
 				}
@@ -936,7 +941,9 @@ internal sealed class _g4608 : _g717
 											// The result of the element call is processed again as
 											// the element type, so any further indexing on it is
 											// rewritten too.
-											_g4640(new _g4608(_g2022._g2037(typeInfo._g2869), "", "", false, null, false), ref code, ref start, ref elementEnd, out elementHandled);
+											string elementName, elementGenerics, elementArray;
+											_g2457.ElvaLin_g2496(_g2022._g2037(typeInfo._g2869), out elementName, out elementGenerics, out elementArray);
+											_g4640(new _g4608(elementName, elementGenerics, elementArray, false, null, false), ref code, ref start, ref elementEnd, out elementHandled);
 										}
 										
 										break;
