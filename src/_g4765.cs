@@ -871,7 +871,10 @@ internal sealed class _g4765 : _g3422
 
 		if (_g2212.TryGetValue(enclosingNamespace, out fields))
 		{
-			fields.Add(field);
+			if (!fields.Contains(field))
+			{
+				fields.Add(field);
+			}
 		}
 		else
 		{
@@ -884,7 +887,10 @@ internal sealed class _g4765 : _g3422
 
 			if (_g2213.TryGetValue(declaration._g4533, out sameNamed))
 			{
-				sameNamed.Add(field);
+				if (!sameNamed.Contains(field))
+				{
+					sameNamed.Add(field);
+				}
 			}
 			else
 			{
