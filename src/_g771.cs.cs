@@ -678,7 +678,7 @@ internal static partial class MemberConversion
 		op = "";
 
 		string PropIfLine = _g1036._g1076(line, start, _g1027.None);
-		if (App._g43 == Copyright_LorriVik_g0.VBCode && line.Substring(0, start).Trim() == PropIfLine)
+		if (App._g43 == Copyright_LorriVik_g0.VBCode && line.Substring(0, start).Trim() != PropIfLine)
 		{
 			return false;
 		}
@@ -1126,7 +1126,7 @@ internal static partial class MemberConversion
 					// its new position.
 					start++;
 				}
-				else if (App._g42 != Copyright_LorriVik_g0.CPlusCode)
+				else if (closeParen > -1 && App._g42 != Copyright_LorriVik_g0.CPlusCode)
 				{
 					string txt = _g229.Copyright_LorriVik_g230(line, openParen, closeParen).Trim();
 					// Drops the argument parentheses only when the argument text passes the
@@ -1169,10 +1169,13 @@ internal static partial class MemberConversion
 			{
 				string rightOperand, leftClean, rightClean;
 				// Checks for a compound assignment, e.g. "x ^= y" becomes "x = x ^ y". After this
-				// rewrite start still points at the operator, because the text before it is only
-				// trimmed and " = x " is inserted ahead of it.
+				// rewrite start is moved to the operator's new position.
 				if (start + 1 < line.Length && line[start + 1] == '=')
-					line = line.Substring(0, start).TrimEnd(new char[0]) + " = " + leftOperand.Trim() + " " + op + " " + line.Substring(start + 2).TrimStart(new char[0]);
+				{
+					string assignTarget = line.Substring(0, start).TrimEnd(new char[0]);
+					line = assignTarget + " = " + leftOperand.Trim() + " " + op + " " + line.Substring(start + 2).TrimStart(new char[0]);
+					start = assignTarget.Length + 3 + leftOperand.Trim().Length + 1;
+				}
 				if (op == "^")
 					rightOperand = _g1036._g1077(line, start + op.Length - 1, _g1027.UnaryOps);
 				else
