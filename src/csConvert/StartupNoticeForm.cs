@@ -83,9 +83,9 @@ namespace csConvert
 
 		private void TextContextMenu_Opening(object sender, CancelEventArgs e)
 		{
-			// Select all is enabled only when everything is already selected, which is the literal
+			// Select all is enabled only when not everything is already selected, which is the literal
 			// result of this comparison.
-			selectAllMenuItem.Enabled = noticeTextBox.SelectedText.Length == noticeTextBox.Text.Length ? true : false;
+			selectAllMenuItem.Enabled = noticeTextBox.SelectedText.Length != noticeTextBox.Text.Length ? true : false;
 			copyMenuItem.Enabled = noticeTextBox.SelectedText.Length > 0 ? true : false;
 		}
 
