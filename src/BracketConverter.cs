@@ -109,6 +109,9 @@ internal static partial class BracketConverter {
 
             nextOpenIndex = text.IndexOf('(', closeIndex + 1);
             closeIndex = _g330._g338(text, nextOpenIndex);
+            if (closeIndex == -1) {
+                break;
+            }
 
             text = _g853.Copyright_LorriVik_g856(text, nextOpenIndex, '[');
             text = _g853.Copyright_LorriVik_g856(text, closeIndex, ']');
