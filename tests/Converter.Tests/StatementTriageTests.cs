@@ -32,12 +32,13 @@ public class StatementTriageTests
 	[Fact]
 	public void ForLoopsIndexersAndCTypeDynamicComeFromBasicStatementConverter()
 	{
-		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal n As Integer, ByVal s As Integer, ByVal o As Object)\n    For k = n - 1 To 0 Step -1\n    Next\n    For j As Integer = 1 To n - 1\n    Next\n    For i As Integer = 10 To 0 Step s\n    Next\n    For i As Integer = 0 To n Step s\n    Next\n    Dim t As String = CTypeDynamic(o, GetType(String))\n    t = System.Configuration.ConfigurationManager.AppSettings(\"key\")\nEnd Sub\n"));
+		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal n As Integer, ByVal s As Integer, ByVal o As Object)\n    For k = n - 1 To 0 Step -1\n    Next\n    For j As Integer = 1 To n - 1\n    Next\n    For i As Integer = 10 To 0 Step s\n    Next\n    For i As Integer = 0 To n Step s\n    Next\n    For m As Integer = 1 To -1\n    Next\n    Dim t As String = CTypeDynamic(o, GetType(String))\n    t = System.Configuration.ConfigurationManager.AppSettings(\"key\")\nEnd Sub\n"));
 		Assert.Contains("for (var k = n - 1; k >= 0; k--)", cs);
 		Assert.Contains("for (int j = 1; j < n; j++)", cs);
 		// Literal bounds decide the direction of a step whose sign is unknown; other bounds get a warning.
 		Assert.Contains("}\nfor (int i = 10; i >= 0; i += s)", cs);
 		Assert.Contains("confirm that the stopping condition is appropriate:\nfor (int i = 0; i <= n; i += s)", cs);
+		Assert.Contains("for (int m = 1; m <= -1; m++)", cs);
 		Assert.Contains("string t = (String)o;", cs);
 		Assert.Contains("t = System.Configuration.ConfigurationManager.AppSettings[\"key\"];", cs);
 	}
