@@ -122,6 +122,9 @@ public class RewriterTests
 		Assert.Equal("y = Microsoft.VisualBasic.Interaction.IIf(a > b, a, b)", line);
 		Copyright_LorriVik_g1700._g1748(ref line);
 		Assert.Equal("y = (a > b) ? a : b", line);
+		line = "y = x >= If(c, 1, 5)";
+		Copyright_LorriVik_g1700._g1748(ref line);
+		Assert.Equal("y = x >= (c ? 1 : 5)", line);
 	}
 
 	[Fact]
