@@ -58,12 +58,13 @@ public class ChainTests : SilentRunnerTests
 	[Fact]
 	public void AndOrOfBooleansFollowTheStoredOption()
 	{
-		const string vb = "Sub Check(ByVal a As Boolean, ByVal b As Boolean, ByVal n As Integer)\n    If a And b Then n = n Or 4\n    If a Or b Then n = n And 1\nEnd Sub\n";
+		const string vb = "Sub Check(ByVal a As Boolean, ByVal b As Boolean, ByVal n As Integer)\n    If a And b Then n = n Or 4\n    If a Or b Then n = n And 1\n    n = n And 1 Or 2\nEnd Sub\n";
 		Assert.True(ConversionSettings.ChangeBitwiseToLogicalOperators);
 		string csharp = Convert(vb);
 		Assert.Contains("if (a && b)", csharp);
 		Assert.Contains("if (a || b)", csharp);
 		Assert.Contains("n |= 4;", csharp);
+		Assert.Contains("n = n & 1 | 2;", csharp);
 
 		// The snippet options and the Enhancement Options screen share one stored value.
 		ConversionSettings.ChangeBitwiseToLogicalOperators = false;
