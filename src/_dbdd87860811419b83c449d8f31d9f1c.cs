@@ -63,7 +63,7 @@ NewLine = Line.Substring(0, Loc + 2);
 else if (Settings.Break_control_structures_logical_ops_at_start) {
 ExtraLines.Add(Spaces + ConversionBase.TabSection + Line.Substring(RunningIndex, Loc - RunningIndex).TrimEnd());
 } else {
-ExtraLines.Add(Spaces + ConversionBase.TabSection + Line.Substring(RunningIndex + 2, 1 + Loc + 2 - (RunningIndex + 2)).TrimStart().TrimEnd());
+ExtraLines.Add(Spaces + ConversionBase.TabSection + Line.Substring(RunningIndex + 2, Loc + 2 - (RunningIndex + 2)).TrimStart().TrimEnd());
 }RunningIndex = Loc;
 }}
 } if (Settings.Break_control_structures_require_both_conditions && IsWideEnough != false && Count >= Settings.Break_control_structures_minimum_conditions || !Settings.Break_control_structures_require_both_conditions && (IsWideEnough && Count > 1 || Count >= Settings.Break_control_structures_minimum_conditions)) {
