@@ -90,7 +90,7 @@ internal static class HelperSubsVBToCSharp
 				// plain My.Resources. prefix, or it would become Properties.Resources.Resources..
 				code = StringHelper.ReplaceText(code, "My.Resources.Resources.", "Properties.Resources.", true, false, false);
 				TypeRegistry.Instance.ConvertResourceReferences(ref code);
-				code = StringHelper.ReplaceText(code, "My.Resources.", "Properties.", true, false, false);
+				code = StringHelper.ReplaceText(code, "My.Resources.", "Properties.Resources.", true, false, false);
 			}
 			if ((CodeSearch.IndexOf(code, "My.Computer.") > -1))
 			{
