@@ -7,10 +7,11 @@ public class StatementTriageTests
 	[Fact]
 	public void StringsFunctionsBecomeStringMembers()
 	{
-		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal s As String)\n    Dim n As Integer = Len(s)\n    Dim t As String = Left(s, 2) & Mid(s, 3, 1) & Right(s, 1)\n    Dim i As Integer = InStr(s, \"a\")\n    t = Replace(s, \"a\", \"b\") & UCase(t) & Space(3)\n    n = AscW(\"A\") + GetChar(s, 2)\nEnd Sub\n"));
+		string cs = Chain.Compact(Chain.Convert("Sub Go(ByVal s As String)\n    Dim n As Integer = Len(s)\n    Dim t As String = Left(s, 2) & Mid(s, 3, 1) & Right(s, 1)\n    Dim i As Integer = InStr(s, \"a\")\n    i = 10 - InStr(s, \"a\")\n    t = Replace(s, \"a\", \"b\") & UCase(t) & Space(3)\n    n = AscW(\"A\") + GetChar(s, 2)\nEnd Sub\n"));
 		Assert.Contains("int n = s.Length;", cs);
 		Assert.Contains("string t = s.Substring(0, 2) + s.Substring(2, 1) + s.Substring(s.Length - 1);", cs);
 		Assert.Contains("int i = s.IndexOf(\"a\") + 1;", cs);
+		Assert.Contains("i = 10 - (s.IndexOf(\"a\") + 1);", cs);
 		Assert.Contains("t = s.Replace(\"a\", \"b\") + t.ToUpper() + new string(' ', 3);", cs);
 		Assert.Contains("n = System.Convert.ToInt32('A') + s[1];", cs);
 		Assert.DoesNotContain("Microsoft.VisualBasic", cs);
