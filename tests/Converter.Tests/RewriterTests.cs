@@ -43,6 +43,8 @@ public class RewriterTests
 		string line = "    On Error GoTo First";
 		_g1777.ElvaLin_g1780(ref line);
 		Assert.Equal("    ActiveErrorHandler = \"First\";", line);
+		line = "    On Error GoTo First";
+		_g1777.ElvaLin_g1780(ref line);
 		line = "    On Error GoTo 0";
 		_g1777.ElvaLin_g1780(ref line);
 		Assert.Equal("    ActiveErrorHandler = null;", line);
@@ -50,6 +52,8 @@ public class RewriterTests
 		_g1777._g1783(output, "First", out bool catchWritten);
 		Assert.Contains("switch (ActiveErrorHandler)", output.ToString());
 		Assert.Contains("case \"First\":\r\n                goto First;", output.ToString());
+		// A handler set twice is one case of the switch.
+		Assert.DoesNotContain("goto First;\r\n            case \"First\":", output.ToString());
 		Assert.Contains("default:\r\n                throw;", output.ToString());
 	}
 
