@@ -701,9 +701,9 @@ internal sealed class Project : _g2973
 
     private void AddCSharpReference(ref string contents)
     {
-        // The Microsoft.CSharp reference is added only for projects that do not target v4.x. It
+        // The Microsoft.CSharp reference is added only for projects that target v4.x. It
         // goes before the first Reference, which resets the flag so only one copy is added.
-        if (mustAddCSharpReference && !Copyright_LorriVik_g2976 && !(_g659._g667(contents, "<TargetFrameworkVersion>v4") > -1))
+        if (mustAddCSharpReference && !Copyright_LorriVik_g2976 && _g659._g667(contents, "<TargetFrameworkVersion>v4") > -1)
         {
             bool fileUpdated = false;
             StringBuilder sb = new StringBuilder();
