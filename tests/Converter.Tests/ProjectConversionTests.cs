@@ -264,7 +264,7 @@ public class ProjectConversionTests : IDisposable
 </Project>");
 		Write(@"Demo\Form1.vb", "Public Class Form1\r\n    Private Sub Button1_Click(ByVal sender As Object, ByVal e As EventArgs) Handles Button1.Click\r\n        MessageBox.Show(Greeting(New Customer(\"Ann\").Name))\r\n    End Sub\r\nEnd Class\r\n");
 		Write(@"Demo\Form1.Designer.vb", "Partial Class Form1\r\n    Inherits System.Windows.Forms.Form\r\n    Friend WithEvents Button1 As System.Windows.Forms.Button\r\nEnd Class\r\n");
-		Write(@"Demo\Module1.vb", "Module Module1\r\n    Public Function Greeting(ByVal name As String) As String\r\n        Return \"Hello \" & name & Val(\"3\")\r\n    End Function\r\nEnd Module\r\n");
+		Write(@"Demo\Module1.vb", "Module Module1\r\n    Public Function Greeting(ByVal name As String) As String\r\n        Return \"Hello \" & name & Val(\"3\")\r\n    End Function\r\n    Public Sub Speak()\r\n        Dim voice As Object = CreateObject(\"SAPI.SpVoice\")\r\n        voice.Speak(\"Hi\")\r\n    End Sub\r\nEnd Module\r\n");
 		Write(@"Demo\Customer.vb", "Public Class Customer\r\n    Public Property Name As String\r\n    Public Sub New(ByVal name As String)\r\n        Me.Name = name\r\n    End Sub\r\nEnd Class\r\n");
 	}
 
@@ -284,6 +284,8 @@ public class ProjectConversionTests : IDisposable
 		Assert.Contains("<Compile Include=\"Form1.Designer.cs\"><DependentUpon>Form1.cs</DependentUpon></Compile>", project);
 		Assert.Contains("<Reference Include=\"System.Xml\" />", project);
 		Assert.Contains("Microsoft.CSharp.targets", project);
+		// The late-bound call makes dynamic code, which needs the Microsoft.CSharp reference: once, before the first reference.
+		Assert.Single(project.Split('\n'), line => line.Trim() == "<Reference Include=\"Microsoft.CSharp\" />");
 		Assert.Contains("public static class NumericHelper", File.ReadAllText(Path.Combine(target, "NumericHelper.cs")));
 
 		string module = File.ReadAllText(Path.Combine(target, "Module1.cs"));
