@@ -15,7 +15,7 @@ internal class TypeParameterInfo : _g650
 	public bool ChecksConstraintTypes {get; private set;}
 	public bool IsReferenced {get; private set;}
 
-	private readonly HashSet<string> _constraintTypes = new HashSet<string>();
+	private readonly HashSet<string> _constraintTypes = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
 	private readonly HashSet<_g338> _aliases = new HashSet<_g338>();
 
 	public TypeParameterInfo(string name, string owner, _g339 kind, bool isExplicit, string typeText, List<string> constraints) : base(name, owner, kind, constraints)
@@ -75,9 +75,8 @@ internal class TypeParameterInfo : _g650
 	}
 
 	/// <summary>
-	/// The lookup lowercases the name, but AddConstraintType stores it unchanged, so only
-	/// constraint types added in lower case can match. Always false until EnableConstraintTypeCheck
-	/// is called.
+	/// The lookup lowercases the name, and the set compares names ignoring case. Always false until
+	/// EnableConstraintTypeCheck is called.
 	/// </summary>
 	public bool IsConstraintType(string typeName)
 	{
