@@ -265,7 +265,7 @@ class ProjectState : _g1249
 	private string text;
 	private bool marked;
 	private bool namesEnabled;
-	private HashSet<string> names = new System.Collections.Generic.HashSet<string>();
+	private HashSet<string> names = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
 	private bool completed;
 	private HashSet<_g1098> kinds = new System.Collections.Generic.HashSet<_g1098>();
 
@@ -354,9 +354,8 @@ class ProjectState : _g1249
 	}
 	public bool ContainsName(string name)
 	{
-		// The lookup lowercases the query, but AddName and MergeNames store names exactly as
-		// given. Names must therefore be added in lower case to be found. While names are not
-		// enabled this always returns false.
+		// The lookup lowercases the query, and the set compares names ignoring case. While names
+		// are not enabled this always returns false.
 		return namesEnabled && names.Contains(name.ToLower());
 	}
 
