@@ -13,7 +13,7 @@ namespace Instant_CSharp
     public sealed class ReferenceList
     {
         private readonly List<ReferenceItem> references = new List<ReferenceItem>();
-        private bool finished;
+        private volatile bool finished;
 
         public bool AddReference(string path, bool isProjectReference, ref string errorMessage, bool notify = true)
         {
@@ -79,14 +79,15 @@ namespace Instant_CSharp
         {
             // The worker is started without being joined; completion is seen only through
             // IsFinished.
+            finished = Module1.InitialFinishedState != 0;
             Thread worker = new Thread(ProcessReferences);
             worker.Start();
         }
 
         private void ProcessReferences()
         {
-            // The flag is reset on the worker, so IsFinished can read a stale value until this
-            // line runs.
+            // The flag is also reset before the worker starts, so a check made just after
+            // StartProcessing sees the new run.
             finished = Module1.InitialFinishedState != 0;
 
             try
