@@ -1050,20 +1050,21 @@ internal static partial class VB2CSharpConvertOperators
 			}
 			int literalLength = NumericLiterals.HexLiteralLength(csInstructions.Substring(index));
 			// Only literals of 10 or more characters, such as "0x" plus 8 digits, are checked.
-			// Untyped values wider than int are wrapped in unchecked((int)...) to keep their VB
-			// meaning.
+			// Untyped uint and ulong values are wrapped in unchecked((int)...) and
+			// unchecked((long)...) to keep their VB meaning (Integer and Long).
 			if (literalLength >= 10)
 			{
 				string literal = csInstructions.Substring(index, literalLength);
 				PrimitiveType literalType = NumericLiterals.GetHexLiteralType(literal, out bool hasTypeSuffix);
 				if (!hasTypeSuffix)
 				{
-					if (literalType == PrimitiveType.UnsignedInt || literalType == PrimitiveType.Long || literalType == PrimitiveType.UnsignedLong)
+					if (literalType == PrimitiveType.UnsignedInt || literalType == PrimitiveType.UnsignedLong)
 					{
-						csInstructions = StringFunctions.ReplaceAt(csInstructions, index, literalLength, "unchecked((int)" + literal + ")");
+						string castPrefix = literalType == PrimitiveType.UnsignedInt ? "unchecked((int)" : "unchecked((long)";
+						csInstructions = StringFunctions.ReplaceAt(csInstructions, index, literalLength, castPrefix + literal + ")");
 						// The scan continues after the inserted prefix, so the same literal is not
 						// found again.
-						index += "unchecked((int)".Length;
+						index += castPrefix.Length;
 					}
 				}
 			}
