@@ -220,6 +220,10 @@ public class DeclarationConverterTests
 		line = "mask = 0xFFFFFFFF";
 		DeclarationConverter.ConvertLargeHexLiterals(ref line);
 		Assert.Equal("mask = unchecked((int)0xFFFFFFFF)", line);
+
+		line = "big = 0x100000000";
+		DeclarationConverter.ConvertLargeHexLiterals(ref line);
+		Assert.Equal("big = 0x100000000", line);
 	}
 
 	[Fact]
