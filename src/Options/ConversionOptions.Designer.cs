@@ -242,6 +242,33 @@ namespace Options
 
 		public static void RemoveGroupSettings()
 		{
+			// Store each per-function value as currently resolved, so umbrella choices carry over.
+			ConvertAscW = ConvertAscW; ConvertChrW = ConvertChrW; ConvertFormat = ConvertFormat;
+			ConvertFormatCurrency = ConvertFormatCurrency; ConvertFormatDateTime = ConvertFormatDateTime;
+			ConvertFormatNumber = ConvertFormatNumber; ConvertGetChar = ConvertGetChar; ConvertInStr = ConvertInStr;
+			ConvertInStrRev = ConvertInStrRev; ConvertJoin = ConvertJoin; ConvertLCase = ConvertLCase;
+			ConvertLeft = ConvertLeft; ConvertLen = ConvertLen; ConvertLTrim = ConvertLTrim; ConvertMid = ConvertMid;
+			ConvertReplace = ConvertReplace; ConvertRight = ConvertRight; ConvertRTrim = ConvertRTrim;
+			ConvertSpace = ConvertSpace; ConvertSplit = ConvertSplit; ConvertStrComp = ConvertStrComp;
+			ConvertStrDup = ConvertStrDup; ConvertTrim = ConvertTrim; ConvertUCase = ConvertUCase;
+			ConvertInStrUsingNullCoalescing = ConvertInStrUsingNullCoalescing;
+			ConvertInStrRevUsingNullCoalescing = ConvertInStrRevUsingNullCoalescing;
+			ConvertLCaseUsingNullCoalescing = ConvertLCaseUsingNullCoalescing;
+			ConvertLenUsingNullCoalescing = ConvertLenUsingNullCoalescing;
+			ConvertLTrimUsingNullCoalescing = ConvertLTrimUsingNullCoalescing;
+			ConvertRTrimUsingNullCoalescing = ConvertRTrimUsingNullCoalescing;
+			ConvertSplitUsingNullCoalescing = ConvertSplitUsingNullCoalescing;
+			ConvertTrimUsingNullCoalescing = ConvertTrimUsingNullCoalescing;
+			ConvertUCaseUsingNullCoalescing = ConvertUCaseUsingNullCoalescing;
+			ConvertLeftUsingHelperMethod = ConvertLeftUsingHelperMethod;
+			ConvertMidUsingHelperMethod = ConvertMidUsingHelperMethod;
+			ConvertReplaceUsingHelperMethod = ConvertReplaceUsingHelperMethod;
+			ConvertRightUsingHelperMethod = ConvertRightUsingHelperMethod;
+			ConvertDateAdd = ConvertDateAdd; ConvertDatePart = ConvertDatePart; ConvertDateValue = ConvertDateValue;
+			ConvertDay = ConvertDay; ConvertHour = ConvertHour; ConvertMinute = ConvertMinute;
+			ConvertMonth = ConvertMonth; ConvertNow = ConvertNow; ConvertSecond = ConvertSecond;
+			ConvertToday = ConvertToday; ConvertYear = ConvertYear;
+
 			TorbeLio.Remove(ConvertStringFunctionsKey);
 
 			TorbeLio.Remove(StrictConversionOfStringFunctionCallsKey);
