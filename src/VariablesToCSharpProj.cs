@@ -1252,12 +1252,12 @@ internal static class VariablesToCSharpProj {
     // directly after "New" are kept, because those are constructor calls.
     if (!ContainsMethod(pVariable.Name)) {
       int TempPosition = -1;
-      while ((TempPosition = CodeSearch.IndexOfText(pConvertCodeLine, pVariable.Name + "()", TempPosition + 1, false, false)) > -1) {
+      while ((TempPosition = CodeSearch.IndexOfToken(pConvertCodeLine, pVariable.Name, TempPosition + 1, false, false)) > -1) {
         if (App.CancelRequested) {
           return;
         }
         string TempPrecedingWord = TokenReader.ReadLastWord(pConvertCodeLine.Substring(0, TempPosition));
-        if (!CodeSearch.IsSameName(TempPrecedingWord, Keywords.New)) {
+        if (!CodeSearch.IsSameName(TempPrecedingWord, Keywords.New) && pConvertCodeLine.Length >= TempPosition + pVariable.Name.Length + 2 && pConvertCodeLine.Substring(TempPosition + pVariable.Name.Length, 2) == "()") {
           pConvertCodeLine = pConvertCodeLine.Remove(TempPosition + pVariable.Name.Length, 2);
         }
       }
