@@ -380,6 +380,7 @@ internal class Copyright_LorriVik_g4241 : _g639
                     {
                       line = line.Insert(closeIndex, ", ");
                       closeIndex += ", ".Length;
+                      endIndex += ", ".Length;
                     }
                     line = line.Insert(closeIndex, _g643[position - 1].Copyright_LorriVik_g596);
                     closeIndex += _g643[position - 1].Copyright_LorriVik_g596.Length;

@@ -420,6 +420,7 @@ internal sealed class TranslationTask : TaskBase
                                         {
                                             text = text.Insert(closeIndex, ", ");
                                             closeIndex += ", ".Length;
+                                            afterIndex = afterIndex + ", ".Length;
                                         }
 
                                         text = text.Insert(closeIndex, Parameters[index - 1].DefaultValue);
