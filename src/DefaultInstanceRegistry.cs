@@ -138,9 +138,9 @@ internal static partial class DefaultInstanceRegistry
                 {
                     int memberStart = end + 1;
                     string member = _g2112.Copyright_LorriVik_g2121(line, memberStart);
-                    // "Form.member" is qualified unless the member is excluded or is a variable
-                    // declared in that form.
-                    if (member.Length > 0 && !DefaultInstanceRegistry.ExcludedMemberNames.Contains(member) && (_variables.Count == 0 || !_variables.Contains(member.ToLower())))
+                    // "Form.member" is qualified unless the member is the instance property, is excluded
+                    // or is a variable declared in that form.
+                    if (member.Length > 0 && member != DefaultInstanceRegistry._g3158 && !DefaultInstanceRegistry.ExcludedMemberNames.Contains(member) && (_variables.Count == 0 || !_variables.Contains(member.ToLower())))
                         qualify = true;
                 }
                 else if (position > 0)
