@@ -28,6 +28,9 @@ internal class ExpressionTypeInfo : TypeInfoBase {
     public readonly bool IsDelegate;
     private static List<MemberEntry> arrayMembers;
     private static bool resolvingIndexerType;
+    // Names of the types whose indexer return type is being built, so that indexers returning
+    // each other end after one round.
+    private static readonly HashSet<string> typesResolvingIndexer = new HashSet<string>();
 
     public bool IsEnumerable {
         get;
@@ -414,18 +417,20 @@ internal class ExpressionTypeInfo : TypeInfoBase {
                 TypeNameParser.Split(elementType, out elementName, out elementArguments, out elementSuffix);
                 collectionElementType = new ExpressionTypeInfo(elementName, elementArguments, elementSuffix, false, new DeclarationInfo(), includeReferences);
             }
-        } else if (HasDefaultIndexer && !isCollectionClass && !resolvingIndexerType && DefaultProperties != null) {
+        } else if (HasDefaultIndexer && !isCollectionClass && !resolvingIndexerType && DefaultProperties != null && !typesResolvingIndexer.Contains(TypeName)) {
             string returnTypeName, returnArguments, returnSuffix;
             DefaultProperties[0].GetReturnType(out returnTypeName, out returnArguments, out returnSuffix);
             string shortName = TypeNameParser.GetShortName(returnTypeName);
             // The static flag stops endless recursion when the indexer returns the type itself,
             // for example a type whose default property returns that same type.
             resolvingIndexerType = TypeName == shortName || TextUtil.EndsWith(TypeName, "." + shortName);
+            typesResolvingIndexer.Add(TypeName);
             try {
                 TypeArguments.Normalize(ref returnArguments, ref returnSuffix);
                 string qualifiedName = NameResolver.Qualify(returnTypeName);
                 indexerType = new ExpressionTypeInfo(qualifiedName, returnArguments, returnSuffix, false, new DeclarationInfo(), includeReferences);
             } finally {
+                typesResolvingIndexer.Remove(TypeName);
                 resolvingIndexerType = false;
             }
         }
