@@ -27,6 +27,8 @@ internal static class _g4235
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+            // An exception thrown by the conversion reaches the caller instead of staying in the task.
+            task.GetAwaiter().GetResult();
         }
         finally
         {
