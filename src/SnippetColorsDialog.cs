@@ -125,54 +125,54 @@ partial class SnippetColorsDialog : _g915
 
         if (thirdDefaultRadioButton.Checked)
         {
-            _g2669._g2704((SnippetColorItem)2);
+            _g2669._g2704(SnippetColorItem.CommentItems);
         }
         else if (thirdPlainRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)2, default(System.Drawing.Color));
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.CommentItems, default(System.Drawing.Color));
         }
         else if (thirdCustomRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)2, (System.Drawing.Color)thirdColorComboBox.SelectedItem);
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.CommentItems, (System.Drawing.Color)thirdColorComboBox.SelectedItem);
         }
 
         if (fourthDefaultRadioButton.Checked)
         {
-            _g2669._g2704((SnippetColorItem)4);
+            _g2669._g2704(SnippetColorItem.StringLiteralItems);
         }
         else if (fourthPlainRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)4, default(System.Drawing.Color));
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.StringLiteralItems, default(System.Drawing.Color));
         }
         else if (fourthCustomRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)4, (System.Drawing.Color)fourthColorComboBox.SelectedItem);
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.StringLiteralItems, (System.Drawing.Color)fourthColorComboBox.SelectedItem);
         }
 
         if (fifthDefaultRadioButton.Checked)
         {
-            _g2669._g2704((SnippetColorItem)3);
+            _g2669._g2704(SnippetColorItem.PreprocessorTermItems);
         }
         else if (fifthPlainRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)3, default(System.Drawing.Color));
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.PreprocessorTermItems, default(System.Drawing.Color));
         }
         else if (fifthCustomRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)3, (System.Drawing.Color)fifthColorComboBox.SelectedItem);
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.PreprocessorTermItems, (System.Drawing.Color)fifthColorComboBox.SelectedItem);
         }
 
         if (sixthDefaultRadioButton.Checked)
         {
-            _g2669._g2704((SnippetColorItem)5);
+            _g2669._g2704(SnippetColorItem.IncludeFilesOrModuleNames);
         }
         else if (sixthPlainRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)5, default(System.Drawing.Color));
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.IncludeFilesOrModuleNames, default(System.Drawing.Color));
         }
         else if (sixthCustomRadioButton.Checked)
         {
-            _g2669.Copyright_LorriVik_g2706((SnippetColorItem)5, (System.Drawing.Color)sixthColorComboBox.SelectedItem);
+            _g2669.Copyright_LorriVik_g2706(SnippetColorItem.IncludeFilesOrModuleNames, (System.Drawing.Color)sixthColorComboBox.SelectedItem);
         }
 
         // DialogResult is set before Close so a caller using ShowDialog sees OK. Cancel never sets
@@ -313,11 +313,11 @@ partial class SnippetColorsDialog : _g915
             // The selection change repaints the label first; the stored value on the next line
             // wins.
             thirdColorComboBox.SelectedItem = _g2669._g2703((SnippetColorItem)Module1.acr);
-            thirdSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)2);
+            thirdSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.CommentItems);
         }
         else if (thirdDefaultRadioButton.Checked)
         {
-            thirdSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)2);
+            thirdSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.CommentItems);
         }
         else if (thirdPlainRadioButton.Checked)
         {
@@ -356,11 +356,11 @@ partial class SnippetColorsDialog : _g915
             // The selection change repaints the label first; the stored value on the next line
             // wins.
             fourthColorComboBox.SelectedItem = _g2669._g2703((SnippetColorItem)Module1.acs);
-            fourthSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)4);
+            fourthSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.StringLiteralItems);
         }
         else if (fourthDefaultRadioButton.Checked)
         {
-            fourthSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)4);
+            fourthSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.StringLiteralItems);
         }
         else if (fourthPlainRadioButton.Checked)
         {
@@ -399,11 +399,11 @@ partial class SnippetColorsDialog : _g915
             // The selection change repaints the label first; the stored value on the next line
             // wins.
             fifthColorComboBox.SelectedItem = _g2669._g2703((SnippetColorItem)Module1.act);
-            fifthSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)3);
+            fifthSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.PreprocessorTermItems);
         }
         else if (fifthDefaultRadioButton.Checked)
         {
-            fifthSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)3);
+            fifthSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.PreprocessorTermItems);
         }
         else if (fifthPlainRadioButton.Checked)
         {
@@ -442,11 +442,11 @@ partial class SnippetColorsDialog : _g915
             // The selection change repaints the label first; the stored value on the next line
             // wins.
             sixthColorComboBox.SelectedItem = _g2669._g2703((SnippetColorItem)Module1.acu);
-            sixthSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)5);
+            sixthSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.IncludeFilesOrModuleNames);
         }
         else if (sixthDefaultRadioButton.Checked)
         {
-            sixthSampleLabel.ForeColor = _g2669._g2703((SnippetColorItem)5);
+            sixthSampleLabel.ForeColor = _g2669._g2703(SnippetColorItem.IncludeFilesOrModuleNames);
         }
         else if (sixthPlainRadioButton.Checked)
         {
