@@ -87,7 +87,7 @@ internal static partial class LineConverter {
 			string forEachSetup = "";
 			bool isCondition = false;
 			bool hasSpecialAttributes = false;
-			string fieldType = "";
+			string fieldName = "";
 			try {
 				// PreviousLine is updated at the top of the next iteration, so it holds the last
 				// real code line. Blank lines, directives, alternate-prefix comment lines and
@@ -385,7 +385,7 @@ internal static partial class LineConverter {
 										case LineKind.FieldDeclaration:
 											isDeclaration = true;
 											bool fieldHandled;
-											ConvertField(ref line, state, lines, index, ref lineIndex, output, access, directives, out fieldHandled, out fieldType);
+											ConvertField(ref line, state, lines, index, ref lineIndex, output, access, directives, out fieldHandled, out fieldName);
 											if (fieldHandled)
 												continue;
 											break;
@@ -915,7 +915,7 @@ internal static partial class LineConverter {
 											if (OptionStatements.StrictOff)
 												StatementConverter.AddLateBindingNotes(ref line);
 											if (line.IndexOf('{') > -1)
-												DeclarationConverter.ConvertListCollectionInitializers(ref line, lines, ref lineIndex, state.NamespaceOpen, fieldType);
+												DeclarationConverter.ConvertListCollectionInitializers(ref line, lines, ref lineIndex, state.NamespaceOpen, fieldName);
 											if (line.IndexOf('(') > -1)
 												StatementConverter.ConvertParentheses(ref line);
 											if (line.IndexOf('.') > -1)
@@ -1985,7 +1985,7 @@ internal static partial class LineConverter {
 		state.NamespaceWritten = true;
 	}
 
-	private static void ConvertField(ref string line, ConversionState state, List<string> lines, int index, ref int lineIndex, StringBuilder output, string access, DirectiveTracker directives, out bool handled, out string fieldType) {
+	private static void ConvertField(ref string line, ConversionState state, List<string> lines, int index, ref int lineIndex, StringBuilder output, string access, DirectiveTracker directives, out bool handled, out string fieldName) {
 		handled = false;
 		string remainingDeclarators;
 		// "Dim a, b As T" is split. The remaining declarators are inserted as the next source line
@@ -1995,11 +1995,11 @@ internal static partial class LineConverter {
 			lineIndex = lineIndex + 1;
 			lines.Insert(lineIndex, remainingDeclarators);
 		}
-		string fieldName;
+		string arrayBrackets;
 		bool isWithEvents;
-		DeclarationConverter.ConvertFieldDeclaration(access, ref line, state, TypeContext.Instance.CurrentTypeKind == TypeKind.DotNetStructType, TypeContext.Instance.IsModule, out fieldType, TypeContext.Instance.GetCurrentTypeName(), false, out fieldName, out isWithEvents, lines, lineIndex, directives);
-		if (isWithEvents && Options.Conversion.HandlesWithEvents(fieldType)) {
-			ConvertWithEventsField(ref line, fieldType, output, access, out handled);
+		DeclarationConverter.ConvertFieldDeclaration(access, ref line, state, TypeContext.Instance.CurrentTypeKind == TypeKind.DotNetStructType, TypeContext.Instance.IsModule, out fieldName, TypeContext.Instance.GetCurrentTypeName(), false, out arrayBrackets, out isWithEvents, lines, lineIndex, directives);
+		if (isWithEvents && Options.Conversion.HandlesWithEvents(fieldName)) {
+			ConvertWithEventsField(ref line, fieldName, output, access, out handled);
 			if (handled)
 				return;
 		}
