@@ -60,7 +60,7 @@ internal static class AttributeHelper
             if (App._g21)
                 return null;
 
-            end = _g229._g234(text, start, _g227.Square);
+            end = _g229._g234(text, start, BracketType.Square);
 
             if (end == -1)
                 return null;

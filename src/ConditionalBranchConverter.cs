@@ -17,7 +17,7 @@ internal static class ConditionalBranchConverter
                 // The first '(' on the line is taken as the call's argument list, so the call must
                 // begin the line as the prefix test requires.
                 int cOpenParenPosition = line.IndexOf('(');
-                int cCloseParenPosition = _g229._g234(line, cOpenParenPosition, _g227.Round);
+                int cCloseParenPosition = _g229._g234(line, cOpenParenPosition, BracketType.Round);
                 if (cCloseParenPosition > -1)
                 {
                     string cConditionVals = _g229.Copyright_LorriVik_g230(line, cOpenParenPosition, cCloseParenPosition).Trim();

@@ -93,7 +93,7 @@ internal static partial class Copyright_LorriVik_g1540
 			if (kind == Copyright_LorriVik_g1525.DictionaryType)
 			{
 				int pairOpen = element.IndexOf('{');
-				int pairClose = pairOpen > -1 ? _g229._g234(element, pairOpen, _g227.Curly) : -1;
+				int pairClose = pairOpen > -1 ? _g229._g234(element, pairOpen, BracketType.Curly) : -1;
 				if (pairClose > -1)
 				{
 					string[] pair = _g1454._g1489(element.Substring(pairOpen + 1, pairClose - pairOpen - 1), ',', true);

@@ -75,7 +75,7 @@ internal static partial class Copyright_LorriVik_g1700
 				if (index > 0 && code[index - 1] == '.')
 					continue;
 				int openParen = code.IndexOf('(', index);
-				int closeParen = _g229._g234(code, openParen, _g227.Round);
+				int closeParen = _g229._g234(code, openParen, BracketType.Round);
 				// An unmatched parenthesis stops all rewriting of this line, not just this call,
 				// because nothing after it can be bracketed reliably.
 				if (closeParen == -1)
@@ -507,7 +507,7 @@ internal static partial class Copyright_LorriVik_g1700
 				if (replacement.Length > 0)
 				{
 					int openParen = index + qualifiedName.Length;
-					int closeParen = _g229._g234(code, openParen, _g227.Round);
+					int closeParen = _g229._g234(code, openParen, BracketType.Round);
 					if (closeParen > -1)
 					{
 						string argument = _g229.Copyright_LorriVik_g230(code, openParen, closeParen).Trim();
@@ -544,7 +544,7 @@ internal static partial class Copyright_LorriVik_g1700
 			if (App._g21)
 				return;
 			int openParen = code.IndexOf('(', index);
-			int closeParen = _g229._g234(code, openParen, _g227.Round);
+			int closeParen = _g229._g234(code, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
 				string argument = _g229.Copyright_LorriVik_g230(code, openParen, closeParen).Trim();
@@ -567,7 +567,7 @@ internal static partial class Copyright_LorriVik_g1700
 				if (App._g21)
 					return;
 				int argsOpenParen = code.IndexOf('(', nameIndex);
-				int argsCloseParen = _g229._g234(code, argsOpenParen, _g227.Round);
+				int argsCloseParen = _g229._g234(code, argsOpenParen, BracketType.Round);
 				if (argsCloseParen > -1)
 				{
 					string arguments = _g229.Copyright_LorriVik_g230(code, argsOpenParen, argsCloseParen).Trim();
@@ -608,7 +608,7 @@ internal static partial class Copyright_LorriVik_g1700
 			// openParen is computed from the literal length rather than searched for. The search
 			// pattern already ends in '(', so that paren sits right after the name.
 			int openParen = index + "CType".Length;
-			int closeParen = _g229._g234(code, openParen, _g227.Round);
+			int closeParen = _g229._g234(code, openParen, BracketType.Round);
 			string arguments = _g229.Copyright_LorriVik_g230(code, openParen, closeParen);
 			if (arguments.Trim().Length != 0)
 			{
@@ -699,7 +699,7 @@ internal static partial class Copyright_LorriVik_g1700
 				return;
 
 			int openParen = index + "DirectCast".Length;
-			int closeParen = _g229._g234(code, openParen, _g227.Round);
+			int closeParen = _g229._g234(code, openParen, BracketType.Round);
 			string arguments = _g229.Copyright_LorriVik_g230(code, openParen, closeParen);
 			if (arguments.Trim().Length != 0)
 			{

@@ -22,7 +22,7 @@ internal static partial class Copyright_LorriVik_g1700
 					return;
 				}
 				int openIndex = iifIndex + "Microsoft.VisualBasic.Interaction.IIf".Length;
-				string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, _g227.Round).Trim();
+				string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, BracketType.Round).Trim();
 				if (arguments.Length != 0)
 				{
 					string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -57,10 +57,10 @@ internal static partial class Copyright_LorriVik_g1700
 			if (callIndex != 0 && line.Substring(0, callIndex).Trim().Length != 0 && !(line.Substring(0, callIndex).Trim() == _g2229._g2278))
 			{
 				int openIndex = line.IndexOf('(', callIndex);
-				string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, _g227.Round);
+				string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, BracketType.Round);
 				if (arguments.Trim().Length != 0)
 				{
-					int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+					int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 					string[] argumentList = _g1454._g1489(arguments, ',', false);
 					// Parentheses around the generated operator are dropped only where precedence
 					// cannot change: the call is the whole right side of a plain assignment, or
@@ -88,7 +88,7 @@ internal static partial class Copyright_LorriVik_g1700
 						else if (previousChar == '(')
 						{
 							int outerOpenIndex = line.LastIndexOf('(', callIndex - 1);
-							if (_g229._g234(line, outerOpenIndex, _g227.Round) == closeIndex + 1)
+							if (_g229._g234(line, outerOpenIndex, BracketType.Round) == closeIndex + 1)
 							{
 								needsParentheses = false;
 							}
@@ -118,7 +118,7 @@ internal static partial class Copyright_LorriVik_g1700
 								line = _g1454._g1461(line) + _g2229._g2404 + " " + Copyright_LorriVik_g1540._g1567 + " = " + line.TrimStart(new char[0]);
 								callIndex = _g1454._g1491(line, _g1454._g1474(_g2229._g2326) + "(", callIndex + 1, false, true);
 								openIndex = callIndex + _g2229._g2326.Length;
-								closeIndex = _g229._g234(line, openIndex, _g227.Round);
+								closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 							}
 							string conditional;
 							if (_g1036._g1084(argumentList[0].Trim()))
@@ -166,7 +166,7 @@ internal static partial class Copyright_LorriVik_g1700
 					return;
 				}
 				int openIndex = line.IndexOf('(', powIndex);
-				int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+				int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 				if (closeIndex > -1)
 				{
 					string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, closeIndex).Trim();
@@ -200,7 +200,7 @@ internal static partial class Copyright_LorriVik_g1700
 			if (_g1444._g1448(rightSide, "AscW(") || _g1444._g1448(rightSide, "Asc("))
 			{
 				int ascOpenIndex = rightSide.IndexOf('(');
-				int ascCloseIndex = _g229._g234(rightSide, ascOpenIndex, _g227.Round);
+				int ascCloseIndex = _g229._g234(rightSide, ascOpenIndex, BracketType.Round);
 				// The Asc call must span the whole right side; any surrounding arithmetic leaves
 				// the line unchanged.
 				if (ascCloseIndex > -1 && ascCloseIndex == rightSide.Length - 1)
@@ -292,7 +292,7 @@ internal static partial class Copyright_LorriVik_g1700
 				{
 					// The first '=' outside curly and round brackets is taken as the assignment;
 					// _g1851._g1898 then decides which other '=' signs become comparisons.
-					if (assignmentIndex == -1 && !_g229._g237(line, equalsIndex, _g227.Curly) && !_g229._g237(line, equalsIndex, _g227.Round))
+					if (assignmentIndex == -1 && !_g229._g237(line, equalsIndex, BracketType.Curly) && !_g229._g237(line, equalsIndex, BracketType.Round))
 					{
 						assignmentIndex = equalsIndex;
 					}
@@ -525,10 +525,10 @@ internal static partial class Copyright_LorriVik_g1700
 				return;
 			}
 			int openIndex = line.IndexOf('(', negationIndex);
-			string innerText = _g229.Copyright_LorriVik_g230(line, openIndex, _g227.Round);
+			string innerText = _g229.Copyright_LorriVik_g230(line, openIndex, BracketType.Round);
 			if (_g1454._g1467(innerText, _g2229._g2336 + " " + _g2229.Copyright_LorriVik_g2415, false, false) || _g1454._g1467(innerText, "== " + _g2229.Copyright_LorriVik_g2415, true, false))
 			{
-				int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+				int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 				int comparisonIndex = _g1454._g1494(line, _g2229._g2336 + " " + _g2229.Copyright_LorriVik_g2415, closeIndex, false, false);
 				if (comparisonIndex == -1 || comparisonIndex < openIndex)
 				{

@@ -322,7 +322,7 @@ static internal partial class Copyright_LorriVik_g1700
             }
             else
             {
-                string arguments = _g229.Copyright_LorriVik_g230(line, openParen, _g227.Round);
+                string arguments = _g229.Copyright_LorriVik_g230(line, openParen, BracketType.Round);
                 if (arguments.Trim().Length == 0)
                 {
                     continue; // parsing error
@@ -527,7 +527,7 @@ static internal partial class Copyright_LorriVik_g1700
         if (!_g1444._g1447(withExpression, ')'))
         {
             int memberIndex = _g1454._g1491(withExpression, _g2229._g2348, 0, false, true);
-            if (memberIndex > -1 && !_g229._g237(withExpression, memberIndex, _g227.Round))
+            if (memberIndex > -1 && !_g229._g237(withExpression, memberIndex, BracketType.Round))
             {
                 // A subject that contains _g2348 but no call parentheses gets "()" appended to
                 // both the subject and the line. This keeps them in step for the checks that
@@ -568,7 +568,7 @@ static internal partial class Copyright_LorriVik_g1700
             // Check for indexers.
             if (_g1444._g1447(withExpression, ')'))
             {
-                int openParen = _g229.Copyright_LorriVik_g235(withExpression, withExpression.Length - 1, _g227.Round); // get matching open parenthesis
+                int openParen = _g229.Copyright_LorriVik_g235(withExpression, withExpression.Length - 1, BracketType.Round); // get matching open parenthesis
                 // A subject ending in .Item(...) is an indexer access.
                 if (openParen > -1 && _g1444._g1449(withExpression.Substring(0, openParen).TrimEnd(), ".Item"))
                 {
@@ -709,7 +709,7 @@ static internal partial class Copyright_LorriVik_g1700
                 }
                 else if (typeArguments.Length > 0 && _g1101._g1119(typeName))
                 {
-                    string typeArgument = _g229.Copyright_LorriVik_g230(typeArguments, 0, _g227.Angle).Trim();
+                    string typeArgument = _g229.Copyright_LorriVik_g230(typeArguments, 0, BracketType.Angle).Trim();
                     if (_g2102._g139(typeArgument))
                     {
                         selectBlock._g1848 = typeArgument;
@@ -974,7 +974,7 @@ static internal partial class Copyright_LorriVik_g1700
                 if (_g1454._g1506(line, keywordIndex + keyword.Length) == '(')
                 {
                     openParen = line.IndexOf('(', keywordIndex);
-                    closeParen = _g229._g234(line, openParen, _g227.Round);
+                    closeParen = _g229._g234(line, openParen, BracketType.Round);
                     // The clause must come directly after the matching ')'. Unbalanced parentheses
                     // leave the line unchanged.
                     if (closeParen > -1 && closeParen < line.Length - 1 && _g1454._g1466(line.Substring(closeParen + 1).TrimStart(), _g2229._g2254 + " ", false, false))
@@ -1022,7 +1022,7 @@ static internal partial class Copyright_LorriVik_g1700
                 if (_g1454._g1506(line, keywordIndex + keyword.Length) == '(')
                 {
                     openParen = line.IndexOf('(', keywordIndex);
-                    closeParen = _g229._g234(line, openParen, _g227.Round);
+                    closeParen = _g229._g234(line, openParen, BracketType.Round);
                     if (closeParen > -1)
                     {
                         hasModifier = _g1454._g1467(line.Substring(0, openParen).TrimEnd(), _g2229._g2338 + " " + _g2229._g2323, false, false);
@@ -1038,7 +1038,7 @@ static internal partial class Copyright_LorriVik_g1700
                             closeParen -= _g2229._g2338.Length;
                         }
 
-                        parameters = _g229.Copyright_LorriVik_g230(line, openParen, _g227.Round).Trim();
+                        parameters = _g229.Copyright_LorriVik_g230(line, openParen, BracketType.Round).Trim();
                         parameterList = _g1454._g1489(parameters, ',', false);
                         // A space in the first parameter means it carries a declared type, so the
                         // whole list goes through _g2102._g2103.

@@ -30,7 +30,7 @@ internal static partial class Copyright_LorriVik_g1700
             if (endPos < line.Length && _g1444._g1448(line.Substring(endPos).TrimStart(), ".Replace("))
             {
                 int Index = line.IndexOf('(', endPos);
-                int IndexOfCloseParen = _g229._g234(line, Index, _g227.Round);
+                int IndexOfCloseParen = _g229._g234(line, Index, BracketType.Round);
                 // A result of -1 means the parenthesis is unbalanced on this line, and the line is
                 // then left unchanged.
                 if (IndexOfCloseParen > -1)
@@ -88,7 +88,7 @@ internal static partial class Copyright_LorriVik_g1700
             else if (endPos < line.Length && _g1444._g1448(line.Substring(endPos).TrimStart(), ".Chars("))
             {
                 int Index = line.IndexOf('(', endPos);
-                int IndexOfCloseParen = _g229._g234(line, Index, _g227.Round);
+                int IndexOfCloseParen = _g229._g234(line, Index, BracketType.Round);
                 if (IndexOfCloseParen > -1)
                 {
                     // The position just after the closing parenthesis is passed by reference so
@@ -103,7 +103,7 @@ internal static partial class Copyright_LorriVik_g1700
                     endPos = startPos + expression.Length;
 
                     Index = line.IndexOf('(', endPos);
-                    IndexOfCloseParen = _g229._g234(line, Index, _g227.Round);
+                    IndexOfCloseParen = _g229._g234(line, Index, BracketType.Round);
 
                     // Replace the text ".Chars(xxx)" with "[xxx]".
                     if (IndexOfCloseParen + 1 < line.Length && _g1444._g1446(line.Substring(IndexOfCloseParen + 1).TrimStart(), '+'))
@@ -424,7 +424,7 @@ internal static partial class Copyright_LorriVik_g1700
                 if (Index + InstanceMethodName.Length < line.Length && _g1454._g1506(line, Index + InstanceMethodName.Length) == '(')
                 {
                     int IndexOfParen = line.IndexOf('(', Index + InstanceMethodName.Length);
-                    int IndexOfCloseParen = _g229._g234(line, IndexOfParen, _g227.Round);
+                    int IndexOfCloseParen = _g229._g234(line, IndexOfParen, BracketType.Round);
                     // An unbalanced parenthesis ends the scan of the whole line, not just the
                     // current match.
                     if (IndexOfCloseParen == -1)
@@ -474,7 +474,7 @@ internal static partial class Copyright_LorriVik_g1700
                 if (Index + InstanceMethodName.Length < line.Length && _g1454._g1506(line, Index + InstanceMethodName.Length) == '(')
                 {
                     int IndexOfParen = line.IndexOf('(', Index + InstanceMethodName.Length);
-                    int IndexOfCloseParen = _g229._g234(line, IndexOfParen, _g227.Round);
+                    int IndexOfCloseParen = _g229._g234(line, IndexOfParen, BracketType.Round);
                     if (IndexOfCloseParen == -1)
                         return;
                     // This group takes only calls with empty parentheses, such as "x.M()"; calls
@@ -695,7 +695,7 @@ internal static partial class Copyright_LorriVik_g1700
     public static void _g1774(ref string line)
     {
         int IndexOfOpenParen = line.IndexOf('(');
-        int IndexOfCloseParen = _g229._g234(line, IndexOfOpenParen, _g227.Round);
+        int IndexOfCloseParen = _g229._g234(line, IndexOfOpenParen, BracketType.Round);
         if (IndexOfCloseParen > -1)
         {
             string Param = _g229.Copyright_LorriVik_g230(line, IndexOfOpenParen, IndexOfCloseParen).Trim();

@@ -51,7 +51,7 @@ internal static partial class Copyright_LorriVik_g1700
 			if (typeEnd < typeStart + typeName.Length)
 				continue;
 			if (typeEnd < line.Length && line[typeEnd] == '(' && _g1454._g1466(line.Substring(typeEnd + 1).TrimStart(), "Of", false, false))
-				typeEnd = _g229._g234(line, typeEnd, _g227.Round) + 1;
+				typeEnd = _g229._g234(line, typeEnd, BracketType.Round) + 1;
 			string test = "TypeOf " + operand + (isNot ? " != " : " == ") + _g2102.Copyright_LorriVik_g2105(line.Substring(typeStart, typeEnd - typeStart).Trim());
 			_g1454._g1484(ref line, index, typeEnd - index, test);
 		}

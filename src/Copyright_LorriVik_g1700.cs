@@ -53,7 +53,7 @@ static partial class Copyright_LorriVik_g1700
 			if (newAfterClassNameIndex < line.Length && _g1454._g1506(line, newAfterClassNameIndex) == '(')
 			{
 				int constructorParenIndex = line.IndexOf('(', index);
-				int constructorEndParenIndex = _g229.Copyright_LorriVik_g245(line, constructorParenIndex, _g227.Round);
+				int constructorEndParenIndex = _g229.Copyright_LorriVik_g245(line, constructorParenIndex, BracketType.Round);
 
 				// A constructor call whose closing paren is followed by the _g2229._g2411 token is
 				// left unchanged apart from recording the converted class name.
@@ -239,7 +239,7 @@ static partial class Copyright_LorriVik_g1700
 						if (oneAfterBraceIndex < line.Length && _g1454._g1506(line, oneAfterBraceIndex) == '{')
 						{
 							int gtBraceIndex = line.IndexOf('{', oneAfterBraceIndex);
-							int gtCloseBraceIndex = _g229._g234(line, gtBraceIndex, _g227.Curly);
+							int gtCloseBraceIndex = _g229._g234(line, gtBraceIndex, BracketType.Curly);
 
 							if (gtCloseBraceIndex > -1)
 							{
@@ -268,13 +268,13 @@ static partial class Copyright_LorriVik_g1700
                     // The search starts after the rewritten name because its length may differ
                     // from the original.
                     int braceIndex = line.IndexOf('{', index + fullName.Length);
-					string initializer = _g229.Copyright_LorriVik_g230(line, braceIndex, _g227.Curly);
+					string initializer = _g229.Copyright_LorriVik_g230(line, braceIndex, BracketType.Curly);
 
 					// Only a non-empty initializer on a single-dimension array is rewritten; "]["
 					// means a jagged array, which is skipped.
 					if (initializer.Trim().Length > 0 && _g1444._g1451(bracketStr, ("][")) == -1) //item1[][] etc. are arrays.
 					{
-                        int gtCloseBraceIndexInt = _g229._g234(line, braceIndex, _g227.Curly);
+                        int gtCloseBraceIndexInt = _g229._g234(line, braceIndex, BracketType.Curly);
 						Copyright_LorriVik_g1540._g1571(ref line, convertedClassName, Copyright_LorriVik_g1525.ArrayType, braceIndex, ref gtCloseBraceIndexInt);
 					}
 				}
@@ -378,7 +378,7 @@ static partial class Copyright_LorriVik_g1700
 						if (preParenIndex > 0)
 						{
 							wc = _g1454._g1508(line, preParenIndex - 1);
-							int closeParenIndex = _g229._g234(line, preParenIndex, _g227.Round);
+							int closeParenIndex = _g229._g234(line, preParenIndex, BracketType.Round);
 
 							if (closeParenIndex > -1)
 							{
@@ -641,7 +641,7 @@ static partial class Copyright_LorriVik_g1700
 				return;
 			}
 
-			int startParenIndex = _g229.Copyright_LorriVik_g235(line, index, _g227.Round);
+			int startParenIndex = _g229.Copyright_LorriVik_g235(line, index, BracketType.Round);
 
 			if (startParenIndex > 0)
 			{
@@ -682,7 +682,7 @@ static partial class Copyright_LorriVik_g1700
 				if (_g1444._g1448(line.TrimStart(new char[] {}), _g2229._g2417 + "("))
 				{
 					int parenIndex = line.IndexOf('(');
-					int closeParenIndex = _g229._g234(line, parenIndex, _g227.Round);
+					int closeParenIndex = _g229._g234(line, parenIndex, BracketType.Round);
 
 					if (closeParenIndex == line.Length - 2)
 					{

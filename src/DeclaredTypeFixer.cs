@@ -395,7 +395,7 @@ partial class DeclaredTypeFixer
 		if (_g1444._g1446(expression.TrimStart(), '('))
 		{
 			int openPosition = (expression.IndexOf('('));
-			int closePosition = (_g229._g234(expression, openPosition, _g227.Round));
+			int closePosition = (_g229._g234(expression, openPosition, BracketType.Round));
 			if (closePosition > -1 && closePosition + 1 < expression.Length)
 			{
 				if (_g1444._g1448(expression.Substring(closePosition + 1).TrimStart(), "=>"))
@@ -413,7 +413,7 @@ partial class DeclaredTypeFixer
 							if (parameters.Length > 0)
 							{
 								int bodyEnd = body.Length - 1;
-								int argumentsStart = (_g229.Copyright_LorriVik_g235(body, body.Length - 1, _g227.Round));
+								int argumentsStart = (_g229.Copyright_LorriVik_g235(body, body.Length - 1, BracketType.Round));
 								string arguments = (_g229.Copyright_LorriVik_g230(body, argumentsStart, bodyEnd)).Trim();
 								string[] argumentList = _g1454._g1489(arguments, ',', false);
 								// Untyped parameters are checked only when the body's trailing
@@ -669,7 +669,7 @@ partial class DeclaredTypeFixer
 				if (_g1444._g1448(conversionCall, "Asc(") || _g1444._g1448(conversionCall, "AscW(") || _g1444._g1448(conversionCall, "System.Convert.ToUInt16(") || _g1444._g1448(conversionCall, "System.Convert.ToInt32(") || _g1444._g1448(conversionCall, "System.Convert.ToUInt32(") || _g1444._g1448(conversionCall, "System.Convert.ToInt64(") || _g1444._g1448(conversionCall, "System.Convert.ToUInt64(") || _g1444._g1448(conversionCall, "Convert.ToUInt16(") || _g1444._g1448(conversionCall, "Convert.ToInt32(") || _g1444._g1448(conversionCall, "Convert.ToUInt32(") || _g1444._g1448(conversionCall, "Convert.ToInt64(") || _g1444._g1448(conversionCall, "Convert.ToUInt64("))
 				{
 					int openPosition = (expression.IndexOf('('));
-					int closePosition = (_g229._g234(expression, openPosition, _g227.Round));
+					int closePosition = (_g229._g234(expression, openPosition, BracketType.Round));
 					// Strips the call only when its closing parenthesis is the last character, so
 					// "Convert.ToInt32(x) + 1" is kept whole.
 					if (closePosition > -1 && closePosition == expression.Length - 1)

@@ -68,7 +68,7 @@ internal static partial class QualifierParser
 		if (after >= line.Length || _g1454._g1506(line, after) != '(')
 			return -1;
 		int open = line.IndexOf('(', after);
-		arguments = _g229.Copyright_LorriVik_g230(line, open, _g227.Round);
+		arguments = _g229.Copyright_LorriVik_g230(line, open, BracketType.Round);
 		return open;
 	}
 }
@@ -178,7 +178,7 @@ internal static partial class ExpressionParser
 		int end = nameEnd;
 		while (!stopAtArguments && end < line.Length && (line[end] == '(' || line[end] == '['))
 		{
-			int close = _g229._g234(line, end, line[end] == '(' ? _g227.Round : _g227.Square);
+			int close = _g229._g234(line, end, line[end] == '(' ? BracketType.Round : BracketType.Square);
 			if (close == -1)
 				break;
 			end = close + 1;

@@ -15,7 +15,7 @@ internal class MemberReplacement
         {
             if (_g1444._g1447(_qualifier, ')'))
             {
-                int p = _g229.Copyright_LorriVik_g235(_qualifier, _qualifier.Length - 1, _g227.Round);
+                int p = _g229.Copyright_LorriVik_g235(_qualifier, _qualifier.Length - 1, BracketType.Round);
 
                 if (p > -1)
                 {
@@ -71,7 +71,7 @@ internal class MemberReplacement
                 if (_g1454._g1506(code, cEndPos1) != '(')
                     continue;
                 int cOpenParenPosition = code.IndexOf('(', cEndPos1);
-                int cCloseParenPosition = _g229._g234(code, cOpenParenPosition, _g227.Round);
+                int cCloseParenPosition = _g229._g234(code, cOpenParenPosition, BracketType.Round);
                 if (cCloseParenPosition == -1)
                     return;
 

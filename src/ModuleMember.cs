@@ -157,7 +157,7 @@ internal class ModuleMember
 				{
 					int openParen = code.IndexOf('(', i);
 					// A property may be followed only by empty parentheses.
-					if (_g229.Copyright_LorriVik_g230(code, openParen, _g227.Round).Trim().Length > 0)
+					if (_g229.Copyright_LorriVik_g230(code, openParen, BracketType.Round).Trim().Length > 0)
 						return false;
 				}
 			}
@@ -168,7 +168,7 @@ internal class ModuleMember
 				if (i < code.Length && _g1454._g1506(code, i) == '(')
 				{
 					int openParen = code.IndexOf('(', i);
-					string arguments = _g229.Copyright_LorriVik_g230(code, openParen, _g227.Round).Trim();
+					string arguments = _g229.Copyright_LorriVik_g230(code, openParen, BracketType.Round).Trim();
 					if (arguments.Length == 0)
 					{
 						if (_minParameters > 0)
@@ -186,7 +186,7 @@ internal class ModuleMember
 						if (paramCount < _minParameters || paramCount > _maxParameters)
 							return false;
 					}
-					int closeParen = _g229._g234(code, openParen, _g227.Round);
+					int closeParen = _g229._g234(code, openParen, BracketType.Round);
 					if (closeParen > -1)
 						s = code.Substring(start, 1 + closeParen - start);
 					else

@@ -1045,7 +1045,7 @@ static class _g963
 			}
 		}
 		if (_g1444._g1446(operand, '(')) {
-			index = _g229._g234(operand, 0, _g227.Round);
+			index = _g229._g234(operand, 0, BracketType.Round);
 			if (index > -1 && index != (operand.Length - 1)) {
 				castType = _g229.Copyright_LorriVik_g230(operand, 0, index).Trim();
 				// A leading parenthesised cast to a known type answers the question without

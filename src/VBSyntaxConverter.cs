@@ -216,7 +216,7 @@ internal static partial class Copyright_LorriVik_g1700
 			}
 
 			int close = i + functionName.Length;
-			int j = _g229._g234(line, close, _g227.Round);
+			int j = _g229._g234(line, close, BracketType.Round);
 			string inside = _g229.Copyright_LorriVik_g230(line, close, j).Trim();
 			string[] inParts = _g1454._g1489(inside, ',', false);
 			string parameter1 = inParts[0].Trim();
@@ -280,7 +280,7 @@ internal static partial class Copyright_LorriVik_g1700
 			{
 				if (endIndex == -1 || num <= endIndex)
 				{
-					int j = _g229._g234(line, num, _g227.Round);
+					int j = _g229._g234(line, num, BracketType.Round);
 					// length covers the group from its "(" through its matching ")", so the whole
 					// group is removed at num.
 					int length = 1 + j - num;
@@ -324,7 +324,7 @@ internal static partial class Copyright_LorriVik_g1700
 							ConvertGenericTypeArguments(ref type, out nestedArguments, false, -1, -1);
 							if (_g1444._g1446(type, '(') && _g1444._g1447(type, ')'))
 							{
-								int k = _g229._g234(type, 0, _g227.Round);
+								int k = _g229._g234(type, 0, BracketType.Round);
 								if (k > -1)
 								{
 									string inside = _g229.Copyright_LorriVik_g230(type, 0, k).Trim();

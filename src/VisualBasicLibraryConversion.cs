@@ -803,7 +803,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + fullName.Length;
-			string argument = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string argument = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			// A call with empty or whitespace-only arguments is left unchanged. Only calls that
 			// actually get rewritten count towards the return value.
 			if (argument.Length != 0)
@@ -832,7 +832,7 @@ internal static class VisualBasicLibraryConversion
 					argumentType = _g1101._g1147(argument);
 				}
 
-				int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+				int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 				// A simple argument that already has the expected type is used bare, giving
 				// "argument.member". A compound argument of the right type is wrapped in
 				// parentheses below instead.
@@ -911,7 +911,7 @@ internal static class VisualBasicLibraryConversion
 			int argumentsStart = index + fullName.Length;
 			if (callSuffix.Length > 0 || argumentSuffix.Length > 0)
 			{
-				int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+				int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 				if (callSuffix.Length > 0)
 				{
 					// The call suffix goes after the closing parenthesis first. Text inserted
@@ -966,7 +966,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Conversion.Hex".Length;
-			int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+			int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 			// ".ToUpper()" is appended after the closing parenthesis before the argument is
 			// rewritten, so argumentsEnd still points at the right place. The result is, for
 			// example, "System.Convert.ToString(n, 16).ToUpper()".
@@ -1013,7 +1013,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Conversion.Oct".Length;
-			int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+			int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 			string argument = _g229.Copyright_LorriVik_g230(line, argumentsStart, argumentsEnd).Trim();
 			// As for Hex, an argument that is not of an integer type is wrapped in
 			// System.Convert.ToInt64, and the base 8 is added as a second argument.
@@ -1052,7 +1052,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int openIndex = line.IndexOf('(', index);
-			int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+			int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 			// If no matching closing parenthesis is found, the rest of the line is left unchanged.
 			if (closeIndex <= -1)
 			{
@@ -1299,7 +1299,7 @@ internal static class VisualBasicLibraryConversion
 			int openIndex = line.IndexOf('(', index);
 			// A call without a matching closing parenthesis stops processing of the rest of the
 			// line.
-			int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+			int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 			if (closeIndex <= -1)
 			{
 				break;
@@ -1538,7 +1538,7 @@ internal static class VisualBasicLibraryConversion
 			if (index > 0 && (_g1454._g1508(line, index - 1) == ')'))
 			{
 				int closeIndex = line.LastIndexOf(')', index - 1);
-				int openIndex = _g229.Copyright_LorriVik_g235(line, closeIndex, _g227.Round);
+				int openIndex = _g229.Copyright_LorriVik_g235(line, closeIndex, BracketType.Round);
 				if (openIndex > -1)
 				{
 					string parameterList = _g229.Copyright_LorriVik_g230(line, openIndex, closeIndex).Trim();
@@ -1771,7 +1771,7 @@ internal static class VisualBasicLibraryConversion
 					if (copyIndex > -1)
 					{
 						int openIndex = line.IndexOf('(', copyIndex);
-						int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+						int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 						if (closeIndex > -1)
 						{
 							// ", true" is inserted before the closing parenthesis before the name
@@ -1791,7 +1791,7 @@ internal static class VisualBasicLibraryConversion
 					if (lengthIndex > -1)
 					{
 						int openIndex = line.IndexOf('(', lengthIndex);
-						int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+						int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 						if (closeIndex > -1)
 						{
 							string fileName = _g229.Copyright_LorriVik_g230(line, openIndex, closeIndex).Trim();
@@ -2172,7 +2172,7 @@ internal static class VisualBasicLibraryConversion
 				}
 
 				int readerOpen = line.IndexOf('(', readerIndex);
-				int readerClose = _g229._g234(line, readerOpen, _g227.Round);
+				int readerClose = _g229._g234(line, readerOpen, BracketType.Round);
 				if (readerClose > -1)
 				{
 					string readerArguments = _g229.Copyright_LorriVik_g230(line, readerOpen, readerClose).Trim();
@@ -2229,7 +2229,7 @@ internal static class VisualBasicLibraryConversion
 				}
 
 				int writerOpen = line.IndexOf('(', writerIndex);
-				int writerClose = _g229._g234(line, writerOpen, _g227.Round);
+				int writerClose = _g229._g234(line, writerOpen, BracketType.Round);
 				if (writerClose > -1)
 				{
 					string writerArguments = _g229.Copyright_LorriVik_g230(line, writerOpen, writerClose).Trim();
@@ -2316,7 +2316,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Interaction.Environ".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -2324,7 +2324,7 @@ internal static class VisualBasicLibraryConversion
 				// passes.
 				if (argumentList.Length == 1)
 				{
-					_g229._g234(line, argumentsStart, _g227.Round);
+					_g229._g234(line, argumentsStart, BracketType.Round);
 					if (_g1101._g1112(arguments))
 					{
 						_g1454._g1484(ref line, index, "Microsoft.VisualBasic.Interaction.Environ".Length, "System.Environment.GetEnvironmentVariable");
@@ -2374,7 +2374,7 @@ internal static class VisualBasicLibraryConversion
 		if (index > -1)
 		{
 			int openIndex = line.IndexOf('(', index);
-			string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, BracketType.Round).Trim();
 			if (arguments.Length == 0)
 			{
 				return;
@@ -2437,7 +2437,7 @@ internal static class VisualBasicLibraryConversion
 				}
 			}
 
-			closeIndex = _g229._g234(line, openIndex, _g227.Round);
+			closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 			_g1454._g1484(ref line, index, 1 + closeIndex - index, "System.Windows.Forms.MessageBox.Show(" + newArguments + ")");
 		}
 	}
@@ -2468,13 +2468,13 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + fullName.Length;
-			string argument = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string argument = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (argument.Length > 0)
 			{
 				// Each call f(x) becomes "(x == value)". The parentheses keep the comparison
 				// intact inside larger expressions.
 				string comparison = "(" + argument + " == " + comparedValue + ")";
-				int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+				int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 				_g1454._g1484(ref line, index, 1 + argumentsEnd - index, comparison);
 			}
 		}
@@ -2504,7 +2504,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.DateAndTime.DatePart".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -2588,7 +2588,7 @@ internal static class VisualBasicLibraryConversion
 							}
 
 							string date = argumentList[1].Trim();
-							int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+							int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 							// With a string interval, a date argument whose type is not Date is
 							// wrapped in Convert.ToDateTime before the property is read.
 							if (isStringInterval && _g1101._g1147(date) != _g1098.Date)
@@ -2630,7 +2630,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.DateAndTime.DateAdd".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -2716,7 +2716,7 @@ internal static class VisualBasicLibraryConversion
 					}
 
 					string date = argumentList[2].Trim();
-					int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+					int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 
 					if (isStringInterval && _g1101._g1147(date) != _g1098.Date)
 					{
@@ -2784,7 +2784,7 @@ internal static class VisualBasicLibraryConversion
 				}
 
 				int openIndex = line.IndexOf('(', index);
-				int closeIndex = _g229._g234(line, openIndex, _g227.Round);
+				int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 				if (closeIndex > -1)
 				{
 					// ".Date" is appended before the name is replaced so that closeIndex is still
@@ -2999,7 +2999,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Conversion.Val".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -3039,7 +3039,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Information.IsNumeric".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -3077,7 +3077,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.Information.IsDate".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -3115,7 +3115,7 @@ internal static class VisualBasicLibraryConversion
 			}
 
 			int argumentsStart = index + "Microsoft.VisualBasic.DateAndTime.DateDiff".Length;
-			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, _g227.Round).Trim();
+			string arguments = _g229.Copyright_LorriVik_g230(line, argumentsStart, BracketType.Round).Trim();
 			if (arguments.Length != 0)
 			{
 				string[] argumentList = _g1454._g1489(arguments, ',', false);
@@ -3213,7 +3213,7 @@ internal static class VisualBasicLibraryConversion
 
 					newArguments += ")";
 
-					int argumentsEnd = _g229._g234(line, argumentsStart, _g227.Round);
+					int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 					_g1454._g1484(ref line, index, 1 + argumentsEnd - index, HelperClasses.DateHelperClassName + ".DateDiff" + newArguments);
 					_g627._g636(_g626.DateHelper);
 				}

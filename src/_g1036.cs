@@ -193,7 +193,7 @@ internal static partial class _g1036
 		}
 		else if (c == '(' || c == '[' || c == '{')
 		{
-			_g227 kind = c == '(' ? _g227.Round : (c == '[' ? _g227.Square : _g227.Curly);
+			BracketType kind = c == '(' ? BracketType.Round : (c == '[' ? BracketType.Square : BracketType.Curly);
 			end = _g229._g234(text, i, kind);
 			if (end == -1)
 				return text.Length;
@@ -257,7 +257,7 @@ internal static partial class _g1036
 			}
 			else if (text[next] == '(' || text[next] == '[')
 			{
-				int close = _g229._g234(text, next, text[next] == '(' ? _g227.Round : _g227.Square);
+				int close = _g229._g234(text, next, text[next] == '(' ? BracketType.Round : BracketType.Square);
 				if (close == -1)
 					return text.Length;
 				end = close + 1;
@@ -473,7 +473,7 @@ internal static partial class _g1036
 	public static bool _g1082(string expression)
 	{
 		string trimmed = expression.Trim();
-		return trimmed.Length > 1 && trimmed[0] == '(' && _g229._g234(trimmed, 0, _g227.Round) == trimmed.Length - 1;
+		return trimmed.Length > 1 && trimmed[0] == '(' && _g229._g234(trimmed, 0, BracketType.Round) == trimmed.Length - 1;
 	}
 
 	/// <summary>The expression without the parentheses that enclose all of it.</summary>
@@ -488,7 +488,7 @@ internal static partial class _g1036
 	/// <summary>True when the span [start, end) is directly enclosed by a pair of parentheses.</summary>
 	public static bool _g1043(string line, int start, int end)
 	{
-		return start > 0 && end < line.Length && line[start - 1] == '(' && line[end] == ')' && _g229._g234(line, start - 1, _g227.Round) == end;
+		return start > 0 && end < line.Length && line[start - 1] == '(' && line[end] == ')' && _g229._g234(line, start - 1, BracketType.Round) == end;
 	}
 
 	/// <summary>
@@ -568,7 +568,7 @@ internal static partial class _g1036
 		}
 		else if (rest[0] == '(' && _g1454._g1466(rest.Substring(1).TrimStart(), "Of", false, false))
 		{
-			int close = _g229._g234(rest, 0, _g227.Round);
+			int close = _g229._g234(rest, 0, BracketType.Round);
 			if (close > -1)
 			{
 				genericPart = rest.Substring(0, close + 1);

@@ -329,7 +329,7 @@ internal static partial class _g1101
 		// A C# cast: (T)x.
 		if (text[0] == '(')
 		{
-			int close = _g229._g234(text, 0, _g227.Round);
+			int close = _g229._g234(text, 0, BracketType.Round);
 			if (close > 0 && close < text.Length - 1)
 			{
 				string cast = text.Substring(1, close - 1).Trim();
@@ -352,12 +352,12 @@ internal static partial class _g1101
 				created = rest.Substring(0, end).Trim();
 				if (rest[end] == '(' && _g1454._g1466(rest.Substring(end + 1).TrimStart(), "Of", false, false))
 				{
-					int close = _g229._g234(rest, end, _g227.Round);
+					int close = _g229._g234(rest, end, BracketType.Round);
 					created = rest.Substring(0, close + 1);
 				}
 				else if (rest[end] == '[')
 				{
-					int close = _g229._g234(rest, end, _g227.Square);
+					int close = _g229._g234(rest, end, BracketType.Square);
 					if (close > -1)
 						created = rest.Substring(0, close + 1);
 				}
@@ -372,7 +372,7 @@ internal static partial class _g1101
 		// A conversion function or a known member at the end of the expression.
 		if (text[text.Length - 1] == ')')
 		{
-			int open = _g229.Copyright_LorriVik_g235(text, text.Length - 1, _g227.Round);
+			int open = _g229.Copyright_LorriVik_g235(text, text.Length - 1, BracketType.Round);
 			if (open > 0)
 			{
 				string called = text.Substring(0, open).TrimEnd();

@@ -121,7 +121,7 @@ internal static class _g1323
 		if (i > 0 && _g1454._g1508(line, i - 1) == ')')
 		{
 			int rightSquare = line.LastIndexOf(')', i - 1);
-			int leftSquare = _g229._g236(line, rightSquare, _g227.Round);
+			int leftSquare = _g229._g236(line, rightSquare, BracketType.Round);
 			return line.Substring(leftSquare, rightSquare - leftSquare + 1);
 		}
 		return "";
@@ -220,7 +220,7 @@ internal static class _g1323
 		if (str.IndexOf('(') > -1 && _g1454._g1466(str.Substring(typeStart + typeName.Length).TrimStart(), "(Of ", false, false))
 		{
 			int openP = _g1454.Copyright_LorriVik_g1490(str, "(Of ", typeStart, false, false);
-			int closeP = _g229._g234(str, openP, _g227.Round);
+			int closeP = _g229._g234(str, openP, BracketType.Round);
 			if (closeP > -1)
 			{
 				// A '.' right after the type argument list means a nested type, such as Outer(Of
@@ -279,7 +279,7 @@ internal static class _g1323
 			int leftP = line.IndexOf('(');
 			if (leftP > -1)
 			{
-				string parameters = _g229.Copyright_LorriVik_g230(line, leftP, _g227.Round).Trim();
+				string parameters = _g229.Copyright_LorriVik_g230(line, leftP, BracketType.Round).Trim();
 				// Equals takes one or two parameters. All other listed names qualify only when
 				// their parameter list is empty.
 				if (_g1454.Copyright_LorriVik_g1465(methodName, "Equals"))
@@ -758,7 +758,7 @@ internal static class _g1323
 			_g1454._g1484(ref line, openPos + 1, closePos - openPos - 1, newTypeArgs);
 			// The replacement can change the text length, so the closing square bracket is found
 			// again.
-			closePos = _g229._g234(line, openPos, _g227.Square);
+			closePos = _g229._g234(line, openPos, BracketType.Square);
 		}
 	}
 
@@ -980,12 +980,12 @@ internal static class _g1323
 			if (!(crntIndex + 1 < line.Length && Char.IsDigit(line[crntIndex + 1])))
 			{
 				bool continueOuter = false;
-				if (_g229._g237(line, crntIndex, _g227.Curly))
+				if (_g229._g237(line, crntIndex, BracketType.Curly))
 				{
-					int leftCurly = _g229._g231(line, crntIndex, _g227.Curly);
+					int leftCurly = _g229._g231(line, crntIndex, BracketType.Curly);
 					if (leftCurly > -1 && _g1454._g1467(line.Substring(0, leftCurly).TrimEnd(), _g2229._g2411, false, false))
 					{
-						int rightCurly = _g229._g234(line, leftCurly, _g227.Curly);
+						int rightCurly = _g229._g234(line, leftCurly, BracketType.Curly);
 						if (rightCurly > -1)
 						{
 							continueOuter = true;
@@ -1057,7 +1057,7 @@ internal static class _g1323
 		if (openPos == -1)
 			return;
 
-		int squareClosePos = _g229._g234(line, openPos, _g227.Round);
+		int squareClosePos = _g229._g234(line, openPos, BracketType.Round);
 		if (squareClosePos == -1)
 			return;
 
@@ -1072,7 +1072,7 @@ internal static class _g1323
 			if (line.Length > squareClosePos + 1 && _g1454._g1506(line, squareClosePos + 1) == '(')
 			{
 				int roundOpenPos = line.IndexOf('(', squareClosePos + 1);
-				squareClosePos = _g229._g234(line, roundOpenPos, _g227.Round);
+				squareClosePos = _g229._g234(line, roundOpenPos, BracketType.Round);
 				_g1454._g1484(ref line, roundOpenPos, 1, "[");
 				_g1454._g1484(ref line, squareClosePos, 1, "]");
 			}
@@ -1090,7 +1090,7 @@ internal static class _g1323
 		if (openPos == -1)
 			return;
 
-		int squareClosePos = _g229._g234(line, openPos, _g227.Round);
+		int squareClosePos = _g229._g234(line, openPos, BracketType.Round);
 		_g1454._g1484(ref line, openPos, 1, "[");
 		_g1454._g1484(ref line, squareClosePos, 1, "]");
 
@@ -1105,7 +1105,7 @@ internal static class _g1323
 				if (line.Length > squareClosePos + 1 && _g1454._g1506(line, squareClosePos + 1) == '(')
 				{
 					int roundOpenPos = line.IndexOf('(', squareClosePos + 1);
-					squareClosePos = _g229._g234(line, roundOpenPos, _g227.Round);
+					squareClosePos = _g229._g234(line, roundOpenPos, BracketType.Round);
 					_g1454._g1484(ref line, roundOpenPos, 1, "[");
 					_g1454._g1484(ref line, squareClosePos, 1, "]");
 					currentDim += 1;
@@ -1169,7 +1169,7 @@ internal static class _g1323
 				if (_g1454._g1466(line.Substring(from).TrimStart(), "(Of ", false, false))
 				{
 					int leftRoundPos = line.IndexOf('(', from);
-					int rightRoundPos = _g229._g234(line, leftRoundPos, _g227.Round);
+					int rightRoundPos = _g229._g234(line, leftRoundPos, BracketType.Round);
 					if (rightRoundPos == -1)
 						return;
 
@@ -1202,7 +1202,7 @@ internal static class _g1323
 				// use. The "()" then goes before that argument list.
 				if (checkArgument && !hasArguments && ((secondPos + 1) < line.Length) && _g1454._g1506(line, secondPos + 1) != ')')
 				{
-					string paramsString = _g229.Copyright_LorriVik_g230(line, secondPos, _g227.Round).Trim();
+					string paramsString = _g229.Copyright_LorriVik_g230(line, secondPos, BracketType.Round).Trim();
 					if (paramsString.Length > 0)
 					{
 						string[] paramsStringParts = _g1454._g1489(paramsString, ',', false);
@@ -1586,7 +1586,7 @@ internal static class _g1323
 		int frontParenPos = line.IndexOf('(', startPos);
 		if (frontParenPos > -1 && frontParenPos < curlyStart)
 		{
-			int backParenPos = _g229._g234(line, frontParenPos, _g227.Round);
+			int backParenPos = _g229._g234(line, frontParenPos, BracketType.Round);
 			if (backParenPos > -1 && backParenPos > curlyStart)
 				return;
 		}
@@ -1596,7 +1596,7 @@ internal static class _g1323
 		if (precedingChar == '=' || precedingChar == ',' || precedingChar == '(' || precedingChar == '[')
 			return;
 
-		int curlyEnd = _g229._g234(line, curlyStart, _g227.Curly);
+		int curlyEnd = _g229._g234(line, curlyStart, BracketType.Curly);
 		if (curlyEnd == -1)
 			return;
 		string withCurlies = line.Substring(curlyStart, curlyEnd - curlyStart + 1);
@@ -1614,12 +1614,12 @@ internal static class _g1323
 			if (precedingChar == ')')
 			{
 				frontP = line.LastIndexOf(')', curlyStart);
-				backP = _g229.Copyright_LorriVik_g235(line, frontP, _g227.Round);
+				backP = _g229.Copyright_LorriVik_g235(line, frontP, BracketType.Round);
 			}
 			else
 			{
 				frontP = line.LastIndexOf(']', curlyStart);
-				backP = _g229.Copyright_LorriVik_g235(line, frontP, _g227.Square);
+				backP = _g229.Copyright_LorriVik_g235(line, frontP, BracketType.Square);
 			}
 
 			if (backP > -1)
@@ -1630,16 +1630,16 @@ internal static class _g1323
 					char charBeforeInBetween = _g1454._g1508(line, backP - 1);
 					if (charBeforeInBetween == ']')
 					{
-						int roundStart = _g229._g236(line, frontP, _g227.Square);
-						int roundEnd = _g229._g234(line, roundStart, _g227.Square);
+						int roundStart = _g229._g236(line, frontP, BracketType.Square);
+						int roundEnd = _g229._g234(line, roundStart, BracketType.Square);
 						string inBetween = _g229.Copyright_LorriVik_g230(line, roundStart, roundEnd).Trim();
 						if (inBetween.Length == 0)
 							return;
 					}
 					else if (charBeforeInBetween == ')')
 					{
-						int roundStart = _g229._g236(line, frontP, _g227.Round);
-						int roundEnd = _g229._g234(line, roundStart, _g227.Round);
+						int roundStart = _g229._g236(line, frontP, BracketType.Round);
+						int roundEnd = _g229._g234(line, roundStart, BracketType.Round);
 						string inBetween = _g229.Copyright_LorriVik_g230(line, roundStart, roundEnd).Trim();
 						if (inBetween.Length == 0)
 							return;
@@ -1683,7 +1683,7 @@ internal static class _g1323
 		{
 			if (commasInBetweenClean[index] != '[' && commasInBetweenClean[index] != ']')
 			{
-				if (commasInBetweenClean[index] != ',' || _g229._g237(commasInBetweenClean, index, _g227.Round))
+				if (commasInBetweenClean[index] != ',' || _g229._g237(commasInBetweenClean, index, BracketType.Round))
 					commasInBetweenClean = commasInBetweenClean.Remove(index, 1);
 			}
 		}
@@ -1711,7 +1711,7 @@ internal static class _g1323
 		{
 			didReplacement = true;
 			int curlyRight = line.Length - 1;
-			int curlyLeft = _g229.Copyright_LorriVik_g235(line, curlyRight, _g227.Curly);
+			int curlyLeft = _g229.Copyright_LorriVik_g235(line, curlyRight, BracketType.Curly);
 			int removeCurlyLength = curlyRight - curlyLeft - 1;
 			innerCurlyDataAssign = line.Substring(curlyLeft + 1, removeCurlyLength);
 			line = line.Remove(curlyLeft + 1, removeCurlyLength);
@@ -1740,7 +1740,7 @@ internal static class _g1323
 				if (App._g21)
 					return;
 
-				leftParen = _g229.Copyright_LorriVik_g235(line, index, _g227.Round);
+				leftParen = _g229.Copyright_LorriVik_g235(line, index, BracketType.Round);
 
 				// Also collects chained groups written directly one after another, as in "(2)(3)".
 				if (line[leftParen - 1] == ')')
@@ -1760,7 +1760,7 @@ internal static class _g1323
 			bool isArray = _g1454._g1477(bounds, "[] ,");
 			if (isArray)
 			{
-				List<string> args = _g229._g239(bounds, _g227.Square);
+				List<string> args = _g229._g239(bounds, BracketType.Square);
 				bounds = "";
 				for (int exprIndex = 0; exprIndex < args.Count; exprIndex++)
 				{
@@ -2123,7 +2123,7 @@ internal static class _g1323
 			else if (_g1444._g1448(condition, "UBound("))
 			{
 				int leftP = condition.IndexOf('(');
-				string stuffInside = _g229.Copyright_LorriVik_g230(condition, leftP, _g227.Round).Trim();
+				string stuffInside = _g229.Copyright_LorriVik_g230(condition, leftP, BracketType.Round).Trim();
 				if (stuffInside.Length > 0)
 				{
 					string[] insideParts = _g1454._g1489(stuffInside, ',', false);
@@ -2174,7 +2174,7 @@ internal static class _g1323
 
 					// The base passed as a whole argument to a call may be changed by that call,
 					// unless the call is one of the known directive forms.
-					if (_g229._g237(lineCounter, counter, _g227.Round))
+					if (_g229._g237(lineCounter, counter, BracketType.Round))
 					{
 						char testChar = _g1454._g1508(lineCounter, counter - 1);
 						if (testChar == '(' || testChar == ',')
@@ -2182,7 +2182,7 @@ internal static class _g1323
 							char testChar2 = _g1454._g1506(lineCounter, counter + baseName.Length);
 							if (testChar2 == ',' || testChar2 == ')')
 							{
-								int rightP = _g229._g231(lineCounter, counter, _g227.Round);
+								int rightP = _g229._g231(lineCounter, counter, BracketType.Round);
 								if (rightP > -1)
 								{
 									string before = Copyright_LorriVik_g645._g651(lineCounter.Substring(0, rightP));
@@ -2374,7 +2374,7 @@ internal static class _g1323
 		int openP = attribute.IndexOf('(');
 		if (openP > -1)
 		{
-			int closeP = _g229._g234(attribute, openP, _g227.Round);
+			int closeP = _g229._g234(attribute, openP, BracketType.Round);
 			if (closeP > -1)
 			{
 				string argsContents = _g229.Copyright_LorriVik_g230(attribute, openP, closeP).Trim();
@@ -2488,7 +2488,7 @@ internal static class _g1323
 			if (allPatches.Length > 0)
 			{
 				openP = attribute.IndexOf('(');
-				int rightP = _g229._g234(attribute, openP, _g227.Round);
+				int rightP = _g229._g234(attribute, openP, BracketType.Round);
 				if (rightP > -1)
 				{
 					if (_g1454._g1508(attribute, rightP - 1) == '(')

@@ -197,7 +197,7 @@ internal static partial class _g1851
 		int open = code.IndexOf('(');
 		if (open == -1)
 			return "";
-		return _g229.Copyright_LorriVik_g230(code, open, _g227.Round).Trim();
+		return _g229.Copyright_LorriVik_g230(code, open, BracketType.Round).Trim();
 	}
 
 	/// <summary>True when the line assigns to the function name (or, in a module, to Module.Name).</summary>
@@ -263,7 +263,7 @@ internal static partial class _g1851
 	/// <summary>The position of the parenthesis that closes the argument list opened at open, or -1.</summary>
 	public static int _g1901(string line, int open)
 	{
-		return _g229._g234(line, open, _g227.Round);
+		return _g229._g234(line, open, BracketType.Round);
 	}
 
 	/// <summary>

@@ -6,30 +6,30 @@ using System.Collections.Generic;
 /// </summary>
 internal static partial class _g229
 {
-	private static char Opening(_g227 kind)
+	private static char Opening(BracketType kind)
 	{
 		switch (kind)
 		{
-			case _g227.Square:
+			case BracketType.Square:
 				return '[';
-			case _g227.Curly:
+			case BracketType.Curly:
 				return '{';
-			case _g227.Angle:
+			case BracketType.Angle:
 				return '<';
 			default:
 				return '(';
 		}
 	}
 
-	private static char Closing(_g227 kind)
+	private static char Closing(BracketType kind)
 	{
 		switch (kind)
 		{
-			case _g227.Square:
+			case BracketType.Square:
 				return ']';
-			case _g227.Curly:
+			case BracketType.Curly:
 				return '}';
-			case _g227.Angle:
+			case BracketType.Angle:
 				return '>';
 			default:
 				return ')';
@@ -45,13 +45,13 @@ internal static partial class _g229
 	}
 
 	/// <summary>The text inside the bracket pair opened at open, or "" when it is not closed.</summary>
-	public static string Copyright_LorriVik_g230(string text, int open, _g227 kind)
+	public static string Copyright_LorriVik_g230(string text, int open, BracketType kind)
 	{
 		return Copyright_LorriVik_g230(text, open, _g234(text, open, kind));
 	}
 
 	/// <summary>The position of the opening bracket of the innermost pair that encloses index, or -1.</summary>
-	public static int _g231(string text, int index, _g227 kind)
+	public static int _g231(string text, int index, BracketType kind)
 	{
 		char open = Opening(kind);
 		char close = Closing(kind);
@@ -73,7 +73,7 @@ internal static partial class _g229
 	}
 
 	/// <summary>The position of the bracket that closes the one at open, or -1.</summary>
-	public static int _g234(string text, int open, _g227 kind)
+	public static int _g234(string text, int open, BracketType kind)
 	{
 		if (open < 0 || open >= text.Length)
 			return -1;
@@ -101,7 +101,7 @@ internal static partial class _g229
 	}
 
 	/// <summary>The position of the bracket that opens the one at close, or -1.</summary>
-	public static int Copyright_LorriVik_g235(string text, int close, _g227 kind)
+	public static int Copyright_LorriVik_g235(string text, int close, BracketType kind)
 	{
 		if (close < 0 || close >= text.Length)
 			return -1;
@@ -123,10 +123,10 @@ internal static partial class _g229
 		}
 		return -1;
 	}
-	public static int _g236(string text, int close, _g227 kind) => Copyright_LorriVik_g235(text, close, kind);
+	public static int _g236(string text, int close, BracketType kind) => Copyright_LorriVik_g235(text, close, kind);
 
 	/// <summary>True when index lies inside a bracket pair of the kind.</summary>
-	public static bool _g237(string text, int index, _g227 kind)
+	public static bool _g237(string text, int index, BracketType kind)
 	{
 		int open = _g231(text, index, kind);
 		if (open == -1)
@@ -136,7 +136,7 @@ internal static partial class _g229
 	}
 
 	/// <summary>Each top-level bracket group of the kind, brackets included, such as "[1]" and "[2]" of "[1][2]".</summary>
-	public static List<string> _g239(string text, _g227 kind)
+	public static List<string> _g239(string text, BracketType kind)
 	{
 		List<string> groups = new List<string>();
 		char openChar = Opening(kind);
@@ -172,11 +172,11 @@ internal static partial class _g229
 		return depth;
 	}
 
-	public static int Copyright_LorriVik_g245(string text, int open, _g227 kind) => _g234(text, open, kind);
+	public static int Copyright_LorriVik_g245(string text, int open, BracketType kind) => _g234(text, open, kind);
 
 	/// <summary>The position of the '>' that closes the type argument list opened by the '&lt;' at open, or -1.</summary>
 	public static int _g246(string text, int open)
 	{
-		return _g234(text, open, _g227.Angle);
+		return _g234(text, open, BracketType.Angle);
 	}
 }

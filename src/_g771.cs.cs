@@ -39,9 +39,9 @@ internal static partial class MemberConversion
 		}
 		// Handles a later item in a comma list inside unclosed parentheses, e.g. the second
 		// argument of "(Of A, B". It looks back to the open paren to find the context.
-		if (precedingEnd > 0 && _g1454._g1508(line, precedingEnd - 1) == ',' && _g229._g237(line, precedingEnd, _g227.Round))
+		if (precedingEnd > 0 && _g1454._g1508(line, precedingEnd - 1) == ',' && _g229._g237(line, precedingEnd, BracketType.Round))
 		{
-			int RoundStart = _g229._g231(line, precedingEnd, _g227.Round);
+			int RoundStart = _g229._g231(line, precedingEnd, BracketType.Round);
 			if (RoundStart > -1)
 			{
 				if (_g1454._g1466(line.Substring(RoundStart), "(Of ", false, IsVB))
@@ -185,7 +185,7 @@ internal static partial class MemberConversion
 				// For a name after ">", the matching "<" is found. The name is rejected when the
 				// text before that "<" ends with the same type name or its replacement.
 				int LtStart = line.LastIndexOf('>', PrecedingStart - 1);
-				int RoundStart = _g229.Copyright_LorriVik_g235(line, LtStart, _g227.Angle);
+				int RoundStart = _g229.Copyright_LorriVik_g235(line, LtStart, BracketType.Angle);
 				if (RoundStart > -1)
 				{
 					if (_g1444._g1449(line.Substring(0, RoundStart).TrimEnd(new char[0]), typeName) || _g1444._g1449(line.Substring(0, RoundStart).TrimEnd(new char[0]), replacement))
@@ -296,7 +296,7 @@ internal static partial class MemberConversion
 		if (line.IndexOf('(') > -1 && index < line.Length && _g1454._g1466(line.Substring(index), "." + method + "(", false, true))
 		{
 			int openParen = line.IndexOf('(', index);
-			string Args = _g229.Copyright_LorriVik_g230(line, openParen, _g227.Round).Trim();
+			string Args = _g229.Copyright_LorriVik_g230(line, openParen, BracketType.Round).Trim();
 			if (Args.Length == 0 && argCount > 0)
 				return false;
 			if (Args.Length > 0 && argCount == 0)
@@ -333,7 +333,7 @@ internal static partial class MemberConversion
 			}
 			else
 				return false;
-			dim = _g229.Copyright_LorriVik_g230(line, Start, _g227.Round);
+			dim = _g229.Copyright_LorriVik_g230(line, Start, BracketType.Round);
 		}
 		else
 		{
@@ -348,16 +348,16 @@ internal static partial class MemberConversion
 			}
 			else
 				return false;
-			dim = _g229.Copyright_LorriVik_g230(line, Start, _g227.Square);
+			dim = _g229.Copyright_LorriVik_g230(line, Start, BracketType.Square);
 		}
 
 		if (dim.Trim().Length > 0 && dimensions == _g1454._g1489(dim, ',', false).Length)
 		{
 			int End;
 			if (App._g43 == Copyright_LorriVik_g0.VBCode)
-				End = _g229._g234(line, Start, _g227.Round);
+				End = _g229._g234(line, Start, BracketType.Round);
 			else
-				End = _g229._g234(line, Start, _g227.Square);
+				End = _g229._g234(line, Start, BracketType.Square);
 			if (End > -1)
 			{
 				string Op, Right;
@@ -505,7 +505,7 @@ internal static partial class MemberConversion
 				{
 					// For C# or VB source, an assignment with a curly-braced right side is not
 					// converted.
-					if (_g229._g237(line, index, _g227.Curly))
+					if (_g229._g237(line, index, BracketType.Curly))
 						return;
 				}
 				bool HasSemicolon;
@@ -522,7 +522,7 @@ internal static partial class MemberConversion
 				// scanning after the new call.
 				if (index + setter.Length < line.Length && line[index + setter.Length] == '(')
 				{
-					int endParen = _g229._g234(line, index + setter.Length, _g227.Round);
+					int endParen = _g229._g234(line, index + setter.Length, BracketType.Round);
 					if (endParen > -1)
 						end = endParen + 1;
 				}
@@ -562,7 +562,7 @@ internal static partial class MemberConversion
 		if (_g1454._g1506(line, PostfixStart) == '(')
 		{
 			int LeftParen = line.IndexOf('(', PostfixStart);
-			int RightParen = _g229._g234(line, LeftParen, _g227.Round);
+			int RightParen = _g229._g234(line, LeftParen, BracketType.Round);
 			if (RightParen > -1)
 				dex = _g1454.Copyright_LorriVik_g1490(line, op, RightParen, false, true);
 			else
@@ -582,7 +582,7 @@ internal static partial class MemberConversion
 		if (line[line.Length - 1] == ')')
 		{
 			int dim_end = line.Length - 1;
-			int dim_start = _g229.Copyright_LorriVik_g235(line, dim_end, _g227.Round);
+			int dim_start = _g229.Copyright_LorriVik_g235(line, dim_end, BracketType.Round);
 			string dim_outside = _g229.Copyright_LorriVik_g230(line, dim_start, dim_end).Trim();
 			if (dim_outside.Length > 0)
 				Dimension = dim_outside + ", ";
@@ -659,7 +659,7 @@ internal static partial class MemberConversion
 			int EndSquare = _g1444._g1451(line, op, start + name.Length);
 			// In C#, an "=" followed by a curly brace, such as an object or collection
 			// initializer, yields an empty right side but still counts as an assignment.
-			if (App._g43 == Copyright_LorriVik_g0.CSharpCode && op == "=" && _g229._g237(line, EndSquare, _g227.Curly))
+			if (App._g43 == Copyright_LorriVik_g0.CSharpCode && op == "=" && _g229._g237(line, EndSquare, BracketType.Curly))
 				right = "";
 			else
 				right = line.Substring(EndSquare + op.Length).Trim(); // must trim the right side also
@@ -686,10 +686,10 @@ internal static partial class MemberConversion
 		int ClosingCharDex;
 		if (App._g43 == Copyright_LorriVik_g0.VBCode)
 		{
-			ClosingCharDex = _g229._g234(line, start, _g227.Round);
+			ClosingCharDex = _g229._g234(line, start, BracketType.Round);
 		}
 		else
-			ClosingCharDex = _g229._g234(line, start, _g227.Square);
+			ClosingCharDex = _g229._g234(line, start, BracketType.Square);
 
 		if (ClosingCharDex > -1)
 		{
@@ -735,13 +735,13 @@ internal static partial class MemberConversion
 			int LeftParen = _g1036._g1046(line, start, function, out preceding);
 			if (LeftParen > -1)
 			{
-				string txt = _g229.Copyright_LorriVik_g230(line, LeftParen, _g227.Round).Trim();
+				string txt = _g229.Copyright_LorriVik_g230(line, LeftParen, BracketType.Round).Trim();
 				if (txt.Length > 0)
 				{
 					string[] cols = _g1454._g1489(txt, ',', false);
 					if (cols.Length == 1)
 					{
-						int RightParen = _g229._g234(line, LeftParen, _g227.Round);
+						int RightParen = _g229._g234(line, LeftParen, BracketType.Round);
 						if (Copyright_LorriVik_g645._g649(txt))
 						{
 							_g1454._g1484(ref line, start, 1 + RightParen - start, txt + "." + member + (asMethod ? "()" : ""));
@@ -778,7 +778,7 @@ internal static partial class MemberConversion
 			int LeftParen = _g1036._g1046(line, NewIndex, function, out preceding);
 			if (LeftParen > -1)
 			{
-				string txt = _g229.Copyright_LorriVik_g230(line, LeftParen, _g227.Round).Trim();
+				string txt = _g229.Copyright_LorriVik_g230(line, LeftParen, BracketType.Round).Trim();
 				if (txt.Length == 0 && argCount > 0 || (txt.Length > 0 && argCount == 0))
 				{
 					continue;
@@ -908,10 +908,10 @@ internal static partial class MemberConversion
 			int dex = _g1036._g1046(line, NewIndex, method, out preceding);
 			if (dex > -1)
 			{
-				string JustExplicitArg = _g229.Copyright_LorriVik_g230(line, dex, _g227.Round).Trim();
+				string JustExplicitArg = _g229.Copyright_LorriVik_g230(line, dex, BracketType.Round).Trim();
 				if (JustExplicitArg.Length == 0)
 				{
-					int closeParen = _g229._g234(line, dex, _g227.Round);
+					int closeParen = _g229._g234(line, dex, BracketType.Round);
 					if (closeParen > -1)
 					{
 						line = line.Remove(closeParen, 1);
@@ -934,7 +934,7 @@ internal static partial class MemberConversion
 		if (_g1444._g1448(line.Substring(start), target + "." + method + "("))
 		{
 			int openParen = line.IndexOf('(', start + target.Length + 1 + method.Length);
-			int prop_end = _g229._g234(line, openParen, _g227.Round);
+			int prop_end = _g229._g234(line, openParen, BracketType.Round);
 			if (prop_end > -1)
 			{
 				string args = _g229.Copyright_LorriVik_g230(line, openParen, prop_end).Trim();
@@ -1002,7 +1002,7 @@ internal static partial class MemberConversion
 			{
 				openParen = line.IndexOf('(', start + method.Length);
 			}
-			int prop_end = _g229._g234(line, openParen, _g227.Round);
+			int prop_end = _g229._g234(line, openParen, BracketType.Round);
 			if (prop_end > -1)
 			{
 				string args = _g229.Copyright_LorriVik_g230(line, openParen, prop_end).Trim();
@@ -1045,7 +1045,7 @@ internal static partial class MemberConversion
 		if (start > -1)
 		{
 			int dex = line.IndexOf('(', start + target.Length + 1 + method.Length);
-			int prop_end = _g229._g234(line, dex, _g227.Round);
+			int prop_end = _g229._g234(line, dex, BracketType.Round);
 			if (prop_end > -1)
 			{
 				string args = _g229.Copyright_LorriVik_g230(line, dex, prop_end).Trim();
@@ -1091,7 +1091,7 @@ internal static partial class MemberConversion
 				if (App._g21)
 					return;
 				int openParen = line.IndexOf('(', start);
-				int closeParen = _g229._g234(line, openParen, _g227.Round);
+				int closeParen = _g229._g234(line, openParen, BracketType.Round);
 				if (closeParen > -1)
 				{
 					string txt = _g229.Copyright_LorriVik_g230(line, openParen, closeParen).Trim();
@@ -1114,7 +1114,7 @@ internal static partial class MemberConversion
 				if (App._g21)
 					return;
 				int openParen = line.IndexOf('(', start);
-				int closeParen = _g229._g234(line, openParen, _g227.Round);
+				int closeParen = _g229._g234(line, openParen, BracketType.Round);
 				// When the call result is accessed with ".", the whole call is wrapped in
 				// parentheses, e.g. "F(x).y" becomes "((T)(x)).y". This keeps the cast around the
 				// object instead of applying it to the member.
@@ -1211,7 +1211,7 @@ internal static partial class MemberConversion
 				if (App._g21)
 					return;
 				int openParen = line.IndexOf('(', start);
-				int dex = _g229._g234(line, openParen, _g227.Round);
+				int dex = _g229._g234(line, openParen, BracketType.Round);
 				if (dex != -1)
 				{
 					string txt = _g229.Copyright_LorriVik_g230(line, openParen, dex).Trim();
@@ -1246,7 +1246,7 @@ internal static partial class MemberConversion
 				if (App._g21)
 					return;
 				int openParen = line.IndexOf('(', start);
-				int dex = _g229._g234(line, openParen, _g227.Round);
+				int dex = _g229._g234(line, openParen, BracketType.Round);
 				if (dex != -1 && dex + 1 < line.Length)
 				{
 					int replaceStart, outerParen;
@@ -1262,7 +1262,7 @@ internal static partial class MemberConversion
 					else
 						continue;
 					int replaceEnd = _g1444._g1451(line, member, dex) + member.Length;
-					string txt = _g229.Copyright_LorriVik_g230(line, openParen, _g227.Round).Trim();
+					string txt = _g229.Copyright_LorriVik_g230(line, openParen, BracketType.Round).Trim();
 					if (txt.Length == 0)
 					{
 						if (argCount > 0)
