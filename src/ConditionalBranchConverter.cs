@@ -82,9 +82,9 @@ internal static class ConditionalBranchConverter
                             if (converter._g1277)
                             {
                                 // this handles compile errors resulting from things like IIf(condition, 5, "a")
-                                _g1098 cFalseType = _g1101._g1147(cFalse);
-                                _g1098 cTrueType = _g1101._g1147(cTrue);
-                                if ((cFalseType != cTrueType) && (cFalseType != _g1098.Object) && (cTrueType != _g1098.Object))
+                                PrimitiveType cFalseType = _g1101._g1147(cFalse);
+                                PrimitiveType cTrueType = _g1101._g1147(cTrue);
+                                if ((cFalseType != cTrueType) && (cFalseType != PrimitiveType.Object) && (cTrueType != PrimitiveType.Object))
                                 {
                                     // Compound expressions are parenthesised so that the cast
                                     // covers the whole branch and not just its first operand.

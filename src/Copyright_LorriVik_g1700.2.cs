@@ -114,7 +114,7 @@ internal static partial class Copyright_LorriVik_g1700
 					}
 
 					string argTypeName, argTypeArgs, argTypeRest;
-					_g1098 argType;
+					PrimitiveType argType;
 					// When the argument's type cannot be resolved, argType is None. argTypeName,
 					// argTypeArgs and argTypeRest are still read by the later rules, so this call
 					// must set them even when it fails.
@@ -125,16 +125,16 @@ internal static partial class Copyright_LorriVik_g1700
 
 					else
 					{
-						argType = _g1098.None;
+						argType = PrimitiveType.None;
 					}
 
 					// The type is not a built-in one. The rule asks the type's known conversion
 					// set (_g963) whether it converts to the target directly.
-					if (argType == _g1098.None)
+					if (argType == PrimitiveType.None)
 					{
-						_g1098 targetType;
+						PrimitiveType targetType;
 						targetType = _g1936.Copyright_LorriVik_g1965(function);
-						if (targetType != _g1098.None)
+						if (targetType != PrimitiveType.None)
 						{
 							_g2448 conversions;
 							conversions = _g963._g119(argTypeName, _g596._g606(argTypeArgs));
@@ -161,27 +161,27 @@ internal static partial class Copyright_LorriVik_g1700
 								}
 								else if (conversions._g2451 == 1)
 								{
-									if (targetType == _g1098.String)
+									if (targetType == PrimitiveType.String)
 									{
 										string intermediateType;
-										if (conversions.Copyright_LorriVik_g2450(_g1098.Boolean))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Boolean);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Int))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Int);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Long))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Long);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Short))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Short);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Byte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Byte);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.SByte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.SByte);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Double))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Double);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Float))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Float);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Decimal))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Decimal);
+										if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Boolean))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Boolean);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Int))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Long))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Short))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Short);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Byte))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Byte);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.SByte))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.SByte);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Double))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Double);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Float))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Float);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Decimal))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Decimal);
 										else
 											intermediateType = "";
 
@@ -199,27 +199,27 @@ internal static partial class Copyright_LorriVik_g1700
 											}
 										}
 									}
-									else if (targetType == _g1098.Int)
+									else if (targetType == PrimitiveType.Int)
 									{
 										string intermediateType;
-										if (conversions.Copyright_LorriVik_g2450(_g1098.String))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.String);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Boolean))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Boolean);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Long))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Long);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Short))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Short);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Byte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Byte);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.SByte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.SByte);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Double))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Double);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Float))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Float);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Decimal))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Decimal);
+										if (conversions.Copyright_LorriVik_g2450(PrimitiveType.String))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.String);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Boolean))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Boolean);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Long))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Short))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Short);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Byte))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Byte);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.SByte))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.SByte);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Double))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Double);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Float))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Float);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Decimal))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Decimal);
 										else
 											intermediateType = "";
 
@@ -237,27 +237,27 @@ internal static partial class Copyright_LorriVik_g1700
 											}
 										}
 									}
-									else if (targetType == _g1098.Boolean)
+									else if (targetType == PrimitiveType.Boolean)
 									{
 										string intermediateType;
-										if (conversions.Copyright_LorriVik_g2450(_g1098.String))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.String);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Int))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Int);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Long))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Long);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Short))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Short);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Byte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Byte);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.SByte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.SByte);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Double))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Double);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Float))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Float);
-										else if (conversions.Copyright_LorriVik_g2450(_g1098.Decimal))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(_g1098.Decimal);
+										if (conversions.Copyright_LorriVik_g2450(PrimitiveType.String))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.String);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Int))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Long))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Short))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Short);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Byte))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Byte);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.SByte))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.SByte);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Double))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Double);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Float))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Float);
+										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Decimal))
+											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Decimal);
 										else
 											intermediateType = "";
 
@@ -317,7 +317,7 @@ internal static partial class Copyright_LorriVik_g1700
 										continue;
 									}
 								}
-								else if (argType == _g1098.Double || argType == _g1098.Float || argType == _g1098.Decimal)
+								else if (argType == PrimitiveType.Double || argType == PrimitiveType.Float || argType == PrimitiveType.Decimal)
 								{
 									if (function == "CDbl" || function == "CSng" || function == "CDec")
 									{
@@ -348,7 +348,7 @@ internal static partial class Copyright_LorriVik_g1700
 					// A VB True converts to -1 for signed and floating types, and to the all-ones
 					// maximum for unsigned types. These conditional expressions reproduce that,
 					// and the case is reported through _g716.
-					if (argTypeArgs.Length == 0 && argTypeRest.Length == 0 && argType == _g1098.Boolean)
+					if (argTypeArgs.Length == 0 && argTypeRest.Length == 0 && argType == PrimitiveType.Boolean)
 					{
 						if (function == "CShort" || function == "CInt" || function == "CLng" || function == "CDec" || function == "CSByte" || function == "CDbl" || function == "CSng")
 						{
@@ -398,7 +398,7 @@ internal static partial class Copyright_LorriVik_g1700
 								continue;
 							}
 						}
-						else if (argType == _g1098.Object)
+						else if (argType == PrimitiveType.Object)
 						{
 							// CStr of an Object keeps a null result as null. The converter call is
 							// applied only when the argument is non-null.
@@ -577,7 +577,7 @@ internal static partial class Copyright_LorriVik_g1700
 					// A name from _m14 is applied to an argument whose parsed type is Char with a
 					// trailing part (typeRest). The name is replaced by a string constructor,
 					// spelled for the output language.
-					if (_g1101._g149(arguments, true, out typeName, out typeArgs, out typeRest) && _g1101._g1141(typeName) == _g1098.Char && typeRest.Length > 0)
+					if (_g1101._g149(arguments, true, out typeName, out typeArgs, out typeRest) && _g1101._g1141(typeName) == PrimitiveType.Char && typeRest.Length > 0)
 					{
 						if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
 						{
@@ -662,7 +662,7 @@ internal static partial class Copyright_LorriVik_g1700
 							{
 								if (code[closeParen + 1] == '.')
 								{
-									if (_g1101._g1141(targetType) == _g1098.Object)
+									if (_g1101._g1141(targetType) == PrimitiveType.Object)
 									{
 										string member = Copyright_LorriVik_g645._g654(code.Substring(closeParen + 2));
 										if (member.Length > 0)

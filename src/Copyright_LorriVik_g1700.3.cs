@@ -147,7 +147,7 @@ internal static partial class Copyright_LorriVik_g1700
 		blockStack.Pop();
 	}
 
-	public static void Copyright_LorriVik_g1750(ref string line, List<string> lines, int lineIndex, _g1098 targetType)
+	public static void Copyright_LorriVik_g1750(ref string line, List<string> lines, int lineIndex, PrimitiveType targetType)
 	{
 		int equalsIndex = line.IndexOf('=');
 		if (equalsIndex > -1)
@@ -233,29 +233,29 @@ internal static partial class Copyright_LorriVik_g1700
 			{
 				equalsIndex = line.IndexOf('=');
 				bool isLiteral;
-				_g1098 literalType = _g808.Copyright_LorriVik_g845(rightSide, Copyright_LorriVik_g0.VBCode, out isLiteral);
+				PrimitiveType literalType = _g808.Copyright_LorriVik_g845(rightSide, Copyright_LorriVik_g0.VBCode, out isLiteral);
 				if (isLiteral)
 				{
 					// A literal wider than the target type gets an explicit narrowing cast when the
 					// line still holds an '=', e.g. a long literal assigned to an int becomes
 					// "= (int)literal".
-					if (equalsIndex > -1 && targetType == _g1098.Int)
+					if (equalsIndex > -1 && targetType == PrimitiveType.Int)
 					{
-						if (literalType == _g1098.UnsignedInt || literalType == _g1098.Long || literalType == _g1098.UnsignedLong)
+						if (literalType == PrimitiveType.UnsignedInt || literalType == PrimitiveType.Long || literalType == PrimitiveType.UnsignedLong)
 						{
 							line = line.Substring(0, equalsIndex).TrimEnd(new char[0]) + " = (int)" + rightSide;
 						}
 					}
-					else if (equalsIndex > -1 && targetType == _g1098.UnsignedInt)
+					else if (equalsIndex > -1 && targetType == PrimitiveType.UnsignedInt)
 					{
-						if (literalType == _g1098.Long || literalType == _g1098.UnsignedLong)
+						if (literalType == PrimitiveType.Long || literalType == PrimitiveType.UnsignedLong)
 						{
 							line = line.Substring(0, equalsIndex).TrimEnd(new char[0]) + " = (uint)" + rightSide;
 						}
 					}
-					else if (equalsIndex > -1 && targetType == _g1098.Long)
+					else if (equalsIndex > -1 && targetType == PrimitiveType.Long)
 					{
-						if (literalType == _g1098.UnsignedLong)
+						if (literalType == PrimitiveType.UnsignedLong)
 						{
 							line = line.Substring(0, equalsIndex).TrimEnd(new char[0]) + " = (long)" + rightSide;
 						}

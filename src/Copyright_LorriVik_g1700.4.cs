@@ -233,7 +233,7 @@ static internal partial class Copyright_LorriVik_g1700
                     string arraySuffix;
                     // No cast is added when the target already has this type or the target is
                     // Object.
-                    if (_g1101._g149(target, true, out targetTypeName, out typeArguments, out arraySuffix) && targetTypeName != targetType && _g1101._g1141(targetTypeName) != _g1098.Object)
+                    if (_g1101._g149(target, true, out targetTypeName, out typeArguments, out arraySuffix) && targetTypeName != targetType && _g1101._g1141(targetTypeName) != PrimitiveType.Object)
                     {
                         string cast = "(" + targetTypeName + ")";
                         line = line.Insert(start, cast);
@@ -730,7 +730,7 @@ static internal partial class Copyright_LorriVik_g1700
     /// differs from the input. For example, a String target with x gives
     /// System.Convert.ToString(x).
     /// </summary>
-    public static string _g1763(string expression, string typeName, _g1098 typeKind, out bool isCast)
+    public static string _g1763(string expression, string typeName, PrimitiveType typeKind, out bool isCast)
     {
         isCast = false;
         
@@ -739,7 +739,7 @@ static internal partial class Copyright_LorriVik_g1700
             return expression; // Implicitly typed local variable
         }
         
-        if (typeKind == _g1098.Object)
+        if (typeKind == PrimitiveType.Object)
         {
             return expression; // no need to cast Object
         }
@@ -750,7 +750,7 @@ static internal partial class Copyright_LorriVik_g1700
         }
 
         isCast = true;
-        if (typeKind == _g1098.String)
+        if (typeKind == PrimitiveType.String)
         {
             if (_g1444._g1447(typeName, ']'))
             {
@@ -849,7 +849,7 @@ static internal partial class Copyright_LorriVik_g1700
                 string expressionType = _g1101.Copyright_LorriVik_g975(expression, true);
                 if (expressionType.Length > 0)
                 {
-                    convertToInt = _g1101._g1141(expressionType) == _g1098.String;
+                    convertToInt = _g1101._g1141(expressionType) == PrimitiveType.String;
                 }
             }
 
@@ -858,7 +858,7 @@ static internal partial class Copyright_LorriVik_g1700
         else if (App._g42 == Copyright_LorriVik_g0.CSharpCode && _g2102._g139(typeName))
         {
             string expressionType = _g1101.Copyright_LorriVik_g975(expression, true);
-            if (_g1101._g1141(expressionType) == _g1098.String)
+            if (_g1101._g1141(expressionType) == PrimitiveType.String)
             {
                 convertToInt = true;
                 wrapExpression = true;

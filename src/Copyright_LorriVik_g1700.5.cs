@@ -333,7 +333,7 @@ internal static partial class Copyright_LorriVik_g1700
 			string typeName = _g1101.Copyright_LorriVik_g975(operand, true);
 			// Only operands whose resolved type is a string are rewritten; unknown or other types
 			// keep the explicit comparison.
-			if (typeName.Length == 0 || _g1101._g1141(typeName) != _g1098.String)
+			if (typeName.Length == 0 || _g1101._g1141(typeName) != PrimitiveType.String)
 				continue;
 
 			if (code[equalsPosition - 1] != ' ')
@@ -365,7 +365,7 @@ internal static partial class Copyright_LorriVik_g1700
 				continue;
 
 			string typeName = _g1101.Copyright_LorriVik_g975(operand, true);
-			if (typeName.Length == 0 || _g1101._g1141(typeName) != _g1098.String)
+			if (typeName.Length == 0 || _g1101._g1141(typeName) != PrimitiveType.String)
 				continue;
 
 			if (code[notEqualsPosition - 1] != ' ')

@@ -48,11 +48,11 @@ internal static partial class Copyright_LorriVik_g1700
                         {
                             string OldText = Parts[0].Trim();
                             string NewText = Parts[1].Trim();
-                            _g1098 OldTextDataType = _g1101._g1147(OldText);
-                            _g1098 NewTextDataType = _g1101._g1147(NewText);
+                            PrimitiveType OldTextDataType = _g1101._g1147(OldText);
+                            PrimitiveType NewTextDataType = _g1101._g1147(NewText);
                             // Replace needs both arguments of the same kind, so a char argument is
                             // turned into a string when the other argument is a string.
-                            if (OldTextDataType == _g1098.String && NewTextDataType == _g1098.Char)
+                            if (OldTextDataType == PrimitiveType.String && NewTextDataType == PrimitiveType.Char)
                             {
                                 string NewOldText;
                                 // A char literal such as 'Y' becomes "Y" by keeping its inner
@@ -68,7 +68,7 @@ internal static partial class Copyright_LorriVik_g1700
                                 // parentheses themselves stay where they were.
                                 _g1454._g1484(ref line, Index + 1, IndexOfCloseParen - Index - 1, NewOldText);
                             }
-                            else if (OldTextDataType == _g1098.Char && NewTextDataType == _g1098.String)
+                            else if (OldTextDataType == PrimitiveType.Char && NewTextDataType == PrimitiveType.String)
                             {
                                 string NewNewText;
                                 if (_g1454._g1468(OldText))
@@ -94,7 +94,7 @@ internal static partial class Copyright_LorriVik_g1700
                     // The position just after the closing parenthesis is passed by reference so
                     // the callee can shift it along with startPos if it rewrites text.
                     int IndexOfOpenBracket = IndexOfCloseParen + 1;
-                    string CharArrayVariableReplacement = _g1101.Copyright_LorriVik_g1145(_g1098.Char);
+                    string CharArrayVariableReplacement = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
 
                     _g1189.Copyright_LorriVik_g1190(ref line, new _g1267(CharArrayVariableReplacement, "", ""), "", ref startPos, ref IndexOfOpenBracket);
 
@@ -167,7 +167,7 @@ internal static partial class Copyright_LorriVik_g1700
                 string StringAfter = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, _g1027.None).Trim();
                 if (StringAfter.Length > 0)
                 {
-                    if (_g1101._g1147(StringAfter) == _g1098.Boolean)
+                    if (_g1101._g1147(StringAfter) == PrimitiveType.Boolean)
                     {
                         // The comparison is rewritten only when the flag tested here is off; when
                         // it is on, a comparison against a Boolean is left as it is.
@@ -612,8 +612,8 @@ internal static partial class Copyright_LorriVik_g1700
                 // operand; if that fails, nothing is changed.
                 if (_g1101._g149(StringAfter, false, out StrVarName, out StrOp, out StrOperand))
                 {
-                    _g1098 VarType = _g1101._g1141(StrVarName);
-                    if (VarType != _g1098.None)
+                    PrimitiveType VarType = _g1101._g1141(StrVarName);
+                    if (VarType != PrimitiveType.None)
                     {
                         bool NeedsChange;
                         string Replaced = _g1763(expression, StrVarName + StrOp + StrOperand, VarType, out NeedsChange);
@@ -665,10 +665,10 @@ internal static partial class Copyright_LorriVik_g1700
                 string StrVarName, StrOp, StrOperand;
                 if (_g1101._g149(StringBefore, false, out StrVarName, out StrOp, out StrOperand))
                 {
-                    _g1098 VarType = _g1101._g1141(StrVarName);
+                    PrimitiveType VarType = _g1101._g1141(StrVarName);
                     // An assignment is always handled. A comparison is handled only when the
                     // variable's type is known and is not String.
-                    if (OpAfter || (VarType != _g1098.None && VarType != _g1098.String))
+                    if (OpAfter || (VarType != PrimitiveType.None && VarType != PrimitiveType.String))
                     {
                         bool NeedsChange;
                         string Replaced = _g1763(expression, StrVarName + StrOp + StrOperand, VarType, out NeedsChange);

@@ -8,7 +8,7 @@ partial class DeclaredTypeFixer
 	public string TypeName;
 	public string GenericArguments;
 	public string ArraySuffix;
-	public _g1098 KnownType;
+	public PrimitiveType KnownType;
 	public bool IsInteger;
 	public bool IsEnum;
 	public bool IsDouble;
@@ -47,7 +47,7 @@ partial class DeclaredTypeFixer
 		{
 			IsNullable = true;
 			underlyingTypeName = _g596._g613(GenericArguments);
-			if (_g1101._g1141(underlyingTypeName) != _g1098.None)
+			if (_g1101._g1141(underlyingTypeName) != PrimitiveType.None)
 			{
 				TypeName = underlyingTypeName;
 				GenericArguments = "";
@@ -84,7 +84,7 @@ partial class DeclaredTypeFixer
 		}
 		else
 		{
-			if (KnownType == _g1098.None)
+			if (KnownType == PrimitiveType.None)
 			{
 				DefaultValue = _g318._g321(TypeName, GenericArguments, false);
 			}
@@ -99,7 +99,7 @@ partial class DeclaredTypeFixer
 		}
 
 
-		if (KnownType != _g1098.None && _g1101._g1117(KnownType))
+		if (KnownType != PrimitiveType.None && _g1101._g1117(KnownType))
 		{
 			IsInteger = true;
 		}
@@ -107,34 +107,34 @@ partial class DeclaredTypeFixer
 		{
 			switch (KnownType)
 			{
-				case _g1098.Float:
+				case PrimitiveType.Float:
 					IsFloat = true;
 					break;
-				case _g1098.Double:
+				case PrimitiveType.Double:
 					IsDouble = true;
 					break;
-				case _g1098.Char:
+				case PrimitiveType.Char:
 					IsChar = true;
 					break;
-				case _g1098.String:
+				case PrimitiveType.String:
 					IsString = true;
 					break;
-				case _g1098.Object:
+				case PrimitiveType.Object:
 					IsObject = true;
 					break;
-				case _g1098.Boolean:
+				case PrimitiveType.Boolean:
 					IsBoolean = true;
 					break;
-				case _g1098.Date:
+				case PrimitiveType.Date:
 					IsDate = true;
 					break;
-				case _g1098.Decimal:
+				case PrimitiveType.Decimal:
 					IsDecimal = true;
 					break;
-				case _g1098.IntPtr:
+				case PrimitiveType.IntPtr:
 					IsIntPtr = true;
 					break;
-				case _g1098.UIntPtr:
+				case PrimitiveType.UIntPtr:
 					IsUIntPtr = true;
 					break;
 				default:
@@ -167,7 +167,7 @@ partial class DeclaredTypeFixer
 
 		// A null literal assigned to a value type is replaced with that type's default, and the
 		// other fixes are skipped.
-		if (!DefaultIsNull && KnownType != _g1098.String && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
+		if (!DefaultIsNull && KnownType != PrimitiveType.String && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
 			expression = DefaultValue;
 			return true;
@@ -201,7 +201,7 @@ partial class DeclaredTypeFixer
 				}
 
 
-				if (_g1101._g1141(exprTypeName) == _g1098.Object && exprArraySuffix.Length == 0)
+				if (_g1101._g1141(exprTypeName) == PrimitiveType.Object && exprArraySuffix.Length == 0)
 				{
 					string convertedExpression = Copyright_LorriVik_g1700._g1763(expression, TypeName + GenericArguments + ArraySuffix, KnownType, out converted);
 					if (converted == true)
@@ -368,7 +368,7 @@ partial class DeclaredTypeFixer
 				string exprGenericArguments;
 				string exprArraySuffix;
 				_g1101._g149(expression, true, out exprTypeName, out exprGenericArguments, out exprArraySuffix);
-				if (_g1101._g1141(exprTypeName) == _g1098.Object && exprArraySuffix.Length == 0)
+				if (_g1101._g1141(exprTypeName) == PrimitiveType.Object && exprArraySuffix.Length == 0)
 				{
 					bool converted;
 					string convertedExpression = Copyright_LorriVik_g1700._g1763(expression, TypeName + GenericArguments + ArraySuffix, KnownType, out converted);
@@ -385,7 +385,7 @@ partial class DeclaredTypeFixer
 		return false;
 	}
 
-	private static string GetDefaultValue(_g1098 type)
+	private static string GetDefaultValue(PrimitiveType type)
 	{
 		return _g318._g321(type);
 	}
@@ -499,7 +499,7 @@ partial class DeclaredTypeFixer
 	{
 		if (!isNullable && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.Decimal);
+			expression = GetDefaultValue(PrimitiveType.Decimal);
 			return true;
 		}
 
@@ -521,13 +521,13 @@ partial class DeclaredTypeFixer
 				return false;
 			}
 
-			_g1098 t = _g1101._g1147(expression);
-			if (t == _g1098.String)
+			PrimitiveType t = _g1101._g1147(expression);
+			if (t == PrimitiveType.String)
 			{
 				expression = "System.Convert.ToDecimal(" + expression.Trim() + ")";
 				return true;
 			}
-			else if (t == _g1098.Object || t == _g1098.Double || t == _g1098.Float)
+			else if (t == PrimitiveType.Object || t == PrimitiveType.Double || t == PrimitiveType.Float)
 			{
 				expression = "System.Convert.ToDecimal(" + expression + ")";
 				return true;
@@ -538,11 +538,11 @@ partial class DeclaredTypeFixer
 		return false;
 	}
 
-	public static bool FixInteger(ref string expression, string typeName, _g1098 targetType, bool isOperand, bool skipIntegerConversion, bool isNullable)
+	public static bool FixInteger(ref string expression, string typeName, PrimitiveType targetType, bool isOperand, bool skipIntegerConversion, bool isNullable)
 	{
 		if (!isNullable && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.Int);
+			expression = GetDefaultValue(PrimitiveType.Int);
 			return true;
 		}
 
@@ -569,8 +569,8 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		_g1098 c = _g1101._g1147(expression);
-		if (c == _g1098.Boolean)
+		PrimitiveType c = _g1101._g1147(expression);
+		if (c == PrimitiveType.Boolean)
 		{
 			if (expression == "true")
 			{
@@ -594,7 +594,7 @@ partial class DeclaredTypeFixer
 
 				// The conditional expression is an int, so targets other than int and long get an
 				// extra cast.
-				if (targetType != _g1098.Int && targetType != _g1098.Long)
+				if (targetType != PrimitiveType.Int && targetType != PrimitiveType.Long)
 				{
 					expression = "(" + typeName + ")(" + expression + ")";
 				}
@@ -603,7 +603,7 @@ partial class DeclaredTypeFixer
 			return true;
 		}
 
-		if (c == _g1098.Object)
+		if (c == PrimitiveType.Object)
 		{
 
 			// If no conversion method is known for the target, the expression stays as it is but
@@ -615,7 +615,7 @@ partial class DeclaredTypeFixer
 			}
 			return true;
 		}
-		else if (c == _g1098.String)
+		else if (c == PrimitiveType.String)
 		{
 			string conversionMethod = _g1323._g1357(targetType);
 			if (conversionMethod.Length > 0)
@@ -624,7 +624,7 @@ partial class DeclaredTypeFixer
 			}
 			return true;
 		}
-		else if (c == _g1098.Double || c == _g1098.Float || c == _g1098.Decimal)
+		else if (c == PrimitiveType.Double || c == PrimitiveType.Float || c == PrimitiveType.Decimal)
 		{
 			if (!isOperand)
 			{
@@ -652,14 +652,14 @@ partial class DeclaredTypeFixer
 		}
 		else if (skipIntegerConversion == false && _g1101._g1117(c))
 		{
-			if (targetType == _g1098.None)
+			if (targetType == PrimitiveType.None)
 			{
 				return false;
 			}
 
 			// Byte, sbyte and short on either side are excluded, because dropping the conversion
 			// could change the value's range.
-			if (c != _g1098.Short && c != _g1098.Byte && c != _g1098.SByte && targetType != _g1098.Short && targetType != _g1098.Byte && targetType != _g1098.SByte)
+			if (c != PrimitiveType.Short && c != PrimitiveType.Byte && c != PrimitiveType.SByte && targetType != PrimitiveType.Short && targetType != PrimitiveType.Byte && targetType != PrimitiveType.SByte)
 			{
 				string conversionCall = expression;
 				string innerExpression = "";
@@ -689,7 +689,7 @@ partial class DeclaredTypeFixer
 				}
 			}
 
-			_g1098 literalType;
+			PrimitiveType literalType;
 			bool literalNeedsCast;
 			// Numeric literals are left alone as operands, and in other positions unless the
 			// literal itself needs a cast.
@@ -711,13 +711,13 @@ partial class DeclaredTypeFixer
 			// mix; e.g. ulong target with int source.
 			if (isOperand)
 			{
-				if (targetType == _g1098.UnsignedLong)
+				if (targetType == PrimitiveType.UnsignedLong)
 				{
-					needsCast = c == _g1098.Int || c == _g1098.Long || c == _g1098.Short;
+					needsCast = c == PrimitiveType.Int || c == PrimitiveType.Long || c == PrimitiveType.Short;
 				}
-				else if (c == _g1098.UnsignedLong)
+				else if (c == PrimitiveType.UnsignedLong)
 				{
-					needsCast = targetType == _g1098.Int || targetType == _g1098.Long || targetType == _g1098.Short;
+					needsCast = targetType == PrimitiveType.Int || targetType == PrimitiveType.Long || targetType == PrimitiveType.Short;
 				}
 			}
 			else
@@ -760,7 +760,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		_g1098 c;
+		PrimitiveType c;
 		if (_g1101._g1124(expression))
 		{
 			if (expression.Trim() == "0")
@@ -791,13 +791,13 @@ partial class DeclaredTypeFixer
 		if (! expression.Contains(Copyright_LorriVik_g645.Copyright_LorriVik_g650(typeName) + "."))
 		{
 			c = _g1101._g1147(expression);
-			if (c == _g1098.String)
+			if (c == PrimitiveType.String)
 			{
 				// Strings go through Int32 because an enum cannot be cast from a string directly.
 				expression = "(" + typeName + ")System.Convert.ToInt32(" + expression + ")";
 				return true;
 			}
-			else if (c == _g1098.Object)
+			else if (c == PrimitiveType.Object)
 			{
 				if (_g1036._g1084(expression))
 				{
@@ -823,7 +823,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		_g1098 c;
+		PrimitiveType c;
 		string exprTypeName;
 		string exprGenericArguments;
 		string exprArraySuffix;
@@ -833,11 +833,11 @@ partial class DeclaredTypeFixer
 		}
 		else
 		{
-			c = _g1098.None;
+			c = PrimitiveType.None;
 		}
 
 
-		if (c == _g1098.Char && exprArraySuffix.Length > 0)
+		if (c == PrimitiveType.Char && exprArraySuffix.Length > 0)
 		{
 			expression = "new string(" + expression + ")";
 			return true;
@@ -848,7 +848,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		if (c == _g1098.Object)
+		if (c == PrimitiveType.Object)
 		{
 			if (_g1323._g1327)
 			{
@@ -858,7 +858,7 @@ partial class DeclaredTypeFixer
 			expression = "System.Convert.ToString(" + expression + ")";
 			return true;
 		}
-		else if (c == _g1098.Boolean)
+		else if (c == PrimitiveType.Boolean)
 		{
 			if (_g1323._g1327)
 			{
@@ -926,9 +926,9 @@ partial class DeclaredTypeFixer
 			}
 
 			string item = items[i].Trim();
-			_g1098 otype = _g1101._g1147(item);
+			PrimitiveType otype = _g1101._g1147(item);
 
-			if (otype == _g1098.Char)
+			if (otype == PrimitiveType.Char)
 			{
 				cannotBeString = true;
 				allNumbers = false;
@@ -951,7 +951,7 @@ partial class DeclaredTypeFixer
 					sb = sb + temp1Char + ".ToString()";
 				}
 			}
-			else if (otype == _g1098.String)
+			else if (otype == PrimitiveType.String)
 			{
 				if (cannotBeString == true)
 				{
@@ -1041,7 +1041,7 @@ partial class DeclaredTypeFixer
 
 		if (!isNullable && trimmed == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.Float);
+			expression = GetDefaultValue(PrimitiveType.Float);
 			return true;
 		}
 
@@ -1066,9 +1066,9 @@ partial class DeclaredTypeFixer
 			}
 
 
-			_g1098 t = _g1101._g1147(trimmed);
+			PrimitiveType t = _g1101._g1147(trimmed);
 			// Double and decimal narrow to float, so an explicit cast is needed.
-			if (t == _g1098.Double || t == _g1098.Decimal)
+			if (t == PrimitiveType.Double || t == PrimitiveType.Decimal)
 			{
 				if (_g1036._g1084(expression))
 				{
@@ -1087,13 +1087,13 @@ partial class DeclaredTypeFixer
 					return false;
 				}
 
-				if (t == _g1098.Object)
+				if (t == PrimitiveType.Object)
 				{
 
 					expression = "System.Convert.ToSingle(" + trimmed + ")";
 					return true;
 				}
-				else if (t == _g1098.String)
+				else if (t == PrimitiveType.String)
 				{
 
 					expression = "System.Convert.ToSingle(" + trimmed + ")";
@@ -1112,7 +1112,7 @@ partial class DeclaredTypeFixer
 
 		if (!isNullable && trimmed == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.Double);
+			expression = GetDefaultValue(PrimitiveType.Double);
 			return true;
 		}
 
@@ -1122,8 +1122,8 @@ partial class DeclaredTypeFixer
 		}
 
 
-		_g1098 t = _g1101._g1147(trimmed);
-		if (t == _g1098.Decimal)
+		PrimitiveType t = _g1101._g1147(trimmed);
+		if (t == PrimitiveType.Decimal)
 		{
 			expression = "System.Convert.ToDouble(" + trimmed + ")";
 			return true;
@@ -1135,13 +1135,13 @@ partial class DeclaredTypeFixer
 				return false;
 			}
 
-			if (t == _g1098.Object)
+			if (t == PrimitiveType.Object)
 			{
 
 				expression = "System.Convert.ToDouble(" + trimmed + ")";
 				return true;
 			}
-			else if (t == _g1098.String)
+			else if (t == PrimitiveType.String)
 			{
 
 				expression = "System.Convert.ToDouble(" + trimmed + ")";
@@ -1157,7 +1157,7 @@ partial class DeclaredTypeFixer
 	{
 		if (!isNullable && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.Char);
+			expression = GetDefaultValue(PrimitiveType.Char);
 			return true;
 		}
 
@@ -1222,8 +1222,8 @@ partial class DeclaredTypeFixer
 		string exprArraySuffix;
 		if (_g1101._g149(expression, true, out exprTypeName, out exprGenericArguments, out exprArraySuffix) && exprArraySuffix.Length == 0)
 		{
-			_g1098 innerType = _g1101._g1141(exprTypeName);
-			if (innerType == _g1098.Boolean)
+			PrimitiveType innerType = _g1101._g1141(exprTypeName);
+			if (innerType == PrimitiveType.Boolean)
 			{
 				bool hasParentheses;
 				if (_g1036._g1082(expression))
@@ -1311,7 +1311,7 @@ partial class DeclaredTypeFixer
 				}
 				return true;
 			}
-			else if (innerType == _g1098.None)
+			else if (innerType == PrimitiveType.None)
 			{
 				if (exprGenericArguments.Length > 0)
 				{
@@ -1362,7 +1362,7 @@ partial class DeclaredTypeFixer
 	{
 		if (!isNullable && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.Date);
+			expression = GetDefaultValue(PrimitiveType.Date);
 			return true;
 		}
 
@@ -1378,8 +1378,8 @@ partial class DeclaredTypeFixer
 		}
 
 
-		_g1098 t = _g1101._g1147(expression.Trim());
-		if (t == _g1098.String || t == _g1098.Object)
+		PrimitiveType t = _g1101._g1147(expression.Trim());
+		if (t == PrimitiveType.String || t == PrimitiveType.Object)
 		{
 			expression = "System.Convert.ToDateTime(" + expression + ")";
 			return true;
@@ -1392,7 +1392,7 @@ partial class DeclaredTypeFixer
 	{
 		if (!isNullable && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.IntPtr);
+			expression = GetDefaultValue(PrimitiveType.IntPtr);
 			return true;
 		}
 
@@ -1421,7 +1421,7 @@ partial class DeclaredTypeFixer
 	{
 		if (!isNullable && expression.Trim() == _g2229.Copyright_LorriVik_g2415)
 		{
-			expression = GetDefaultValue(_g1098.UIntPtr);
+			expression = GetDefaultValue(PrimitiveType.UIntPtr);
 			return true;
 		}
 
@@ -1455,7 +1455,7 @@ partial class DeclaredTypeFixer
 		string exprArraySuffix;
 		// Applies only to bool? expressions, whose "!" or bare use does not compile in a bool
 		// context; they become "== false" or "== true".
-		if (_g1101._g149(tempStr.TrimStart('!', ' '), true, out exprTypeName, out exprGenericArguments, out exprArraySuffix) && exprGenericArguments.Length > 0 && exprArraySuffix.Length == 0 && _g1101._g1119(exprTypeName) && _g1101._g1141(_g596._g613(exprGenericArguments)) == _g1098.Boolean)
+		if (_g1101._g149(tempStr.TrimStart('!', ' '), true, out exprTypeName, out exprGenericArguments, out exprArraySuffix) && exprGenericArguments.Length > 0 && exprArraySuffix.Length == 0 && _g1101._g1119(exprTypeName) && _g1101._g1141(_g596._g613(exprGenericArguments)) == PrimitiveType.Boolean)
 		{
 			if (_g1444._g1446(expression.TrimStart(' '), '!'))
 			{

@@ -3,7 +3,6 @@ global using CodeLanguage = SourceLanguage;
 global using Copyright_LorriVik_g0 = SourceLanguage;
 global using MainForm = frmMain;
 global using BracketKind = BracketType;
-global using _g1098 = PrimitiveType;
 global using DataType = PrimitiveType;
 global using _g1528 = Scope;
 global using AccessScope = Scope;

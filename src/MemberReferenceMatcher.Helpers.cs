@@ -220,7 +220,7 @@ internal static partial class KeywordHelper
 	public static bool IsKeyword(string word) => _g666._g674(word) || _g666._g669(word);
 
 	/// <summary>True for the keyword of a built-in type.</summary>
-	public static bool IsTypeKeyword(string word) => _g1101._g1141(word) != _g1098.None;
+	public static bool IsTypeKeyword(string word) => _g1101._g1141(word) != PrimitiveType.None;
 }
 
 /// <summary>Names of types.</summary>

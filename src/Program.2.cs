@@ -968,8 +968,8 @@ static class _g963
 	private static void AdjustIndexedStringType(ref string typeName, string arraySuffix, string name, bool isIndexed)
 	{
 		// Indexing a non-array string yields a character, so the reported type becomes char.
-		if (isIndexed && (arraySuffix.Length == 0) && (_g1101._g1141(typeName) == _g1098.String)) {
-			typeName = _g1101.Copyright_LorriVik_g1145(_g1098.Char);
+		if (isIndexed && (arraySuffix.Length == 0) && (_g1101._g1141(typeName) == PrimitiveType.String)) {
+			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
 		}
 	}
 

@@ -771,7 +771,7 @@ internal static class VisualBasicLibraryConversion
 		}
 	}
 
-	public static bool ConvertToMemberAccess(ref string line, string functionName, string moduleName, string memberName, _g1098 expectedType, string conversion)
+	public static bool ConvertToMemberAccess(ref string line, string functionName, string moduleName, string memberName, PrimitiveType expectedType, string conversion)
 	{
 		// Quick exits: a qualified call needs both "(" and ".", and a line shorter than the full
 		// name cannot contain it.
@@ -808,7 +808,7 @@ internal static class VisualBasicLibraryConversion
 			// actually get rewritten count towards the return value.
 			if (argument.Length != 0)
 			{
-				_g1098 argumentType; bool isSimpleExpression;
+				PrimitiveType argumentType; bool isSimpleExpression;
 
 				// When the test on the argument succeeds, the argument is treated as compound and
 				// needs parentheses or a conversion. Its type is then worked out only when a
@@ -817,13 +817,13 @@ internal static class VisualBasicLibraryConversion
 				if (_g1036._g1074(argument))
 				{
 					isSimpleExpression = false;
-					if (expectedType == _g1098.String)
+					if (expectedType == PrimitiveType.String)
 					{
 						argumentType = _g1101._g1147(argument);
 					}
 					else
 					{
-						argumentType = _g1098.None;
+						argumentType = PrimitiveType.None;
 					}
 				}
 				else
@@ -838,7 +838,7 @@ internal static class VisualBasicLibraryConversion
 				// parentheses below instead.
 				if (isSimpleExpression && argumentType == expectedType)
 				{
-					if (expectedType == _g1098.String && _g2051.Copyright_LorriVik_g2080(functionName))
+					if (expectedType == PrimitiveType.String && _g2051.Copyright_LorriVik_g2080(functionName))
 					{
 						// The replacement range runs from the start of the qualified name through
 						// the closing parenthesis (1 + argumentsEnd - index characters). Example:
@@ -1079,128 +1079,128 @@ internal static class VisualBasicLibraryConversion
 					}
 					else
 					{
-						_g1098 argumentType = _g1101._g1141(typeName);
+						PrimitiveType argumentType = _g1101._g1141(typeName);
 
-						_g1098 innerType, outerType;
+						PrimitiveType innerType, outerType;
 
 						// Each entry picks the conversion applied before Floor (innerType) and the
 						// one applied to its result (outerType). None means no conversion. Double
 						// and Decimal need neither, since Floor has overloads for both.
 						switch (argumentType)
 						{
-							case _g1098.Double:
-							case _g1098.Decimal:
+							case PrimitiveType.Double:
+							case PrimitiveType.Decimal:
 							{
-								innerType = _g1098.None;
-								outerType = _g1098.None;
+								innerType = PrimitiveType.None;
+								outerType = PrimitiveType.None;
 								break;
 							}
-							case _g1098.Float:
+							case PrimitiveType.Float:
 							{
-								innerType = _g1098.None;
+								innerType = PrimitiveType.None;
 								outerType = argumentType;
 								break;
 							}
-							case _g1098.Int:
-							case _g1098.Long:
-							case _g1098.Short:
+							case PrimitiveType.Int:
+							case PrimitiveType.Long:
+							case PrimitiveType.Short:
 							{
 								// Integral arguments are cast to double before Floor, except when
 								// the target is Java.
 								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 								{
-									innerType = _g1098.None;
+									innerType = PrimitiveType.None;
 								}
 								else
 								{
-									innerType = _g1098.Double;
+									innerType = PrimitiveType.Double;
 								}
 								outerType = argumentType;
 								break;
 							}
-							case _g1098.Byte:
-							case _g1098.SByte:
+							case PrimitiveType.Byte:
+							case PrimitiveType.SByte:
 							{
 								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 								{
-									innerType = _g1098.None;
+									innerType = PrimitiveType.None;
 								}
 								else
 								{
-									innerType = _g1098.Double;
+									innerType = PrimitiveType.Double;
 								}
 								// Byte and SByte results are widened to Short, unsigned types are
 								// widened to the next larger signed type, and UnsignedLong goes to
 								// Decimal.
-								outerType = _g1098.Short;
+								outerType = PrimitiveType.Short;
 								break;
 							}
-							case _g1098.UnsignedShort:
+							case PrimitiveType.UnsignedShort:
 							{
 								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 								{
-									innerType = _g1098.None;
+									innerType = PrimitiveType.None;
 								}
 								else
 								{
-									innerType = _g1098.Double;
+									innerType = PrimitiveType.Double;
 								}
-								outerType = _g1098.Int;
+								outerType = PrimitiveType.Int;
 								break;
 							}
-							case _g1098.UnsignedInt:
+							case PrimitiveType.UnsignedInt:
 							{
 								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 								{
-									innerType = _g1098.None;
+									innerType = PrimitiveType.None;
 								}
 								else
 								{
-									innerType = _g1098.Double;
+									innerType = PrimitiveType.Double;
 								}
-								outerType = _g1098.Long;
+								outerType = PrimitiveType.Long;
 								break;
 							}
-							case _g1098.UnsignedLong:
+							case PrimitiveType.UnsignedLong:
 							{
 								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 								{
-									innerType = _g1098.None;
+									innerType = PrimitiveType.None;
 								}
 								else
 								{
-									innerType = _g1098.Double;
+									innerType = PrimitiveType.Double;
 								}
-								outerType = _g1098.Decimal;
+								outerType = PrimitiveType.Decimal;
 								break;
 							}
-							case _g1098.String:
+							case PrimitiveType.String:
 							{
-								innerType = _g1098.Double;
-								outerType = _g1098.None;
+								innerType = PrimitiveType.Double;
+								outerType = PrimitiveType.None;
 								break;
 							}
-							case _g1098.Object:
+							case PrimitiveType.Object:
 							{
-								innerType = _g1098.Double;
-								outerType = _g1098.Int;
+								innerType = PrimitiveType.Double;
+								outerType = PrimitiveType.Int;
 								break;
 							}
 							default:
 							{
-								innerType = _g1098.Double;
-								outerType = _g1098.None;
+								innerType = PrimitiveType.Double;
+								outerType = PrimitiveType.None;
 								break;
 							}
 						}
 
-						if (innerType != _g1098.None)
+						if (innerType != PrimitiveType.None)
 						{
 							if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 							{
 								innerConversion = "(" + _g1101.Copyright_LorriVik_g1145(innerType) + ")";
 							}
-							else if (innerType == _g1098.Double && _g1101._g1117(argumentType))
+							else if (innerType == PrimitiveType.Double && _g1101._g1117(argumentType))
 							{
 								innerConversion = "(" + _g1101.Copyright_LorriVik_g1145(innerType) + ")";
 							}
@@ -1210,7 +1210,7 @@ internal static class VisualBasicLibraryConversion
 							}
 						}
 
-						if (outerType != _g1098.None)
+						if (outerType != PrimitiveType.None)
 						{
 							if (App._g42 == Copyright_LorriVik_g0.JavaCode)
 							{
@@ -2591,7 +2591,7 @@ internal static class VisualBasicLibraryConversion
 							int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 							// With a string interval, a date argument whose type is not Date is
 							// wrapped in Convert.ToDateTime before the property is read.
-							if (isStringInterval && _g1101._g1147(date) != _g1098.Date)
+							if (isStringInterval && _g1101._g1147(date) != PrimitiveType.Date)
 							{
 								_g1454._g1484(ref line, index, 1 + argumentsEnd - index, "System.Convert.ToDateTime(" + date + ")." + propertyName);
 							}
@@ -2718,7 +2718,7 @@ internal static class VisualBasicLibraryConversion
 					string date = argumentList[2].Trim();
 					int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 
-					if (isStringInterval && _g1101._g1147(date) != _g1098.Date)
+					if (isStringInterval && _g1101._g1147(date) != PrimitiveType.Date)
 					{
 						// Example: DateAdd("D", 5, s), where s is not a Date, becomes
 						// "System.Convert.ToDateTime(s).AddDays(5)".
@@ -2750,7 +2750,7 @@ internal static class VisualBasicLibraryConversion
 		ConvertOct(ref line);
 		ConvertFix(ref line);
 		ConvertInt(ref line);
-		ConvertToMemberAccess(ref line, "Str", "Conversion", "ToString()", _g1098.None, "");
+		ConvertToMemberAccess(ref line, "Str", "Conversion", "ToString()", PrimitiveType.None, "");
 	}
 
 	public static void ConvertDateAndTimeFunctions(ref string line)
@@ -2804,17 +2804,17 @@ internal static class VisualBasicLibraryConversion
 		if (ConversionOptions.ConvertDatePart)
 			ConvertDatePart(ref line);
 		if (ConversionOptions.ConvertYear)
-			ConvertToMemberAccess(ref line, "Year", "DateAndTime", "Year", _g1098.Date, convertType + ".ToDateTime");
+			ConvertToMemberAccess(ref line, "Year", "DateAndTime", "Year", PrimitiveType.Date, convertType + ".ToDateTime");
 		if (ConversionOptions.ConvertMonth)
-			ConvertToMemberAccess(ref line, "Month", "DateAndTime", "Month", _g1098.Date, convertType + ".ToDateTime");
+			ConvertToMemberAccess(ref line, "Month", "DateAndTime", "Month", PrimitiveType.Date, convertType + ".ToDateTime");
 		if (ConversionOptions.ConvertDay)
-			ConvertToMemberAccess(ref line, "Day", "DateAndTime", "Day", _g1098.Date, convertType + ".ToDateTime");
+			ConvertToMemberAccess(ref line, "Day", "DateAndTime", "Day", PrimitiveType.Date, convertType + ".ToDateTime");
 		if (ConversionOptions.ConvertHour)
-			ConvertToMemberAccess(ref line, "Hour", "DateAndTime", "Hour", _g1098.Date, convertType + ".ToDateTime");
+			ConvertToMemberAccess(ref line, "Hour", "DateAndTime", "Hour", PrimitiveType.Date, convertType + ".ToDateTime");
 		if (ConversionOptions.ConvertMinute)
-			ConvertToMemberAccess(ref line, "Minute", "DateAndTime", "Minute", _g1098.Date, convertType + ".ToDateTime");
+			ConvertToMemberAccess(ref line, "Minute", "DateAndTime", "Minute", PrimitiveType.Date, convertType + ".ToDateTime");
 		if (ConversionOptions.ConvertSecond)
-			ConvertToMemberAccess(ref line, "Second", "DateAndTime", "Second", _g1098.Date, convertType + ".ToDateTime");
+			ConvertToMemberAccess(ref line, "Second", "DateAndTime", "Second", PrimitiveType.Date, convertType + ".ToDateTime");
 	}
 
 	public static void ConvertControlChars(ref string line, bool useNewLineForCrLf)

@@ -9,42 +9,42 @@ using System.Collections.Generic;
 /// </summary>
 internal static partial class _g1101
 {
-	private static readonly Dictionary<string, _g1098> builtInTypes = new Dictionary<string, _g1098>(StringComparer.Ordinal)
+	private static readonly Dictionary<string, PrimitiveType> builtInTypes = new Dictionary<string, PrimitiveType>(StringComparer.Ordinal)
 	{
-		{ "Integer", _g1098.Int }, { "int", _g1098.Int }, { "System.Int32", _g1098.Int }, { "Int32", _g1098.Int },
-		{ "Long", _g1098.Long }, { "long", _g1098.Long }, { "System.Int64", _g1098.Long }, { "Int64", _g1098.Long },
-		{ "Short", _g1098.Short }, { "short", _g1098.Short }, { "System.Int16", _g1098.Short }, { "Int16", _g1098.Short },
-		{ "Byte", _g1098.Byte }, { "byte", _g1098.Byte }, { "System.Byte", _g1098.Byte },
-		{ "SByte", _g1098.SByte }, { "sbyte", _g1098.SByte }, { "System.SByte", _g1098.SByte },
-		{ "Double", _g1098.Double }, { "double", _g1098.Double }, { "System.Double", _g1098.Double },
-		{ "Single", _g1098.Float }, { "float", _g1098.Float }, { "System.Single", _g1098.Float },
-		{ "Decimal", _g1098.Decimal }, { "decimal", _g1098.Decimal }, { "System.Decimal", _g1098.Decimal },
-		{ "Char", _g1098.Char }, { "char", _g1098.Char }, { "System.Char", _g1098.Char },
-		{ "String", _g1098.String }, { "string", _g1098.String }, { "System.String", _g1098.String },
-		{ "Boolean", _g1098.Boolean }, { "bool", _g1098.Boolean }, { "System.Boolean", _g1098.Boolean },
-		{ "UInteger", _g1098.UnsignedInt }, { "uint", _g1098.UnsignedInt }, { "System.UInt32", _g1098.UnsignedInt }, { "UInt32", _g1098.UnsignedInt },
-		{ "ULong", _g1098.UnsignedLong }, { "ulong", _g1098.UnsignedLong }, { "System.UInt64", _g1098.UnsignedLong }, { "UInt64", _g1098.UnsignedLong },
-		{ "UShort", _g1098.UnsignedShort }, { "ushort", _g1098.UnsignedShort }, { "System.UInt16", _g1098.UnsignedShort }, { "UInt16", _g1098.UnsignedShort },
-		{ "IntPtr", _g1098.IntPtr }, { "System.IntPtr", _g1098.IntPtr }, { "UIntPtr", _g1098.UIntPtr }, { "System.UIntPtr", _g1098.UIntPtr },
-		{ "Date", _g1098.Date }, { "DateTime", _g1098.Date }, { "System.DateTime", _g1098.Date },
-		{ "Object", _g1098.Object }, { "object", _g1098.Object }, { "System.Object", _g1098.Object }
+		{ "Integer", PrimitiveType.Int }, { "int", PrimitiveType.Int }, { "System.Int32", PrimitiveType.Int }, { "Int32", PrimitiveType.Int },
+		{ "Long", PrimitiveType.Long }, { "long", PrimitiveType.Long }, { "System.Int64", PrimitiveType.Long }, { "Int64", PrimitiveType.Long },
+		{ "Short", PrimitiveType.Short }, { "short", PrimitiveType.Short }, { "System.Int16", PrimitiveType.Short }, { "Int16", PrimitiveType.Short },
+		{ "Byte", PrimitiveType.Byte }, { "byte", PrimitiveType.Byte }, { "System.Byte", PrimitiveType.Byte },
+		{ "SByte", PrimitiveType.SByte }, { "sbyte", PrimitiveType.SByte }, { "System.SByte", PrimitiveType.SByte },
+		{ "Double", PrimitiveType.Double }, { "double", PrimitiveType.Double }, { "System.Double", PrimitiveType.Double },
+		{ "Single", PrimitiveType.Float }, { "float", PrimitiveType.Float }, { "System.Single", PrimitiveType.Float },
+		{ "Decimal", PrimitiveType.Decimal }, { "decimal", PrimitiveType.Decimal }, { "System.Decimal", PrimitiveType.Decimal },
+		{ "Char", PrimitiveType.Char }, { "char", PrimitiveType.Char }, { "System.Char", PrimitiveType.Char },
+		{ "String", PrimitiveType.String }, { "string", PrimitiveType.String }, { "System.String", PrimitiveType.String },
+		{ "Boolean", PrimitiveType.Boolean }, { "bool", PrimitiveType.Boolean }, { "System.Boolean", PrimitiveType.Boolean },
+		{ "UInteger", PrimitiveType.UnsignedInt }, { "uint", PrimitiveType.UnsignedInt }, { "System.UInt32", PrimitiveType.UnsignedInt }, { "UInt32", PrimitiveType.UnsignedInt },
+		{ "ULong", PrimitiveType.UnsignedLong }, { "ulong", PrimitiveType.UnsignedLong }, { "System.UInt64", PrimitiveType.UnsignedLong }, { "UInt64", PrimitiveType.UnsignedLong },
+		{ "UShort", PrimitiveType.UnsignedShort }, { "ushort", PrimitiveType.UnsignedShort }, { "System.UInt16", PrimitiveType.UnsignedShort }, { "UInt16", PrimitiveType.UnsignedShort },
+		{ "IntPtr", PrimitiveType.IntPtr }, { "System.IntPtr", PrimitiveType.IntPtr }, { "UIntPtr", PrimitiveType.UIntPtr }, { "System.UIntPtr", PrimitiveType.UIntPtr },
+		{ "Date", PrimitiveType.Date }, { "DateTime", PrimitiveType.Date }, { "System.DateTime", PrimitiveType.Date },
+		{ "Object", PrimitiveType.Object }, { "object", PrimitiveType.Object }, { "System.Object", PrimitiveType.Object }
 	};
 
 	/// <summary>The built-in type of each Visual Basic conversion function.</summary>
-	private static readonly Dictionary<string, _g1098> conversionResults = new Dictionary<string, _g1098>(StringComparer.OrdinalIgnoreCase)
+	private static readonly Dictionary<string, PrimitiveType> conversionResults = new Dictionary<string, PrimitiveType>(StringComparer.OrdinalIgnoreCase)
 	{
-		{ "CBool", _g1098.Boolean }, { "CByte", _g1098.Byte }, { "CChar", _g1098.Char }, { "CDate", _g1098.Date }, { "CDbl", _g1098.Double },
-		{ "CDec", _g1098.Decimal }, { "CInt", _g1098.Int }, { "CLng", _g1098.Long }, { "CObj", _g1098.Object }, { "CSByte", _g1098.SByte },
-		{ "CShort", _g1098.Short }, { "CSng", _g1098.Float }, { "CStr", _g1098.String }, { "CUInt", _g1098.UnsignedInt },
-		{ "CULng", _g1098.UnsignedLong }, { "CUShort", _g1098.UnsignedShort }, { "ToBoolean", _g1098.Boolean }, { "ToByte", _g1098.Byte },
-		{ "ToChar", _g1098.Char }, { "ToDateTime", _g1098.Date }, { "ToDouble", _g1098.Double }, { "ToDecimal", _g1098.Decimal },
-		{ "ToInt32", _g1098.Int }, { "ToInt64", _g1098.Long }, { "ToSByte", _g1098.SByte }, { "ToInt16", _g1098.Short },
-		{ "ToSingle", _g1098.Float }, { "ToString", _g1098.String }, { "ToUInt32", _g1098.UnsignedInt }, { "ToUInt64", _g1098.UnsignedLong },
-		{ "ToUInt16", _g1098.UnsignedShort }
+		{ "CBool", PrimitiveType.Boolean }, { "CByte", PrimitiveType.Byte }, { "CChar", PrimitiveType.Char }, { "CDate", PrimitiveType.Date }, { "CDbl", PrimitiveType.Double },
+		{ "CDec", PrimitiveType.Decimal }, { "CInt", PrimitiveType.Int }, { "CLng", PrimitiveType.Long }, { "CObj", PrimitiveType.Object }, { "CSByte", PrimitiveType.SByte },
+		{ "CShort", PrimitiveType.Short }, { "CSng", PrimitiveType.Float }, { "CStr", PrimitiveType.String }, { "CUInt", PrimitiveType.UnsignedInt },
+		{ "CULng", PrimitiveType.UnsignedLong }, { "CUShort", PrimitiveType.UnsignedShort }, { "ToBoolean", PrimitiveType.Boolean }, { "ToByte", PrimitiveType.Byte },
+		{ "ToChar", PrimitiveType.Char }, { "ToDateTime", PrimitiveType.Date }, { "ToDouble", PrimitiveType.Double }, { "ToDecimal", PrimitiveType.Decimal },
+		{ "ToInt32", PrimitiveType.Int }, { "ToInt64", PrimitiveType.Long }, { "ToSByte", PrimitiveType.SByte }, { "ToInt16", PrimitiveType.Short },
+		{ "ToSingle", PrimitiveType.Float }, { "ToString", PrimitiveType.String }, { "ToUInt32", PrimitiveType.UnsignedInt }, { "ToUInt64", PrimitiveType.UnsignedLong },
+		{ "ToUInt16", PrimitiveType.UnsignedShort }
 	};
 
 	/// <summary>Cache of the built-in types found for type names of the project's code.</summary>
-	private static readonly Dictionary<string, _g1098> typeNameCache = new Dictionary<string, _g1098>();
+	private static readonly Dictionary<string, PrimitiveType> typeNameCache = new Dictionary<string, PrimitiveType>();
 
 	/// <summary>String-valued instance properties (written without an argument list).</summary>
 	public static readonly string[] _g1104 = { "Text", "Name", "Message", "FullName", "Source", "StackTrace", "Tag", "Caption", "Title" };
@@ -60,63 +60,63 @@ internal static partial class _g1101
 	}
 
 	/// <summary>The built-in type a type name stands for, or None.</summary>
-	public static _g1098 _g1141(string typeName)
+	public static PrimitiveType _g1141(string typeName)
 	{
 		if (string.IsNullOrEmpty(typeName))
-			return _g1098.None;
+			return PrimitiveType.None;
 		string name = typeName.Trim();
 		if (name.StartsWith("global::", StringComparison.Ordinal))
 			name = name.Substring("global::".Length);
-		_g1098 type;
+		PrimitiveType type;
 		if (builtInTypes.TryGetValue(name, out type))
 			return type;
 		if (typeNameCache.TryGetValue(name, out type))
 			return type;
-		type = _g1098.None;
+		type = PrimitiveType.None;
 		typeNameCache[name] = type;
 		return type;
 	}
 
 	/// <summary>The C# name of a built-in type.</summary>
-	public static string Copyright_LorriVik_g1145(_g1098 type)
+	public static string Copyright_LorriVik_g1145(PrimitiveType type)
 	{
 		switch (type)
 		{
-			case _g1098.Int: return "int";
-			case _g1098.Long: return "long";
-			case _g1098.Short: return "short";
-			case _g1098.Byte: return "byte";
-			case _g1098.SByte: return "sbyte";
-			case _g1098.Double: return "double";
-			case _g1098.Float: return "float";
-			case _g1098.Decimal: return "decimal";
-			case _g1098.Char: return "char";
-			case _g1098.String: return "string";
-			case _g1098.Boolean: return "bool";
-			case _g1098.UnsignedInt: return "uint";
-			case _g1098.UnsignedLong: return "ulong";
-			case _g1098.UnsignedShort: return "ushort";
-			case _g1098.IntPtr: return "IntPtr";
-			case _g1098.UIntPtr: return "UIntPtr";
-			case _g1098.Date: return "DateTime";
-			case _g1098.Object: return "object";
+			case PrimitiveType.Int: return "int";
+			case PrimitiveType.Long: return "long";
+			case PrimitiveType.Short: return "short";
+			case PrimitiveType.Byte: return "byte";
+			case PrimitiveType.SByte: return "sbyte";
+			case PrimitiveType.Double: return "double";
+			case PrimitiveType.Float: return "float";
+			case PrimitiveType.Decimal: return "decimal";
+			case PrimitiveType.Char: return "char";
+			case PrimitiveType.String: return "string";
+			case PrimitiveType.Boolean: return "bool";
+			case PrimitiveType.UnsignedInt: return "uint";
+			case PrimitiveType.UnsignedLong: return "ulong";
+			case PrimitiveType.UnsignedShort: return "ushort";
+			case PrimitiveType.IntPtr: return "IntPtr";
+			case PrimitiveType.UIntPtr: return "UIntPtr";
+			case PrimitiveType.Date: return "DateTime";
+			case PrimitiveType.Object: return "object";
 			default: return "";
 		}
 	}
 
 	/// <summary>True for the integer types.</summary>
-	public static bool _g1117(_g1098 type)
+	public static bool _g1117(PrimitiveType type)
 	{
 		switch (type)
 		{
-			case _g1098.Int:
-			case _g1098.Long:
-			case _g1098.Short:
-			case _g1098.Byte:
-			case _g1098.SByte:
-			case _g1098.UnsignedInt:
-			case _g1098.UnsignedLong:
-			case _g1098.UnsignedShort:
+			case PrimitiveType.Int:
+			case PrimitiveType.Long:
+			case PrimitiveType.Short:
+			case PrimitiveType.Byte:
+			case PrimitiveType.SByte:
+			case PrimitiveType.UnsignedInt:
+			case PrimitiveType.UnsignedLong:
+			case PrimitiveType.UnsignedShort:
 				return true;
 			default:
 				return false;
@@ -127,46 +127,46 @@ internal static partial class _g1101
 	public static bool _g1117(string typeName) => _g1117(_g1141(typeName));
 
 	/// <summary>True for Double and Single.</summary>
-	public static bool _g1128(_g1098 type)
+	public static bool _g1128(PrimitiveType type)
 	{
-		return type == _g1098.Double || type == _g1098.Float;
+		return type == PrimitiveType.Double || type == PrimitiveType.Float;
 	}
 
 	/// <summary>True for Decimal.</summary>
-	public static bool _g1129(_g1098 type)
+	public static bool _g1129(PrimitiveType type)
 	{
-		return type == _g1098.Decimal;
+		return type == PrimitiveType.Decimal;
 	}
 
 	/// <summary>True for the numeric types.</summary>
-	public static bool _g1132(_g1098 type)
+	public static bool _g1132(PrimitiveType type)
 	{
 		return _g1117(type) || _g1128(type) || _g1129(type);
 	}
 
 	/// <summary>True when a value of type source converts to target without a cast (the same type or a widening conversion).</summary>
-	public static bool _g1148(_g1098 source, _g1098 target)
+	public static bool _g1148(PrimitiveType source, PrimitiveType target)
 	{
 		if (source == target)
 			return true;
 		switch (target)
 		{
-			case _g1098.Short:
-				return source == _g1098.Byte || source == _g1098.SByte;
-			case _g1098.UnsignedShort:
-				return source == _g1098.Byte;
-			case _g1098.Int:
-				return source == _g1098.Byte || source == _g1098.SByte || source == _g1098.Short || source == _g1098.UnsignedShort || source == _g1098.Char;
-			case _g1098.UnsignedInt:
-				return source == _g1098.Byte || source == _g1098.UnsignedShort || source == _g1098.Char;
-			case _g1098.Long:
-				return source == _g1098.Byte || source == _g1098.SByte || source == _g1098.Short || source == _g1098.UnsignedShort || source == _g1098.Int || source == _g1098.UnsignedInt || source == _g1098.Char;
-			case _g1098.UnsignedLong:
-				return source == _g1098.Byte || source == _g1098.UnsignedShort || source == _g1098.UnsignedInt || source == _g1098.Char;
-			case _g1098.Float:
-			case _g1098.Double:
-			case _g1098.Decimal:
-				return _g1117(source) || source == _g1098.Char || (target == _g1098.Double && source == _g1098.Float);
+			case PrimitiveType.Short:
+				return source == PrimitiveType.Byte || source == PrimitiveType.SByte;
+			case PrimitiveType.UnsignedShort:
+				return source == PrimitiveType.Byte;
+			case PrimitiveType.Int:
+				return source == PrimitiveType.Byte || source == PrimitiveType.SByte || source == PrimitiveType.Short || source == PrimitiveType.UnsignedShort || source == PrimitiveType.Char;
+			case PrimitiveType.UnsignedInt:
+				return source == PrimitiveType.Byte || source == PrimitiveType.UnsignedShort || source == PrimitiveType.Char;
+			case PrimitiveType.Long:
+				return source == PrimitiveType.Byte || source == PrimitiveType.SByte || source == PrimitiveType.Short || source == PrimitiveType.UnsignedShort || source == PrimitiveType.Int || source == PrimitiveType.UnsignedInt || source == PrimitiveType.Char;
+			case PrimitiveType.UnsignedLong:
+				return source == PrimitiveType.Byte || source == PrimitiveType.UnsignedShort || source == PrimitiveType.UnsignedInt || source == PrimitiveType.Char;
+			case PrimitiveType.Float:
+			case PrimitiveType.Double:
+			case PrimitiveType.Decimal:
+				return _g1117(source) || source == PrimitiveType.Char || (target == PrimitiveType.Double && source == PrimitiveType.Float);
 			default:
 				return false;
 		}
@@ -195,32 +195,32 @@ internal static partial class _g1101
 	public static bool _g1126(string typeName, string genericArguments)
 	{
 		if (_g1119(typeName))
-			return _g1141(_g596._g613(genericArguments)) == _g1098.Boolean;
-		return genericArguments.Length == 0 && _g1141(typeName) == _g1098.Boolean;
+			return _g1141(_g596._g613(genericArguments)) == PrimitiveType.Boolean;
+		return genericArguments.Length == 0 && _g1141(typeName) == PrimitiveType.Boolean;
 	}
 
 	/// <summary>The Visual Basic name of a built-in type written in its C# form, other names as they are.</summary>
 	public static string Copyright_LorriVik_g1150(string typeName, int rank)
 	{
-		_g1098 type = _g1141(typeName);
+		PrimitiveType type = _g1141(typeName);
 		switch (type)
 		{
-			case _g1098.Int: return "Integer";
-			case _g1098.Long: return "Long";
-			case _g1098.Short: return "Short";
-			case _g1098.Byte: return "Byte";
-			case _g1098.SByte: return "SByte";
-			case _g1098.Double: return "Double";
-			case _g1098.Float: return "Single";
-			case _g1098.Decimal: return "Decimal";
-			case _g1098.Char: return "Char";
-			case _g1098.String: return "String";
-			case _g1098.Boolean: return "Boolean";
-			case _g1098.UnsignedInt: return "UInteger";
-			case _g1098.UnsignedLong: return "ULong";
-			case _g1098.UnsignedShort: return "UShort";
-			case _g1098.Date: return "Date";
-			case _g1098.Object: return "Object";
+			case PrimitiveType.Int: return "Integer";
+			case PrimitiveType.Long: return "Long";
+			case PrimitiveType.Short: return "Short";
+			case PrimitiveType.Byte: return "Byte";
+			case PrimitiveType.SByte: return "SByte";
+			case PrimitiveType.Double: return "Double";
+			case PrimitiveType.Float: return "Single";
+			case PrimitiveType.Decimal: return "Decimal";
+			case PrimitiveType.Char: return "Char";
+			case PrimitiveType.String: return "String";
+			case PrimitiveType.Boolean: return "Boolean";
+			case PrimitiveType.UnsignedInt: return "UInteger";
+			case PrimitiveType.UnsignedLong: return "ULong";
+			case PrimitiveType.UnsignedShort: return "UShort";
+			case PrimitiveType.Date: return "Date";
+			case PrimitiveType.Object: return "Object";
 			default: return typeName;
 		}
 	}
@@ -237,49 +237,49 @@ internal static partial class _g1101
 	#region Expression types
 
 	/// <summary>The built-in type of a literal, or None (with isLiteral false) for another expression.</summary>
-	private static _g1098 LiteralType(string text, out bool isLiteral)
+	private static PrimitiveType LiteralType(string text, out bool isLiteral)
 	{
 		isLiteral = true;
 		if (text.Length == 0)
 		{
 			isLiteral = false;
-			return _g1098.None;
+			return PrimitiveType.None;
 		}
 		if (_g1454._g1471(text))
-			return _g1098.String;
+			return PrimitiveType.String;
 		if (text.Length >= 4 && text[0] == '"' && (text.EndsWith("\"c", StringComparison.Ordinal) || text.EndsWith("\"C", StringComparison.Ordinal)) && _g1454._g1471(text.Substring(0, text.Length - 1)))
-			return _g1098.Char;
+			return PrimitiveType.Char;
 		if (_g1454._g1468(text))
-			return _g1098.Char;
+			return PrimitiveType.Char;
 		if (text.Length > 2 && text[0] == '#' && text[text.Length - 1] == '#')
-			return _g1098.Date;
+			return PrimitiveType.Date;
 		if (_g1454.Copyright_LorriVik_g1465(text, "True") || _g1454.Copyright_LorriVik_g1465(text, "False"))
-			return _g1098.Boolean;
+			return PrimitiveType.Boolean;
 		if (_g808._g809(text))
 			return _g808.Copyright_LorriVik_g845(text, App._g42, out isLiteral);
 		isLiteral = false;
-		return _g1098.None;
+		return PrimitiveType.None;
 	}
 
 	/// <summary>The built-in type of an expression, or None when it cannot be told.</summary>
-	public static _g1098 _g1147(string expression)
+	public static PrimitiveType _g1147(string expression)
 	{
 		string text = _g1036._g1083(expression);
 		bool isLiteral;
-		_g1098 type = LiteralType(text, out isLiteral);
+		PrimitiveType type = LiteralType(text, out isLiteral);
 		if (isLiteral)
 			return type;
 		string typeName, genericArguments, arraySuffix;
 		if (_g149(text, true, out typeName, out genericArguments, out arraySuffix) && genericArguments.Length == 0 && arraySuffix.Length == 0)
 			return _g1141(typeName);
-		return _g1098.None;
+		return PrimitiveType.None;
 	}
 
 	/// <summary>True for an expression of type Boolean.</summary>
-	public static bool _g1111(string expression) => _g1147(expression) == _g1098.Boolean;
+	public static bool _g1111(string expression) => _g1147(expression) == PrimitiveType.Boolean;
 
 	/// <summary>True for an expression of type String.</summary>
-	public static bool _g1112(string expression) => _g1147(expression) == _g1098.String;
+	public static bool _g1112(string expression) => _g1147(expression) == PrimitiveType.String;
 
 	/// <summary>True for a string literal.</summary>
 	public static bool _g1113(string expression) => _g1454._g1471(expression.Trim());
@@ -305,11 +305,11 @@ internal static partial class _g1101
 			return false;
 
 		bool isLiteral;
-		_g1098 literal = LiteralType(text, out isLiteral);
+		PrimitiveType literal = LiteralType(text, out isLiteral);
 		if (isLiteral)
 		{
 			typeName = Copyright_LorriVik_g1145(literal);
-			return literal != _g1098.None;
+			return literal != PrimitiveType.None;
 		}
 
 		// A comparison, AndAlso, OrElse, Like and TypeOf...Is are Boolean; Not has its operand's
@@ -377,7 +377,7 @@ internal static partial class _g1101
 			{
 				string called = text.Substring(0, open).TrimEnd();
 				string function = called.Substring(called.LastIndexOf('.') + 1);
-				_g1098 result;
+				PrimitiveType result;
 				if (conversionResults.TryGetValue(function, out result) && (called == function || _g1454._g1467(called, "Convert." + function, true, false)))
 				{
 					typeName = Copyright_LorriVik_g1145(result);

@@ -747,7 +747,7 @@ internal static class _g1323
 				newTypeArgs += s;
 			else
 			{
-				if (_g1267._g1294(ref s, "int", _g1098.Int, false, false, false))
+				if (_g1267._g1294(ref s, "int", PrimitiveType.Int, false, false, false))
 					hasNothingVariable = true;
 				newTypeArgs += s;
 			}
@@ -765,39 +765,39 @@ internal static class _g1323
 	/// <summary>
 	/// Maps a value type to a System.Convert method name, or "" for types without one.
 	/// </summary>
-	public static string _g1357(_g1098 type)
+	public static string _g1357(PrimitiveType type)
 	{
 		switch (type)
 		{
-			case _g1098.Boolean:
+			case PrimitiveType.Boolean:
 				return "System.Convert.ToBoolean";
-			case _g1098.String:
+			case PrimitiveType.String:
 				return "System.Convert.ToString";
-			case _g1098.Char:
+			case PrimitiveType.Char:
 				return "System.Convert.ToChar";
-			case _g1098.Date:
+			case PrimitiveType.Date:
 				return "System.Convert.ToDateTime";
-			case _g1098.Decimal:
+			case PrimitiveType.Decimal:
 				return "System.Convert.ToDecimal";
-			case _g1098.Double:
+			case PrimitiveType.Double:
 				return "System.Convert.ToDouble";
-			case _g1098.Float:
+			case PrimitiveType.Float:
 				return "System.Convert.ToSingle";
-			case _g1098.Long:
+			case PrimitiveType.Long:
 				return "System.Convert.ToInt64";
-			case _g1098.Int:
+			case PrimitiveType.Int:
 				return "System.Convert.ToInt32";
-			case _g1098.Short:
+			case PrimitiveType.Short:
 				return "System.Convert.ToInt16";
-			case _g1098.Byte:
+			case PrimitiveType.Byte:
 				return "System.Convert.ToByte";
-			case _g1098.SByte:
+			case PrimitiveType.SByte:
 				return "System.Convert.ToSByte";
-			case _g1098.UnsignedLong:
+			case PrimitiveType.UnsignedLong:
 				return "System.Convert.ToUInt64";
-			case _g1098.UnsignedInt:
+			case PrimitiveType.UnsignedInt:
 				return "System.Convert.ToUInt32";
-			case _g1098.UnsignedShort:
+			case PrimitiveType.UnsignedShort:
 				return "System.Convert.ToUInt16";
 			default:
 				return "";
@@ -812,35 +812,35 @@ internal static class _g1323
 	{
 		switch (_g1101._g1141(typeName))
 		{
-			case _g1098.Boolean:
+			case PrimitiveType.Boolean:
 				return "System.Convert.ToBoolean";
-			case _g1098.String:
+			case PrimitiveType.String:
 				return "System.Convert.ToString";
-			case _g1098.Char:
+			case PrimitiveType.Char:
 				return "System.Convert.ToChar";
-			case _g1098.Date:
+			case PrimitiveType.Date:
 				return "System.Convert.ToDateTime";
-			case _g1098.Decimal:
+			case PrimitiveType.Decimal:
 				return "System.Convert.ToDecimal";
-			case _g1098.Double:
+			case PrimitiveType.Double:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CDbl" : "System.Convert.ToDouble";
-			case _g1098.Float:
+			case PrimitiveType.Float:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CSng" : "System.Convert.ToSingle";
-			case _g1098.Long:
+			case PrimitiveType.Long:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CLng" : "System.Convert.ToInt64";
-			case _g1098.Int:
+			case PrimitiveType.Int:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CInt" : "System.Convert.ToInt32";
-			case _g1098.Short:
+			case PrimitiveType.Short:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CShort" : "System.Convert.ToInt16";
-			case _g1098.Byte:
+			case PrimitiveType.Byte:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CByte" : "System.Convert.ToByte";
-			case _g1098.SByte:
+			case PrimitiveType.SByte:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CSByte" : "System.Convert.ToSByte";
-			case _g1098.UnsignedLong:
+			case PrimitiveType.UnsignedLong:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CULng" : "System.Convert.ToUInt64";
-			case _g1098.UnsignedInt:
+			case PrimitiveType.UnsignedInt:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CUInt" : "System.Convert.ToUInt32";
-			case _g1098.UnsignedShort:
+			case PrimitiveType.UnsignedShort:
 				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CUShort" : "System.Convert.ToUInt16";
 			default:
 				return "";
@@ -1208,8 +1208,8 @@ internal static class _g1323
 						string[] paramsStringParts = _g1454._g1489(paramsString, ',', false);
 						if (paramsStringParts.Length == 1)
 						{
-							_g1098 eType = _g1101._g1147(paramsStringParts[0].Trim());
-							if (_g1101._g1117(eType) || eType == _g1098.String)
+							PrimitiveType eType = _g1101._g1147(paramsStringParts[0].Trim());
+							if (_g1101._g1117(eType) || eType == PrimitiveType.String)
 							{
 								inserted = true;
 								pos = secondPos;
@@ -2626,7 +2626,7 @@ internal static class _g1323
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				state._g2153 = false;
-				state._g2154 = _g1098.None;
+				state._g2154 = PrimitiveType.None;
 				break;
 
 			case _g1811.EndModule:

@@ -316,8 +316,8 @@ internal static partial class _g1851
 		string code = CodeOf(line);
 		int caseIndex = _g1454.Copyright_LorriVik_g1490(code, "Case", 0, false, false);
 		selector = caseIndex > -1 ? code.Substring(caseIndex + 4).Trim() : code.Substring(Math.Min(code.Length, 6)).Trim();
-		_g1098 type = _g1101._g1147(selector);
-		isShortInteger = type == _g1098.Short || type == _g1098.Byte || type == _g1098.SByte || type == _g1098.UnsignedShort;
+		PrimitiveType type = _g1101._g1147(selector);
+		isShortInteger = type == PrimitiveType.Short || type == PrimitiveType.Byte || type == PrimitiveType.SByte || type == PrimitiveType.UnsignedShort;
 		isStringOrNumeric = false;
 		int end = _g1936.Copyright_LorriVik_g1950(lines, lineIndex);
 		if (end == -1)

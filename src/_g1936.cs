@@ -63,7 +63,7 @@ internal static partial class _g1936
 	}
 
 	/// <summary>The built-in type a conversion function converts to, or None.</summary>
-	public static _g1098 Copyright_LorriVik_g1965(string function)
+	public static PrimitiveType Copyright_LorriVik_g1965(string function)
 	{
 		return _g1101._g1141(_g1964(function));
 	}

@@ -94,8 +94,8 @@ internal static partial class _g2102
 	/// </summary>
 	public static bool _g117(string expression)
 	{
-		_g1098 type = _g1101._g1147(expression);
-		return type == _g1098.Double || type == _g1098.Float || type == _g1098.Decimal;
+		PrimitiveType type = _g1101._g1147(expression);
+		return type == PrimitiveType.Double || type == PrimitiveType.Float || type == PrimitiveType.Decimal;
 	}
 
 	/// <summary>True for a generic type with that number of type arguments known to the registries.</summary>

@@ -40,7 +40,7 @@ internal class _g2133
 	/// <summary>Inside an Enum.</summary>
 	public bool _g2153;
 	/// <summary>The underlying type of the Enum.</summary>
-	public _g1098 _g2154;
+	public PrimitiveType _g2154;
 	/// <summary>An interface member header is being buffered.</summary>
 	public bool Copyright_LorriVik_g2155;
 	/// <summary>The variable that holds the function's return value, or "".</summary>

@@ -46,7 +46,7 @@ internal class _g2419
 	public bool IsArray => _g1176.Length > 0;
 
 	/// <summary>A value of the type can be indexed: an array, a string or an indexed collection.</summary>
-	public bool _g2421 => IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == _g1098.String || IsOneOf(ShortName, indexedCollections);
+	public bool _g2421 => IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == PrimitiveType.String || IsOneOf(ShortName, indexedCollections);
 
 	/// <summary>The number of type arguments.</summary>
 	public int _g2422 => _g596._g606(_g1177);
@@ -58,7 +58,7 @@ internal class _g2419
 	public bool _g2424 => _g2421 || _g2427;
 
 	/// <summary>The type of an element (or of a call result) is known.</summary>
-	public bool Copyright_LorriVik_g2425 => IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == _g1098.String || (TypeArguments.Count > 0 && (IsOneOf(ShortName, indexedCollections) || _g2427));
+	public bool Copyright_LorriVik_g2425 => IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == PrimitiveType.String || (TypeArguments.Count > 0 && (IsOneOf(ShortName, indexedCollections) || _g2427));
 
 	/// <summary>The element (or call result) is an enumeration.</summary>
 	public bool _g1182
@@ -109,9 +109,9 @@ internal class _g2419
 			arraySuffix = close > -1 ? _g1176.Substring(close + 1) : "";
 			return true;
 		}
-		if (_g1101._g1141(Copyright_LorriVik_g1175) == _g1098.String)
+		if (_g1101._g1141(Copyright_LorriVik_g1175) == PrimitiveType.String)
 		{
-			typeName = _g1101.Copyright_LorriVik_g1145(_g1098.Char);
+			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
 			return true;
 		}
 		List<string> arguments = TypeArguments;
@@ -129,12 +129,12 @@ internal class _g2419
 		typeName = "";
 		genericArguments = "";
 		arraySuffix = "";
-		if ((IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == _g1098.String) && name.EndsWith(".Length", StringComparison.OrdinalIgnoreCase))
-			typeName = _g1101.Copyright_LorriVik_g1145(_g1098.Int);
+		if ((IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == PrimitiveType.String) && name.EndsWith(".Length", StringComparison.OrdinalIgnoreCase))
+			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
 		else if (IsArray && name.EndsWith(".LongLength", StringComparison.OrdinalIgnoreCase))
-			typeName = _g1101.Copyright_LorriVik_g1145(_g1098.Long);
+			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
 		else if (_g2421 && !IsArray && name.EndsWith(".Count", StringComparison.OrdinalIgnoreCase))
-			typeName = _g1101.Copyright_LorriVik_g1145(_g1098.Int);
+			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
 		return typeName.Length > 0;
 	}
 }

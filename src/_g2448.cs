@@ -38,13 +38,13 @@ internal abstract class _g2448
 	/// <summary>The short name.</summary>
 	public abstract string _g1258 { get; }
 	/// <summary>The target types of the type's user-defined conversion (CType) operators.</summary>
-	public readonly List<_g1098> ConversionOperatorTargets = new List<_g1098>();
+	public readonly List<PrimitiveType> ConversionOperatorTargets = new List<PrimitiveType>();
 
 	/// <summary>The number of user-defined conversion operators.</summary>
 	public int _g2451 => ConversionOperatorTargets.Count;
 
 	/// <summary>True when a user-defined conversion operator converts to the type.</summary>
-	public bool Copyright_LorriVik_g2450(_g1098 targetType)
+	public bool Copyright_LorriVik_g2450(PrimitiveType targetType)
 	{
 		return ConversionOperatorTargets.Contains(targetType);
 	}

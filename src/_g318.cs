@@ -12,29 +12,29 @@ internal static partial class _g318
 	}
 
 	/// <summary>The C# default value of a built-in type.</summary>
-	public static string _g321(_g1098 type)
+	public static string _g321(PrimitiveType type)
 	{
 		switch (type)
 		{
-			case _g1098.Boolean:
+			case PrimitiveType.Boolean:
 				return "false";
-			case _g1098.Char:
+			case PrimitiveType.Char:
 				return "'\\0'";
-			case _g1098.Double:
+			case PrimitiveType.Double:
 				return "0.0";
-			case _g1098.Float:
+			case PrimitiveType.Float:
 				return "0.0F";
-			case _g1098.Decimal:
+			case PrimitiveType.Decimal:
 				return "0M";
-			case _g1098.Date:
+			case PrimitiveType.Date:
 				return "DateTime.MinValue";
-			case _g1098.IntPtr:
+			case PrimitiveType.IntPtr:
 				return "IntPtr.Zero";
-			case _g1098.UIntPtr:
+			case PrimitiveType.UIntPtr:
 				return "UIntPtr.Zero";
-			case _g1098.String:
-			case _g1098.Object:
-			case _g1098.None:
+			case PrimitiveType.String:
+			case PrimitiveType.Object:
+			case PrimitiveType.None:
 				return _g2229.Copyright_LorriVik_g2415;
 			default:
 				return "0";
@@ -48,13 +48,13 @@ internal static partial class _g318
 	/// </summary>
 	public static string _g321(string typeName, string genericArguments, bool asConversion)
 	{
-		_g1098 type = _g1101._g1141(typeName);
-		if (type != _g1098.None && type != _g1098.Object && type != _g1098.String && genericArguments.Length == 0)
+		PrimitiveType type = _g1101._g1141(typeName);
+		if (type != PrimitiveType.None && type != PrimitiveType.Object && type != PrimitiveType.String && genericArguments.Length == 0)
 			return _g321(type);
 		string fullType = _g2102.Copyright_LorriVik_g2105(typeName) + (genericArguments.Length > 0 ? _g596._g612(genericArguments) : "");
 		if (_g2102._g139(typeName) || IsStructure(typeName, genericArguments) || _g1101._g1119(typeName))
 			return "default(" + fullType + ")";
-		if (asConversion && type == _g1098.None)
+		if (asConversion && type == PrimitiveType.None)
 			return "(" + fullType + ")" + _g2229.Copyright_LorriVik_g2415;
 		return _g2229.Copyright_LorriVik_g2415;
 	}

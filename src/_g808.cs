@@ -58,11 +58,11 @@ internal static partial class _g808
 	/// True for a numeric literal; type is its type, and needsCast tells a literal that an int
 	/// cannot take without a cast (a wider or non-integer literal).
 	/// </summary>
-	public static bool _g812(string text, out _g1098 type, out bool needsCast)
+	public static bool _g812(string text, out PrimitiveType type, out bool needsCast)
 	{
 		bool isLiteral;
 		type = Copyright_LorriVik_g845(text, App._g42, out isLiteral);
-		needsCast = isLiteral && type != _g1098.Int && type != _g1098.Short && type != _g1098.Byte && type != _g1098.SByte && type != _g1098.UnsignedShort;
+		needsCast = isLiteral && type != PrimitiveType.Int && type != PrimitiveType.Short && type != PrimitiveType.Byte && type != PrimitiveType.SByte && type != PrimitiveType.UnsignedShort;
 		return isLiteral;
 	}
 
@@ -80,52 +80,52 @@ internal static partial class _g808
 	/// character, or else Integer (Long when it does not fit) or Double (with a decimal point
 	/// or exponent).
 	/// </summary>
-	public static _g1098 Copyright_LorriVik_g845(string text, Copyright_LorriVik_g0 language, out bool isLiteral)
+	public static PrimitiveType Copyright_LorriVik_g845(string text, Copyright_LorriVik_g0 language, out bool isLiteral)
 	{
 		string value = text.Trim();
 		if (value.StartsWith("-", StringComparison.Ordinal))
 			value = value.Substring(1).TrimStart();
 		isLiteral = _g809(value);
 		if (!isLiteral)
-			return _g1098.None;
+			return PrimitiveType.None;
 		string upper = value.ToUpperInvariant();
 		if (upper.EndsWith("UL", StringComparison.Ordinal))
-			return _g1098.UnsignedLong;
+			return PrimitiveType.UnsignedLong;
 		if (upper.EndsWith("US", StringComparison.Ordinal))
-			return _g1098.UnsignedShort;
+			return PrimitiveType.UnsignedShort;
 		if (upper.EndsWith("UI", StringComparison.Ordinal) || (language != Copyright_LorriVik_g0.VBCode && upper.EndsWith("U", StringComparison.Ordinal)))
-			return _g1098.UnsignedInt;
+			return PrimitiveType.UnsignedInt;
 		if (IsHexOrOctal(value) || upper.StartsWith("0X", StringComparison.Ordinal))
-			return upper.EndsWith("L", StringComparison.Ordinal) || upper.EndsWith("&", StringComparison.Ordinal) ? _g1098.Long : _g1098.Int;
+			return upper.EndsWith("L", StringComparison.Ordinal) || upper.EndsWith("&", StringComparison.Ordinal) ? PrimitiveType.Long : PrimitiveType.Int;
 		char last = upper[upper.Length - 1];
 		switch (last)
 		{
 			case 'L':
 			case '&':
-				return _g1098.Long;
+				return PrimitiveType.Long;
 			case 'S':
-				return _g1098.Short;
+				return PrimitiveType.Short;
 			case 'I':
 			case '%':
-				return _g1098.Int;
+				return PrimitiveType.Int;
 			case 'D':
-				return language == Copyright_LorriVik_g0.VBCode ? _g1098.Decimal : _g1098.Double;
+				return language == Copyright_LorriVik_g0.VBCode ? PrimitiveType.Decimal : PrimitiveType.Double;
 			case 'M':
 			case '@':
-				return _g1098.Decimal;
+				return PrimitiveType.Decimal;
 			case 'F':
 			case '!':
-				return _g1098.Float;
+				return PrimitiveType.Float;
 			case 'R':
 			case '#':
-				return _g1098.Double;
+				return PrimitiveType.Double;
 		}
 		if (value.IndexOf('.') > -1 || upper.IndexOf('E') > -1)
-			return _g1098.Double;
+			return PrimitiveType.Double;
 		long number;
 		if (long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out number) && (number > int.MaxValue))
-			return _g1098.Long;
-		return _g1098.Int;
+			return PrimitiveType.Long;
+		return PrimitiveType.Int;
 	}
 
 	/// <summary>A Visual Basic dimension number (from 1) as a C# one (from 0).</summary>
