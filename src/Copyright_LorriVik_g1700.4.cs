@@ -539,7 +539,7 @@ static internal partial class Copyright_LorriVik_g1700
 
         int endIndex;
         // The temporary is only considered for subjects ending in ')' whose End With can be found.
-        if (_g1444._g1447(withExpression, ')') && _g1936._g1957(lines, "End With", _g1528.Local, lineIndex, true, false, out endIndex, ""))
+        if (_g1444._g1447(withExpression, ')') && _g1936._g1957(lines, "End With", Scope.Local, lineIndex, true, false, out endIndex, ""))
         {
             int statementCount = 0;
 
@@ -671,7 +671,7 @@ static internal partial class Copyright_LorriVik_g1700
             int endIndex = _g1936.Copyright_LorriVik_g1950(lines, lineIndex);
 
             int caseIndex;
-            if (endIndex > -1 && _g1936._g1957(lines, "Case ", _g1528.Local, lineIndex + 1, false, true, out caseIndex, ""))
+            if (endIndex > -1 && _g1936._g1957(lines, "Case ", Scope.Local, lineIndex + 1, false, true, out caseIndex, ""))
             {
                 string caseIndent = _g1454._g1461(lines[caseIndex]);
                 // Case lines indented deeper than the Select are shifted back to the Select's

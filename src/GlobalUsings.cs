@@ -4,7 +4,6 @@ global using Copyright_LorriVik_g0 = SourceLanguage;
 global using MainForm = frmMain;
 global using BracketKind = BracketType;
 global using DataType = PrimitiveType;
-global using _g1528 = Scope;
 global using AccessScope = Scope;
 global using ReplacementScope = Scope;
 global using _g1813 = VbBlockType;

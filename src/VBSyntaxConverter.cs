@@ -572,7 +572,7 @@ internal static partial class Copyright_LorriVik_g1700
 			string str = _g1851._g1852(line);
 			if (str.Length > 0)
 			{
-				if (_g1936._g1957(lines, str, _g1528.Local, lineIndex + 1, false, false, out int i, ""))
+				if (_g1936._g1957(lines, str, Scope.Local, lineIndex + 1, false, false, out int i, ""))
 				{
 					string newString = lines[i].TrimStart(new char[0]);
 					if (_g1444._g1448(newString, str + " =") || _g1444._g1448(newString, str + "="))

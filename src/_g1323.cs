@@ -2007,7 +2007,7 @@ internal static class _g1323
 	public static bool Copyright_LorriVik_g1385(string line, List<string> lines, int lineIndex, string eventName)
 	{
 		int lineCounter;
-		if (_g1936._g1957(lines, "End RaiseEvent", _g1528.ClassLevel, lineIndex + 1, true, false, out lineCounter, "") && lineCounter > -1)
+		if (_g1936._g1957(lines, "End RaiseEvent", Scope.ClassLevel, lineIndex + 1, true, false, out lineCounter, "") && lineCounter > -1)
 		{
 			int counter = 0;
 
@@ -2212,7 +2212,7 @@ internal static class _g1323
 	public static void Copyright_LorriVik_g1390(string line, List<string> lines, int lineIndex, string parameterName, string typeName, string typeArgs, string bounds)
 	{
 		int lineCounter;
-		if (_g1936._g1957(lines, parameterName + " =", _g1528.Local, lineIndex + 1, false, true, out lineCounter, "") || _g1936._g1957(lines, parameterName + "=", _g1528.Local, lineIndex + 1, false, true, out lineCounter, ""))
+		if (_g1936._g1957(lines, parameterName + " =", Scope.Local, lineIndex + 1, false, true, out lineCounter, "") || _g1936._g1957(lines, parameterName + "=", Scope.Local, lineIndex + 1, false, true, out lineCounter, ""))
 		{
 			int counter = _g1936._g1953(lines, lineIndex);
 			if (counter == -1)
@@ -2743,7 +2743,7 @@ internal static class _g1323
 					}
 
 					int foundLine;
-					if (!_g1936._g1957(lines, _g2229._g2414, _g1528.Local, lineIndex, false, true, out foundLine, ""))
+					if (!_g1936._g1957(lines, _g2229._g2414, Scope.Local, lineIndex, false, true, out foundLine, ""))
 					{
 						state._g2151 = true;
 						Copyright_LorriVik_g1630._g1631();

@@ -204,7 +204,7 @@ internal static partial class _g1936
 	/// containing it. The search does not leave the method (Local), the type (ClassLevel) or the
 	/// enclosing block (Global). index is -1 when nothing is found.
 	/// </summary>
-	public static bool _g1957(List<string> lines, string keyword, _g1528 scope, int startIndex, bool exactMatch, bool matchAtStart, out int index, string excludedKeyword)
+	public static bool _g1957(List<string> lines, string keyword, Scope scope, int startIndex, bool exactMatch, bool matchAtStart, out int index, string excludedKeyword)
 	{
 		index = -1;
 		int depth = 0;
@@ -227,7 +227,7 @@ internal static partial class _g1936
 				return true;
 			}
 
-			if (scope == _g1528.Global)
+			if (scope == Scope.Global)
 			{
 				if (_g1962(code, false))
 					depth++;
@@ -238,7 +238,7 @@ internal static partial class _g1936
 					depth--;
 				}
 			}
-			if (scope == _g1528.ClassLevel ? StartsWithAny(code, typeEnds) : Copyright_LorriVik_g1955(code, false))
+			if (scope == Scope.ClassLevel ? StartsWithAny(code, typeEnds) : Copyright_LorriVik_g1955(code, false))
 				return false;
 		}
 		return false;

@@ -801,7 +801,7 @@ internal static partial class MemberConversion
 	/// Rewrites "obj.member" into "function(obj)". An empty qualifier does nothing, and a member
 	/// followed by "(" is skipped unless the source is VB.
 	/// </summary>
-	public static void ConvertMemberToFunction(ref string line, string qualifier, string member, string function, _g1528 kind)
+	public static void ConvertMemberToFunction(ref string line, string qualifier, string member, string function, Scope kind)
 	{
 		string TestString;
 		if (qualifier == AnyQualifier)
@@ -823,7 +823,7 @@ internal static partial class MemberConversion
 				{
 					// With the default kind and a named qualifier, only an invoking expression
 					// equal to that qualifier is converted.
-					if (kind != default(_g1528) || qualifier == AnyQualifier || ObjInvokeClass == qualifier)
+					if (kind != default(Scope) || qualifier == AnyQualifier || ObjInvokeClass == qualifier)
 					{
 						int dex = _g1444._g1453(line, ObjInvokeClass, dotIndex);
 						int MethodExpEnd = dotIndex + member.Length;
@@ -833,7 +833,7 @@ internal static partial class MemberConversion
 			}
 		}
 	}
-	public static void ConvertMemberToMethodCall(ref string line, string qualifier, string member, string method, _g1528 kind)
+	public static void ConvertMemberToMethodCall(ref string line, string qualifier, string member, string method, Scope kind)
 	{
 		int idx = -1;
 		while ((idx = _g1454.Copyright_LorriVik_g1490(line, qualifier + "." + member, idx + 1, false, true)) > -1)
@@ -842,7 +842,7 @@ internal static partial class MemberConversion
 				return;
 			int LeftParen = line.IndexOf('.', idx);
 			string ObjInvokeClass = _g1036._g1076(line, LeftParen, _g1027.None).Trim();
-			if (kind != default(_g1528) || ObjInvokeClass == qualifier)
+			if (kind != default(Scope) || ObjInvokeClass == qualifier)
 			{
 				if (App._g43 == Copyright_LorriVik_g0.VBCode || _g1454._g1506(line, LeftParen + 1 + member.Length) != '(')
 				{
