@@ -137,12 +137,12 @@ internal static partial class Copyright_LorriVik_g1700
 		}
 	}
 
-	public static void _g1749(ref string line, ref _g1813 blockType, ref int depth, System.Collections.Generic.Stack<string> blockStack, List<string> lines, ref int lineIndex)
+	public static void _g1749(ref string line, ref VbBlockType blockType, ref int depth, System.Collections.Generic.Stack<string> blockStack, List<string> lines, ref int lineIndex)
 	{
 		// Closes the block with a brace at the original indentation and pops the matching entry,
 		// so depth and blockStack stay in step.
 		line = _g1454._g1461(line) + "}";
-		blockType = _g1813.ForBlock;
+		blockType = VbBlockType.ForBlock;
 		depth = depth - 1;
 		blockStack.Pop();
 	}

@@ -34,13 +34,13 @@ static internal partial class Copyright_LorriVik_g1700
     /// before any loop or Select. In that case the statement can stay a plain exit and no label is
     /// needed.
     /// </summary>
-    public static bool _g1756(ref string line, ref int exitLabelCount, List<_g1814> blocks, _g1813 blockType, string exitStatement)
+    public static bool _g1756(ref string line, ref int exitLabelCount, List<_g1814> blocks, VbBlockType blockType, string exitStatement)
     {
         if (blocks.Count > 0)
         {
             // An Exit inside a Try block is always reported and always rewritten as a jump, with
             // no search for an intervening block.
-            if (blockType == _g1813.TryBlock)
+            if (blockType == VbBlockType.TryBlock)
             {
                 _g716._g732(_g713.ExitTry);
             }
@@ -57,10 +57,10 @@ static internal partial class Copyright_LorriVik_g1700
                     }
                     // A Select whose _g1821 flag is set does not count as intervening, so an Exit
                     // can pass through it without a report.
-                    if (block.Copyright_LorriVik_g1815 == _g1813.ForBlock ||
-                        block.Copyright_LorriVik_g1815 == _g1813.DoBlock ||
-                        block.Copyright_LorriVik_g1815 == _g1813.WhileBlock ||
-                        block.Copyright_LorriVik_g1815 == _g1813.SelectBlock && !block._g1821)
+                    if (block.Copyright_LorriVik_g1815 == VbBlockType.ForBlock ||
+                        block.Copyright_LorriVik_g1815 == VbBlockType.DoBlock ||
+                        block.Copyright_LorriVik_g1815 == VbBlockType.WhileBlock ||
+                        block.Copyright_LorriVik_g1815 == VbBlockType.SelectBlock && !block._g1821)
                     {
                         break;
                     }
@@ -107,7 +107,7 @@ static internal partial class Copyright_LorriVik_g1700
     /// Works the same way as the Exit rewrite, but uses the continue fields of the block. A Select
     /// never counts as an intervening block here, because continue only targets loops.
     /// </summary>
-    public static bool _g1757(ref string line, ref int continueLabelCount, List<_g1814> blocks, _g1813 blockType, string continueStatement)
+    public static bool _g1757(ref string line, ref int continueLabelCount, List<_g1814> blocks, VbBlockType blockType, string continueStatement)
     {
         if (blocks.Count > 0)
         {
@@ -118,9 +118,9 @@ static internal partial class Copyright_LorriVik_g1700
                 {
                     return false;
                 }
-                if (block.Copyright_LorriVik_g1815 == _g1813.ForBlock ||
-                    block.Copyright_LorriVik_g1815 == _g1813.DoBlock ||
-                    block.Copyright_LorriVik_g1815 == _g1813.WhileBlock)
+                if (block.Copyright_LorriVik_g1815 == VbBlockType.ForBlock ||
+                    block.Copyright_LorriVik_g1815 == VbBlockType.DoBlock ||
+                    block.Copyright_LorriVik_g1815 == VbBlockType.WhileBlock)
                 {
                     break;
                 }

@@ -1524,7 +1524,7 @@ internal static class _g1323
 	/// the block has the given type. Text that already starts with a line break is written as it
 	/// is.
 	/// </summary>
-	public static void _g1371(string line, StringBuilder output, _g1813 blockType, _g1814 block)
+	public static void _g1371(string line, StringBuilder output, VbBlockType blockType, _g1814 block)
 	{
 		if (block.Copyright_LorriVik_g1815 == blockType)
 		{
@@ -1544,7 +1544,7 @@ internal static class _g1323
 	/// <summary>
 	/// The list must not be empty, because the last element is read without a check.
 	/// </summary>
-	public static void _g1372(string line, StringBuilder output, _g1813 blockType, List<_g1814> blocks)
+	public static void _g1372(string line, StringBuilder output, VbBlockType blockType, List<_g1814> blocks)
 	{
 		if (blocks[blocks.Count - 1].Copyright_LorriVik_g1815 == blockType && blocks[blocks.Count - 1]._g1816)
 			output.Append(_g1454._g1459 + _g1454._g1461(line) + "ExitLabel" + blocks[blocks.Count - 1]._g1817.ToString() + ":");
@@ -2531,7 +2531,7 @@ internal static class _g1323
 	/// Converts ending and control-flow statements. handled is true for every statement recognized
 	/// here. The out flags tell the caller which container has ended.
 	/// </summary>
-	internal static void _g1397(ref string line, _g2133 state, out bool handled, out bool skipLine, StringBuilder output, List<string> lines, int lineIndex, ref int insertIndex, out bool endOfMethod, out bool endOfClass, out bool endOfStructure, out bool endOfInterface, ref bool needsTerminator, ref bool opensBlock, ref bool continuesBlock, ref _g1813 closedBlock, ref bool closedSelect)
+	internal static void _g1397(ref string line, _g2133 state, out bool handled, out bool skipLine, StringBuilder output, List<string> lines, int lineIndex, ref int insertIndex, out bool endOfMethod, out bool endOfClass, out bool endOfStructure, out bool endOfInterface, ref bool needsTerminator, ref bool opensBlock, ref bool continuesBlock, ref VbBlockType closedBlock, ref bool closedSelect)
 	{
 		handled = false;
 		skipLine = false;
@@ -2586,7 +2586,7 @@ internal static class _g1323
 			case _g1811.EndIf:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
-				closedBlock = _g1813.IfBlock;
+				closedBlock = VbBlockType.IfBlock;
 				_g1318._g1322();
 				if (state._g2151)
 					Copyright_LorriVik_g1630._g1634();
@@ -2822,33 +2822,33 @@ internal static class _g1323
 				_g1318._g1322();
 				if (state._g2151)
 					Copyright_LorriVik_g1630._g1634();
-				closedBlock = _g1813.TryBlock;
+				closedBlock = VbBlockType.TryBlock;
 				break;
 
 			case _g1811.EndWhile:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1318._g1322();
-				closedBlock = _g1813.WhileBlock;
+				closedBlock = VbBlockType.WhileBlock;
 				break;
 
 			case _g1811.ExitFor:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, _g1813.ForBlock, _g2229._g2309))
+				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.ForBlock, _g2229._g2309))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
 			case _g1811.ExitDo:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, _g1813.DoBlock, _g2229._g2308))
+				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.DoBlock, _g2229._g2308))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
 			case _g1811.ExitWhile:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, _g1813.WhileBlock, _g2229._g2316))
+				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.WhileBlock, _g2229._g2316))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
 			case _g1811.ExitTry:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, _g1813.TryBlock, _g2229.Copyright_LorriVik_g2315))
+				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.TryBlock, _g2229.Copyright_LorriVik_g2315))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
@@ -2869,22 +2869,22 @@ internal static class _g1323
 					}
 					_g716._g732(_g713.ExitSelectMustBeManuallyConverted);
 				}
-				else if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, _g1813.SelectBlock, _g2229._g2313))
+				else if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.SelectBlock, _g2229._g2313))
 					_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2313, _g2229._g2256, false, false, false);
 				break;
 
 			case _g1811.ContinueFor:
-				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, _g1813.ForBlock, _g2229._g2267))
+				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.ForBlock, _g2229._g2267))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
 			case _g1811.ContinueDo:
-				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, _g1813.DoBlock, _g2229._g2266))
+				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.DoBlock, _g2229._g2266))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
 			case _g1811.ContinueWhile:
-				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, _g1813.WhileBlock, _g2229._g2268))
+				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.WhileBlock, _g2229._g2268))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
@@ -2915,7 +2915,7 @@ internal static class _g1323
 			case _g1811.EndSelect:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
-				closedBlock = _g1813.SelectBlock;
+				closedBlock = VbBlockType.SelectBlock;
 				if (state._g2136.Count > 0)
 				{
 					var select = state._g2136.Peek();
@@ -2940,7 +2940,7 @@ internal static class _g1323
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1318._g1322();
-				closedBlock = _g1813.UsingBlock;
+				closedBlock = VbBlockType.UsingBlock;
 				break;
 
 			case _g1811.Try:
@@ -2951,7 +2951,7 @@ internal static class _g1323
 				_g1318._g1321();
 				if (state._g2151)
 					Copyright_LorriVik_g1630._g1321(false);
-				state._g2137.Add(new _g1814(_g1813.TryBlock));
+				state._g2137.Add(new _g1814(VbBlockType.TryBlock));
 				break;
 
 			case _g1811.Finally:

@@ -166,7 +166,7 @@ internal partial class _g1977
 internal partial class _g1814
 {
 	/// <summary>The kind of block.</summary>
-	public _g1813 Copyright_LorriVik_g1815;
+	public VbBlockType Copyright_LorriVik_g1815;
 	/// <summary>An Exit jumps out of the block, so its end needs the Exit label.</summary>
 	public bool _g1816;
 	/// <summary>The number of the block's Exit label (0 until one is needed).</summary>
@@ -180,7 +180,7 @@ internal partial class _g1814
 	/// <summary>A Select converted to if/else (not a switch), which an Exit may pass through.</summary>
 	public bool _g1821;
 
-	public _g1814(_g1813 blockType)
+	public _g1814(VbBlockType blockType)
 	{
 		Copyright_LorriVik_g1815 = blockType;
 	}
