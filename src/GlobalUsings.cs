@@ -6,7 +6,6 @@ global using BracketKind = BracketType;
 global using DataType = PrimitiveType;
 global using AccessScope = Scope;
 global using ReplacementScope = Scope;
-global using _g1811 = VbStatementKind;
 global using StatementKeyword = VbStatementKind;
 global using BlockStatement = VbStatementKind;
 global using MessageKind = ConversionNote;

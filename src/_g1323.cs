@@ -2540,18 +2540,18 @@ internal static class _g1323
 		endOfStructure = false;
 		endOfInterface = false;
 
-		_g1811 statement = _g1851._g1914(line, state.Copyright_LorriVik_g2160);
-		if (statement == _g1811.None)
+		VbStatementKind statement = _g1851._g1914(line, state.Copyright_LorriVik_g2160);
+		if (statement == VbStatementKind.None)
 			return;
 
 		handled = true;
 		switch (statement)
 		{
-			case _g1811.ExitFunction:
-			case _g1811.ExitOperator:
-			case _g1811.ExitProperty:
-			case _g1811.ExitSub:
-			case _g1811.Return:
+			case VbStatementKind.ExitFunction:
+			case VbStatementKind.ExitOperator:
+			case VbStatementKind.ExitProperty:
+			case VbStatementKind.ExitSub:
+			case VbStatementKind.Return:
 				// Inside an iterator, exit becomes "yield break". Functions return the pending
 				// variable or the default value, unless the previous line already returns.
 				if (state._g2144.Count > 0 && state._g2144.Peek()._g688)
@@ -2583,7 +2583,7 @@ internal static class _g1323
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380;
 				break;
 
-			case _g1811.EndIf:
+			case VbStatementKind.EndIf:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				closedBlock = VbBlockType.IfBlock;
@@ -2592,7 +2592,7 @@ internal static class _g1323
 					Copyright_LorriVik_g1630._g1634();
 				break;
 
-			case _g1811.Else:
+			case VbStatementKind.Else:
 				line = _g1454._g1461(line) + _g2229._g2278;
 				opensBlock = true;
 				continuesBlock = true;
@@ -2603,18 +2603,18 @@ internal static class _g1323
 					Copyright_LorriVik_g1630._g1633(true);
 				break;
 
-			case _g1811.EndClass:
+			case VbStatementKind.EndClass:
 				endOfClass = true;
 				needsTerminator = false;
 				state._g2147 = false;
 				break;
 
-			case _g1811.EndStructure:
+			case VbStatementKind.EndStructure:
 				endOfStructure = true;
 				needsTerminator = false;
 				break;
 
-			case _g1811.EndInterface:
+			case VbStatementKind.EndInterface:
 				endOfInterface = true;
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
@@ -2622,31 +2622,31 @@ internal static class _g1323
 					handled = false;
 				break;
 
-			case _g1811.EndEnum:
+			case VbStatementKind.EndEnum:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				state._g2153 = false;
 				state._g2154 = PrimitiveType.None;
 				break;
 
-			case _g1811.EndModule:
+			case VbStatementKind.EndModule:
 				endOfClass = true;
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				break;
 
-			case _g1811.EndNamespace:
+			case VbStatementKind.EndNamespace:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				if (_g854._g896().Length == 0)
 					skipLine = true;
 				break;
 
-			case _g1811.EndCustomEvent:
-			case _g1811.EndFunction:
-			case _g1811.EndOperator:
-			case _g1811.EndProperty:
-			case _g1811.EndSub:
+			case VbStatementKind.EndCustomEvent:
+			case VbStatementKind.EndFunction:
+			case VbStatementKind.EndOperator:
+			case VbStatementKind.EndProperty:
+			case VbStatementKind.EndSub:
 				endOfMethod = true;
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
@@ -2689,7 +2689,7 @@ internal static class _g1323
 				}
 
 				_g1346(state);
-				if (statement == _g1811.EndCustomEvent)
+				if (statement == VbStatementKind.EndCustomEvent)
 					state._g2161 = false;
 
 				if (state._g2134._g1992)
@@ -2707,18 +2707,18 @@ internal static class _g1323
 
 				// A function or operator body that may end without a return gets one added before
 				// the brace.
-				if ((state._g2134._g58 && statement == _g1811.EndFunction) || (state._g2134._g1978 && statement == _g1811.EndOperator))
+				if ((state._g2134._g58 && statement == VbStatementKind.EndFunction) || (state._g2134._g1978 && statement == VbStatementKind.EndOperator))
 					AppendMissingReturn(state, lines, lineIndex, output);
 				break;
 
-			case _g1811.Get:
-			case _g1811.Set:
+			case VbStatementKind.Get:
+			case VbStatementKind.Set:
 				state.Copyright_LorriVik_g2160 = true;
 				_g1318.Copyright_LorriVik_g1320();
 				if (!state._g2134._g1992)
 					_g1777._g1778(lines, lineIndex, ref insertIndex, _g1454._g1516(lines, lineIndex + 1), state._g2134._g217);
 
-				if (statement == _g1811.Get)
+				if (statement == VbStatementKind.Get)
 				{
 					string trimmed = line.Trim();
 					if (_g1454.Copyright_LorriVik_g1465(trimmed, _g2229._g2324))
@@ -2784,12 +2784,12 @@ internal static class _g1323
 				}
 				break;
 
-			case _g1811.EndGet:
-			case _g1811.EndSet:
+			case VbStatementKind.EndGet:
+			case VbStatementKind.EndSet:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1777._g1779();
-				if (statement == _g1811.EndGet)
+				if (statement == VbStatementKind.EndGet)
 				{
 					if (state._g2134._g1987)
 						AppendMissingReturn(state, lines, lineIndex, output);
@@ -2806,17 +2806,17 @@ internal static class _g1323
 				}
 				break;
 
-			case _g1811.EndAddHandler:
-			case _g1811.EndRemoveHandler:
+			case VbStatementKind.EndAddHandler:
+			case VbStatementKind.EndRemoveHandler:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				break;
 
-			case _g1811.End:
+			case VbStatementKind.End:
 				line = _g1454._g1461(line) + "System.Environment.Exit(1)";
 				break;
 
-			case _g1811.EndTry:
+			case VbStatementKind.EndTry:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1318._g1322();
@@ -2825,34 +2825,34 @@ internal static class _g1323
 				closedBlock = VbBlockType.TryBlock;
 				break;
 
-			case _g1811.EndWhile:
+			case VbStatementKind.EndWhile:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1318._g1322();
 				closedBlock = VbBlockType.WhileBlock;
 				break;
 
-			case _g1811.ExitFor:
+			case VbStatementKind.ExitFor:
 				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.ForBlock, _g2229._g2309))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
-			case _g1811.ExitDo:
+			case VbStatementKind.ExitDo:
 				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.DoBlock, _g2229._g2308))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
-			case _g1811.ExitWhile:
+			case VbStatementKind.ExitWhile:
 				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.WhileBlock, _g2229._g2316))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
-			case _g1811.ExitTry:
+			case VbStatementKind.ExitTry:
 				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.TryBlock, _g2229.Copyright_LorriVik_g2315))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
-			case _g1811.ExitSelect:
+			case VbStatementKind.ExitSelect:
 				// Exit Select directly before Case, Case Else or End Select is dropped, because
 				// the case ends there anyway. Other cases get a manual-conversion warning.
 				if (state._g2136.Count > 0 && state._g2136.Peek()._g1844)
@@ -2873,46 +2873,46 @@ internal static class _g1323
 					_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2313, _g2229._g2256, false, false, false);
 				break;
 
-			case _g1811.ContinueFor:
+			case VbStatementKind.ContinueFor:
 				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.ForBlock, _g2229._g2267))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
-			case _g1811.ContinueDo:
+			case VbStatementKind.ContinueDo:
 				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.DoBlock, _g2229._g2266))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
-			case _g1811.ContinueWhile:
+			case VbStatementKind.ContinueWhile:
 				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.WhileBlock, _g2229._g2268))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
-			case _g1811.Stop:
+			case VbStatementKind.Stop:
 				line = _g1454._g1461(line) + "System.Diagnostics.Debugger.Break()";
 				break;
 
-			case _g1811.Resume:
+			case VbStatementKind.Resume:
 				_g716._g732(_g713.ResumeStatementNotConverted);
 				needsTerminator = false;
 				break;
 
-			case _g1811.ResumeNext:
+			case VbStatementKind.ResumeNext:
 				_g716._g732(_g713.ResumeNextStatementNotConverted);
 				needsTerminator = false;
 				break;
 
-			case _g1811.OnErrorResumeNext:
+			case VbStatementKind.OnErrorResumeNext:
 				_g716._g732(_g713.OnErrorResumeNextStatementNotConverted);
 				needsTerminator = false;
 				break;
 
-			case _g1811.OnErrorGotoMinusOne:
+			case VbStatementKind.OnErrorGotoMinusOne:
 				_g716._g732(_g713.OnErrorGotoNegativeOneNotConverted);
 				needsTerminator = false;
 				break;
 
-			case _g1811.EndSelect:
+			case VbStatementKind.EndSelect:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				closedBlock = VbBlockType.SelectBlock;
@@ -2936,14 +2936,14 @@ internal static class _g1323
 				}
 				break;
 
-			case _g1811.EndUsing:
+			case VbStatementKind.EndUsing:
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1318._g1322();
 				closedBlock = VbBlockType.UsingBlock;
 				break;
 
-			case _g1811.Try:
+			case VbStatementKind.Try:
 				line = _g1454._g1461(line) + _g2229._g2399;
 				opensBlock = true;
 				needsTerminator = false;
@@ -2954,7 +2954,7 @@ internal static class _g1323
 				state._g2137.Add(new _g1814(VbBlockType.TryBlock));
 				break;
 
-			case _g1811.Finally:
+			case VbStatementKind.Finally:
 				line = _g1454._g1461(line) + _g2229._g2319;
 				continuesBlock = true;
 				opensBlock = true;

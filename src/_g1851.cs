@@ -11,45 +11,45 @@ internal static partial class _g1851
 	private static readonly string[] modifierWords = { "Public", "Private", "Protected", "Friend", "Shared", "Overridable", "Overrides", "MustOverride", "NotOverridable", "Overloads", "Shadows", "ReadOnly", "WriteOnly", "Default", "Partial", "Static", "Dim", "Const", "WithEvents", "Async", "Iterator", "Widening", "Narrowing" };
 
 	/// <summary>The statements this class tells apart, with the text that starts them.</summary>
-	private static readonly KeyValuePair<string, _g1811>[] statements =
+	private static readonly KeyValuePair<string, VbStatementKind>[] statements =
 	{
-		new KeyValuePair<string, _g1811>("Continue For", _g1811.ContinueFor),
-		new KeyValuePair<string, _g1811>("Continue Do", _g1811.ContinueDo),
-		new KeyValuePair<string, _g1811>("Continue While", _g1811.ContinueWhile),
-		new KeyValuePair<string, _g1811>("End AddHandler", _g1811.EndAddHandler),
-		new KeyValuePair<string, _g1811>("End Class", _g1811.EndClass),
-		new KeyValuePair<string, _g1811>("End Event", _g1811.EndCustomEvent),
-		new KeyValuePair<string, _g1811>("End Enum", _g1811.EndEnum),
-		new KeyValuePair<string, _g1811>("End Function", _g1811.EndFunction),
-		new KeyValuePair<string, _g1811>("End Get", _g1811.EndGet),
-		new KeyValuePair<string, _g1811>("End If", _g1811.EndIf),
-		new KeyValuePair<string, _g1811>("End Interface", _g1811.EndInterface),
-		new KeyValuePair<string, _g1811>("End Module", _g1811.EndModule),
-		new KeyValuePair<string, _g1811>("End Namespace", _g1811.EndNamespace),
-		new KeyValuePair<string, _g1811>("End Operator", _g1811.EndOperator),
-		new KeyValuePair<string, _g1811>("End Property", _g1811.EndProperty),
-		new KeyValuePair<string, _g1811>("End RemoveHandler", _g1811.EndRemoveHandler),
-		new KeyValuePair<string, _g1811>("End Select", _g1811.EndSelect),
-		new KeyValuePair<string, _g1811>("End Set", _g1811.EndSet),
-		new KeyValuePair<string, _g1811>("End Structure", _g1811.EndStructure),
-		new KeyValuePair<string, _g1811>("End Sub", _g1811.EndSub),
-		new KeyValuePair<string, _g1811>("End Try", _g1811.EndTry),
-		new KeyValuePair<string, _g1811>("End Using", _g1811.EndUsing),
-		new KeyValuePair<string, _g1811>("End While", _g1811.EndWhile),
-		new KeyValuePair<string, _g1811>("End With", _g1811.EndWith),
-		new KeyValuePair<string, _g1811>("End SyncLock", _g1811.EndSyncLock),
-		new KeyValuePair<string, _g1811>("Exit Do", _g1811.ExitDo),
-		new KeyValuePair<string, _g1811>("Exit For", _g1811.ExitFor),
-		new KeyValuePair<string, _g1811>("Exit Function", _g1811.ExitFunction),
-		new KeyValuePair<string, _g1811>("Exit Operator", _g1811.ExitOperator),
-		new KeyValuePair<string, _g1811>("Exit Property", _g1811.ExitProperty),
-		new KeyValuePair<string, _g1811>("Exit Select", _g1811.ExitSelect),
-		new KeyValuePair<string, _g1811>("Exit Sub", _g1811.ExitSub),
-		new KeyValuePair<string, _g1811>("Exit Try", _g1811.ExitTry),
-		new KeyValuePair<string, _g1811>("Exit While", _g1811.ExitWhile),
-		new KeyValuePair<string, _g1811>("On Error GoTo -1", _g1811.OnErrorGotoMinusOne),
-		new KeyValuePair<string, _g1811>("On Error Resume Next", _g1811.OnErrorResumeNext),
-		new KeyValuePair<string, _g1811>("Resume Next", _g1811.ResumeNext),
+		new KeyValuePair<string, VbStatementKind>("Continue For", VbStatementKind.ContinueFor),
+		new KeyValuePair<string, VbStatementKind>("Continue Do", VbStatementKind.ContinueDo),
+		new KeyValuePair<string, VbStatementKind>("Continue While", VbStatementKind.ContinueWhile),
+		new KeyValuePair<string, VbStatementKind>("End AddHandler", VbStatementKind.EndAddHandler),
+		new KeyValuePair<string, VbStatementKind>("End Class", VbStatementKind.EndClass),
+		new KeyValuePair<string, VbStatementKind>("End Event", VbStatementKind.EndCustomEvent),
+		new KeyValuePair<string, VbStatementKind>("End Enum", VbStatementKind.EndEnum),
+		new KeyValuePair<string, VbStatementKind>("End Function", VbStatementKind.EndFunction),
+		new KeyValuePair<string, VbStatementKind>("End Get", VbStatementKind.EndGet),
+		new KeyValuePair<string, VbStatementKind>("End If", VbStatementKind.EndIf),
+		new KeyValuePair<string, VbStatementKind>("End Interface", VbStatementKind.EndInterface),
+		new KeyValuePair<string, VbStatementKind>("End Module", VbStatementKind.EndModule),
+		new KeyValuePair<string, VbStatementKind>("End Namespace", VbStatementKind.EndNamespace),
+		new KeyValuePair<string, VbStatementKind>("End Operator", VbStatementKind.EndOperator),
+		new KeyValuePair<string, VbStatementKind>("End Property", VbStatementKind.EndProperty),
+		new KeyValuePair<string, VbStatementKind>("End RemoveHandler", VbStatementKind.EndRemoveHandler),
+		new KeyValuePair<string, VbStatementKind>("End Select", VbStatementKind.EndSelect),
+		new KeyValuePair<string, VbStatementKind>("End Set", VbStatementKind.EndSet),
+		new KeyValuePair<string, VbStatementKind>("End Structure", VbStatementKind.EndStructure),
+		new KeyValuePair<string, VbStatementKind>("End Sub", VbStatementKind.EndSub),
+		new KeyValuePair<string, VbStatementKind>("End Try", VbStatementKind.EndTry),
+		new KeyValuePair<string, VbStatementKind>("End Using", VbStatementKind.EndUsing),
+		new KeyValuePair<string, VbStatementKind>("End While", VbStatementKind.EndWhile),
+		new KeyValuePair<string, VbStatementKind>("End With", VbStatementKind.EndWith),
+		new KeyValuePair<string, VbStatementKind>("End SyncLock", VbStatementKind.EndSyncLock),
+		new KeyValuePair<string, VbStatementKind>("Exit Do", VbStatementKind.ExitDo),
+		new KeyValuePair<string, VbStatementKind>("Exit For", VbStatementKind.ExitFor),
+		new KeyValuePair<string, VbStatementKind>("Exit Function", VbStatementKind.ExitFunction),
+		new KeyValuePair<string, VbStatementKind>("Exit Operator", VbStatementKind.ExitOperator),
+		new KeyValuePair<string, VbStatementKind>("Exit Property", VbStatementKind.ExitProperty),
+		new KeyValuePair<string, VbStatementKind>("Exit Select", VbStatementKind.ExitSelect),
+		new KeyValuePair<string, VbStatementKind>("Exit Sub", VbStatementKind.ExitSub),
+		new KeyValuePair<string, VbStatementKind>("Exit Try", VbStatementKind.ExitTry),
+		new KeyValuePair<string, VbStatementKind>("Exit While", VbStatementKind.ExitWhile),
+		new KeyValuePair<string, VbStatementKind>("On Error GoTo -1", VbStatementKind.OnErrorGotoMinusOne),
+		new KeyValuePair<string, VbStatementKind>("On Error Resume Next", VbStatementKind.OnErrorResumeNext),
+		new KeyValuePair<string, VbStatementKind>("Resume Next", VbStatementKind.ResumeNext),
 	};
 
 	/// <summary>The line trimmed, without its comment.</summary>
@@ -86,39 +86,39 @@ internal static partial class _g1851
 	/// Resume, On Error or Stop statement), or None. Inside an accessor a bare Get or Set is
 	/// no accessor start.
 	/// </summary>
-	public static _g1811 _g1914(string line, bool inAccessor)
+	public static VbStatementKind _g1914(string line, bool inAccessor)
 	{
 		string code = CodeOf(line);
 		if (code.Length == 0)
-			return _g1811.None;
-		foreach (KeyValuePair<string, _g1811> statement in statements)
+			return VbStatementKind.None;
+		foreach (KeyValuePair<string, VbStatementKind> statement in statements)
 		{
 			if (_g1454._g1466(code, statement.Key, false, false))
 				return statement.Value;
 		}
 		if (_g1454.Copyright_LorriVik_g1465(code, "End"))
-			return _g1811.End;
+			return VbStatementKind.End;
 		if (_g1454.Copyright_LorriVik_g1465(code, "Else"))
-			return _g1811.Else;
+			return VbStatementKind.Else;
 		if (_g1454.Copyright_LorriVik_g1465(code, "Try"))
-			return _g1811.Try;
+			return VbStatementKind.Try;
 		if (_g1454.Copyright_LorriVik_g1465(code, "Finally"))
-			return _g1811.Finally;
+			return VbStatementKind.Finally;
 		if (_g1454.Copyright_LorriVik_g1465(code, "Stop"))
-			return _g1811.Stop;
+			return VbStatementKind.Stop;
 		if (_g1454.Copyright_LorriVik_g1465(code, "Return"))
-			return _g1811.Return;
+			return VbStatementKind.Return;
 		if (_g1454._g1466(code, "Resume", false, false))
-			return _g1811.Resume;
+			return VbStatementKind.Resume;
 		if (!inAccessor)
 		{
 			string accessor = WithoutModifiers(code);
 			if (_g1454.Copyright_LorriVik_g1465(accessor, "Get") || (_g1454._g1466(accessor, "Get", false, false) && accessor.Substring(3).TrimStart().StartsWith("(", StringComparison.Ordinal)))
-				return _g1811.Get;
+				return VbStatementKind.Get;
 			if (_g1454.Copyright_LorriVik_g1465(accessor, "Set") || (_g1454._g1466(accessor, "Set", false, false) && accessor.Substring(3).TrimStart().StartsWith("(", StringComparison.Ordinal)))
-				return _g1811.Set;
+				return VbStatementKind.Set;
 		}
-		return _g1811.None;
+		return VbStatementKind.None;
 	}
 
 	/// <summary>True for a property declaration.</summary>
@@ -144,7 +144,7 @@ internal static partial class _g1851
 	/// <summary>True for the line that starts a Set accessor.</summary>
 	public static bool _g1877(string line)
 	{
-		return _g1914(line, false) == _g1811.Set;
+		return _g1914(line, false) == VbStatementKind.Set;
 	}
 
 	/// <summary>The name declared by a Dim line ("x" in "Dim x As Integer"), or "".</summary>
