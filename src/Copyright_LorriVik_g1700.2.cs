@@ -353,31 +353,31 @@ internal static partial class Copyright_LorriVik_g1700
 						if (function == "CShort" || function == "CInt" || function == "CLng" || function == "CDec" || function == "CSByte" || function == "CDbl" || function == "CSng")
 						{
 							_g1454._g1484(ref code, index, 1 + closeParen - index, "(" + argument + " ? -1 : 0)");
-							_g716._g732(_g713.CastOfBooleanToSignedIntegerOrFloatingPoint);
+							_g716._g732(ConversionNote.CastOfBooleanToSignedIntegerOrFloatingPoint);
 							continue;
 						}
 						else if (function == "CUShort")
 						{
 							_g1454._g1484(ref code, index, 1 + closeParen - index, "(" + argument + " ? ushort.MaxValue : 0)");
-							_g716._g732(_g713.CastOfBooleanToUnsignedInteger);
+							_g716._g732(ConversionNote.CastOfBooleanToUnsignedInteger);
 							continue;
 						}
 						else if (function == "CUInt")
 						{
 							_g1454._g1484(ref code, index, 1 + closeParen - index, "(" + argument + " ? uint.MaxValue : 0)");
-							_g716._g732(_g713.CastOfBooleanToUnsignedInteger);
+							_g716._g732(ConversionNote.CastOfBooleanToUnsignedInteger);
 							continue;
 						}
 						else if (function == "CULng")
 						{
 							_g1454._g1484(ref code, index, 1 + closeParen - index, "(" + argument + " ? ulong.MaxValue : 0)");
-							_g716._g732(_g713.CastOfBooleanToUnsignedInteger);
+							_g716._g732(ConversionNote.CastOfBooleanToUnsignedInteger);
 							continue;
 						}
 						else if (function == "CByte")
 						{
 							_g1454._g1484(ref code, index, 1 + closeParen - index, "(" + argument + " ? byte.MaxValue : 0)");
-							_g716._g732(_g713.CastOfBooleanToUnsignedInteger);
+							_g716._g732(ConversionNote.CastOfBooleanToUnsignedInteger);
 							continue;
 						}
 					}
@@ -622,7 +622,7 @@ internal static partial class Copyright_LorriVik_g1700
 					// A target with generic parameters is still converted, but a notice is
 					// recorded through _g716.
 					if (typeInfo.Copyright_LorriVik_g360 > -1 || typeInfo._g591 > -1)
-						_g716._g732(_g713.CTypeTargetIsGenericTypeParameter);
+						_g716._g732(ConversionNote.CTypeTargetIsGenericTypeParameter);
 
 					if (expression == _g2229.Copyright_LorriVik_g2415)
 					{

@@ -42,7 +42,7 @@ static internal partial class Copyright_LorriVik_g1700
             // no search for an intervening block.
             if (blockType == VbBlockType.TryBlock)
             {
-                _g716._g732(_g713.ExitTry);
+                _g716._g732(ConversionNote.ExitTry);
             }
             else
             {
@@ -67,7 +67,7 @@ static internal partial class Copyright_LorriVik_g1700
                 }
                 // Reached only when some other loop or Select sits between the statement and its
                 // target. The jump is still generated after the report.
-                _g716._g732(_g713.ExitStatementNotMatchingImmediatelyEnclosingBlock);
+                _g716._g732(ConversionNote.ExitStatementNotMatchingImmediatelyEnclosingBlock);
             }
             // Stays 0 if no block of the requested type is on the stack. The emitted label then
             // ends in 0.
@@ -127,7 +127,7 @@ static internal partial class Copyright_LorriVik_g1700
             }
             // Reached only when a different loop lies between the statement and its target loop.
             // The report is issued, and the labelled jump is generated anyway.
-            _g716._g732(_g713.ContinueStatementNotMatchingImmediatelyEnclosingBlock);
+            _g716._g732(ConversionNote.ContinueStatementNotMatchingImmediatelyEnclosingBlock);
             int labelNumber = 0;
             for (int index = blocks.Count - 1; index >= 0; index--)
             {
@@ -302,7 +302,7 @@ static internal partial class Copyright_LorriVik_g1700
             string operatorName = line.Substring(operatorIndex, openParen - operatorIndex).Trim();
             if (_g1454.Copyright_LorriVik_g1465(operatorName, "op_Explicit"))
             {
-                _g716._g732(_g713.OpExplicit);
+                _g716._g732(ConversionNote.OpExplicit);
                 // op_Explicit is only reported. The call stays in the line as written.
                 continue;
             }

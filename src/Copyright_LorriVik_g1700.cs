@@ -574,7 +574,7 @@ static partial class Copyright_LorriVik_g1700
 		if (localsBlockStartIndex > -1 && localStaticVarsInitStmts.Count > 0)
 		{
 			string initStmts = "";
-			_g716.Copyright_LorriVik_g735(ref initStmts, _g713.FormerlyVBStaticLocalVariables);
+			_g716.Copyright_LorriVik_g735(ref initStmts, ConversionNote.FormerlyVBStaticLocalVariables);
 
 			if (initStmts.Length > 0)
 			{

@@ -11,7 +11,6 @@ global using BlockStatement = VbStatementKind;
 global using MessageKind = ConversionNote;
 global using ConversionMessageKind = ConversionNote;
 global using WarningKind = ConversionNote;
-global using _g713 = ConversionNote;
 global using LimitationDescription = ConversionNote;
 global using CommentType = CommentKind;
 global using HelperClasses = HelperClassesVBToCSharp;

@@ -555,7 +555,7 @@ internal static partial class Copyright_LorriVik_g1700
 			if (IsUninitializedDeclarationAssignedLater(str, lines, i))
 			{
 				string declaration = _g2124._g2129(str, true, false, null, true, "").Trim();
-				_g716._g733(output, _g713.NoEquivalentToVBImplicitOnceOnlyVariableInitializationWithinLoops);
+				_g716._g733(output, ConversionNote.NoEquivalentToVBImplicitOnceOnlyVariableInitializationWithinLoops);
 				// The moved declaration is written to output ahead of the loop with the header's
 				// indentation, and its original line is rewritten by _g1036._g1053.
 				output.Append(_g1454._g1459 + _g1454._g1461(line) + declaration);
@@ -714,7 +714,7 @@ internal static partial class Copyright_LorriVik_g1700
 			}
 			else if (_g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645.Copyright_LorriVik_g650(line.Substring(0, index)), _g2229._g2357))
 			{
-				_g716._g732(_g713.NoEquivalentToOverloadingIntegerDivision);
+				_g716._g732(ConversionNote.NoEquivalentToOverloadingIntegerDivision);
 				break;
 			}
 			string leftOperandArg = _g1036._g1077(line, index, _g1027.MultiplicativeOrHigher);

@@ -766,7 +766,7 @@ internal static class VisualBasicLibraryConversion
 		{
 			if (_g1454.Copyright_LorriVik_g1490(line, "Information.Err", 0, false, false) > -1 || _g1454.Copyright_LorriVik_g1490(line, "Microsoft.VisualBasic.Information.Err", 0, false, false) > -1)
 			{
-				_g716._g732(_g713.CallToVBErrFunction);
+				_g716._g732(ConversionNote.CallToVBErrFunction);
 			}
 		}
 	}

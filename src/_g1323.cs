@@ -331,7 +331,7 @@ internal static class _g1323
 		// qualifiers changed to VB-style dots.
 		line = _g1036._g1053(_g716._g736.TrimEnd(';').Replace("::", "."));
 
-		_g716._g732(_g713.ExceptionVariablesOnlyDeclaredInCatch);
+		_g716._g732(ConversionNote.ExceptionVariablesOnlyDeclaredInCatch);
 		exceptionVariables.Add(exVar);
 	}
 
@@ -380,7 +380,7 @@ internal static class _g1323
 
 		line = _g1036._g1053(_g716._g736.TrimEnd(';').Replace("::", "."));
 
-		_g716._g732(_g713.ForEachVariablesOnlyDeclaredInHeader);
+		_g716._g732(ConversionNote.ForEachVariablesOnlyDeclaredInHeader);
 		loopVariables.Add(loopVar);
 		replaced = true;
 	}
@@ -455,7 +455,7 @@ internal static class _g1323
 
 		if (ConditionMayChangeInLoop(lines, condition, lineIndex))
 		{
-			_g716._g733(output, _g713.ForLoopEndingConditionTempVarCreated, condition);
+			_g716._g733(output, ConversionNote.ForLoopEndingConditionTempVarCreated, condition);
 
 			string beingCopied;
 			// A condition that starts with the equality keyword is given a dummy "x = " so that it
@@ -2867,7 +2867,7 @@ internal static class _g1323
 							break;
 						}
 					}
-					_g716._g732(_g713.ExitSelectMustBeManuallyConverted);
+					_g716._g732(ConversionNote.ExitSelectMustBeManuallyConverted);
 				}
 				else if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.SelectBlock, _g2229._g2313))
 					_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2313, _g2229._g2256, false, false, false);
@@ -2893,22 +2893,22 @@ internal static class _g1323
 				break;
 
 			case VbStatementKind.Resume:
-				_g716._g732(_g713.ResumeStatementNotConverted);
+				_g716._g732(ConversionNote.ResumeStatementNotConverted);
 				needsTerminator = false;
 				break;
 
 			case VbStatementKind.ResumeNext:
-				_g716._g732(_g713.ResumeNextStatementNotConverted);
+				_g716._g732(ConversionNote.ResumeNextStatementNotConverted);
 				needsTerminator = false;
 				break;
 
 			case VbStatementKind.OnErrorResumeNext:
-				_g716._g732(_g713.OnErrorResumeNextStatementNotConverted);
+				_g716._g732(ConversionNote.OnErrorResumeNextStatementNotConverted);
 				needsTerminator = false;
 				break;
 
 			case VbStatementKind.OnErrorGotoMinusOne:
-				_g716._g732(_g713.OnErrorGotoNegativeOneNotConverted);
+				_g716._g732(ConversionNote.OnErrorGotoNegativeOneNotConverted);
 				needsTerminator = false;
 				break;
 
@@ -2988,7 +2988,7 @@ internal static class _g1323
 			bool returnsTask = state._g2134._g1996 && (state._g2134._g2001 == "Task" || state._g2134._g2001 == "System.Threading.Tasks.Task");
 			if (!returnsTask)
 			{
-				_g716._g733(output, _g713.InsertedReturnStatement);
+				_g716._g733(output, ConversionNote.InsertedReturnStatement);
 				output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + _g2229.Copyright_LorriVik_g2380 + " " + state._g2134._g2004 + ";");
 				state._g2151 = false;
 				Copyright_LorriVik_g1630._g1632 = false;

@@ -80,7 +80,7 @@ internal static class _g2086
 					// subscription is used as a fallback.
 					if (!_g2478.Copyright_LorriVik_g2505(fieldName))
 					{
-						_g716._g732(_g713.StrictHandlesConversionOnlyAppliesToFieldsDeclaredInSameClass);
+						_g716._g732(ConversionNote.StrictHandlesConversionOnlyAppliesToFieldsDeclaredInSameClass);
 						_g2478._g2493(wireup, isInitializeComponentEvent, line);
 					}
 					continue;
@@ -245,7 +245,7 @@ internal static class _g2086
 			wireups = _g2478._g2497(classKey);
 			if(wireups.Count > 0)
 			{
-				_g716._g733(output, _g713.ConvertedDesignTimeEventHandlerWireups);
+				_g716._g733(output, ConversionNote.ConvertedDesignTimeEventHandlerWireups);
 				var indent = _g1454._g1518(_g1454._g1461(currentLine) + "\t");
 				var text = "";
 				var condition = "";
@@ -304,7 +304,7 @@ internal static class _g2086
 				if(wireups.Count > 0)
 				{
 					// --- Write handlers.
-					_g716._g733(output, _g713.ConvertedEventHandlerWireups);
+					_g716._g733(output, ConversionNote.ConvertedEventHandlerWireups);
 					var indent = _g1454._g1518(_g1454._g1461(currentLine) + "\t");
 					var text = "";
 					var condition = "";
@@ -473,7 +473,7 @@ internal static class _g2086
 					if (condition.Length > 0)
 						text = text + _g1454._g1459 + "#endif";
 					output.Append(_g1454._g1459);
-					_g716._g733(output, _g713.ConvertedEventHandlerWireups);
+					_g716._g733(output, ConversionNote.ConvertedEventHandlerWireups);
 					output.Append(
 						_g1454._g1459 + memberIndent + "private bool EventsSubscribed = false;" +
 						_g1454._g1459 + memberIndent + "private void " + _g2093 + "()" +
@@ -497,7 +497,7 @@ internal static class _g2086
 		var wireups = _g2478._g2499(classKey);
 		if(wireups.Count > 0)
 		{
-			_g716._g733(output, _g713.ConvertedStaticEventHandlerWireups);
+			_g716._g733(output, ConversionNote.ConvertedStaticEventHandlerWireups);
 			var text = "";
 			var condition = "";
 			for (int index = 0; index < wireups.Count; index++)
