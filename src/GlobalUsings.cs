@@ -14,7 +14,6 @@ global using WarningKind = ConversionNote;
 global using LimitationDescription = ConversionNote;
 global using CommentType = CommentKind;
 global using HelperClasses = HelperClassesVBToCSharp;
-global using _g915 = BaseForm;
 global using DialogFormBase = BaseForm;
 global using OptionsFormBase = BaseForm;
 global using Copyright_LorriVik_g671 = BaseForm;

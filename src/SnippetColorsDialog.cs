@@ -1,4 +1,4 @@
-partial class SnippetColorsDialog : _g915
+partial class SnippetColorsDialog : BaseForm
 {
     private System.ComponentModel.Container components = null;
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 
-internal partial class _g1269 : _g915
+internal partial class _g1269 : BaseForm
 {
 
 	private bool dialogAccepted;
