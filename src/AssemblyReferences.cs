@@ -80,7 +80,7 @@ public static partial class AssemblyReferences
 	{
 		get
 		{
-			return _g4264._g3910._g515 ? (_g4264._g3910._g508 ? 1 : 0) == Module1.gy : Options._g1128._g1133 == _g1127.DotNetFramework;
+			return _g4264._g3910._g515 ? (_g4264._g3910._g508 ? 1 : 0) == Module1.gy : Options._g1128._g1133 == AssemblySource.DotNetFramework;
 		}
 	}
 

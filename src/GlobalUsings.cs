@@ -34,7 +34,6 @@ global using ImportProjectFileMethod = ProjectImportsConversionKind;
 global using GlobalImportsMode = ProjectImportsConversionKind;
 global using ImportsHandling = ProjectImportsConversionKind;
 global using TargetFramework = AssemblySource;
-global using _g1127 = AssemblySource;
 global using ConversionOptions = Options.ConversionOptions;
 global using AppUI = frmMain;
 global using MainWindow = frmMain;
