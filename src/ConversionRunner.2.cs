@@ -96,35 +96,35 @@ internal partial class ConversionRunner
             // Symbol gathering runs in this fixed order, from types through base classes, members
             // and fields to user base class members. Each category is likely gathered before the
             // stages after it, so keep the order when editing.
-            Copyright_LorriVik_g3616._g3715(code, _g3613.TypesIndexersStaticsAndAssemblyBaseClassMembers, convertBrackets, arg.Context, "");
+            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, _g3613.BaseClasses, convertBrackets, arg.Context, "");
+            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.BaseClasses, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, _g3613.Members, convertBrackets, arg.Context, "");
+            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.Members, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, _g3613.Fields, convertBrackets, arg.Context, "");
+            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.Fields, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, _g3613.UserBaseClassMembers, convertBrackets, arg.Context, "");
+            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.UserBaseClassMembers, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {

@@ -41,7 +41,6 @@ global using FontSettings = SnippetFonts;
 global using FindMode = System.Windows.Forms.RichTextBoxFinds;
 global using FindValuesView = TextFinder;
 global using AcquisitionPass = AnalysisPass;
-global using _g3613 = AnalysisPass;
 global using ElvaLin_g3646 = AnalysisPass;
 global using Copyright_LorriVik_g3616 = CodeDetails;
 global using _g3649 = CodeDetails;

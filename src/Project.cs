@@ -143,7 +143,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, _g3613.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
+            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -156,7 +156,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, _g3613.BaseClasses, false, filenameOnly, "");
+            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.BaseClasses, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -169,7 +169,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, _g3613.Members, false, filenameOnly, "");
+            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Members, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -182,7 +182,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, _g3613.Fields, false, filenameOnly, "");
+            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Fields, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -195,7 +195,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, _g3613.UserBaseClassMembers, false, filenameOnly, "");
+            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.UserBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
         }
