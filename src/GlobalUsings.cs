@@ -43,7 +43,6 @@ global using FindValuesView = TextFinder;
 global using AcquisitionPass = AnalysisPass;
 global using ElvaLin_g3646 = AnalysisPass;
 global using Copyright_LorriVik_g3616 = CodeDetails;
-global using _g3649 = CodeDetails;
 global using DeclarationConverter = VB2CSharpConvertOperators;
 global using HeaderKind = LineKind;
 global using ConversionNotificationKey = ConversionNote;
