@@ -19,7 +19,7 @@ internal static partial class Copyright_LorriVik_g1700
 				return;
 			// The right operand is handled before the left: wrapping it only inserts text after
 			// modIndex, so modIndex still points at " Mod ". Doing the left first would shift it.
-			string rightOperand = _g1036._g1077(code, modIndex + " Mod ".Length - 1, _g1027.MultiplicativeOrHigher);
+			string rightOperand = _g1036._g1077(code, modIndex + " Mod ".Length - 1, OperatorPrecedence.MultiplicativeOrHigher);
 			int rightIndex;
 			if (rightOperand.Length > 0 && _g1036._g1084(rightOperand))
 			{
@@ -30,7 +30,7 @@ internal static partial class Copyright_LorriVik_g1700
 			// The left operand is read only after the right side has been wrapped. Wrapping it
 			// inserts text before modIndex, so the position of " Mod " has to be searched for
 			// again afterwards.
-			string leftOperand = _g1036._g1076(code, modIndex, _g1027.MultiplicativeOrHigher);
+			string leftOperand = _g1036._g1076(code, modIndex, OperatorPrecedence.MultiplicativeOrHigher);
 			if (leftOperand.Length > 0 && _g1036._g1084(leftOperand))
 			{
 				int leftIndex = _g1444._g1453(code, leftOperand, modIndex);

@@ -333,7 +333,7 @@ internal static partial class Copyright_LorriVik_g1700
 			_g1454._g1484(ref line, powerIndex, _g2229._g2413.Length, "^");
 			if (!minimal)
 			{
-				string leftOperand = _g1036._g1076(line, powerIndex, _g1027.LogicalOrHigher);
+				string leftOperand = _g1036._g1076(line, powerIndex, OperatorPrecedence.LogicalOrHigher);
 				if (_g1036._g1084(leftOperand))
 				{
 					int leftStart = _g1444._g1453(line, leftOperand, powerIndex);
@@ -343,7 +343,7 @@ internal static partial class Copyright_LorriVik_g1700
 					// keep pointing at it.
 					powerIndex += 2;
 				}
-				string rightOperand = _g1036._g1077(line, powerIndex, _g1027.LogicalOrHigher);
+				string rightOperand = _g1036._g1077(line, powerIndex, OperatorPrecedence.LogicalOrHigher);
 				if (_g1036._g1084(rightOperand))
 				{
 					int rightStart = _g1444._g1451(line, rightOperand, powerIndex);
@@ -389,7 +389,7 @@ internal static partial class Copyright_LorriVik_g1700
 					else
 					{
 						bool isLogical = false;
-						string leftExpression = _g1036._g1076(line, keywordIndex, _g1027.None).Trim();
+						string leftExpression = _g1036._g1076(line, keywordIndex, OperatorPrecedence.None).Trim();
 						if (leftExpression.Length > 0)
 						{
 							string leftType;
@@ -400,7 +400,7 @@ internal static partial class Copyright_LorriVik_g1700
 								isLogical = true;
 							}
 						}
-						string rightExpression = _g1036._g1077(line, keywordIndex + keyword.Length, _g1027.None);
+						string rightExpression = _g1036._g1077(line, keywordIndex + keyword.Length, OperatorPrecedence.None);
 						if (rightExpression.Length > 0)
 						{
 							string rightType;
@@ -475,7 +475,7 @@ internal static partial class Copyright_LorriVik_g1700
 					_g1454._g1484(ref line, notIndex, _g2229.Copyright_LorriVik_g2350.Length, "!");
 					continue;
 				}
-				string operand = _g1036._g1077(line, notIndex + _g2229.Copyright_LorriVik_g2350.Length - 1, _g1027.EqualityOrHigher);
+				string operand = _g1036._g1077(line, notIndex + _g2229.Copyright_LorriVik_g2350.Length - 1, OperatorPrecedence.EqualityOrHigher);
 				if (operand.Length > 0)
 				{
 					int operandIndex = _g1444._g1451(line, operand, notIndex + _g2229.Copyright_LorriVik_g2350.Length);

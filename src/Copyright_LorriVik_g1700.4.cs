@@ -171,7 +171,7 @@ static internal partial class Copyright_LorriVik_g1700
             // assignment.
             if (_g1454._g1506(line, assignIndex + 1) != '=') // And not a ==
             {
-                string value = _g1036._g1077(line, assignIndex, _g1027.None).Trim();
+                string value = _g1036._g1077(line, assignIndex, OperatorPrecedence.None).Trim();
                 if (value.Length > 0)
                 {
                     int valueStart = _g1444._g1451(line, value, assignIndex);
@@ -227,7 +227,7 @@ static internal partial class Copyright_LorriVik_g1700
                 if (end == line.Length || line[end] != '.')
                 {
                     int assignIndex = line.LastIndexOf('=', start - 1);
-                    string target = _g1036._g1076(line, assignIndex, _g1027.None).Trim();
+                    string target = _g1036._g1076(line, assignIndex, OperatorPrecedence.None).Trim();
                     string targetTypeName;
                     string typeArguments;
                     string arraySuffix;
@@ -980,7 +980,7 @@ static internal partial class Copyright_LorriVik_g1700
                     if (closeParen > -1 && closeParen < line.Length - 1 && _g1454._g1466(line.Substring(closeParen + 1).TrimStart(), _g2229._g2254 + " ", false, false))
                     {
                         clauseIndex = _g1454.Copyright_LorriVik_g1490(line, _g2229._g2254, closeParen, false, false);
-                        clauseType = _g1036._g1077(line, clauseIndex + _g2229._g2254.Length, _g1027.None);
+                        clauseType = _g1036._g1077(line, clauseIndex + _g2229._g2254.Length, OperatorPrecedence.None);
                         typeStart = _g1444._g1451(line, clauseType, clauseIndex + _g2229._g2254.Length);
                         typeEnd = typeStart + clauseType.Length - 1;
                         line = line.Remove(clauseIndex, 1 + typeEnd - clauseIndex).TrimEnd();

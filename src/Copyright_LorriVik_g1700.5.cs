@@ -86,7 +86,7 @@ internal static partial class Copyright_LorriVik_g1700
 	private static bool ConvertHandlerStatement(ref string code, string keyword, int position, bool option)
 	{
 		int keywordEnd = position + keyword.Length - 1;
-		string eventName = _g1036._g1077(code, keywordEnd, _g1027.None);
+		string eventName = _g1036._g1077(code, keywordEnd, OperatorPrecedence.None);
 		// Returning false stops the calling loop, which otherwise would keep finding the same
 		// unconverted keyword.
 		if (eventName.Length == 0)
@@ -97,7 +97,7 @@ internal static partial class Copyright_LorriVik_g1700
 		if (commaPosition == -1)
 			return false;
 
-		string handlerText = _g1036._g1077(code, commaPosition, _g1027.None).Trim();
+		string handlerText = _g1036._g1077(code, commaPosition, OperatorPrecedence.None).Trim();
 		bool isAddressOf = _g1444._g1448(handlerText, _g2229._g2348 + " ");
 		// A space after the comma is removed so the comma patterns searched for below match
 		// exactly.
@@ -122,11 +122,11 @@ internal static partial class Copyright_LorriVik_g1700
 			string qualifier;
 			string typeName = "";
 			string memberName;
-			string target = _g1036._g1077(code, position - 1, _g1027.None).Trim();
+			string target = _g1036._g1077(code, position - 1, OperatorPrecedence.None).Trim();
 			int dotPosition = target.LastIndexOf('.');
 			if (dotPosition > -1)
 			{
-				string objectPart = _g1036._g1076(target, dotPosition, _g1027.None).Trim();
+				string objectPart = _g1036._g1076(target, dotPosition, OperatorPrecedence.None).Trim();
 				if (objectPart == _g2229._g2394)
 					qualifier = "";
 				else
@@ -326,7 +326,7 @@ internal static partial class Copyright_LorriVik_g1700
 			if (_g1444._g1451(code, "== \"\"\"", equalsPosition) > -1)
 				continue;
 
-			string operand = _g1036._g1076(code, equalsPosition, _g1027.None).Trim();
+			string operand = _g1036._g1076(code, equalsPosition, OperatorPrecedence.None).Trim();
 			if (operand.Length == 0)
 				continue;
 
@@ -360,7 +360,7 @@ internal static partial class Copyright_LorriVik_g1700
 			if (_g1444._g1451(code, "!= \"\"\"", notEqualsPosition) > -1)
 				continue;
 
-			string operand = _g1036._g1076(code, notEqualsPosition, _g1027.None).Trim();
+			string operand = _g1036._g1076(code, notEqualsPosition, OperatorPrecedence.None).Trim();
 			if (operand.Length == 0)
 				continue;
 

@@ -164,7 +164,7 @@ internal static partial class Copyright_LorriVik_g1700
             {
                 // The member on the other side of the operator is taken starting at the last
                 // character of the operator.
-                string StringAfter = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, _g1027.None).Trim();
+                string StringAfter = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, OperatorPrecedence.None).Trim();
                 if (StringAfter.Length > 0)
                 {
                     if (_g1101._g1147(StringAfter) == PrimitiveType.Boolean)
@@ -236,7 +236,7 @@ internal static partial class Copyright_LorriVik_g1700
 
             if (Operator == "=" || Operator == "+=")
             {
-                string StringBeforeAssignment = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, _g1027.None).Trim();
+                string StringBeforeAssignment = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, OperatorPrecedence.None).Trim();
                 if (StringBeforeAssignment.Length > 0)
                 {
                     int IndexOfOtherMember = _g1444._g1451(line, StringBeforeAssignment, IndexOfOperator + Operator.Length);
@@ -326,7 +326,7 @@ internal static partial class Copyright_LorriVik_g1700
                 }
 
                 int IndexOfOperator = _g1444._g1451(line, Operator, endPos);
-                string StringAfterOperator = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, _g1027.None);
+                string StringAfterOperator = _g1036._g1077(line, IndexOfOperator + Operator.Length - 1, OperatorPrecedence.None);
                 // The comparison is left unchanged when the other operand equals the _g2229
                 // constant.
                 if (StringAfterOperator.Trim() != _g2229.Copyright_LorriVik_g2415)
@@ -605,7 +605,7 @@ internal static partial class Copyright_LorriVik_g1700
             if (Op.Length > 0)
             {
                 int IndexOfOp = line.IndexOf(CharAfter, endPos);
-                string StringAfter = _g1036._g1077(line, IndexOfOp + Op.Length - 1, _g1027.None).Trim();
+                string StringAfter = _g1036._g1077(line, IndexOfOp + Op.Length - 1, OperatorPrecedence.None).Trim();
 
                 string StrVarName, StrOp, StrOperand;
                 // _g1101._g149 splits the other side into a variable name, an operator and an
@@ -661,7 +661,7 @@ internal static partial class Copyright_LorriVik_g1700
                 if (CharAfter == '=' || CharAfter == '!' || CharAfter == '<' || CharAfter == '>')
                     return false;
 
-                string StringBefore = _g1036._g1076(line, OpPos, _g1027.None).Trim();
+                string StringBefore = _g1036._g1076(line, OpPos, OperatorPrecedence.None).Trim();
                 string StrVarName, StrOp, StrOperand;
                 if (_g1101._g149(StringBefore, false, out StrVarName, out StrOp, out StrOperand))
                 {

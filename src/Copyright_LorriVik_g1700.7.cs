@@ -36,7 +36,7 @@ internal static partial class Copyright_LorriVik_g1700
 		{
 			if (App._g21)
 				return;
-			string operand = _g1036._g1077(line, index + "TypeOf".Length, _g1027.UnaryOps);
+			string operand = _g1036._g1077(line, index + "TypeOf".Length, OperatorPrecedence.UnaryOps);
 			if (operand.Length == 0)
 				continue;
 			int operandStart = line.IndexOf(operand, index + "TypeOf".Length, System.StringComparison.Ordinal);

@@ -182,7 +182,7 @@ static partial class Copyright_LorriVik_g1700
 									if (ch == '.')
 									{
 										int dotIndex = line.IndexOf('.', gtIndex + 1);
-										string nameAfter = _g1036._g1077(line, dotIndex, _g1027.UnaryOps);
+										string nameAfter = _g1036._g1077(line, dotIndex, OperatorPrecedence.UnaryOps);
 										// closerIndex is the first position after the name found
 										// past the dot.
 										int closerIndex = _g1444._g1451(line, nameAfter, dotIndex + 1) + nameAfter.Length;
@@ -394,21 +394,21 @@ static partial class Copyright_LorriVik_g1700
 			if (wc == '|' && !_g1444._g1449(line.Substring(0, startIndex).TrimEnd(new char[] {}), ("||")))
 			{
 				int leftOrOpIndex = line.LastIndexOf('|', startIndex - 1);
-				string str = _g1036._g1076(line, leftOrOpIndex, _g1027.None).Trim();
+				string str = _g1036._g1076(line, leftOrOpIndex, OperatorPrecedence.None).Trim();
 
 				indexWhichcIsSingleCharacter = _g1101._g1114(str);
 			}
 			else if (wc == '&' && !_g1444._g1449(line.Substring(0, startIndex).TrimEnd(new char[] {}), ("&&")))
 			{
 				int leftAmpIndex = line.LastIndexOf('&', startIndex - 1);
-				string str = _g1036._g1076(line, leftAmpIndex, _g1027.None).Trim();
+				string str = _g1036._g1076(line, leftAmpIndex, OperatorPrecedence.None).Trim();
 
 				indexWhichcIsSingleCharacter = _g1101._g1114(str);
 			}
 			else if (wc == '^')
 			{
 				int caratIndex = line.LastIndexOf('^', startIndex - 1);
-				string str = _g1036._g1076(line, caratIndex, _g1027.None).Trim();
+				string str = _g1036._g1076(line, caratIndex, OperatorPrecedence.None).Trim();
 
 				indexWhichcIsSingleCharacter = _g1101._g1114(str);
 			}
@@ -428,7 +428,7 @@ static partial class Copyright_LorriVik_g1700
                     // parenthesis.
                     if (prevText[prevText.Length - 1] == '&' || prevText[prevText.Length - 1] == '|' || prevText[prevText.Length - 1] == '^')
                     {
-                        string str = _g1036._g1076(prevText, prevText.Length - 1, _g1027.None).Trim();
+                        string str = _g1036._g1076(prevText, prevText.Length - 1, OperatorPrecedence.None).Trim();
                         indexWhichcIsSingleCharacter = _g1101._g1114(str);
                     }
 				}
@@ -441,7 +441,7 @@ static partial class Copyright_LorriVik_g1700
 						// The "- 1" skips the second "=" of "==" or the "!" of "!=", so the left
 						// operand is read from before the operator.
 						int xAssgEndIndex = line.LastIndexOf('=', startIndex - 1) - 1;
-						string str = _g1036._g1076(line, xAssgEndIndex, _g1027.None).Trim();
+						string str = _g1036._g1076(line, xAssgEndIndex, OperatorPrecedence.None).Trim();
 
 						comparesArithmetic = _g1101._g1114(str);
 
@@ -486,21 +486,21 @@ static partial class Copyright_LorriVik_g1700
 			if (sc == '|' && !_g1444._g1448(line.Substring(endIndex).TrimStart(new char[] {}), ("||")))
 			{
 				int rightOrOpIndex = line.IndexOf('|', endIndex);
-				string str = _g1036._g1077(line, rightOrOpIndex, _g1027.None).Trim();
+				string str = _g1036._g1077(line, rightOrOpIndex, OperatorPrecedence.None).Trim();
 
 				sIndexWhichcIsSingleCharacter = _g1101._g1114(str);
 			}
 			else if (sc == '&' && !_g1444._g1448(line.Substring(endIndex).TrimStart(new char[] {}), ("&&")))
 			{
 				int rightAmpIndex = line.IndexOf('&', endIndex);
-				string str = _g1036._g1077(line, rightAmpIndex, _g1027.None).Trim();
+				string str = _g1036._g1077(line, rightAmpIndex, OperatorPrecedence.None).Trim();
 
 				sIndexWhichcIsSingleCharacter = _g1101._g1114(str);
 			}
 			else if (sc == '^')
 			{
 				int caratIndex = line.IndexOf('^', endIndex);
-				string str = _g1036._g1077(line, caratIndex, _g1027.None).Trim();
+				string str = _g1036._g1077(line, caratIndex, OperatorPrecedence.None).Trim();
 
 				sIndexWhichcIsSingleCharacter = _g1101._g1114(str);
 			}
@@ -511,7 +511,7 @@ static partial class Copyright_LorriVik_g1700
 				if (_g1444._g1448(tailStr, ("==")) || _g1444._g1448(tailStr, ("!=")))
 				{
 					int yAssgStartIndex = line.IndexOf('=', endIndex) + 1;
-					string str = _g1036._g1077(line, yAssgStartIndex, _g1027.None).Trim();
+					string str = _g1036._g1077(line, yAssgStartIndex, OperatorPrecedence.None).Trim();
 
 					sComparesArithmetic = _g1101._g1114(str);
 
@@ -812,10 +812,10 @@ static partial class Copyright_LorriVik_g1700
 				{
 					if (lastChar.ToString() != ("\""))
 					{
-						string charStr = _g1036._g1077(line, (searchIndex + _m6[index].Length) - 1, _g1027.None);
+						string charStr = _g1036._g1077(line, (searchIndex + _m6[index].Length) - 1, OperatorPrecedence.None);
 						int secondQuoteIndex = _g1444._g1451(line, charStr, searchIndex);
 						int afterSecondQuote = secondQuoteIndex + charStr.Length;
-						string firstOperand = _g1036._g1076(line, searchIndex, _g1027.None).Trim();
+						string firstOperand = _g1036._g1076(line, searchIndex, OperatorPrecedence.None).Trim();
 						int firstOperandStartIndex = _g1444._g1453(line, firstOperand, searchIndex);
 						// The string comparison becomes "a.CompareTo(b) op 0", so "<" and ">" work
 						// on C# strings.

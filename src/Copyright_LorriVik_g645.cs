@@ -54,7 +54,7 @@ internal static partial class Copyright_LorriVik_g645
 	public static string _g651(string text)
 	{
 		string trimmed = text.TrimEnd();
-		return _g1036._g1076(trimmed, trimmed.Length, _g1027.UnaryOps);
+		return _g1036._g1076(trimmed, trimmed.Length, OperatorPrecedence.UnaryOps);
 	}
 
 	/// <summary>True when the name at position is qualified (a '.' comes before it).</summary>

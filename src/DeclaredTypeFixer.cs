@@ -401,7 +401,7 @@ partial class DeclaredTypeFixer
 				if (_g1444._g1448(expression.Substring(closePosition + 1).TrimStart(), "=>"))
 				{
 					int arrowPosition = (_g1444._g1451(expression, "=>", closePosition + 1));
-					string body = _g1036._g1077(expression, arrowPosition + 1, _g1027.None).Trim();
+					string body = _g1036._g1077(expression, arrowPosition + 1, OperatorPrecedence.None).Trim();
 					if (body.Length > 0)
 					{
 						_g2442 signature = _g2478.Copyright_LorriVik_g1020(body);
@@ -454,7 +454,7 @@ partial class DeclaredTypeFixer
 											delegateType = delegateType + ", ";
 										}
 										string parameter = parameterList[i].Trim();
-										string parameterType = _g1036._g1077(parameter, -1, _g1027.None);
+										string parameterType = _g1036._g1077(parameter, -1, OperatorPrecedence.None);
 										delegateType = delegateType + parameterType;
 									}
 								}

@@ -58,7 +58,7 @@ internal static partial class QualifierParser
 	}
 
 	/// <summary>The qualifier that ends at the '.' at dotIndex.</summary>
-	public static string GetQualifierPart(string text, int dotIndex, ParseOptions options) => _g1036._g1076(text, dotIndex, _g1027.UnaryOps);
+	public static string GetQualifierPart(string text, int dotIndex, ParseOptions options) => _g1036._g1076(text, dotIndex, OperatorPrecedence.UnaryOps);
 
 	/// <summary>The position of the argument list after the name at position, or -1; arguments gets its contents.</summary>
 	public static int FindArgumentsStart(string line, int position, string name, out string arguments)

@@ -1029,7 +1029,7 @@ static class _g963
 
 	public static bool _g117(string expression, Dictionary<string, List<_g2442>> localMembers, Dictionary<string, List<_g2442>> qualifiedMembers, List<_g2429> locals, Dictionary<string, List<_g2429>> variables, Dictionary<string, List<_g2429>> qualifiedVariables, Dictionary<string, List<string>> references, HashSet<string> visited)
 	{
-		string operand = _g1036._g1077(expression, -1, _g1027.None).Trim();
+		string operand = _g1036._g1077(expression, -1, OperatorPrecedence.None).Trim();
 		if (operand.Length == 0) {
 			return false;
 		}

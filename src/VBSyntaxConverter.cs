@@ -184,7 +184,7 @@ internal static partial class Copyright_LorriVik_g1700
 		// A two-character operator becomes "==", and the whole comparison is then wrapped as "! (
 		// ... )".
 		_g1454._g1484(ref line, operatorIndex, 2, "==");
-		string textToRight = _g1036._g1077(line, operatorIndex + 1, _g1027.None).Trim();
+		string textToRight = _g1036._g1077(line, operatorIndex + 1, OperatorPrecedence.None).Trim();
 		int index = _g1444._g1451(line, textToRight, operatorIndex);
 		int j = index + textToRight.Length;
 		// The ")" is inserted before "! (" because start lies at or before j. Inserting at start
@@ -298,7 +298,7 @@ internal static partial class Copyright_LorriVik_g1700
 						// re-attached after the type arguments at 348.
 						if (line.Length > j + 1 && line[j + 1] == '.')
 						{
-							afterInstantiation = _g1036._g1077(line, j + 1, _g1027.UnaryOps);
+							afterInstantiation = _g1036._g1077(line, j + 1, OperatorPrecedence.UnaryOps);
 							if (afterInstantiation.Length > 0)
 							{
 								line = line.Remove(j + 1, 1 + afterInstantiation.Length);
@@ -717,13 +717,13 @@ internal static partial class Copyright_LorriVik_g1700
 				_g716._g732(ConversionNote.NoEquivalentToOverloadingIntegerDivision);
 				break;
 			}
-			string leftOperandArg = _g1036._g1077(line, index, _g1027.MultiplicativeOrHigher);
+			string leftOperandArg = _g1036._g1077(line, index, OperatorPrecedence.MultiplicativeOrHigher);
 			if (leftOperandArg.Length > 0 && _g1036._g1084(leftOperandArg))
 			{
 				int leftIndex = _g1444._g1451(line, leftOperandArg, index);
 				_g1454._g1484(ref line, leftIndex, leftOperandArg.Length, "(" + leftOperandArg + ")");
 			}
-			string rightOperandArg = _g1036._g1076(line, index, _g1027.MultiplicativeOrHigher);
+			string rightOperandArg = _g1036._g1076(line, index, OperatorPrecedence.MultiplicativeOrHigher);
 			if (rightOperandArg.Length > 0 && _g1036._g1084(rightOperandArg))
 			{
 				int rightIndex = _g1444._g1453(line, rightOperandArg, index);

@@ -39,62 +39,62 @@ internal static partial class _g1036
 	/// when no binary operator starts there. An assignment, a lambda arrow, '?', ':' and ','
 	/// are not operators here and end an operand.
 	/// </summary>
-	private static _g1027 OperatorAt(string text, int index, out int length)
+	private static OperatorPrecedence OperatorAt(string text, int index, out int length)
 	{
 		length = 0;
 		if (index >= text.Length)
-			return _g1027.None;
+			return OperatorPrecedence.None;
 		string two = index + 1 < text.Length ? text.Substring(index, 2) : text.Substring(index, 1);
 		switch (two)
 		{
 			case "&&":
 			case "||":
 				length = 2;
-				return _g1027.LogicalOrHigher;
+				return OperatorPrecedence.LogicalOrHigher;
 			case "==":
 			case "!=":
 			case "<>":
 				length = 2;
-				return _g1027.EqualityOrHigher;
+				return OperatorPrecedence.EqualityOrHigher;
 			case "<=":
 			case ">=":
 				length = 2;
-				return _g1027.RelationalOrHigher;
+				return OperatorPrecedence.RelationalOrHigher;
 			case "<<":
 			case ">>":
 				if (index + 2 < text.Length && text[index + 2] == '=')
-					return _g1027.None;
+					return OperatorPrecedence.None;
 				length = 2;
-				return _g1027.BitShiftsOrHigher;
+				return OperatorPrecedence.BitShiftsOrHigher;
 			case "??":
 				length = 2;
-				return _g1027.None;
+				return OperatorPrecedence.None;
 		}
 		if (index + 1 < text.Length && text[index + 1] == '=' && "+-*/\\&|^%".IndexOf(text[index]) > -1)
-			return _g1027.None;
+			return OperatorPrecedence.None;
 		switch (text[index])
 		{
 			case '*':
 			case '/':
 			case '%':
 				length = 1;
-				return _g1027.MultiplicativeOrHigher;
+				return OperatorPrecedence.MultiplicativeOrHigher;
 			case '\\':
 				length = 1;
-				return _g1027.VBIntegerDivisionOrHigher;
+				return OperatorPrecedence.VBIntegerDivisionOrHigher;
 			case '+':
 			case '-':
 				length = 1;
-				return _g1027.AdditiveOrHigher;
+				return OperatorPrecedence.AdditiveOrHigher;
 			case '<':
 			case '>':
 				length = 1;
-				return _g1027.RelationalOrHigher;
+				return OperatorPrecedence.RelationalOrHigher;
 			case '&':
 			case '|':
 			case '^':
 				length = 1;
-				return _g1027.BitwiseOrHigher;
+				return OperatorPrecedence.BitwiseOrHigher;
 		}
 		if (IsWordChar(text[index]) && (index == 0 || !IsWordChar(text[index - 1])))
 		{
@@ -106,19 +106,19 @@ internal static partial class _g1036
 				{
 					length = word.Length;
 					if (keyword == "AndAlso" || keyword == "OrElse")
-						return _g1027.LogicalOrHigher;
+						return OperatorPrecedence.LogicalOrHigher;
 					if (keyword == "Mod")
-						return _g1027.VBModulusOrHigher;
+						return OperatorPrecedence.VBModulusOrHigher;
 					if (keyword == "Is" || keyword == "IsNot" || keyword == "Like")
-						return _g1027.EqualityOrHigher;
-					return _g1027.BitwiseOrHigher;
+						return OperatorPrecedence.EqualityOrHigher;
+					return OperatorPrecedence.BitwiseOrHigher;
 				}
 			}
 		}
-		return _g1027.None;
+		return OperatorPrecedence.None;
 	}
 
-	private static bool IsBinaryOperator(string text, int index, out _g1027 level, out int length)
+	private static bool IsBinaryOperator(string text, int index, out OperatorPrecedence level, out int length)
 	{
 		level = OperatorAt(text, index, out length);
 		return length > 0;
@@ -282,7 +282,7 @@ internal static partial class _g1036
 	/// The expression that starts at start, made of operands joined by binary operators that bind
 	/// at least as tightly as level; returns its end.
 	/// </summary>
-	private static int ReadExpression(string text, int start, _g1027 level)
+	private static int ReadExpression(string text, int start, OperatorPrecedence level)
 	{
 		int end = ReadOperand(text, start);
 		if (end == start)
@@ -290,7 +290,7 @@ internal static partial class _g1036
 		while (true)
 		{
 			int opStart = SkipSpaces(text, end);
-			_g1027 opLevel;
+			OperatorPrecedence opLevel;
 			int opLength;
 			if (!IsBinaryOperator(text, opStart, out opLevel, out opLength) || opLevel > level)
 				return end;
@@ -314,17 +314,17 @@ internal static partial class _g1036
 			return false;
 		if (end >= text.Length)
 			return _g1454._g1466(text, "TypeOf", false, false);
-		_g1027 loosest = _g1027.UnaryOps;
+		OperatorPrecedence loosest = OperatorPrecedence.UnaryOps;
 		while (true)
 		{
 			int opStart = SkipSpaces(text, end);
 			if (opStart >= text.Length)
 				break;
-			_g1027 opLevel;
+			OperatorPrecedence opLevel;
 			int opLength;
 			if (text[opStart] == '=' && opStart + 1 < text.Length && text[opStart + 1] != '=' && text[opStart + 1] != '>')
 			{
-				opLevel = _g1027.EqualityOrHigher;
+				opLevel = OperatorPrecedence.EqualityOrHigher;
 				opLength = 1;
 			}
 			else if (!IsBinaryOperator(text, opStart, out opLevel, out opLength))
@@ -335,7 +335,7 @@ internal static partial class _g1036
 			if (end == opStart + opLength)
 				return false;
 		}
-		return loosest == _g1027.RelationalOrHigher || loosest == _g1027.EqualityOrHigher || loosest == _g1027.LogicalOrHigher;
+		return loosest == OperatorPrecedence.RelationalOrHigher || loosest == OperatorPrecedence.EqualityOrHigher || loosest == OperatorPrecedence.LogicalOrHigher;
 	}
 
 	/// <summary>
@@ -373,13 +373,13 @@ internal static partial class _g1036
 	/// The operand that ends just before index, extended to the left over operators that bind at
 	/// least as tightly as level (None takes every operator).
 	/// </summary>
-	public static string _g1076(string line, int index, _g1027 level)
+	public static string _g1076(string line, int index, OperatorPrecedence level)
 	{
 		if (index <= 0 || index > line.Length)
 			return "";
 		// Splits the text before index into operands and the operators that join them.
 		List<int> operandStarts = new List<int>();
-		List<_g1027> joins = new List<_g1027>();
+		List<OperatorPrecedence> joins = new List<OperatorPrecedence>();
 		bool expectOperand = true;
 		int pos = ExpressionRegionStart(line, index);
 		while (pos < index)
@@ -404,7 +404,7 @@ internal static partial class _g1036
 			}
 			else
 			{
-				_g1027 opLevel;
+				OperatorPrecedence opLevel;
 				int opLength;
 				if (IsBinaryOperator(line, start, out opLevel, out opLength))
 				{
@@ -428,13 +428,13 @@ internal static partial class _g1036
 			first--;
 		return line.Substring(operandStarts[first], index - operandStarts[first]).Trim();
 	}
-	public static string _g1076(string line, int index) => _g1076(line, index, _g1027.None);
+	public static string _g1076(string line, int index) => _g1076(line, index, OperatorPrecedence.None);
 
 	/// <summary>
 	/// The operand that starts just after index, extended to the right over operators that bind at
 	/// least as tightly as level (None takes every operator).
 	/// </summary>
-	public static string _g1077(string line, int index, _g1027 level)
+	public static string _g1077(string line, int index, OperatorPrecedence level)
 	{
 		int start = index + 1;
 		if (start < 0 || start >= line.Length)
@@ -442,7 +442,7 @@ internal static partial class _g1036
 		int end = ReadExpression(line, start, level);
 		return line.Substring(start, end - start).Trim();
 	}
-	public static string _g1077(string line, int index) => _g1077(line, index, _g1027.None);
+	public static string _g1077(string line, int index) => _g1077(line, index, OperatorPrecedence.None);
 
 	/// <summary>
 	/// True when the expression is more than one operand, so that a cast or member access applied
@@ -504,7 +504,7 @@ internal static partial class _g1036
 			return "";
 		if (code[dot - 1] == '?')
 			dot--;
-		return _g1076(code, dot, _g1027.UnaryOps);
+		return _g1076(code, dot, OperatorPrecedence.UnaryOps);
 	}
 
 	/// <summary>

@@ -228,7 +228,7 @@ internal static class _g1323
 				if (closeP + 1 < str.Length && _g1454._g1506(str, closeP + 1) == '.')
 				{
 					int dotPos = str.IndexOf('.', closeP + 1);
-					string vbEnd = _g1036._g1077(str, dotPos, _g1027.UnaryOps);
+					string vbEnd = _g1036._g1077(str, dotPos, OperatorPrecedence.UnaryOps);
 					int typeEnd = _g1444._g1451(str, vbEnd, dotPos + 1) + vbEnd.Length;
 					oldType = str.Substring(typeStart, typeEnd - typeStart);
 				}
@@ -2119,7 +2119,7 @@ internal static class _g1323
 
 			string baseName = "";
 			if (countIndex > -1)
-				baseName = _g1036._g1076(condition, countIndex, _g1027.None).Trim();
+				baseName = _g1036._g1076(condition, countIndex, OperatorPrecedence.None).Trim();
 			else if (_g1444._g1448(condition, "UBound("))
 			{
 				int leftP = condition.IndexOf('(');

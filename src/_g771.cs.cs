@@ -630,7 +630,7 @@ internal static partial class MemberConversion
 		right = "";
 		op = "";
 
-		string PropIfLine = _g1036._g1076(line, start + name.Length, _g1027.None);
+		string PropIfLine = _g1036._g1076(line, start + name.Length, OperatorPrecedence.None);
 		// For VB source, anything before the member's qualifier chain means this is not a
 		// statement-level assignment. A VB "=" in an expression is a comparison.
 		if (App._g43 == Copyright_LorriVik_g0.VBCode && line.Substring(0, start - (PropIfLine.Length - name.Length)).Trim().Length != 0)
@@ -677,7 +677,7 @@ internal static partial class MemberConversion
 		right = "";
 		op = "";
 
-		string PropIfLine = _g1036._g1076(line, start, _g1027.None);
+		string PropIfLine = _g1036._g1076(line, start, OperatorPrecedence.None);
 		if (App._g43 == Copyright_LorriVik_g0.VBCode && line.Substring(0, start).Trim() != PropIfLine)
 		{
 			return false;
@@ -818,7 +818,7 @@ internal static partial class MemberConversion
 			int dotIndex = line.IndexOf('.', idx);
 			if (App._g43 == Copyright_LorriVik_g0.VBCode || _g1454._g1506(line, dotIndex + 1 + member.Length) != '(')
 			{
-				string ObjInvokeClass = _g1036._g1076(line, dotIndex, _g1027.None).Trim();
+				string ObjInvokeClass = _g1036._g1076(line, dotIndex, OperatorPrecedence.None).Trim();
 				if (ObjInvokeClass.Length > 0)
 				{
 					// With the default kind and a named qualifier, only an invoking expression
@@ -841,7 +841,7 @@ internal static partial class MemberConversion
 			if (App._g21)
 				return;
 			int LeftParen = line.IndexOf('.', idx);
-			string ObjInvokeClass = _g1036._g1076(line, LeftParen, _g1027.None).Trim();
+			string ObjInvokeClass = _g1036._g1076(line, LeftParen, OperatorPrecedence.None).Trim();
 			if (kind != default(Scope) || ObjInvokeClass == qualifier)
 			{
 				if (App._g43 == Copyright_LorriVik_g0.VBCode || _g1454._g1506(line, LeftParen + 1 + member.Length) != '(')
@@ -863,7 +863,7 @@ internal static partial class MemberConversion
 		{
 			if (App._g21)
 				return false;
-			string JustExplicitArg = _g1036._g1076(line, NewIndex, _g1027.None).Trim();
+			string JustExplicitArg = _g1036._g1076(line, NewIndex, OperatorPrecedence.None).Trim();
 			if (JustExplicitArg.Length > 0)
 			{
 				int ExplicitObjectStart = _g1444._g1453(line, JustExplicitArg, NewIndex);
@@ -879,7 +879,7 @@ internal static partial class MemberConversion
 			{
 				if (App._g21)
 					return false;
-				string JustExplicitArg = _g1036._g1076(line, NewIndex, _g1027.None).Trim();
+				string JustExplicitArg = _g1036._g1076(line, NewIndex, OperatorPrecedence.None).Trim();
 				if (JustExplicitArg.Length > 0)
 				{
 					int ExplicitObjectStart = _g1444._g1453(line, JustExplicitArg, NewIndex);
@@ -980,7 +980,7 @@ internal static partial class MemberConversion
 			}
 			else
 			{
-				string Invocation = _g1036._g1076(line, start, _g1027.None);
+				string Invocation = _g1036._g1076(line, start, OperatorPrecedence.None);
 				if (Invocation.Length > 0)
 				{
 					_g1444._g1453(line, Invocation, start);
@@ -1162,9 +1162,9 @@ internal static partial class MemberConversion
 			// For "^" the operand scan is told to include unary operators, so that a sign that
 			// belongs to an operand stays with that operand.
 			if (op == "^")
-				leftOperand = _g1036._g1076(line, start, _g1027.UnaryOps);
+				leftOperand = _g1036._g1076(line, start, OperatorPrecedence.UnaryOps);
 			else
-				leftOperand = _g1036._g1076(line, start, _g1027.None);
+				leftOperand = _g1036._g1076(line, start, OperatorPrecedence.None);
 			if (leftOperand.Trim().Length != 0)
 			{
 				string rightOperand, leftClean, rightClean;
@@ -1177,9 +1177,9 @@ internal static partial class MemberConversion
 					start = assignTarget.Length + 3 + leftOperand.Trim().Length + 1;
 				}
 				if (op == "^")
-					rightOperand = _g1036._g1077(line, start + op.Length - 1, _g1027.UnaryOps);
+					rightOperand = _g1036._g1077(line, start + op.Length - 1, OperatorPrecedence.UnaryOps);
 				else
-					rightOperand = _g1036._g1077(line, start + op.Length - 1, _g1027.None);
+					rightOperand = _g1036._g1077(line, start + op.Length - 1, OperatorPrecedence.None);
 				if (rightOperand.Trim().Length != 0)
 				{
 					// Both operands are located again by text search near the operator. If

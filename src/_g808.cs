@@ -147,7 +147,7 @@ internal static partial class _g808
 		long number;
 		if (long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
 			return (number + 1).ToString(CultureInfo.InvariantCulture);
-		if (value.EndsWith("- 1", StringComparison.Ordinal) && _g1036._g1076(value, value.Length - 3, _g1027.AdditiveOrHigher).Length > 0)
+		if (value.EndsWith("- 1", StringComparison.Ordinal) && _g1036._g1076(value, value.Length - 3, OperatorPrecedence.AdditiveOrHigher).Length > 0)
 			return value.Substring(0, value.Length - 3).TrimEnd();
 		if (value.EndsWith("-1", StringComparison.Ordinal))
 			return value.Substring(0, value.Length - 2).TrimEnd();
