@@ -4,7 +4,7 @@ internal static class ConditionalBranchConverter
     /// Returns true only when the line was rewritten. A line that no other form matches may still
     /// be an If/IIf call, which is handled by the first branch.
     /// </summary>
-    public static bool ConvertBranches(_g1267 converter, ref string line, string context)
+    public static bool ConvertBranches(DeclaredTypeFixer converter, ref string line, string context)
     {
         int cByTo, cCommaPosition;
         string cFalse, cTrue;

@@ -96,7 +96,7 @@ internal static partial class Copyright_LorriVik_g1700
                     int IndexOfOpenBracket = IndexOfCloseParen + 1;
                     string CharArrayVariableReplacement = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
 
-                    _g1189.Copyright_LorriVik_g1190(ref line, new _g1267(CharArrayVariableReplacement, "", ""), "", ref startPos, ref IndexOfOpenBracket);
+                    _g1189.Copyright_LorriVik_g1190(ref line, new DeclaredTypeFixer(CharArrayVariableReplacement, "", ""), "", ref startPos, ref IndexOfOpenBracket);
 
                     // endPos is recomputed because the call above may have moved startPos, and
                     // every index found after it has to be searched again from the new position.
@@ -190,7 +190,7 @@ internal static partial class Copyright_LorriVik_g1700
                         string StringAfterCopy = StringAfter;
                         // If the other member can be rewritten on its own, that rewrite replaces
                         // the case-insensitive Equals conversion.
-                        if (_g1267._g1296(ref StringAfterCopy, false, false))
+                        if (DeclaredTypeFixer._g1296(ref StringAfterCopy, false, false))
                         {
                             _g1454._g1484(ref line, IndexOfOtherMember, StringAfter.Length, StringAfterCopy);
                         }
@@ -247,7 +247,7 @@ internal static partial class Copyright_LorriVik_g1700
                     if (StringBeforeAssignment[StringBeforeAssignment.Length - 1] != ']' && (EndPos >= line.Length || !_g1444._g1448(line.Substring(EndPos).TrimStart(), "as ")) && (EndPos >= line.Length || !_g1444._g1446(line.Substring(EndPos).TrimStart(), '?')))
                     {
                         string StringBeforeAssignmentCopy = StringBeforeAssignment;
-                        if (_g1267._g1296(ref StringBeforeAssignmentCopy, Operator == "=", Operator == "+="))
+                        if (DeclaredTypeFixer._g1296(ref StringBeforeAssignmentCopy, Operator == "=", Operator == "+="))
                         {
                             _g1454._g1484(ref line, IndexOfOtherMember, StringBeforeAssignment.Length, StringBeforeAssignmentCopy);
                             // Once the member has been rewritten, the new string(...) wrapping
@@ -335,7 +335,7 @@ internal static partial class Copyright_LorriVik_g1700
                     int EndPos = IndexOfOtherArg + StringAfterOperator.Length;
 
                     StringAfterOperator = StringAfterOperator.Trim();
-                    _g1267._g1296(ref StringAfterOperator, false, false);
+                    DeclaredTypeFixer._g1296(ref StringAfterOperator, false, false);
                     if (_g1323._g1329)
                     {
                         if (_g2051._g2081)
@@ -701,11 +701,11 @@ internal static partial class Copyright_LorriVik_g1700
             string Param = _g229.Copyright_LorriVik_g230(line, IndexOfOpenParen, IndexOfCloseParen).Trim();
 
             string ParamCopy = Param;
-            if (_g1267._g1298(ref ParamCopy))
+            if (DeclaredTypeFixer._g1298(ref ParamCopy))
                 _g1454._g1484(ref line, IndexOfOpenParen + 1, IndexOfCloseParen - IndexOfOpenParen - 1, ParamCopy);
             else
             {
-                if (_g1267._g1301(ref ParamCopy))
+                if (DeclaredTypeFixer._g1301(ref ParamCopy))
                     _g1454._g1484(ref line, IndexOfOpenParen + 1, IndexOfCloseParen - IndexOfOpenParen - 1, ParamCopy);
             }
         }

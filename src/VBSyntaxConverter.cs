@@ -672,7 +672,7 @@ internal static partial class Copyright_LorriVik_g1700
 				string statementSelectSwitch = context._g2136.Peek()._g1848;
 				if (statementSelectSwitch.Length > 0)
 				{
-					_g1267.Copyright_LorriVik_g1295(ref label, statementSelectSwitch, false, context._g2136.Peek()._g1849);
+					DeclaredTypeFixer.Copyright_LorriVik_g1295(ref label, statementSelectSwitch, false, context._g2136.Peek()._g1849);
 				}
 			}
 		}

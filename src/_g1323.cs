@@ -747,7 +747,7 @@ internal static class _g1323
 				newTypeArgs += s;
 			else
 			{
-				if (_g1267._g1294(ref s, "int", PrimitiveType.Int, false, false, false))
+				if (DeclaredTypeFixer._g1294(ref s, "int", PrimitiveType.Int, false, false, false))
 					hasNothingVariable = true;
 				newTypeArgs += s;
 			}
@@ -1917,7 +1917,7 @@ internal static class _g1323
 				if (retPos > -1)
 				{
 					string the_var = line.Substring(retPos + _g2229.Copyright_LorriVik_g2380.Length).Trim();
-					_g1267 dt = state._g2134._g1652();
+					DeclaredTypeFixer dt = state._g2134._g1652();
 					if (dt != null && dt._g1292(ref the_var, "", false))
 						line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380 + " " + the_var;
 				}
