@@ -1226,7 +1226,7 @@ static class _g963
 						// argument check accept extra arguments.
 						bool lastIsParamArray = (candidates[i].Copyright_LorriVik_g65 != null && candidates[i]._g698 > 0 && candidates[i].Copyright_LorriVik_g65[candidates[i]._g698 - 1]._g1649);
 
-						if (!MemberReferenceMatcher._g706(name, candidates[i]._g217 ? _g1527.Fields : _g1527.Methods, memberName, candidates[i]._g698, candidates[i]._g2446, false, lastIsParamArray, out isIndexed)) {
+						if (!MemberReferenceMatcher._g706(name, candidates[i]._g217 ? MemberKind.Fields : MemberKind.Methods, memberName, candidates[i]._g698, candidates[i]._g2446, false, lastIsParamArray, out isIndexed)) {
 							continue;
 						}
 					}
@@ -1275,7 +1275,7 @@ static class _g963
 					if (checkArguments) {
 						bool lastIsParamArray = (member.Copyright_LorriVik_g65 != null && member._g698 > 0 && member.Copyright_LorriVik_g65[member._g698 - 1]._g1649);
 
-						if (!MemberReferenceMatcher._g706(name, member._g217 ? _g1527.Fields : _g1527.Methods, memberName, member._g698, member._g2446, false, lastIsParamArray, out isIndexed)) {
+						if (!MemberReferenceMatcher._g706(name, member._g217 ? MemberKind.Fields : MemberKind.Methods, memberName, member._g698, member._g2446, false, lastIsParamArray, out isIndexed)) {
 							continue;
 						}
 					}
@@ -1344,7 +1344,7 @@ static class _g963
 
 		// Variables are checked as fields with unknown parameter counts; this step also reports
 		// whether the name carries an index.
-		if (MemberReferenceMatcher._g706(name, _g1527.Fields, memberName, -1, -1, true, false, out isIndexed) == false) {
+		if (MemberReferenceMatcher._g706(name, MemberKind.Fields, memberName, -1, -1, true, false, out isIndexed) == false) {
 			return null;
 		}
 
