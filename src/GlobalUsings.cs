@@ -61,7 +61,6 @@ global using ElvaLin_g0 = SourceLanguage;
 global using ProjectBase = ProjectBaseKind;
 global using FileService = _g2973;
 global using PathMapping = _g2973;
-global using _g4264 = _g2973;
 global using AppState = App;
 global using CommentMarkers = ConversionNote;
 global using SourceFile = CodeFileTextAndEncoding;
