@@ -75,7 +75,6 @@ global using CommentStackItem = _g1977;
 global using DirectiveTracker = MemberContext;
 global using LineClassifier = LineParser;
 global using LineJoiner = DorbevoLambdaToken;
-global using _g4180 = ProgrammerHelper;
 global using Copyright_LorriVik_g2191 = _g914;
 global using GenericsParser = TypeParameters;
 global using _g2147 = MessageCategory;

@@ -1,60 +1,60 @@
 internal static partial class HelperClassManager {
-    private static readonly System.Collections.Generic.Dictionary<_g4180, HelperClassManager.HelperClass> helperClasses;
+    private static readonly System.Collections.Generic.Dictionary<ProgrammerHelper, HelperClassManager.HelperClass> helperClasses;
     /// <summary>
     /// The table is built once, when the class is first used.
     /// </summary>
     static HelperClassManager() {
-        helperClasses = new System.Collections.Generic.Dictionary<_g4180, HelperClassManager.HelperClass>();
+        helperClasses = new System.Collections.Generic.Dictionary<ProgrammerHelper, HelperClassManager.HelperClass>();
         Initialize();
     }
     public static void Initialize() {
         // Clearing first lets Initialize run again. Otherwise Dictionary.Add would throw on keys
         // that already exist.
         helperClasses.Clear();
-        helperClasses.Add(_g4180.Collection, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBCollectionClassName, HelperClassesVBToCSharp.VBCollectionClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBCollectionClassText));
-        helperClasses.Add(_g4180.MyComputer, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyComputerClassName, "MyComputer" + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.MyComputerClassText));
+        helperClasses.Add(ProgrammerHelper.Collection, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBCollectionClassName, HelperClassesVBToCSharp.VBCollectionClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBCollectionClassText));
+        helperClasses.Add(ProgrammerHelper.MyComputer, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyComputerClassName, "MyComputer" + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.MyComputerClassText));
         // MyApplication stores empty class text. Its text is generated when it is written, from
         // the current application type name.
-        helperClasses.Add(_g4180.MyApplication, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyApplicationClassName, HelperClassesVBToCSharp.MyApplicationClassName + App.Copyright_LorriVik_g126, ""));
-        helperClasses.Add(_g4180.MyApplicationPartial, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyApplicationClassName, "MyApplicationPartial" + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.MyApplicationPartialClassText));
-        helperClasses.Add(_g4180.ThreadSafeObjectProvider, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.ThreadSafeObjectProviderClassName, HelperClassesVBToCSharp.ThreadSafeObjectProviderClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.ThreadSafeObjectProviderClassText));
-        helperClasses.Add(_g4180.ConversionHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.ConversionHelperClassName, HelperClassesVBToCSharp.ConversionHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.ConversionHelperClassText));
-        helperClasses.Add(_g4180.NumericHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.NumericHelperClassName, HelperClassesVBToCSharp.NumericHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.NumericHelperClassText));
-        helperClasses.Add(_g4180.DateHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.DateHelperClassName, HelperClassesVBToCSharp.DateHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.DateHelperClassText));
-        helperClasses.Add(_g4180.VBStrings, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBStringsClassName, HelperClassesVBToCSharp.VBStringsClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBStringsClassText));
-        helperClasses.Add(_g4180.VBCasting, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBCastingClassName, HelperClassesVBToCSharp.VBCastingClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBCastingClassText));
+        helperClasses.Add(ProgrammerHelper.MyApplication, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyApplicationClassName, HelperClassesVBToCSharp.MyApplicationClassName + App.Copyright_LorriVik_g126, ""));
+        helperClasses.Add(ProgrammerHelper.MyApplicationPartial, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.MyApplicationClassName, "MyApplicationPartial" + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.MyApplicationPartialClassText));
+        helperClasses.Add(ProgrammerHelper.ThreadSafeObjectProvider, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.ThreadSafeObjectProviderClassName, HelperClassesVBToCSharp.ThreadSafeObjectProviderClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.ThreadSafeObjectProviderClassText));
+        helperClasses.Add(ProgrammerHelper.ConversionHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.ConversionHelperClassName, HelperClassesVBToCSharp.ConversionHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.ConversionHelperClassText));
+        helperClasses.Add(ProgrammerHelper.NumericHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.NumericHelperClassName, HelperClassesVBToCSharp.NumericHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.NumericHelperClassText));
+        helperClasses.Add(ProgrammerHelper.DateHelper, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.DateHelperClassName, HelperClassesVBToCSharp.DateHelperClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.DateHelperClassText));
+        helperClasses.Add(ProgrammerHelper.VBStrings, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBStringsClassName, HelperClassesVBToCSharp.VBStringsClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBStringsClassText));
+        helperClasses.Add(ProgrammerHelper.VBCasting, new HelperClassManager.HelperClass(HelperClassesVBToCSharp.VBCastingClassName, HelperClassesVBToCSharp.VBCastingClassName + App.Copyright_LorriVik_g126, HelperClassesVBToCSharp.VBCastingClassText));
     }
     public static void AppendCompileItems(System.Text.StringBuilder output) {
-        foreach (_g4180 kind in helperClasses.Keys) {
+        foreach (ProgrammerHelper kind in helperClasses.Keys) {
             if (helperClasses[kind].IsNeeded) {
                 output.Append(helperClasses[kind].CompileItem);
             }
         }
     }
-    public static void MarkNeeded(_g4180 kind) {
+    public static void MarkNeeded(ProgrammerHelper kind) {
         if (helperClasses.ContainsKey(kind)) {
             // MyComputer is marked as needed only when this option is set. Kinds not in the table
             // are ignored.
-            if (kind == _g4180.MyComputer && !Options.Copyright_LorriVik_g3986._g4023) {
+            if (kind == ProgrammerHelper.MyComputer && !Options.Copyright_LorriVik_g3986._g4023) {
                 return;
             }
             helperClasses[kind].MarkNeeded();
         }
     }
-    public static bool IsNeeded(_g4180 kind) {
+    public static bool IsNeeded(ProgrammerHelper kind) {
         return helperClasses.ContainsKey(kind) && helperClasses[kind].IsNeeded;
     }
     public static void ClearAll() {
-        foreach (_g4180 kind in helperClasses.Keys) {
+        foreach (ProgrammerHelper kind in helperClasses.Keys) {
             helperClasses[kind].Clear();
         }
     }
     public static void AppendHelperClasses(ref string text) {
-        foreach (_g4180 kind in helperClasses.Keys) {
+        foreach (ProgrammerHelper kind in helperClasses.Keys) {
             if (helperClasses[kind].IsNeeded) {
                 // Each needed helper is appended after a comment line naming the product.
                 string helperText = "\r\n\r\n" + App._g8 + "Helper class added by " + App.ProductName + ":";
-                if (kind == _g4180.MyApplication) {
+                if (kind == ProgrammerHelper.MyApplication) {
                     string applicationTypeName = _g4780._g4789(_g4574._g3818._g4604);
                     helperText = helperText + "\r\n\r\n" + HelperClassesVBToCSharp.MyApplicationClassText(applicationTypeName);
                 } else {
@@ -76,14 +76,14 @@ internal static partial class HelperClassManager {
         } else if (_g659._g662(folder, '/')) {
             folder = folder.TrimEnd(new char[]{'/'});
         }
-        foreach (_g4180 kind in helperClasses.Keys) {
+        foreach (ProgrammerHelper kind in helperClasses.Keys) {
             if (helperClasses[kind].IsNeeded) {
                 string directory = folder;
                 string classText;
                 char separator = System.IO.Path.DirectorySeparatorChar;
                 string filePath = string.Concat(directory, separator.ToString(), helperClasses[kind].FileName);
                 classText = "";
-                if (kind == _g4180.MyApplication) {
+                if (kind == ProgrammerHelper.MyApplication) {
                     classText = HelperClassesVBToCSharp.MyApplicationClassText(_g4780._g4789(_g4574._g3818._g4604));
                 } else {
                     classText = helperClasses[kind].ClassText;
@@ -92,7 +92,7 @@ internal static partial class HelperClassManager {
                 // "Root" turns "namespace My" into "namespace Root.My". An empty root namespace
                 // leaves the text unchanged.
                 if (rootNamespace.Length > 0) {
-                    if (kind == _g4180.MyComputer || kind == _g4180.MyApplication || kind == _g4180.MyApplicationPartial) {
+                    if (kind == ProgrammerHelper.MyComputer || kind == ProgrammerHelper.MyApplication || kind == ProgrammerHelper.MyApplicationPartial) {
                         classText = classText.Replace("namespace My", "namespace " + rootNamespace + ".My");
                     }
                 }
@@ -104,7 +104,7 @@ internal static partial class HelperClassManager {
     }
     public static bool AnyNeeded {
         get {
-            foreach (_g4180 kind in helperClasses.Keys) {
+            foreach (ProgrammerHelper kind in helperClasses.Keys) {
                 if (helperClasses[kind].IsNeeded) {
                     return true;
                 }
