@@ -65,10 +65,10 @@ public TextEntry(string firstText, string secondText, string thirdText)
 internal sealed class ConversionMessage
 {
 private readonly string _text;
-public readonly _g2147 MessageType;
+public readonly MessageCategory MessageType;
 public readonly bool Flag;
 
-public ConversionMessage(string text, _g2147 messageType, bool flag)
+public ConversionMessage(string text, MessageCategory messageType, bool flag)
 {
 	this._text = text;
 	this.MessageType = messageType;
@@ -108,11 +108,11 @@ public string CommentText
 		{
 			// Each known message type gets its own prefix from the options, so the text reads as a
 			// comment of that kind.
-			case _g2147.Note:
+			case MessageCategory.Note:
 				return Options._g879._g894 + _text;
-			case _g2147.Warning:
+			case MessageCategory.Warning:
 				return Options._g879.ElvaLin_g896 + _text;
-			case _g2147.Task:
+			case MessageCategory.Task:
 				return Options._g879._g898 + _text;
 			// Any other message type yields an empty string, not the bare text.
 			default:
