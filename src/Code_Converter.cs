@@ -81,7 +81,7 @@ public override string ToString()
 	return _text + " (" + MessageType.ToString() + ")";
 }
 
-public static string GetResourceName(_g417 kind)
+public static string GetResourceName(ConversionNote kind)
 {
 	// This sub-string is used to create resource string names
 	string s = kind.ToString();

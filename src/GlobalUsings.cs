@@ -77,7 +77,6 @@ global using LineClassifier = LineParser;
 global using LineJoiner = DorbevoLambdaToken;
 global using Copyright_LorriVik_g2191 = _g914;
 global using GenericsParser = TypeParameters;
-global using _g417 = ConversionNote;
 global using MessageDescription = ConversionMessage;
 global using HelperUsage = HelperClassManager;
 global using VBSyntaxConverter = Copyright_LorriVik_g1700;
