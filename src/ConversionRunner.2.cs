@@ -132,7 +132,7 @@ internal partial class ConversionRunner
             }
 
             // The text from this step replaces code before the final conversion.
-            code = _g4495._g4535(code, false, false, null, convertBrackets, arg.Context);
+            code = LineConverter._g4535(code, false, false, null, convertBrackets, arg.Context);
 
             if (App._g84)
             {
@@ -142,7 +142,7 @@ internal partial class ConversionRunner
             string convertedCode;
             int convertedErrorPos;
 
-            convertedCode = _g4495.Copyright_LorriVik_g4536(code, out convertedErrorPos, arg.Context, false).TrimStart('\n', '\r').TrimEnd();
+            convertedCode = LineConverter.Copyright_LorriVik_g4536(code, out convertedErrorPos, arg.Context, false).TrimStart('\n', '\r').TrimEnd();
 
             if (App._g84)
             {

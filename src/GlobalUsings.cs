@@ -81,7 +81,6 @@ global using MessageDescription = ConversionMessage;
 global using HelperUsage = HelperClassManager;
 global using VBSyntaxConverter = Copyright_LorriVik_g1700;
 global using CommentStack = LineConverter;
-global using _g4495 = LineConverter;
 global using StringHelper = StringAndCharUtilities;
 global using StringUtil = StringAndCharUtilities;
 global using ParenHelper = Brackets;
