@@ -13,7 +13,7 @@ internal static partial class BracketConverter {
         while (index > -1) {
             if (result[index] != '[' && result[index] != ']')
             {
-                if (result[index] != ',' || _g330._g349(result, index, _g328.Round))
+                if (result[index] != ',' || _g330._g349(result, index, BracketType.Round))
                 {
                     result = result.Remove(index, 1);
                 }

@@ -102,7 +102,6 @@ global using ExpressionScope = OperatorPrecedence;
 global using CodeStyle = ConversionConstants;
 global using ConversionNotes = Messages;
 global using NoteType = ConversionNote;
-global using _g328 = BracketType;
 global using Warnings = Messages;
 global using ArgumentSlot = ParameterDetail;
 global using LoopHelper = _g1936;
