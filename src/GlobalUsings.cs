@@ -110,7 +110,6 @@ global using ProgrammerHelpers = _g627;
 global using IndexerConversion = BasicStatementConverter;
 global using BlockSearch = BlockFinder;
 global using UserTypes = TypeLookup;
-global using _g923 = CollectionCopy;
 global using Copyright_LorriVik_g4181 = HelperClassManager;
 global using Sample = InstantCSharp.Sample;
 global using _g3117 = Format;

@@ -21,7 +21,7 @@ namespace InstantConversion
             get
             {
                 ScopeState copy = (ScopeState)MemberwiseClone();
-                copy.names = _g923._g718<string>(names, null);
+                copy.names = CollectionCopy._g718<string>(names, null);
                 return copy;
             }
         }
