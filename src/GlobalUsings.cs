@@ -112,6 +112,5 @@ global using BlockSearch = BlockFinder;
 global using UserTypes = TypeLookup;
 global using Copyright_LorriVik_g4181 = HelperClassManager;
 global using Sample = InstantCSharp.Sample;
-global using _g3117 = Format;
 global using _g380 = MemberDescriptor;
 global using _g364 = CodeOrigin;
