@@ -13,7 +13,7 @@ sealed class ReferencedAssemblyClassExpr
     private readonly bool _isExcluded;
     public  readonly bool IsPublic;
     private readonly _g364 _owner;
-    private readonly _g380 _classInfo;
+    private readonly MemberDescriptor _classInfo;
 
     public ReferencedAssemblyClassExpr(string name, bool isExcluded, bool isShared, bool isPartial, int genericParameterCount, int nestingLevel, bool isPublic, bool isSealed, _g364 owner, bool isImported)
     {
@@ -32,6 +32,6 @@ sealed class ReferencedAssemblyClassExpr
         if (_isExcluded)
             _classInfo = null;
         else
-            _classInfo = new _g380(_isPartial, false, _isShared, _hasGenericParameters, _genericParameterCount, _nestingLevel, false, true, isImported);
+            _classInfo = new MemberDescriptor(_isPartial, false, _isShared, _hasGenericParameters, _genericParameterCount, _nestingLevel, false, true, isImported);
     }
 }
