@@ -112,4 +112,3 @@ global using BlockSearch = BlockFinder;
 global using UserTypes = TypeLookup;
 global using Copyright_LorriVik_g4181 = HelperClassManager;
 global using Sample = InstantCSharp.Sample;
-global using _g364 = CodeOrigin;

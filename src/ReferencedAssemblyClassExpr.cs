@@ -12,10 +12,10 @@ sealed class ReferencedAssemblyClassExpr
     private readonly bool _isSealed;
     private readonly bool _isExcluded;
     public  readonly bool IsPublic;
-    private readonly _g364 _owner;
+    private readonly CodeOrigin _owner;
     private readonly MemberDescriptor _classInfo;
 
-    public ReferencedAssemblyClassExpr(string name, bool isExcluded, bool isShared, bool isPartial, int genericParameterCount, int nestingLevel, bool isPublic, bool isSealed, _g364 owner, bool isImported)
+    public ReferencedAssemblyClassExpr(string name, bool isExcluded, bool isShared, bool isPartial, int genericParameterCount, int nestingLevel, bool isPublic, bool isSealed, CodeOrigin owner, bool isImported)
     {
         Name = name;
         _isExcluded = isExcluded;
