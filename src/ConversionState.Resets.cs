@@ -27,7 +27,7 @@ internal static partial class ConversionState
 
 		_g689._g249();
 
-        _g963._g443();
+        DeclarationLookup._g443();
         _g951._g443();
         _g2478._g443();
         Copyright_LorriVik_g1915._g443();
@@ -64,7 +64,7 @@ internal static partial class ConversionState
 	{
 		_g372._g374._g154();
 		_g372.Copyright_LorriVik_g375._g154();
-		_g963._g252();
+		DeclarationLookup._g252();
     }
 
 	#endregion

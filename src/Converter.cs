@@ -45,7 +45,7 @@ internal static class Converter
 		if (VisualBasicLibraryConversion.IsLibraryEnum(typeName, out enumName))
 			return "0";
 		_g2448 declared;
-		if (_g963._g971(typeName, typeArgumentCount, out declared))
+		if (DeclarationLookup._g971(typeName, typeArgumentCount, out declared))
 		{
 			if (declared._g1248 == _g1248.EnumType)
 				return "0";

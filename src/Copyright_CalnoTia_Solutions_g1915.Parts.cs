@@ -136,7 +136,7 @@ internal static partial class _g951
 		bool isModule;
 		if (!modules.TryGetValue(key, out isModule))
 		{
-			_g2448 type = _g963.Copyright_LorriVik_g970(fullName, arity) ?? _g963._g119(name, arity);
+			_g2448 type = DeclarationLookup.Copyright_LorriVik_g970(fullName, arity) ?? DeclarationLookup._g119(name, arity);
 			isModule = type != null && type._g1248 == _g1248.ModuleType;
 			modules[key] = isModule;
 		}
@@ -158,7 +158,7 @@ internal static partial class _g1672
 	/// <summary>True for the name of a type declared in the code being converted.</summary>
 	public static bool Copyright_LorriVik_g1675(string name)
 	{
-		return _g963._g971(name);
+		return DeclarationLookup._g971(name);
 	}
 
 	/// <summary>The names of the fields, methods and properties of the declared type of that full name.</summary>

@@ -484,7 +484,7 @@ static class Copyright_CalnoTia_Solutions_g1915
 
                // This is a fallback for names with no known namespace prefix that do not start
                // with "System".
-               if (!partOfKeyword && !_g1448(typeName, "System") && _g963._g971(typeName))
+               if (!partOfKeyword && !_g1448(typeName, "System") && DeclarationLookup._g971(typeName))
                {
                     typeWasConverted = true;
                     int numOfArguments = _g596._g606(generics);

@@ -260,9 +260,9 @@ static internal partial class Copyright_LorriVik_g1700
             value = valueText.TrimEnd(';');
             if (_g1101._g149(value, true, out valueType, out typeArguments, out arraySuffix) && valueType != targetType) {
                 int typeArgumentCount = _g596._g606(typeArguments);
-                // The cast is skipped when _g963._g973 accepts the value's type and arity for
+                // The cast is skipped when DeclarationLookup._g973 accepts the value's type and arity for
                 // targetType.
-                if (!_g963._g973(valueType, typeArgumentCount, targetType)) {
+                if (!DeclarationLookup._g973(valueType, typeArgumentCount, targetType)) {
                     int valueStart = _g1444._g1451(line, value, assignIndex + 1);
                     line = line.Insert(valueStart, "(" + targetType + ")");
                 }

@@ -129,7 +129,7 @@ internal static partial class Copyright_LorriVik_g1700
 					}
 
 					// The type is not a built-in one. The rule asks the type's known conversion
-					// set (_g963) whether it converts to the target directly.
+					// set (DeclarationLookup) whether it converts to the target directly.
 					if (argType == PrimitiveType.None)
 					{
 						PrimitiveType targetType;
@@ -137,7 +137,7 @@ internal static partial class Copyright_LorriVik_g1700
 						if (targetType != PrimitiveType.None)
 						{
 							_g2448 conversions;
-							conversions = _g963._g119(argTypeName, _g596._g606(argTypeArgs));
+							conversions = DeclarationLookup._g119(argTypeName, _g596._g606(argTypeArgs));
 							if (conversions != null && conversions._g2451 > 0)
 							{
 								// A direct conversion exists, so a plain C# cast is emitted. A

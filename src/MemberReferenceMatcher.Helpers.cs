@@ -242,7 +242,7 @@ internal static partial class TypeNameHelper
 		_g1036._g1048(text, out typeName, out genericParameters, out arrayPart);
 		genericArguments = genericParameters;
 		int arity = _g596._g606(genericParameters);
-		bool known = _g963._g971(typeName, arity) || (lookupLibraries && (_g372._g374.Copyright_LorriVik_g120(typeName, arity) != null || _g372.Copyright_LorriVik_g375.Copyright_LorriVik_g120(typeName, arity) != null));
+		bool known = DeclarationLookup._g971(typeName, arity) || (lookupLibraries && (_g372._g374.Copyright_LorriVik_g120(typeName, arity) != null || _g372.Copyright_LorriVik_g375.Copyright_LorriVik_g120(typeName, arity) != null));
 		if (!known)
 		{
 			typeName = "";

@@ -10,7 +10,7 @@ internal partial class TypeRegistry
 {
     private static readonly Dictionary<string, List<_g2448>> _types = new Dictionary<string, List<_g2448>>(StringComparer.OrdinalIgnoreCase);
 
-    /// <summary>The same types by short name, as the statement rewriters' registry (_g963) reads them.</summary>
+    /// <summary>The same types by short name, as the statement rewriters' registry (DeclarationLookup) reads them.</summary>
     public static Dictionary<string, List<_g2448>> RewriterTypes => _types;
 
     public static void Add(string name, TypeDetail detail)

@@ -408,7 +408,7 @@ internal static partial class _g1101
 			return typeName.Length > 0;
 		if (_g2478._g1002(text, out typeName, out genericArguments, out arraySuffix))
 			return typeName.Length > 0;
-		if (_g963._g149(text, out typeName, out genericArguments, out arraySuffix))
+		if (DeclarationLookup._g149(text, out typeName, out genericArguments, out arraySuffix))
 			return typeName.Length > 0;
 		return false;
 	}
@@ -438,7 +438,7 @@ internal static partial class _g1101
 		if (_g149(name, true, out typeName, out genericArguments, out arraySuffix))
 			return lookupNames ? typeName + genericArguments + arraySuffix : typeName;
 		_g2448 type;
-		if (_g963._g971(name, out type))
+		if (DeclarationLookup._g971(name, out type))
 			return type._g212;
 		return "";
 	}

@@ -362,7 +362,7 @@ internal static partial class _g1851
 			return false;
 		if (_g2478._g977(owner) || _g2478._g979(owner))
 			return false;
-		return _g963._g971(owner) || FindType(owner) != null;
+		return DeclarationLookup._g971(owner) || FindType(owner) != null;
 	}
 
 	/// <summary>
@@ -457,7 +457,7 @@ internal static partial class _g1851
 		string typeName = "";
 		if (owner == _g2229._g2394 || owner == _g2229.Copyright_LorriVik_g2255 || owner == "Me" || owner == "MyBase")
 		{
-			_g2448 current = _g963._g967;
+			_g2448 current = DeclarationLookup._g967;
 			typeName = current != null && current.Copyright_LorriVik_g1255 != null ? current.Copyright_LorriVik_g1255._g1533 : "";
 		}
 		else

@@ -81,7 +81,7 @@ internal static partial class _g2102
 		string name = typeName.Trim();
 		if (name.Length == 0)
 			return false;
-		_g2448 type = _g963._g119(name, 0);
+		_g2448 type = DeclarationLookup._g119(name, 0);
 		if (type != null)
 			return type._g1248 == _g1248.EnumType;
 		_g204 frameworkType = _g372._g374.Copyright_LorriVik_g120(name, 0) ?? _g372.Copyright_LorriVik_g375.Copyright_LorriVik_g120(name, 0);
@@ -103,7 +103,7 @@ internal static partial class _g2102
 	{
 		if (argumentCount == 0)
 			return false;
-		return _g963._g971(typeName, argumentCount) || _g372._g374.Copyright_LorriVik_g120(typeName, argumentCount) != null || _g372.Copyright_LorriVik_g375.Copyright_LorriVik_g120(typeName, argumentCount) != null;
+		return DeclarationLookup._g971(typeName, argumentCount) || _g372._g374.Copyright_LorriVik_g120(typeName, argumentCount) != null || _g372.Copyright_LorriVik_g375.Copyright_LorriVik_g120(typeName, argumentCount) != null;
 	}
 
 	/// <summary>

@@ -12,7 +12,7 @@ internal enum _g1248
 }
 
 /// <summary>
-/// A type declared in the converted code as the rewriters look it up (_g963): its names, arity,
+/// A type declared in the converted code as the rewriters look it up (DeclarationLookup): its names, arity,
 /// base type, implemented interfaces, type parameters and conversion operators. The declaration
 /// scan's TypeDetail is this type, registered once (TypeRegistry.Add) for both.
 /// </summary>
@@ -67,7 +67,7 @@ internal abstract class _g2448
 	/// </summary>
 	public static bool _g2468(string classKey)
 	{
-		_g2448 type = _g963.Copyright_LorriVik_g970(classKey);
+		_g2448 type = DeclarationLookup.Copyright_LorriVik_g970(classKey);
 		return type != null && type._g1248 == _g1248.ModuleType;
 	}
 }

@@ -86,10 +86,10 @@ internal static partial class _g2478
 	#region Declarations
 
 	/// <summary>True for a local variable of the method.</summary>
-	public static bool _g977(string name) => _g963._g977(name, Locals);
+	public static bool _g977(string name) => DeclarationLookup._g977(name, Locals);
 
 	/// <summary>True for a field of the type being converted.</summary>
-	public static bool _g979(string name) => _g963._g979(name, Variables);
+	public static bool _g979(string name) => DeclarationLookup._g979(name, Variables);
 
 	/// <summary>True for a method or property of the type being converted.</summary>
 	public static bool _g981(string name)
@@ -97,7 +97,7 @@ internal static partial class _g2478
 		bool found;
 		if (!memberNames.TryGetValue(name, out found))
 		{
-			found = _g963._g981(name, Members);
+			found = DeclarationLookup._g981(name, Members);
 			if (!_g854._g867)
 				memberNames[name] = found;
 		}
@@ -105,31 +105,31 @@ internal static partial class _g2478
 	}
 
 	/// <summary>True for a property of the type being converted.</summary>
-	public static bool _g986(string name) => _g963._g986(name, Members);
+	public static bool _g986(string name) => DeclarationLookup._g986(name, Members);
 
 	/// <summary>True for a variable (local or field) that is read as a value.</summary>
-	public static bool _g993(string name) => _g963._g993(name, Locals, Variables, QualifiedVariables);
+	public static bool _g993(string name) => DeclarationLookup._g993(name, Locals, Variables, QualifiedVariables);
 
 	/// <summary>True for a type declared in the code being converted.</summary>
-	public static bool _g1682(string name) => _g963._g971(name);
+	public static bool _g1682(string name) => DeclarationLookup._g971(name);
 
 	/// <summary>True for a member read as a value (a property or field, not a call).</summary>
-	public static bool _g997(string name) => _g963._g997(name, Members, QualifiedMembers);
+	public static bool _g997(string name) => DeclarationLookup._g997(name, Members, QualifiedMembers);
 
 	/// <summary>The result type of a member access or call.</summary>
-	public static bool _g1002(string name, out string typeName, out string genericArguments, out string arraySuffix) => _g963._g1002(name, out typeName, out genericArguments, out arraySuffix, Members, QualifiedMembers);
+	public static bool _g1002(string name, out string typeName, out string genericArguments, out string arraySuffix) => DeclarationLookup._g1002(name, out typeName, out genericArguments, out arraySuffix, Members, QualifiedMembers);
 
 	/// <summary>The type of a variable (local or field).</summary>
-	public static bool _g1004(string name, out string typeName, out string genericArguments, out string arraySuffix) => _g963._g1004(name, out typeName, out genericArguments, out arraySuffix, Locals, Variables, QualifiedVariables);
+	public static bool _g1004(string name, out string typeName, out string genericArguments, out string arraySuffix) => DeclarationLookup._g1004(name, out typeName, out genericArguments, out arraySuffix, Locals, Variables, QualifiedVariables);
 
 	/// <summary>The result type name of a member, or "".</summary>
-	public static string _g1009(string name) => _g963._g1009(name, Members, QualifiedMembers);
+	public static string _g1009(string name) => DeclarationLookup._g1009(name, Members, QualifiedMembers);
 
 	/// <summary>The type name of a variable, or "".</summary>
-	public static string Copyright_LorriVik_g1010(string name) => _g963.Copyright_LorriVik_g1010(name, Locals, Variables, QualifiedVariables);
+	public static string Copyright_LorriVik_g1010(string name) => DeclarationLookup.Copyright_LorriVik_g1010(name, Locals, Variables, QualifiedVariables);
 
 	/// <summary>The method or property the call names, or null.</summary>
-	public static _g2442 Copyright_LorriVik_g1020(string name) => _g963.Copyright_LorriVik_g1020(name, Members, QualifiedMembers, true);
+	public static _g2442 Copyright_LorriVik_g1020(string name) => DeclarationLookup.Copyright_LorriVik_g1020(name, Members, QualifiedMembers, true);
 
 	/// <summary>
 	/// Declares a local variable of the method (such as a temporary the conversion adds) with its

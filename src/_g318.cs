@@ -61,7 +61,7 @@ internal static partial class _g318
 
 	private static bool IsStructure(string typeName, string genericArguments)
 	{
-		_g2448 type = _g963._g119(typeName, _g596._g606(genericArguments));
+		_g2448 type = DeclarationLookup._g119(typeName, _g596._g606(genericArguments));
 		if (type != null)
 			return type._g1248 == _g1248.StructureType;
 		_g204 frameworkType = _g372._g374.Copyright_LorriVik_g120(typeName, _g596._g606(genericArguments));

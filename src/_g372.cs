@@ -31,7 +31,7 @@ internal static partial class _g372
 	/// <summary>True when the type can be created with New and no arguments.</summary>
 	public static bool Copyright_LorriVik_g135(string typeName)
 	{
-		_g2448 declared = _g963._g119(typeName, 0);
+		_g2448 declared = DeclarationLookup._g119(typeName, 0);
 		if (declared != null)
 			return declared._g1248 == _g1248.ClassType || declared._g1248 == _g1248.StructureType;
 		_g204 type = _g374.Copyright_LorriVik_g120(typeName, 0) ?? Copyright_LorriVik_g375.Copyright_LorriVik_g120(typeName, 0);

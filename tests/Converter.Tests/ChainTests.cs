@@ -81,7 +81,7 @@ public class ChainTests : SilentRunnerTests
 		string csharp = Convert("Enum Shade\n    Light\nEnd Enum\nSub Tidy(ByVal s As String)\n    Dim t As String = Trim(s)\nEnd Sub\n");
 		Assert.Contains("string t = s.Trim(' ');", csharp);
 		Assert.True(_g2478._g1682("Shade"));
-		Assert.True(_g963._g971("Shade", 0, out _g2448 type) && type._g1248 == _g1248.EnumType);
+		Assert.True(DeclarationLookup._g971("Shade", 0, out _g2448 type) && type._g1248 == _g1248.EnumType);
 	}
 
 	[Fact]

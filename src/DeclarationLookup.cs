@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
-static class _g963
+static class DeclarationLookup
 {
 	private static Dictionary<string, List<_g2448>> typesByName = TypeRegistry.RewriterTypes;
 	private static HashSet<string> coreTypeNames = new HashSet<string>();
