@@ -6,7 +6,7 @@ using System.Text;
 /// block record with its Exit and Continue labels, the kind the main pass gave it and the state of
 /// its Finally.
 /// </summary>
-internal partial class _g1814
+internal partial class BlockInfo
 {
 	/// <summary>The kind of block, as the main pass names it.</summary>
 	public BlockKind Kind;
@@ -17,21 +17,21 @@ internal partial class _g1814
 	/// <summary>Whether return paths were tracked when the Finally started (tracking pauses inside it).</summary>
 	public bool SavedTrackReturns;
 
-	public _g1814(BlockKind kind) : this(ToBlockType(kind))
+	public BlockInfo(BlockKind kind) : this(ToBlockType(kind))
 	{
 		Kind = kind;
 	}
 
 	/// <summary>A Select block; caseAsIf when it is converted to an if/else chain, which an Exit may pass through.</summary>
-	public _g1814(BlockKind kind, bool caseAsIf) : this(kind)
+	public BlockInfo(BlockKind kind, bool caseAsIf) : this(kind)
 	{
 		_g1821 = caseAsIf;
 	}
 
 	/// <summary>A copy with the same labels and state.</summary>
-	public _g1814 DeepCopy
+	public BlockInfo DeepCopy
 	{
-		get { return (_g1814)MemberwiseClone(); }
+		get { return (BlockInfo)MemberwiseClone(); }
 	}
 
 	/// <summary>Finally starts: tracking of return paths was trackReturns until now.</summary>
@@ -52,7 +52,7 @@ internal partial class _g1814
 	public void AfterClose(string line, StringBuilder output, BlockKind closed)
 	{
 		if (closed == Kind)
-			_g1323._g1372(line, output, ToBlockType(closed), new List<_g1814> { this });
+			_g1323._g1372(line, output, ToBlockType(closed), new List<BlockInfo> { this });
 	}
 
 	/// <summary>The rewriters' block type of a main-pass block kind (a SyncLock block is none of theirs).</summary>
@@ -84,7 +84,7 @@ internal partial class _g1814
 /// An open Select as the main pass keeps it (LineConverter names it SelectInfo): the rewriters'
 /// Select record.
 /// </summary>
-internal partial class _g1843
+internal partial class SelectInfo
 {
 	/// <summary>The Select is converted to an if/else chain (not a switch).</summary>
 	public bool AsIf
@@ -102,9 +102,9 @@ internal partial class _g1843
 	public bool HasBraces;
 
 	/// <summary>A copy of the record.</summary>
-	public _g1843 DeepCopy
+	public SelectInfo DeepCopy
 	{
-		get { return (_g1843)MemberwiseClone(); }
+		get { return (SelectInfo)MemberwiseClone(); }
 	}
 }
 

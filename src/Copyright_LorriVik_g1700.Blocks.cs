@@ -34,7 +34,7 @@ static internal partial class Copyright_LorriVik_g1700
     /// before any loop or Select. In that case the statement can stay a plain exit and no label is
     /// needed.
     /// </summary>
-    public static bool _g1756(ref string line, ref int exitLabelCount, List<_g1814> blocks, VbBlockType blockType, string exitStatement)
+    public static bool _g1756(ref string line, ref int exitLabelCount, List<BlockInfo> blocks, VbBlockType blockType, string exitStatement)
     {
         if (blocks.Count > 0)
         {
@@ -50,7 +50,7 @@ static internal partial class Copyright_LorriVik_g1700
                 // or the first loop or qualifying Select, decides the outcome.
                 for (int index = blocks.Count - 1; index >= 0; index--)
                 {
-                    _g1814 block = blocks[index];
+                    BlockInfo block = blocks[index];
                     if (block.Copyright_LorriVik_g1815 == blockType)
                     {
                         return false;
@@ -74,7 +74,7 @@ static internal partial class Copyright_LorriVik_g1700
             int labelNumber = 0;
             for (int index = blocks.Count - 1; index >= 0; index--)
             {
-                _g1814 block = blocks[index];
+                BlockInfo block = blocks[index];
                 if (block.Copyright_LorriVik_g1815 == blockType)
                 {
                     // Marks the block so that the label can be emitted where the block ends.
@@ -107,13 +107,13 @@ static internal partial class Copyright_LorriVik_g1700
     /// Works the same way as the Exit rewrite, but uses the continue fields of the block. A Select
     /// never counts as an intervening block here, because continue only targets loops.
     /// </summary>
-    public static bool _g1757(ref string line, ref int continueLabelCount, List<_g1814> blocks, VbBlockType blockType, string continueStatement)
+    public static bool _g1757(ref string line, ref int continueLabelCount, List<BlockInfo> blocks, VbBlockType blockType, string continueStatement)
     {
         if (blocks.Count > 0)
         {
             for (int index = blocks.Count - 1; index >= 0; index--)
             {
-                _g1814 block = blocks[index];
+                BlockInfo block = blocks[index];
                 if (block.Copyright_LorriVik_g1815 == blockType)
                 {
                     return false;
@@ -131,7 +131,7 @@ static internal partial class Copyright_LorriVik_g1700
             int labelNumber = 0;
             for (int index = blocks.Count - 1; index >= 0; index--)
             {
-                _g1814 block = blocks[index];
+                BlockInfo block = blocks[index];
                 if (block.Copyright_LorriVik_g1815 == blockType)
                 {
                     block._g1818 = true;
@@ -600,10 +600,10 @@ static internal partial class Copyright_LorriVik_g1700
 
     /// <summary>
     /// Converts a Select Case line. Selectors of string or numeric type keep VB form for later
-    /// handling. Other selectors become a switch. A _g1843 entry is always pushed for the matching
+    /// handling. Other selectors become a switch. A SelectInfo entry is always pushed for the matching
     /// End Select.
     /// </summary>
-    public static void _g1762(ref string line, List<string> lines, int lineIndex, string context, Stack<string> scopeStack, ref bool resetFlag, ref bool isSwitch, Stack<_g1843> selectBlocks, ref bool hasSelect, out bool isStringOrNumeric)
+    public static void _g1762(ref string line, List<string> lines, int lineIndex, string context, Stack<string> scopeStack, ref bool resetFlag, ref bool isSwitch, Stack<SelectInfo> selectBlocks, ref bool hasSelect, out bool isStringOrNumeric)
     {
         isStringOrNumeric = false; // Not a String or integer type.
         // The _g2261 keyword is added when the line lacks it, so that later matching sees one
@@ -617,7 +617,7 @@ static internal partial class Copyright_LorriVik_g1700
         bool isShortIntegerType;
         _g1851._g1857(line, lines, lineIndex, context, out selector, out isStringOrNumeric, out isShortIntegerType);
 
-        _g1843 selectBlock = new _g1843();
+        SelectInfo selectBlock = new SelectInfo();
         selectBlock._g1844 = isStringOrNumeric;
         selectBlock.Copyright_LorriVik_g1845 = isShortIntegerType;
 

@@ -1524,7 +1524,7 @@ internal static class _g1323
 	/// the block has the given type. Text that already starts with a line break is written as it
 	/// is.
 	/// </summary>
-	public static void _g1371(string line, StringBuilder output, VbBlockType blockType, _g1814 block)
+	public static void _g1371(string line, StringBuilder output, VbBlockType blockType, BlockInfo block)
 	{
 		if (block.Copyright_LorriVik_g1815 == blockType)
 		{
@@ -1544,7 +1544,7 @@ internal static class _g1323
 	/// <summary>
 	/// The list must not be empty, because the last element is read without a check.
 	/// </summary>
-	public static void _g1372(string line, StringBuilder output, VbBlockType blockType, List<_g1814> blocks)
+	public static void _g1372(string line, StringBuilder output, VbBlockType blockType, List<BlockInfo> blocks)
 	{
 		if (blocks[blocks.Count - 1].Copyright_LorriVik_g1815 == blockType && blocks[blocks.Count - 1]._g1816)
 			output.Append(_g1454._g1459 + _g1454._g1461(line) + "ExitLabel" + blocks[blocks.Count - 1]._g1817.ToString() + ":");
@@ -2951,7 +2951,7 @@ internal static class _g1323
 				_g1318._g1321();
 				if (state._g2151)
 					Copyright_LorriVik_g1630._g1321(false);
-				state._g2137.Add(new _g1814(VbBlockType.TryBlock));
+				state._g2137.Add(new BlockInfo(VbBlockType.TryBlock));
 				break;
 
 			case VbStatementKind.Finally:

@@ -12,9 +12,9 @@ internal class _g2133
 	/// <summary>The types being converted, innermost on top.</summary>
 	public Stack<ConvertedTypeEntry> Copyright_LorriVik_g2135 = new Stack<ConvertedTypeEntry>();
 	/// <summary>The Select blocks that are open, innermost on top.</summary>
-	public Stack<_g1843> _g2136 = new Stack<_g1843>();
+	public Stack<SelectInfo> _g2136 = new Stack<SelectInfo>();
 	/// <summary>The blocks that are open, outermost first.</summary>
-	public List<_g1814> _g2137 = new List<_g1814>();
+	public List<BlockInfo> _g2137 = new List<BlockInfo>();
 	/// <summary>The local variables declared in the method.</summary>
 	public List<string> _g2138 = new List<string>();
 	/// <summary>The labels of the method.</summary>
@@ -163,7 +163,7 @@ internal partial class _g1977
 }
 
 /// <summary>A block (loop, Select, Try...) that is open, with its Exit and Continue labels.</summary>
-internal partial class _g1814
+internal partial class BlockInfo
 {
 	/// <summary>The kind of block.</summary>
 	public VbBlockType Copyright_LorriVik_g1815;
@@ -180,14 +180,14 @@ internal partial class _g1814
 	/// <summary>A Select converted to if/else (not a switch), which an Exit may pass through.</summary>
 	public bool _g1821;
 
-	public _g1814(VbBlockType blockType)
+	public BlockInfo(VbBlockType blockType)
 	{
 		Copyright_LorriVik_g1815 = blockType;
 	}
 }
 
 /// <summary>A Select block that is open.</summary>
-internal partial class _g1843
+internal partial class SelectInfo
 {
 	/// <summary>The indentation of the Select line.</summary>
 	public string _g1842 = "";

@@ -87,10 +87,10 @@ public class RewriterTests
 	public void ExitAndContinueBecomeBreakContinueOrGotoLabels()
 	{
 		var state = new _g2133();
-		state._g2137.Add(new _g1814(VbBlockType.ForBlock));
+		state._g2137.Add(new BlockInfo(VbBlockType.ForBlock));
 		Assert.Equal("        break", ConvertStatement("        Exit For", state));
 
-		state._g2137.Add(new _g1814(VbBlockType.DoBlock));
+		state._g2137.Add(new BlockInfo(VbBlockType.DoBlock));
 		Assert.Equal("        goto ExitLabel1", ConvertStatement("        Exit For", state));
 		Assert.Equal("goto ExitLabel1", ConvertStatement("Exit For", state));
 		Assert.True(state._g2137[0]._g1816);
@@ -135,7 +135,7 @@ public class RewriterTests
 	public void SelectCaseWithConstantsIsASwitchAndWithRangesAnIfChain()
 	{
 		var lines = new List<string> { "Select Case n", "Case 1", "Case 2, 3", "Case Else", "End Select" };
-		var selects = new Stack<_g1843>();
+		var selects = new Stack<SelectInfo>();
 		bool resetFlag = false, isSwitch = false, hasSelect = false;
 		string line = lines[0];
 		Copyright_LorriVik_g1700._g1762(ref line, lines, 0, "", new Stack<string>(), ref resetFlag, ref isSwitch, selects, ref hasSelect, out bool ifChain);
