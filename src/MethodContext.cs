@@ -3,21 +3,21 @@ using System.Text;
 
 /// <summary>
 /// The method, property, operator or constructor being converted, as the main pass keeps it
-/// (LineConverter names it MethodContext; the rewriters' per-method record _g1977): its header
+/// (LineConverter and the rewriters both keep it as their per-method record): its header
 /// converted to C#, its kind and result type, its accessors and the variable that holds its result.
 /// </summary>
-internal partial class _g1977
+internal partial class MethodContext
 {
 	private static readonly string[] ModifierWords = { "Public", "Private", "Protected", "Friend", "Shared", "Shadows", "Overloads", "Overrides", "Overridable", "MustOverride", "NotOverridable", "Partial", "ReadOnly", "WriteOnly", "Default", "Async", "Iterator", "Widening", "Narrowing", "Static" };
 
 	private static readonly Dictionary<string, string> OperatorNames = new Dictionary<string, string>(System.StringComparer.OrdinalIgnoreCase) { { "And", "&" }, { "Or", "|" }, { "Xor", "^" }, { "Not", "!" }, { "Mod", "%" }, { "IsTrue", "true" }, { "IsFalse", "false" }, { "<>", "!=" }, { "=", "==" }, { "&", "+" }, { "\\", "/" } };
 
-	public _g1977()
+	public MethodContext()
 	{
 	}
 
 	/// <summary>The frame of a multi-line lambda (LineConverter's MethodFrame); isIterator for an Iterator lambda.</summary>
-	public _g1977(bool isIterator)
+	public MethodContext(bool isIterator)
 	{
 		_g688 = isIterator;
 	}
@@ -116,11 +116,11 @@ internal partial class _g1977
 	}
 
 	/// <summary>A copy that a nested fragment can change without changing this one.</summary>
-	public _g1977 DeepCopy
+	public MethodContext DeepCopy
 	{
 		get
 		{
-			_g1977 copy = (_g1977)MemberwiseClone();
+			MethodContext copy = (MethodContext)MemberwiseClone();
 			copy.LoopVariables = CollectionCopy.Copy<string>(LoopVariables);
 			return copy;
 		}

@@ -2698,7 +2698,7 @@ internal static class _g1323
 					state.Copyright_LorriVik_g2160 = false;
 					if (!state._g2134._g1981)
 					{
-						state._g2134 = new _g1977();
+						state._g2134 = new MethodContext();
 						line = "ignore";
 						skipLine = true;
 						break;

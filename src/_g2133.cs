@@ -8,7 +8,7 @@ using System.Collections.Generic;
 internal class _g2133
 {
 	/// <summary>The method being converted.</summary>
-	public _g1977 _g2134 = new _g1977();
+	public MethodContext _g2134 = new MethodContext();
 	/// <summary>The types being converted, innermost on top.</summary>
 	public Stack<ConvertedTypeEntry> Copyright_LorriVik_g2135 = new Stack<ConvertedTypeEntry>();
 	/// <summary>The Select blocks that are open, innermost on top.</summary>
@@ -24,7 +24,7 @@ internal class _g2133
 	/// <summary>The local functions (lambdas) of the method.</summary>
 	public List<string> _g2142 = new List<string>();
 	/// <summary>The enclosing methods of a multi-line lambda being converted, innermost on top.</summary>
-	public Stack<_g1977> _g2144 = new Stack<_g1977>();
+	public Stack<MethodContext> _g2144 = new Stack<MethodContext>();
 	/// <summary>A type header is being buffered.</summary>
 	public bool Copyright_LorriVik_g2145;
 	/// <summary>Inside a type (cleared at its end).</summary>
@@ -78,7 +78,7 @@ internal class ConvertedTypeEntry
 /// The method, property or operator being converted: what kind it is, its result type, the
 /// state of its accessors and the setter text split off a parameterized property.
 /// </summary>
-internal partial class _g1977
+internal partial class MethodContext
 {
 	/// <summary>The name.</summary>
 	public string _g1823 = "";
