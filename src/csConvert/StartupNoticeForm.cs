@@ -85,8 +85,8 @@ namespace csConvert
 		{
 			// Select all is enabled only when not everything is already selected, which is the literal
 			// result of this comparison.
-			selectAllMenuItem.Enabled = noticeTextBox.SelectedText.Length != noticeTextBox.Text.Length ? true : false;
-			copyMenuItem.Enabled = noticeTextBox.SelectedText.Length > 0 ? true : false;
+			selectAllMenuItem.Enabled = noticeTextBox.SelectedText.Length != noticeTextBox.Text.Length;
+			copyMenuItem.Enabled = noticeTextBox.SelectedText.Length > 0;
 		}
 
 		protected override void Dispose(bool disposing)
