@@ -94,7 +94,7 @@ static internal partial class Copyright_LorriVik_g1700
             }
             // Java has no goto, so a labelled break is used there. C# jumps with goto to the same
             // label name.
-            if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+            if (App._g42 == SourceLanguage.JavaCode)
             { _g1454.Copyright_LorriVik_g1485(ref line, exitStatement, "break ExitLabel" + labelNumber, false, false, false); }
             else
             { _g1454.Copyright_LorriVik_g1485(ref line, exitStatement, "goto ExitLabel" + labelNumber, false, false, false); }
@@ -147,7 +147,7 @@ static internal partial class Copyright_LorriVik_g1700
                 }
             }
             // Java uses a labelled continue. C# uses goto ContinueLabelN.
-            if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+            if (App._g42 == SourceLanguage.JavaCode)
             { _g1454.Copyright_LorriVik_g1485(ref line, continueStatement, "continue ContinueLabel" + labelNumber, false, false, false); }
             else
             { _g1454.Copyright_LorriVik_g1485(ref line, continueStatement, "goto ContinueLabel" + labelNumber, false, false, false); }
@@ -734,7 +734,7 @@ static internal partial class Copyright_LorriVik_g1700
     {
         isCast = false;
         
-        if (App._g42 == Copyright_LorriVik_g0.CSharpCode && typeName == "var")
+        if (App._g42 == SourceLanguage.CSharpCode && typeName == "var")
         {
             return expression; // Implicitly typed local variable
         }
@@ -844,7 +844,7 @@ static internal partial class Copyright_LorriVik_g1700
         bool convertToInt = false;
         if (_g1036._g1084(expression))
         {
-            if (App._g42 == Copyright_LorriVik_g0.CSharpCode && _g2102._g139(typeName))
+            if (App._g42 == SourceLanguage.CSharpCode && _g2102._g139(typeName))
             {
                 string expressionType = _g1101.Copyright_LorriVik_g975(expression, true);
                 if (expressionType.Length > 0)
@@ -855,7 +855,7 @@ static internal partial class Copyright_LorriVik_g1700
 
             wrapExpression = true;
         }
-        else if (App._g42 == Copyright_LorriVik_g0.CSharpCode && _g2102._g139(typeName))
+        else if (App._g42 == SourceLanguage.CSharpCode && _g2102._g139(typeName))
         {
             string expressionType = _g1101.Copyright_LorriVik_g975(expression, true);
             if (_g1101._g1141(expressionType) == PrimitiveType.String)

@@ -579,7 +579,7 @@ internal static partial class Copyright_LorriVik_g1700
 					// spelled for the output language.
 					if (_g1101._g149(arguments, true, out typeName, out typeArgs, out typeRest) && _g1101._g1141(typeName) == PrimitiveType.Char && typeRest.Length > 0)
 					{
-						if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+						if (App._g42 == SourceLanguage.CSharpCode)
 						{
 							_g1454._g1484(ref code, nameIndex, name.Length, "new string");
 						}

@@ -98,7 +98,7 @@ internal static partial class Copyright_LorriVik_g1700
 					{
 						case 2:
 							string coalesce;
-							if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+							if (App._g42 == SourceLanguage.CSharpCode)
 							{
 								coalesce = (needsParentheses ? "(" : "") + argumentList[0].Trim() + " ?? " + argumentList[1].Trim() + (needsParentheses ? ")" : "");
 							}
@@ -212,7 +212,7 @@ internal static partial class Copyright_LorriVik_g1700
 						// its outer quotes for single quotes.
 						ascArgument = "'" + ascArgument.Substring(1, ascArgument.Length - 2) + "'";
 					}
-					if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+					if (App._g42 == SourceLanguage.JavaCode)
 					{
 						// For Java the '=' is dropped and the value is wrapped in parentheses,
 						// turning the assignment into a call form; the else branch below does the
@@ -225,7 +225,7 @@ internal static partial class Copyright_LorriVik_g1700
 					}
 				}
 			}
-			else if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+			else if (App._g42 == SourceLanguage.JavaCode)
 			{
 				line = line.Substring(0, equalsIndex).TrimEnd(new char[0]) + "(" + line.Substring(equalsIndex + 1).TrimStart(new char[0]) + ")";
 			}
@@ -233,7 +233,7 @@ internal static partial class Copyright_LorriVik_g1700
 			{
 				equalsIndex = line.IndexOf('=');
 				bool isLiteral;
-				PrimitiveType literalType = _g808.Copyright_LorriVik_g845(rightSide, Copyright_LorriVik_g0.VBCode, out isLiteral);
+				PrimitiveType literalType = _g808.Copyright_LorriVik_g845(rightSide, SourceLanguage.VBCode, out isLiteral);
 				if (isLiteral)
 				{
 					// A literal wider than the target type gets an explicit narrowing cast when the

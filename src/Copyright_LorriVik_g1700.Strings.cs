@@ -264,7 +264,7 @@ internal static partial class Copyright_LorriVik_g1700
                 // A new char array assigned to a string becomes a new String built from that
                 // array. For example, "s = new char[] {...}" becomes "s = new string(new char[]
                 // {...})".
-                if (App._g42 == Copyright_LorriVik_g0.CPlusCode)
+                if (App._g42 == SourceLanguage.CPlusCode)
                 {
                     if (_g1444._g1448(AfterOp.TrimStart(), "new array<Char>"))
                         NewStringNeeded = true;
@@ -273,7 +273,7 @@ internal static partial class Copyright_LorriVik_g1700
                     NewStringNeeded = true;
                 if (NewStringNeeded)
                 {
-                    if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+                    if (App._g42 == SourceLanguage.CSharpCode)
                         line = line.Substring(0, IndexOfOperator + Operator.Length) + " new string(" + AfterOp.Trim() + ")";
                     else
                         line = line.Substring(0, IndexOfOperator + Operator.Length) + " new String(" + AfterOp.Trim() + ")";
@@ -564,18 +564,18 @@ internal static partial class Copyright_LorriVik_g1700
             if (CharAfter == '.' || CharAfter == '[' || CharAfter == '(')
                 return false;
 
-            if (App._g42 == Copyright_LorriVik_g0.CPlusCode)
+            if (App._g42 == SourceLanguage.CPlusCode)
             {
                 if (CharAfter == ':' || CharAfter == '-') // Check for colons or negative signs after.
                     return false;
             }
-            if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+            if (App._g42 == SourceLanguage.CSharpCode)
             {
                 if (_g1444._g1448(line.Substring(endPos).TrimStart(), "as "))
                     return false;
             }
             // In Java, objects use the instanceof operator.
-            else if (App._g42 == Copyright_LorriVik_g0.JavaCode && _g1444._g1448(line.Substring(endPos).TrimStart(), "instanceof "))
+            else if (App._g42 == SourceLanguage.JavaCode && _g1444._g1448(line.Substring(endPos).TrimStart(), "instanceof "))
                 return false;
 
             if (startPos > 0)

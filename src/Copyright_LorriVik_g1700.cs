@@ -677,7 +677,7 @@ static partial class Copyright_LorriVik_g1700
 
 			// For Java output, a line consisting only of this call, where the close paren is
 			// second to last, is left alone.
-			if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+			if (App._g42 == SourceLanguage.JavaCode)
 			{
 				if (_g1444._g1448(line.TrimStart(new char[] {}), _g2229._g2417 + "("))
 				{

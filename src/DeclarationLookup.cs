@@ -36,7 +36,7 @@ static class DeclarationLookup
 
 	private static bool ContainsTypeDeclarationKeyword(string code)
 	{
-		bool isVBCode = (App._g42 == Copyright_LorriVik_g0.VBCode);
+		bool isVBCode = (App._g42 == SourceLanguage.VBCode);
 		return _g1454._g1491(code, "Namespace", 0, false, isVBCode) > -1 || _g1454._g1491(code, "Class", 0, false, isVBCode) > -1 || _g1454._g1491(code, "Structure", 0, false, isVBCode) > -1 || _g1454._g1491(code, "Enum", 0, false, isVBCode) > -1 || _g1454._g1491(code, "Interface", 0, false, isVBCode) > -1;
 	}
 
@@ -48,13 +48,13 @@ static class DeclarationLookup
 		if (replacements.Count == 0) {
 			return;
 		}
-		if (App._g43 == Copyright_LorriVik_g0.VBCode) {
+		if (App._g43 == SourceLanguage.VBCode) {
 			// Code with a type-level declaration is left unchanged for this source language.
 			if (ContainsTypeDeclarationKeyword(code)) {
 				return;
 			}
 		} else {
-			if ((App._g43 == Copyright_LorriVik_g0.CSharpCode) && _g1454._g1491(code, "namespace", 0, false, true) > -1) {
+			if ((App._g43 == SourceLanguage.CSharpCode) && _g1454._g1491(code, "namespace", 0, false, true) > -1) {
 				return;
 			}
 			if (_g1454._g1491(code, "enum", 0, false, true) > -1) {
@@ -68,7 +68,7 @@ static class DeclarationLookup
 				keywordIndex = _g1454._g1491(code, "interface", 0, false, true);
 				if (keywordIndex > -1) {
 					keyword = "interface";
-				} else if (App._g43 == Copyright_LorriVik_g0.CSharpCode) {
+				} else if (App._g43 == SourceLanguage.CSharpCode) {
 					keywordIndex = _g1454._g1491(code, "struct", 0, false, true);
 					if (keywordIndex > -1) {
 						keyword = "struct";
@@ -116,12 +116,12 @@ static class DeclarationLookup
 		if (replacements.Count == 0) {
 			return;
 		}
-		if (App._g42 == Copyright_LorriVik_g0.VBCode) {
+		if (App._g42 == SourceLanguage.VBCode) {
 			if (ContainsTypeDeclarationKeyword(code)) {
 				return;
 			}
 		} else {
-			if ((App._g42 == Copyright_LorriVik_g0.CSharpCode) && _g1454._g1491(code, "namespace", 0, false, true) > -1) {
+			if ((App._g42 == SourceLanguage.CSharpCode) && _g1454._g1491(code, "namespace", 0, false, true) > -1) {
 				return;
 			}
 			if (_g1454._g1491(code, "enum", 0, false, true) > -1) {
@@ -135,7 +135,7 @@ static class DeclarationLookup
 				keywordIndex = _g1454._g1491(code, "interface", 0, false, true);
 				if (keywordIndex > -1) {
 					keyword = "interface";
-				} else if (App._g42 == Copyright_LorriVik_g0.CSharpCode) {
+				} else if (App._g42 == SourceLanguage.CSharpCode) {
 					keywordIndex = _g1454._g1491(code, "struct", 0, false, true);
 					if (keywordIndex > -1) {
 						keyword = "struct";

@@ -12,7 +12,7 @@ internal static partial class MemberConversion
 	/// </summary>
 	public static bool IsTypeContext(string line, int precedingEnd, int afterStart)
 	{
-		bool IsVB = (App._g42 == Copyright_LorriVik_g0.VBCode);
+		bool IsVB = (App._g42 == SourceLanguage.VBCode);
 		// check for generic method:
 		if (afterStart < line.Length && _g1454._g1466(line.Substring(afterStart).TrimStart(new char[0]), "(Of ", false, IsVB))
 		{
@@ -75,7 +75,7 @@ internal static partial class MemberConversion
 		int AfterStart = start + typeName.Length;
 		if (IsTypeContext(line, start, AfterStart))
 		{
-			if (App._g42 == Copyright_LorriVik_g0.VBCode || App._g42 == Copyright_LorriVik_g0.CSharpCode)
+			if (App._g42 == SourceLanguage.VBCode || App._g42 == SourceLanguage.CSharpCode)
 			{
 				if (_g1444._g1447(replacement, '?') &&AfterStart < line.Length && _g1454._g1506(line, AfterStart) == '.')
 					nullableAccess = true;
@@ -101,12 +101,12 @@ internal static partial class MemberConversion
 			{
 				// "*" or "&" after a name can form a pointer or reference type in C++, so these
 				// are rejected only when neither language is C++.
-				if (App._g43 != Copyright_LorriVik_g0.CPlusCode && App._g42 != Copyright_LorriVik_g0.CPlusCode)
+				if (App._g43 != SourceLanguage.CPlusCode && App._g42 != SourceLanguage.CPlusCode)
 					return false;
 			}
 			else if (AfterChar == '(')
 			{
-				if (App._g43 == Copyright_LorriVik_g0.CPlusCode || App._g42 == Copyright_LorriVik_g0.CPlusCode)
+				if (App._g43 == SourceLanguage.CPlusCode || App._g42 == SourceLanguage.CPlusCode)
 				{
 					// In C++ "T(...)" is only taken as a type after "new" or directly after "=".
 					// Elsewhere it may be a function call.
@@ -136,11 +136,11 @@ internal static partial class MemberConversion
 			}
 			else if (AfterChar == '=')
 			{
-				if (App._g43 == Copyright_LorriVik_g0.VBCode || App._g42 == Copyright_LorriVik_g0.VBCode)
+				if (App._g43 == SourceLanguage.VBCode || App._g42 == SourceLanguage.VBCode)
 				{
 					if (PrecedingStart > 0)
 					{
-						if (!_g1454._g1467(Preceding, " As ", false, App._g42 == Copyright_LorriVik_g0.VBCode))
+						if (!_g1454._g1467(Preceding, " As ", false, App._g42 == SourceLanguage.VBCode))
 							return false;
 					}
 				}
@@ -160,9 +160,9 @@ internal static partial class MemberConversion
 				if (precedingChar != '\0' && precedingChar != '<' && precedingChar != '(' && precedingChar != '.' && !Copyright_LorriVik_g645._g648(precedingChar) && !char.IsDigit(precedingChar) && precedingChar != '_')
 					return false;
 			}
-			if (App._g43 == Copyright_LorriVik_g0.VBCode || App._g42 == Copyright_LorriVik_g0.VBCode)
+			if (App._g43 == SourceLanguage.VBCode || App._g42 == SourceLanguage.VBCode)
 			{
-				if (_g1454._g1466(line.Substring(AfterStart), " As ", false, App._g42 == Copyright_LorriVik_g0.VBCode))
+				if (_g1454._g1466(line.Substring(AfterStart), " As ", false, App._g42 == SourceLanguage.VBCode))
 					return false;
 			}
 		}
@@ -198,12 +198,12 @@ internal static partial class MemberConversion
 			{
 				if (_g1454._g1467(Preceding, _g2229.Copyright_LorriVik_g2270 + "(", false, false))
 					return true;
-				if (App._g43 == Copyright_LorriVik_g0.CSharpCode || App._g42 == Copyright_LorriVik_g0.CSharpCode)
+				if (App._g43 == SourceLanguage.CSharpCode || App._g42 == SourceLanguage.CSharpCode)
 				{
 					if (_g1454._g1467(Preceding, "foreach (", false, true))
 						return true;
 				}
-				if (App._g43 == Copyright_LorriVik_g0.JavaCode || App._g42 == Copyright_LorriVik_g0.JavaCode || App._g43 == Copyright_LorriVik_g0.CPlusCode || App._g42 == Copyright_LorriVik_g0.CPlusCode)
+				if (App._g43 == SourceLanguage.JavaCode || App._g42 == SourceLanguage.JavaCode || App._g43 == SourceLanguage.CPlusCode || App._g42 == SourceLanguage.CPlusCode)
 				{
 					if (_g1454._g1467(Preceding, "for (", false, true))
 						return true;
@@ -229,7 +229,7 @@ internal static partial class MemberConversion
 					case "delegate":
 						return true;
 				}
-				if (App._g43 == Copyright_LorriVik_g0.VBCode || App._g42 == Copyright_LorriVik_g0.VBCode)
+				if (App._g43 == SourceLanguage.VBCode || App._g42 == SourceLanguage.VBCode)
 				{
 					switch (PrecedingAlpha)
 					{
@@ -267,7 +267,7 @@ internal static partial class MemberConversion
 				return false;
 			}
 		}
-		if (App._g42 == Copyright_LorriVik_g0.VBCode || App._g42 == Copyright_LorriVik_g0.CSharpCode)
+		if (App._g42 == SourceLanguage.VBCode || App._g42 == SourceLanguage.CSharpCode)
 		{
 			if (_g1444._g1447(replacement, '?') && AfterChar == '.')
 				nullableAccess = true;
@@ -318,7 +318,7 @@ internal static partial class MemberConversion
 	{
 		string dim;
 		int Start;
-		if (App._g43 == Copyright_LorriVik_g0.VBCode)
+		if (App._g43 == SourceLanguage.VBCode)
 		{
 			if (index < line.Length && _g1444._g1446(line.Substring(index).TrimStart(new char[0]), '('))
 			{
@@ -354,7 +354,7 @@ internal static partial class MemberConversion
 		if (dim.Trim().Length > 0 && dimensions == _g1454._g1489(dim, ',', false).Length)
 		{
 			int End;
-			if (App._g43 == Copyright_LorriVik_g0.VBCode)
+			if (App._g43 == SourceLanguage.VBCode)
 				End = _g229._g234(line, Start, BracketType.Round);
 			else
 				End = _g229._g234(line, Start, BracketType.Square);
@@ -501,7 +501,7 @@ internal static partial class MemberConversion
 		{
 			if (convertSetter)
 			{
-				if (App._g43 == Copyright_LorriVik_g0.CSharpCode || App._g43 == Copyright_LorriVik_g0.VBCode)
+				if (App._g43 == SourceLanguage.CSharpCode || App._g43 == SourceLanguage.VBCode)
 				{
 					// For C# or VB source, an assignment with a curly-braced right side is not
 					// converted.
@@ -633,7 +633,7 @@ internal static partial class MemberConversion
 		string PropIfLine = _g1036._g1076(line, start + name.Length, OperatorPrecedence.None);
 		// For VB source, anything before the member's qualifier chain means this is not a
 		// statement-level assignment. A VB "=" in an expression is a comparison.
-		if (App._g43 == Copyright_LorriVik_g0.VBCode && line.Substring(0, start - (PropIfLine.Length - name.Length)).Trim().Length != 0)
+		if (App._g43 == SourceLanguage.VBCode && line.Substring(0, start - (PropIfLine.Length - name.Length)).Trim().Length != 0)
 		{
 			return false;
 		}
@@ -659,7 +659,7 @@ internal static partial class MemberConversion
 			int EndSquare = _g1444._g1451(line, op, start + name.Length);
 			// In C#, an "=" followed by a curly brace, such as an object or collection
 			// initializer, yields an empty right side but still counts as an assignment.
-			if (App._g43 == Copyright_LorriVik_g0.CSharpCode && op == "=" && _g229._g237(line, EndSquare, BracketType.Curly))
+			if (App._g43 == SourceLanguage.CSharpCode && op == "=" && _g229._g237(line, EndSquare, BracketType.Curly))
 				right = "";
 			else
 				right = line.Substring(EndSquare + op.Length).Trim(); // must trim the right side also
@@ -678,13 +678,13 @@ internal static partial class MemberConversion
 		op = "";
 
 		string PropIfLine = _g1036._g1076(line, start, OperatorPrecedence.None);
-		if (App._g43 == Copyright_LorriVik_g0.VBCode && line.Substring(0, start).Trim() != PropIfLine)
+		if (App._g43 == SourceLanguage.VBCode && line.Substring(0, start).Trim() != PropIfLine)
 		{
 			return false;
 		}
 
 		int ClosingCharDex;
-		if (App._g43 == Copyright_LorriVik_g0.VBCode)
+		if (App._g43 == SourceLanguage.VBCode)
 		{
 			ClosingCharDex = _g229._g234(line, start, BracketType.Round);
 		}
@@ -816,7 +816,7 @@ internal static partial class MemberConversion
 			if (App._g21)
 				return;
 			int dotIndex = line.IndexOf('.', idx);
-			if (App._g43 == Copyright_LorriVik_g0.VBCode || _g1454._g1506(line, dotIndex + 1 + member.Length) != '(')
+			if (App._g43 == SourceLanguage.VBCode || _g1454._g1506(line, dotIndex + 1 + member.Length) != '(')
 			{
 				string ObjInvokeClass = _g1036._g1076(line, dotIndex, OperatorPrecedence.None).Trim();
 				if (ObjInvokeClass.Length > 0)
@@ -844,7 +844,7 @@ internal static partial class MemberConversion
 			string ObjInvokeClass = _g1036._g1076(line, LeftParen, OperatorPrecedence.None).Trim();
 			if (kind != default(Scope) || ObjInvokeClass == qualifier)
 			{
-				if (App._g43 == Copyright_LorriVik_g0.VBCode || _g1454._g1506(line, LeftParen + 1 + member.Length) != '(')
+				if (App._g43 == SourceLanguage.VBCode || _g1454._g1506(line, LeftParen + 1 + member.Length) != '(')
 				{
 					_g1454._g1484(ref line, LeftParen + 1, member.Length, method + "()");
 				}
@@ -872,7 +872,7 @@ internal static partial class MemberConversion
 				replaced = true;
 			}
 		}
-		if (App._g42 == Copyright_LorriVik_g0.CPlusCode)
+		if (App._g42 == SourceLanguage.CPlusCode)
 		{
 			NewIndex = -1;
 			while ((NewIndex = _g1454.Copyright_LorriVik_g1490(line, "->" + method + "()", NewIndex + 1, false, true)) > -1)
@@ -943,7 +943,7 @@ internal static partial class MemberConversion
 					string[] argsArray = _g1454._g1489(args, ',', false);
 					if (argsArray.Length == 1)
 					{
-						if (App._g42 == Copyright_LorriVik_g0.VBCode)
+						if (App._g42 == SourceLanguage.VBCode)
 							_g1454._g1484(ref line, start, 1 + prop_end - start, target + "(" + argsArray[0].Trim() + ")");
 						else
 							_g1454._g1484(ref line, start, 1 + prop_end - start, target + "[" + argsArray[0].Trim() + "]");
@@ -1014,7 +1014,7 @@ internal static partial class MemberConversion
 						bool BigEnough;
 						// The call must end the line. For VB there is no trailing character,
 						// otherwise one character such as ";" is allowed.
-						if (App._g42 == Copyright_LorriVik_g0.VBCode && prop_end == line.Length - 1)
+						if (App._g42 == SourceLanguage.VBCode && prop_end == line.Length - 1)
 							BigEnough = true;
 						else if (prop_end == line.Length - 2)
 							BigEnough = true;
@@ -1055,7 +1055,7 @@ internal static partial class MemberConversion
 					if (argsArray.Length == 2)
 					{
 						bool BigEnough;
-						if (App._g42 == Copyright_LorriVik_g0.VBCode && prop_end == line.Length - 1)
+						if (App._g42 == SourceLanguage.VBCode && prop_end == line.Length - 1)
 							BigEnough = true;
 						else if (prop_end == line.Length - 2)
 							BigEnough = true;
@@ -1063,7 +1063,7 @@ internal static partial class MemberConversion
 							BigEnough = false;
 						if (BigEnough)
 						{
-							if (App._g42 == Copyright_LorriVik_g0.VBCode)
+							if (App._g42 == SourceLanguage.VBCode)
 								_g1454._g1484(ref line, start, 1 + prop_end - start, target + "(" + argsArray[0].Trim() + ") = " + argsArray[1].Trim());
 							else
 								_g1454._g1484(ref line, start, 1 + prop_end - start, target + "[" + argsArray[0].Trim() + "] = " + argsArray[1].Trim());
@@ -1109,7 +1109,7 @@ internal static partial class MemberConversion
 		{
 			// Scans backwards from the end of the line so that inner or later calls are rewritten
 			// first, and earlier match positions stay valid after text is inserted.
-			for (int start = line.Length; start > 0 && (start = _g1454._g1494(line, function + "(", start - 1, false, App._g43 != Copyright_LorriVik_g0.VBCode)) > -1; )
+			for (int start = line.Length; start > 0 && (start = _g1454._g1494(line, function + "(", start - 1, false, App._g43 != SourceLanguage.VBCode)) > -1; )
 			{
 				if (App._g21)
 					return;
@@ -1126,7 +1126,7 @@ internal static partial class MemberConversion
 					// its new position.
 					start++;
 				}
-				else if (closeParen > -1 && App._g42 != Copyright_LorriVik_g0.CPlusCode)
+				else if (closeParen > -1 && App._g42 != SourceLanguage.CPlusCode)
 				{
 					string txt = _g229.Copyright_LorriVik_g230(line, openParen, closeParen).Trim();
 					// Drops the argument parentheses only when the argument text passes the

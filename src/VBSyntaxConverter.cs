@@ -388,7 +388,7 @@ internal static partial class Copyright_LorriVik_g1700
 						{
 							typeArguments = typeArguments + "." + afterInstantiation;
 						}
-						if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+						if (App._g42 == SourceLanguage.CSharpCode)
 						{
 							Copyright_LorriVik_g2025._g2048(ref typeArguments);
 						}

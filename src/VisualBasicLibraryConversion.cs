@@ -855,12 +855,12 @@ internal static class VisualBasicLibraryConversion
 				{
 					_g1454._g1484(ref line, index, 1 + argumentsEnd - index, "(" + argument + ")." + memberName);
 				}
-				else if (App._g42 == Copyright_LorriVik_g0.JavaCode && _g1444._g1447(conversion, '('))
+				else if (App._g42 == SourceLanguage.JavaCode && _g1444._g1447(conversion, '('))
 				{
 					conversion = conversion.TrimEnd('(');
 					_g1454._g1484(ref line, index, 1 + argumentsEnd - index, conversion + "(" + argument + ")." + memberName);
 				}
-				else if ((_g1444._g1451(conversion, "Convert.To") > -1) || (App._g42 == Copyright_LorriVik_g0.CPlusCode && _g1444._g1451(conversion, "Convert::To") > -1))
+				else if ((_g1444._g1451(conversion, "Convert.To") > -1) || (App._g42 == SourceLanguage.CPlusCode && _g1444._g1451(conversion, "Convert::To") > -1))
 				{
 					_g1454._g1484(ref line, index, 1 + argumentsEnd - index, conversion + "(" + argument + ")." + memberName);
 				}
@@ -1107,7 +1107,7 @@ internal static class VisualBasicLibraryConversion
 							{
 								// Integral arguments are cast to double before Floor, except when
 								// the target is Java.
-								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+								if (App._g42 == SourceLanguage.JavaCode)
 								{
 									innerType = PrimitiveType.None;
 								}
@@ -1121,7 +1121,7 @@ internal static class VisualBasicLibraryConversion
 							case PrimitiveType.Byte:
 							case PrimitiveType.SByte:
 							{
-								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+								if (App._g42 == SourceLanguage.JavaCode)
 								{
 									innerType = PrimitiveType.None;
 								}
@@ -1137,7 +1137,7 @@ internal static class VisualBasicLibraryConversion
 							}
 							case PrimitiveType.UnsignedShort:
 							{
-								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+								if (App._g42 == SourceLanguage.JavaCode)
 								{
 									innerType = PrimitiveType.None;
 								}
@@ -1150,7 +1150,7 @@ internal static class VisualBasicLibraryConversion
 							}
 							case PrimitiveType.UnsignedInt:
 							{
-								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+								if (App._g42 == SourceLanguage.JavaCode)
 								{
 									innerType = PrimitiveType.None;
 								}
@@ -1163,7 +1163,7 @@ internal static class VisualBasicLibraryConversion
 							}
 							case PrimitiveType.UnsignedLong:
 							{
-								if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+								if (App._g42 == SourceLanguage.JavaCode)
 								{
 									innerType = PrimitiveType.None;
 								}
@@ -1196,7 +1196,7 @@ internal static class VisualBasicLibraryConversion
 
 						if (innerType != PrimitiveType.None)
 						{
-							if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+							if (App._g42 == SourceLanguage.JavaCode)
 							{
 								innerConversion = "(" + _g1101.Copyright_LorriVik_g1145(innerType) + ")";
 							}
@@ -1212,7 +1212,7 @@ internal static class VisualBasicLibraryConversion
 
 						if (outerType != PrimitiveType.None)
 						{
-							if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+							if (App._g42 == SourceLanguage.JavaCode)
 							{
 								outerConversion = "(" + _g1101.Copyright_LorriVik_g1145(outerType) + ")";
 							}
@@ -2924,7 +2924,7 @@ internal static class VisualBasicLibraryConversion
 
 		// Java targets get a literal "\r\n". Otherwise, NewLine maps to Environment.NewLine, and
 		// CrLf does too only when useNewLineForCrLf is set.
-		if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+		if (App._g42 == SourceLanguage.JavaCode)
 		{
 			ReplaceMember(ref line, "vbNewLine", "Constants", "\"\\r\\n\"");
 			ReplaceMember(ref line, "NewLine", "ControlChars", "\"\\r\\n\"");

@@ -291,18 +291,18 @@ internal static class _g1323
 						{
 							// For C#, the keyword goes before the trimmed text and keeps the
 							// original indent. For C++, it is appended after the signature.
-							if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+							if (App._g42 == SourceLanguage.CSharpCode)
 								line = _g1454._g1461(line) + _g2229._g2348 + " " + line.Trim();
-							else if (App._g42 == Copyright_LorriVik_g0.CPlusCode)
+							else if (App._g42 == SourceLanguage.CPlusCode)
 								line = line.TrimEnd() + " " + _g2229._g2348;
 						}
 					}
 				}
 				else if (parameters.Length == 0)
 				{
-					if (App._g42 == Copyright_LorriVik_g0.CSharpCode)
+					if (App._g42 == SourceLanguage.CSharpCode)
 						line = _g1454._g1461(line) + _g2229._g2348 + " " + line.Trim();
-					else if (App._g42 == Copyright_LorriVik_g0.CPlusCode)
+					else if (App._g42 == SourceLanguage.CPlusCode)
 						line = line.TrimEnd() + " " + _g2229._g2348;
 				}
 			}
@@ -941,15 +941,15 @@ internal static class _g1323
 			case "ToInt64":
 				return "(long)";
 			case "ToSByte":
-				return (App._g42 == Copyright_LorriVik_g0.JavaCode) ? "(byte)" : "(sbyte)";
+				return (App._g42 == SourceLanguage.JavaCode) ? "(byte)" : "(sbyte)";
 			case "ToInt16":
 				return "(short)";
 			case "ToUInt32":
-				return (App._g42 == Copyright_LorriVik_g0.JavaCode) ? "(int)" : "(uint)";
+				return (App._g42 == SourceLanguage.JavaCode) ? "(int)" : "(uint)";
 			case "ToUInt64":
-				return (App._g42 == Copyright_LorriVik_g0.JavaCode) ? "(long)" : "(ulong)";
+				return (App._g42 == SourceLanguage.JavaCode) ? "(long)" : "(ulong)";
 			case "ToUInt16":
-				return (App._g42 == Copyright_LorriVik_g0.JavaCode) ? "(short)" : "(ushort)";
+				return (App._g42 == SourceLanguage.JavaCode) ? "(short)" : "(ushort)";
 			default:
 				return "";
 		}
@@ -1425,7 +1425,7 @@ internal static class _g1323
 		ignored = false;
 		if (state._g2134._g1989 && !_g1454._g1466(line.TrimStart(), _g2229.Copyright_LorriVik_g2295, false, false))
 		{
-			if (App._g42 == Copyright_LorriVik_g0.JavaCode)
+			if (App._g42 == SourceLanguage.JavaCode)
 				line = _g1454._g1462 + line.TrimStart();
 
 			if (state._g2134.Copyright_LorriVik_g1990 > state._g2134._g1986)

@@ -335,7 +335,7 @@ internal static partial class _g1851
 			foreach (string label in _g1454._g1489(caseLine.Substring(4), ',', true))
 			{
 				bool isConstant;
-				_g808.Copyright_LorriVik_g845(label, Copyright_LorriVik_g0.VBCode, out isConstant);
+				_g808.Copyright_LorriVik_g845(label, SourceLanguage.VBCode, out isConstant);
 				isConstant = isConstant || _g1454._g1471(label) || (label.Length > 3 && label.EndsWith("c", StringComparison.OrdinalIgnoreCase) && _g1454._g1471(label.Substring(0, label.Length - 1))) || (Copyright_LorriVik_g645._g649(label) && label.IndexOf('.') > -1);
 				if (!isConstant || _g1454._g1466(label, "Is", false, false) || _g1454.Copyright_LorriVik_g1490(label, "To", 0, false, false) > -1)
 				{

@@ -80,7 +80,7 @@ internal static partial class _g808
 	/// character, or else Integer (Long when it does not fit) or Double (with a decimal point
 	/// or exponent).
 	/// </summary>
-	public static PrimitiveType Copyright_LorriVik_g845(string text, Copyright_LorriVik_g0 language, out bool isLiteral)
+	public static PrimitiveType Copyright_LorriVik_g845(string text, SourceLanguage language, out bool isLiteral)
 	{
 		string value = text.Trim();
 		if (value.StartsWith("-", StringComparison.Ordinal))
@@ -93,7 +93,7 @@ internal static partial class _g808
 			return PrimitiveType.UnsignedLong;
 		if (upper.EndsWith("US", StringComparison.Ordinal))
 			return PrimitiveType.UnsignedShort;
-		if (upper.EndsWith("UI", StringComparison.Ordinal) || (language != Copyright_LorriVik_g0.VBCode && upper.EndsWith("U", StringComparison.Ordinal)))
+		if (upper.EndsWith("UI", StringComparison.Ordinal) || (language != SourceLanguage.VBCode && upper.EndsWith("U", StringComparison.Ordinal)))
 			return PrimitiveType.UnsignedInt;
 		if (IsHexOrOctal(value) || upper.StartsWith("0X", StringComparison.Ordinal))
 			return upper.EndsWith("L", StringComparison.Ordinal) || upper.EndsWith("&", StringComparison.Ordinal) ? PrimitiveType.Long : PrimitiveType.Int;
@@ -109,7 +109,7 @@ internal static partial class _g808
 			case '%':
 				return PrimitiveType.Int;
 			case 'D':
-				return language == Copyright_LorriVik_g0.VBCode ? PrimitiveType.Decimal : PrimitiveType.Double;
+				return language == SourceLanguage.VBCode ? PrimitiveType.Decimal : PrimitiveType.Double;
 			case 'M':
 			case '@':
 				return PrimitiveType.Decimal;
