@@ -56,7 +56,6 @@ global using Copyright_LorriVik_g80 = MemberDescriptor;
 global using ElvaLin_g1540 = Copyright_LorriVik_g1540;
 global using Copyright_LorriVik_g1915 = Copyright_CalnoTia_Solutions_g1915;
 global using Copyright_CalnoTia_Solutions_g645 = Copyright_LorriVik_g645;
-global using ElvaLin_g0 = SourceLanguage;
 global using ProjectBase = ProjectBaseKind;
 global using FileService = _g2973;
 global using PathMapping = _g2973;

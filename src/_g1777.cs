@@ -107,7 +107,7 @@ internal static class _g1777
 					// Each case jumps to its label. Java output uses "break label" because Java
 					// has no goto.
 					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + _g2229._g2261 + " \"" + handlerLabels[i] + "\":"); //the colon works for Java too
-					if (App._g42 == ElvaLin_g0.JavaCode)
+					if (App._g42 == SourceLanguage.JavaCode)
 						output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "break " + handlerLabels[i] + ";");
 					else
 						output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "goto " + handlerLabels[i] + ";");
@@ -119,7 +119,7 @@ internal static class _g1777
 				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "}");
 			}
 			else
-				if (App._g42 == ElvaLin_g0.JavaCode)
+				if (App._g42 == SourceLanguage.JavaCode)
 					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "break " + label + ";");
 				else
 					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "goto " + label + ";");
