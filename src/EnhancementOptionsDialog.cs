@@ -7,7 +7,7 @@ using System.Drawing;
 /// Edits the enhancement options. Settings are written only by OK; Cancel and closing the window
 /// keep the old values.
 /// </summary>
-internal class EnhancementOptionsDialog : Copyright_LorriVik_g671
+internal class EnhancementOptionsDialog : BaseForm
 {
 	private IContainer components;
 	private Button cmdCancel;

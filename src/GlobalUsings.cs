@@ -15,7 +15,6 @@ global using CommentType = CommentKind;
 global using HelperClasses = HelperClassesVBToCSharp;
 global using DialogFormBase = BaseForm;
 global using OptionsFormBase = BaseForm;
-global using Copyright_LorriVik_g671 = BaseForm;
 global using DialogForm = BaseForm;
 global using NoFlickerForm = BaseForm;
 global using BaseDialog = BaseForm;
