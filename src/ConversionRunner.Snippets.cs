@@ -91,40 +91,40 @@ internal partial class ConversionRunner
         if (code.Length > 0)
         {
             bool convertBrackets;
-            convertBrackets = Copyright_LorriVik_g3616.Copyright_LorriVik_g3696(code);
+            convertBrackets = CodeDetails.Copyright_LorriVik_g3696(code);
 
             // Symbol gathering runs in this fixed order, from types through base classes, members
             // and fields to user base class members. Each category is likely gathered before the
             // stages after it, so keep the order when editing.
-            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, convertBrackets, arg.Context, "");
+            CodeDetails._g3715(code, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.BaseClasses, convertBrackets, arg.Context, "");
+            CodeDetails._g3715(code, AnalysisPass.BaseClasses, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.Members, convertBrackets, arg.Context, "");
+            CodeDetails._g3715(code, AnalysisPass.Members, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.Fields, convertBrackets, arg.Context, "");
+            CodeDetails._g3715(code, AnalysisPass.Fields, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {
                 return;
             }
 
-            Copyright_LorriVik_g3616._g3715(code, AnalysisPass.UserBaseClassMembers, convertBrackets, arg.Context, "");
+            CodeDetails._g3715(code, AnalysisPass.UserBaseClassMembers, convertBrackets, arg.Context, "");
 
             if (App._g84)
             {

@@ -39,7 +39,6 @@ global using FontSettings = SnippetFonts;
 global using FindMode = System.Windows.Forms.RichTextBoxFinds;
 global using FindValuesView = TextFinder;
 global using AcquisitionPass = AnalysisPass;
-global using Copyright_LorriVik_g3616 = CodeDetails;
 global using DeclarationConverter = VB2CSharpConvertOperators;
 global using HeaderKind = LineKind;
 global using ConversionNotificationKey = ConversionNote;

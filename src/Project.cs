@@ -143,7 +143,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -156,7 +156,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.BaseClasses, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.BaseClasses, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -169,7 +169,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Members, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Members, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -182,7 +182,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Fields, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Fields, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -195,7 +195,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            Copyright_LorriVik_g3616._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.UserBaseClassMembers, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.UserBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -1056,11 +1056,11 @@ internal sealed class Project : _g2973
                 {
                     if (_g659._g668(line, ">On") > -1 || _g659._g668(line, "On<") > -1)
                     {
-                        Copyright_LorriVik_g3616._g3628(true);
+                        CodeDetails._g3628(true);
                     }
                     else
                     {
-                        Copyright_LorriVik_g3616._g3628(false);
+                        CodeDetails._g3628(false);
                     }
                     continue;
                 }
@@ -1069,11 +1069,11 @@ internal sealed class Project : _g2973
                 {
                     if (_g659._g668(line, ">On") > -1 || _g659._g668(line, "On<") > -1)
                     {
-                        Copyright_LorriVik_g3616._g3629(true);
+                        CodeDetails._g3629(true);
                     }
                     else
                     {
-                        Copyright_LorriVik_g3616._g3629(false);
+                        CodeDetails._g3629(false);
                     }
                     continue;
                 }
@@ -1082,11 +1082,11 @@ internal sealed class Project : _g2973
                 {
                     if (_g659._g668(line, ">Text") > -1 || _g659._g668(line, "Text<") > -1)
                     {
-                        Copyright_LorriVik_g3616._g3630(true);
+                        CodeDetails._g3630(true);
                     }
                     else
                     {
-                        Copyright_LorriVik_g3616._g3630(false);
+                        CodeDetails._g3630(false);
                     }
                     continue;
                 }
