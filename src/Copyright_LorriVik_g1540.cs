@@ -74,7 +74,7 @@ internal static partial class Copyright_LorriVik_g1540
 	/// element type (for a dictionary, the value of each {key, value} pair); closeBrace follows
 	/// the changed text.
 	/// </summary>
-	public static void _g1571(ref string line, string elementType, Copyright_LorriVik_g1525 kind, int openBrace, ref int closeBrace)
+	public static void _g1571(ref string line, string elementType, CollectionKind kind, int openBrace, ref int closeBrace)
 	{
 		if (openBrace < 0 || closeBrace <= openBrace)
 			return;
@@ -90,7 +90,7 @@ internal static partial class Copyright_LorriVik_g1540
 		for (int i = 0; i < elements.Length; i++)
 		{
 			string element = elements[i].Trim();
-			if (kind == Copyright_LorriVik_g1525.DictionaryType)
+			if (kind == CollectionKind.DictionaryType)
 			{
 				int pairOpen = element.IndexOf('{');
 				int pairClose = pairOpen > -1 ? _g229._g234(element, pairOpen, BracketType.Curly) : -1;

@@ -247,11 +247,11 @@ static partial class Copyright_LorriVik_g1700
 
 								if (typeNameParts.Count == 1)
 								{
-									Copyright_LorriVik_g1540._g1571(ref line, typeNameParts[0], Copyright_LorriVik_g1525.ListType, gtBraceIndex, ref gtCloseBraceIndex);
+									Copyright_LorriVik_g1540._g1571(ref line, typeNameParts[0], CollectionKind.ListType, gtBraceIndex, ref gtCloseBraceIndex);
 								}
 								else if (typeNameParts.Count == 2)
 								{
-									Copyright_LorriVik_g1540._g1571(ref line, typeNameParts[1], Copyright_LorriVik_g1525.DictionaryType, gtBraceIndex, ref gtCloseBraceIndex);
+									Copyright_LorriVik_g1540._g1571(ref line, typeNameParts[1], CollectionKind.DictionaryType, gtBraceIndex, ref gtCloseBraceIndex);
 								}
 							}
 						}
@@ -275,7 +275,7 @@ static partial class Copyright_LorriVik_g1700
 					if (initializer.Trim().Length > 0 && _g1444._g1451(bracketStr, ("][")) == -1) //item1[][] etc. are arrays.
 					{
                         int gtCloseBraceIndexInt = _g229._g234(line, braceIndex, BracketType.Curly);
-						Copyright_LorriVik_g1540._g1571(ref line, convertedClassName, Copyright_LorriVik_g1525.ArrayType, braceIndex, ref gtCloseBraceIndexInt);
+						Copyright_LorriVik_g1540._g1571(ref line, convertedClassName, CollectionKind.ArrayType, braceIndex, ref gtCloseBraceIndexInt);
 					}
 				}
 				else if (convertedClassName == "List" || convertedClassName == ("System.Collections.Generic.List"))
