@@ -937,7 +937,7 @@ partial class DeclaredTypeFixer
 					return false;
 				}
 				string temp1Char = item;
-				Copyright_LorriVik_g1785._g1806(ref temp1Char, _g2051._g2052 == Copyright_LorriVik_g2050.CrLfToNewLine);
+				Copyright_LorriVik_g1785._g1806(ref temp1Char, _g2051._g2052 == VbCrLfConversionKind.CrLfToNewLine);
 				if (_g1454._g1468(temp1Char))
 				{
 					sb = sb + "\"" + temp1Char.Substring(1, temp1Char.Length - 2) + "\"";
@@ -1188,7 +1188,7 @@ partial class DeclaredTypeFixer
 		string temp1Char = expression;
 		// Runs the expression through the char literal conversion; a changed result counts as a
 		// fix.
-		Copyright_LorriVik_g1785._g1806(ref expression, _g2051._g2052 == Copyright_LorriVik_g2050.CrLfToNewLine);
+		Copyright_LorriVik_g1785._g1806(ref expression, _g2051._g2052 == VbCrLfConversionKind.CrLfToNewLine);
 		if (expression != temp1Char)
 		{
 			return true;

@@ -5,7 +5,7 @@
 internal static partial class _g2051
 {
 	/// <summary>How vbCrLf and similar constants are written (the Microsoft.VisualBasic Namespace Options' choice).</summary>
-	public static Copyright_LorriVik_g2050 _g2052 => ConversionOptions.VbCrLfConversion;
+	public static VbCrLfConversionKind _g2052 => ConversionOptions.VbCrLfConversion;
 	/// <summary>Handles clauses become subscriptions to a delegate of the event's type.</summary>
 	public static bool _g2053;
 	/// <summary>Designer wireups are not moved into InitializeComponent.</summary>
