@@ -48,7 +48,7 @@ internal static partial class Copyright_LorriVik_g1700
 							}
 							else if (entry._g1828.Length > 0)
 							{
-								if (!MemberReferenceMatcher._g704(code, position, entry._g1827, name, false, entry._g924, flag, useEvent ? CodeOrigin.Event : CodeOrigin.Error, Scope.Global, new Copyright_LorriVik_g80(true, false, false, true, -1, -1, false, entry._g54), entry._g54, false))
+								if (!MemberReferenceMatcher._g704(code, position, entry._g1827, name, false, entry._g924, flag, useEvent ? CodeOrigin.Event : CodeOrigin.Error, Scope.Global, new MemberDescriptor(true, false, false, true, -1, -1, false, entry._g54), entry._g54, false))
 								{
 									_g1454._g1484(ref code, position, entry._g1827.Length, entry._g1828);
 									if (entry.Copyright_LorriVik_g1830)

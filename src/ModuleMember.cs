@@ -108,7 +108,7 @@ internal class ModuleMember
 	/// Variables have no signature, so this returns null for them. Otherwise it builds a new object
 	/// on each read.
 	/// </summary>
-	public Copyright_LorriVik_g80 Signature
+	public MemberDescriptor Signature
 	{
 		get
 		{
@@ -118,7 +118,7 @@ internal class ModuleMember
 			}
 			else
 			{
-				return new Copyright_LorriVik_g80(_returnsValue, false, _isProperty, _hasParameters, _maxParameters, _minParameters, false, true);
+				return new MemberDescriptor(_returnsValue, false, _isProperty, _hasParameters, _maxParameters, _minParameters, false, true);
 			}
 		}
 	}

@@ -30,7 +30,7 @@ internal static class VisualBasicLibraryConversion
 		public string Name;
 		public string QualifiedModule;
 		public string Module;
-		public Copyright_LorriVik_g80 Signature;
+		public MemberDescriptor Signature;
 		public bool HasNoArguments;
 
 		public LibraryMember(string name, string module, int maxArguments, int minArguments, bool returnsValue, bool isProperty)
@@ -41,7 +41,7 @@ internal static class VisualBasicLibraryConversion
 			// A maximum of zero arguments marks members that take no arguments, such as Beep,
 			// FreeFile or the ControlChars properties.
 			HasNoArguments = maxArguments == 0;
-			Signature = new Copyright_LorriVik_g80(returnsValue, false, isProperty, (maxArguments > 0), maxArguments, minArguments, false, true);
+			Signature = new MemberDescriptor(returnsValue, false, isProperty, (maxArguments > 0), maxArguments, minArguments, false, true);
 		}
 
 		/// <summary>
