@@ -86,7 +86,7 @@ internal partial class ConversionRunner
         }
 
         App.Copyright_LorriVik_g1 = App._g8;
-        Copyright_LorriVik_g4181._g4193();
+        HelperClassManager._g4193();
 
         if (code.Length > 0)
         {
@@ -149,7 +149,7 @@ internal partial class ConversionRunner
                 return;
             }
 
-            Copyright_LorriVik_g4181._g4194(ref convertedCode);
+            HelperClassManager._g4194(ref convertedCode);
             arg.SetResult(convertedCode);
         }
     }

@@ -98,5 +98,4 @@ global using ProgrammerHelpers = _g627;
 global using IndexerConversion = BasicStatementConverter;
 global using BlockSearch = BlockFinder;
 global using UserTypes = TypeLookup;
-global using Copyright_LorriVik_g4181 = HelperClassManager;
 global using Sample = InstantCSharp.Sample;

@@ -4,7 +4,7 @@ using System.Text;
 
 /// <summary>
 /// The names the snippet runner and the project conversion use for the helper-class manager's
-/// members (they reach it as Copyright_LorriVik_g4181), and the one tracker the conversion stages
+/// members, and the one tracker the conversion stages
 /// register the helper classes they call into (Require, HelperClassUsage.Register, _g627._g636).
 /// </summary>
 internal static partial class HelperClassManager

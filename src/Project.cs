@@ -202,7 +202,7 @@ internal sealed class Project : _g2973
 
         // This runs between the sixth and seventh passes, after the information from all six
         // collecting passes is available.
-        Copyright_LorriVik_g4181._g4193();
+        HelperClassManager._g4193();
 
         ReportPass("Seventh");
         progressCounter = -1;
@@ -282,7 +282,7 @@ internal sealed class Project : _g2973
         foreach (string filename in filenamesAndResultingText.Keys)
             _g994._g1005(filenamesAndResultingText[filename]._g863, filenamesAndResultingText[filename]._g864.TrimStart(new char[] { '\n', '\r' }), filenamesAndResultingText[filename]._g860);
 
-        Copyright_LorriVik_g4181._g4195(destinationPath, _g2975);
+        HelperClassManager._g4195(destinationPath, _g2975);
     }
 
     public void ClearStartupObject()
@@ -535,7 +535,7 @@ internal sealed class Project : _g2973
             {
                 AddCSharpReference(ref contents);
 
-                if (Copyright_LorriVik_g4181.Copyright_LorriVik_g4196)
+                if (HelperClassManager.Copyright_LorriVik_g4196)
                 {
                     bool fileUpdated = false;
                     bool compileItemFound = false;
@@ -552,7 +552,7 @@ internal sealed class Project : _g2973
                         {
                             compileItemFound = true;
 
-                            Copyright_LorriVik_g4181._g4190(sb);
+                            HelperClassManager._g4190(sb);
                             fileUpdated = true;
                         }
 
