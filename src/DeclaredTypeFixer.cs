@@ -203,7 +203,7 @@ partial class DeclaredTypeFixer
 
 				if (_g1101._g1141(exprTypeName) == PrimitiveType.Object && exprArraySuffix.Length == 0)
 				{
-					string convertedExpression = Copyright_LorriVik_g1700._g1763(expression, TypeName + GenericArguments + ArraySuffix, KnownType, out converted);
+					string convertedExpression = VBSyntaxConverter._g1763(expression, TypeName + GenericArguments + ArraySuffix, KnownType, out converted);
 					if (converted == true)
 					{
 						expression = convertedExpression;
@@ -371,7 +371,7 @@ partial class DeclaredTypeFixer
 				if (_g1101._g1141(exprTypeName) == PrimitiveType.Object && exprArraySuffix.Length == 0)
 				{
 					bool converted;
-					string convertedExpression = Copyright_LorriVik_g1700._g1763(expression, TypeName + GenericArguments + ArraySuffix, KnownType, out converted);
+					string convertedExpression = VBSyntaxConverter._g1763(expression, TypeName + GenericArguments + ArraySuffix, KnownType, out converted);
 					if (converted == true)
 					{
 						expression = convertedExpression;

@@ -29,7 +29,7 @@ internal static class ExpressionConverter
 		string code = line.Trim();
 		if (StringTools.StartsWithAt(code, 0, "AddHandler", false, false, true) || StringTools.StartsWithAt(code, 0, "RemoveHandler", false, false, true))
 		{
-			Copyright_LorriVik_g1700._g1766(ref line, new _g2133());
+			VBSyntaxConverter._g1766(ref line, new _g2133());
 			return;
 		}
 		if (code.Length > 0 && Identifiers.GetLeadingQualifiedName(code) == code)

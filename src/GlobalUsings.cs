@@ -67,7 +67,6 @@ global using Copyright_LorriVik_g2191 = _g914;
 global using GenericsParser = TypeParameters;
 global using MessageDescription = ConversionMessage;
 global using HelperUsage = HelperClassManager;
-global using VBSyntaxConverter = Copyright_LorriVik_g1700;
 global using CommentStack = LineConverter;
 global using StringHelper = StringAndCharUtilities;
 global using StringUtil = StringAndCharUtilities;

@@ -634,7 +634,7 @@ internal static class LambdaConverter
 	public static void ConvertLambdas(ref string line, List<string> lines, int index)
 	{
 		if (StringTools.IndexOfWord(line, "Function", 0, false) > -1 || StringTools.IndexOfWord(line, "Sub", 0, false) > -1)
-			Copyright_LorriVik_g1700.Copyright_LorriVik_g1765(ref line, lines, index, new _g2133());
+			VBSyntaxConverter.Copyright_LorriVik_g1765(ref line, lines, index, new _g2133());
 	}
 
 	/// <summary>A method passed as a delegate (AddressOf M) is named without the operator.</summary>

@@ -3,7 +3,7 @@ using System.Text;
 
 /// <summary>
 /// The statement steps of the main pass (LineConverter): each rewrites one Visual Basic line (or a
-/// part of it) as C#. Most stand in the statement rewriters of the _g1323 / Copyright_LorriVik_g1700
+/// part of it) as C#. Most stand in the statement rewriters of the _g1323 / VBSyntaxConverter
 /// family and the declaration converter.
 /// </summary>
 internal static class StatementConverter
@@ -35,7 +35,7 @@ internal static class StatementConverter
 			}
 		}
 		if (StringTools.IndexOfWord(line, "Mod", 0, false) > -1)
-			Copyright_LorriVik_g1700._g1739(ref line);
+			VBSyntaxConverter._g1739(ref line);
 	}
 
 	/// <summary>Writes out the Imports aliases the line uses, so the steps that follow see the full names.</summary>
@@ -70,7 +70,7 @@ internal static class StatementConverter
 	/// <summary>An enum member: its value converted, and the comma that separates it from the next.</summary>
 	public static void ConvertEnumMember(ref string line, List<string> lines, int index, PrimitiveType baseType)
 	{
-		Copyright_LorriVik_g1700.Copyright_LorriVik_g1750(ref line, lines, index, baseType);
+		VBSyntaxConverter.Copyright_LorriVik_g1750(ref line, lines, index, baseType);
 	}
 
 	/// <summary>The Mid statement (an assignment to Mid(...)) as a call of the conversion helper.</summary>
@@ -83,7 +83,7 @@ internal static class StatementConverter
 	/// <summary>The rewriter's bounds step: UBound(a) and LBound(a, 2) as a.GetUpperBound(0) and a.GetLowerBound(1), and "Erase a, b" setting each array to null.</summary>
 	public static void ConvertErase(ref string line, List<string> lines, int index)
 	{
-		Copyright_LorriVik_g1700._g1722(ref line);
+		VBSyntaxConverter._g1722(ref line);
 	}
 
 	/// <summary>"If cond Then" becomes "if (cond)".</summary>
@@ -142,7 +142,7 @@ internal static class StatementConverter
 	public static void ConvertSelect(ref string line, List<string> lines, int index, LineConverter.ConversionState state, ref bool openBrace, out bool caseAsIf)
 	{
 		bool resetFlag = false, isSwitch = false, hasSelect = false;
-		Copyright_LorriVik_g1700._g1762(ref line, lines, index, "", state.WithTargets, ref resetFlag, ref isSwitch, state.SelectBlocks, ref hasSelect, out caseAsIf);
+		VBSyntaxConverter._g1762(ref line, lines, index, "", state.WithTargets, ref resetFlag, ref isSwitch, state.SelectBlocks, ref hasSelect, out caseAsIf);
 		SelectInfo select = state.SelectBlocks.Peek();
 		select.HasBraces = !caseAsIf && CaseDeclaresLocals(lines, index);
 		openBrace = !caseAsIf;
@@ -175,7 +175,7 @@ internal static class StatementConverter
 	/// <summary>A Case line of a Select written as an if/else chain (isElse for Case Else).</summary>
 	public static void ConvertCaseToIf(ref string line, SelectInfo select, bool isFirstCase, out bool isElse)
 	{
-		Copyright_LorriVik_g1700._g1767(ref line, select._g1846, isFirstCase, select._g1842, out isElse);
+		VBSyntaxConverter._g1767(ref line, select._g1846, isFirstCase, select._g1842, out isElse);
 	}
 
 	/// <summary>Ends a case section that does not end in a jump with "break;" (after previousLine, its last statement).</summary>
@@ -199,13 +199,13 @@ internal static class StatementConverter
 	/// <summary>An Exit For/Do/While/Select/Try that leaves another block than the innermost one: a goto to the block's end label. False when a plain break does.</summary>
 	public static bool ConvertExit(ref string line, LineConverter.ConversionState state, BlockKind kind, string exitStatement)
 	{
-		return Copyright_LorriVik_g1700._g1756(ref line, ref state.ExitLabelCount, state.Blocks, BlockInfo.ToBlockType(kind), exitStatement);
+		return VBSyntaxConverter._g1756(ref line, ref state.ExitLabelCount, state.Blocks, BlockInfo.ToBlockType(kind), exitStatement);
 	}
 
 	/// <summary>A Continue For/Do/While of an outer loop: a goto to the loop's continue label. False when a plain continue does.</summary>
 	public static bool ConvertContinue(ref string line, LineConverter.ConversionState state, BlockKind kind, string continueStatement)
 	{
-		return Copyright_LorriVik_g1700._g1757(ref line, ref state.ContinueLabelCount, state.Blocks, BlockInfo.ToBlockType(kind), continueStatement);
+		return VBSyntaxConverter._g1757(ref line, ref state.ContinueLabelCount, state.Blocks, BlockInfo.ToBlockType(kind), continueStatement);
 	}
 
 	/// <summary>
@@ -214,7 +214,7 @@ internal static class StatementConverter
 	/// </summary>
 	public static void ConvertWithStatement(ref string line, int depth, List<string> lines, int index, StringBuilder output, out string target, out string variableName, out string variableType)
 	{
-		Copyright_LorriVik_g1700._g1761(ref line, lines, index, output, out target, out variableName, out variableType);
+		VBSyntaxConverter._g1761(ref line, lines, index, output, out target, out variableName, out variableType);
 	}
 
 	/// <summary>Takes the Handles clause off a method header; handledEvent receives its events ("Button1.Click, Button2.Click").</summary>
@@ -341,7 +341,7 @@ internal static class StatementConverter
 		// Not binds more loosely than a comparison ("Not a = b" is "!(a == b)"), so the comparisons
 		// are written first and the operand of Not takes them in.
 		ConvertComparisons(ref line);
-		Copyright_LorriVik_g1700._g1752(ref line, false);
+		VBSyntaxConverter._g1752(ref line, false);
 	}
 
 	/// <summary>Stands for a C# "is" while the comparisons are converted.</summary>
@@ -366,7 +366,7 @@ internal static class StatementConverter
 		// A lower-case "is" is a C# type test written by an earlier run ("x is T"); the rewriter
 		// reads Visual Basic's Is without regard to case, so the test is kept out of its sight.
 		line = StringTools.ReplaceWord(line, "is", IsTestMarker, true, true);
-		Copyright_LorriVik_g1700._g1751(ref line, false);
+		VBSyntaxConverter._g1751(ref line, false);
 		line = StringTools.ReplaceWord(line, IsTestMarker, "is", true, true);
 		// The TypeOf tests it wrote as comparisons become "is" tests, on lines with no call too.
 		if (StringTools.IndexOfWord(line, "TypeOf", 0, true) > -1)
@@ -445,7 +445,7 @@ internal static class StatementConverter
 		// The rewriter reads a finished statement ("x = x + 1;"); the main pass adds the ';' after it.
 		bool ended = line.TrimEnd().EndsWith(";");
 		string statement = ended ? line : line.TrimEnd() + ";";
-		Copyright_LorriVik_g1700._g1753(ref statement);
+		VBSyntaxConverter._g1753(ref statement);
 		line = ended ? statement : statement.TrimEnd().TrimEnd(';');
 	}
 
@@ -605,7 +605,7 @@ internal static class StatementConverter
 	public static void FinalizeNulls(ref string line)
 	{
 		if (line.IndexOf("!(", System.StringComparison.Ordinal) > -1)
-			Copyright_LorriVik_g1700._g1752(ref line, true);
+			VBSyntaxConverter._g1752(ref line, true);
 	}
 
 	/// <summary>Comparisons with true are dropped and comparisons with false become negations.</summary>

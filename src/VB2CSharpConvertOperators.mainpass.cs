@@ -73,10 +73,10 @@ internal static partial class VB2CSharpConvertOperators
 	public static void ConvertConversionCalls(ref string line)
 	{
 		BasicStatementConverter.ConvertCTypeDynamic(ref line);
-		Copyright_LorriVik_g1700.Copyright_LorriVik_g1740(ref line);
-		Copyright_LorriVik_g1700._g1741(ref line);
-		Copyright_LorriVik_g1700._g1742(ref line);
-		Copyright_LorriVik_g1700._g1743(ref line);
+		VBSyntaxConverter.Copyright_LorriVik_g1740(ref line);
+		VBSyntaxConverter._g1741(ref line);
+		VBSyntaxConverter._g1742(ref line);
+		VBSyntaxConverter._g1743(ref line);
 		ConvertTryCasts(ref line);
 	}
 
@@ -103,7 +103,7 @@ internal static partial class VB2CSharpConvertOperators
 				line = line.Insert(index, "Microsoft.VisualBasic.Interaction.");
 			index += "Microsoft.VisualBasic.Interaction.".Length;
 		}
-		Copyright_LorriVik_g1700._g1748(ref line);
+		VBSyntaxConverter._g1748(ref line);
 	}
 
 	/// <summary>Shared members of the type reached through Me are reached through the type.</summary>
@@ -154,7 +154,7 @@ internal static partial class VB2CSharpConvertOperators
 	public static void ConvertTernary(ref string line)
 	{
 		if (StringTools.IndexOfText(line, "If(", 0, false, false) > -1)
-			Copyright_LorriVik_g1700._g1748(ref line);
+			VBSyntaxConverter._g1748(ref line);
 	}
 
 	/// <summary>The last step of each final line: documentation comments get their C# form.</summary>

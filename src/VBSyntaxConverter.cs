@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-internal static partial class Copyright_LorriVik_g1700
+internal static partial class VBSyntaxConverter
 {
 	public static void RemoveIdentifierTypeCharacters(ref string line)
 	{

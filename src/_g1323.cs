@@ -2833,22 +2833,22 @@ internal static class _g1323
 				break;
 
 			case VbStatementKind.ExitFor:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.ForBlock, _g2229._g2309))
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.ForBlock, _g2229._g2309))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
 			case VbStatementKind.ExitDo:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.DoBlock, _g2229._g2308))
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.DoBlock, _g2229._g2308))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
 			case VbStatementKind.ExitWhile:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.WhileBlock, _g2229._g2316))
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.WhileBlock, _g2229._g2316))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
 			case VbStatementKind.ExitTry:
-				if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.TryBlock, _g2229.Copyright_LorriVik_g2315))
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.TryBlock, _g2229.Copyright_LorriVik_g2315))
 					line = _g1454._g1461(line) + _g2229._g2256;
 				break;
 
@@ -2869,22 +2869,22 @@ internal static class _g1323
 					}
 					_g716._g732(ConversionNote.ExitSelectMustBeManuallyConverted);
 				}
-				else if (!Copyright_LorriVik_g1700._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.SelectBlock, _g2229._g2313))
+				else if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.SelectBlock, _g2229._g2313))
 					_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2313, _g2229._g2256, false, false, false);
 				break;
 
 			case VbStatementKind.ContinueFor:
-				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.ForBlock, _g2229._g2267))
+				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.ForBlock, _g2229._g2267))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
 			case VbStatementKind.ContinueDo:
-				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.DoBlock, _g2229._g2266))
+				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.DoBlock, _g2229._g2266))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 
 			case VbStatementKind.ContinueWhile:
-				if (!Copyright_LorriVik_g1700._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.WhileBlock, _g2229._g2268))
+				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.WhileBlock, _g2229._g2268))
 					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
 				break;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using Xunit;
 
-/// <summary>The statement rewriters (the obfuscated _g1323 / Copyright_LorriVik_g1700 family) on Visual Basic lines.</summary>
+/// <summary>The statement rewriters (the _g1323 / VBSyntaxConverter family) on Visual Basic lines.</summary>
 public class RewriterTests
 {
 	public RewriterTests()
@@ -62,7 +62,7 @@ public class RewriterTests
 	{
 		var lines = new List<string> { "With customer", "    .Name = \"a.b\"", "    .Save()", "End With" };
 		string line = lines[0];
-		Copyright_LorriVik_g1700._g1761(ref line, lines, 0, new StringBuilder(), out string subject, out string variable, out string declaration);
+		VBSyntaxConverter._g1761(ref line, lines, 0, new StringBuilder(), out string subject, out string variable, out string declaration);
 		Assert.Equal("customer", subject);
 		Assert.Equal("", variable);
 
@@ -104,17 +104,17 @@ public class RewriterTests
 	public void ConversionFunctionsBecomeConvertCallsAndCasts()
 	{
 		string line = "x = CInt(a + b) + CDbl(c)";
-		Copyright_LorriVik_g1700.Copyright_LorriVik_g1740(ref line);
+		VBSyntaxConverter.Copyright_LorriVik_g1740(ref line);
 		Assert.Equal("x = System.Convert.ToInt32(a + b) + System.Convert.ToDouble(c)", line);
 		line = "s = CStr(n)";
-		Copyright_LorriVik_g1700.Copyright_LorriVik_g1740(ref line);
-		Copyright_LorriVik_g1700._g1741(ref line);
+		VBSyntaxConverter.Copyright_LorriVik_g1740(ref line);
+		VBSyntaxConverter._g1741(ref line);
 		Assert.Equal("s = System.Convert.ToString(n)", line);
 		line = "n = CType(o, Integer) : f = CType(o, Form)";
-		Copyright_LorriVik_g1700._g1742(ref line);
+		VBSyntaxConverter._g1742(ref line);
 		Assert.Equal("n = System.Convert.ToInt32(o) : f = (Form)o", line);
 		line = "f = DirectCast(sender, Button).Text";
-		Copyright_LorriVik_g1700._g1743(ref line);
+		VBSyntaxConverter._g1743(ref line);
 		Assert.Equal("f = ((Button)sender).Text", line);
 	}
 
@@ -124,10 +124,10 @@ public class RewriterTests
 		string line = "y = IIf(a > b, a, b)";
 		VisualBasicLibraryConversion.QualifyMembers(ref line, false);
 		Assert.Equal("y = Microsoft.VisualBasic.Interaction.IIf(a > b, a, b)", line);
-		Copyright_LorriVik_g1700._g1748(ref line);
+		VBSyntaxConverter._g1748(ref line);
 		Assert.Equal("y = (a > b) ? a : b", line);
 		line = "y = x >= If(c, 1, 5)";
-		Copyright_LorriVik_g1700._g1748(ref line);
+		VBSyntaxConverter._g1748(ref line);
 		Assert.Equal("y = x >= (c ? 1 : 5)", line);
 	}
 
@@ -138,27 +138,27 @@ public class RewriterTests
 		var selects = new Stack<SelectInfo>();
 		bool resetFlag = false, isSwitch = false, hasSelect = false;
 		string line = lines[0];
-		Copyright_LorriVik_g1700._g1762(ref line, lines, 0, "", new Stack<string>(), ref resetFlag, ref isSwitch, selects, ref hasSelect, out bool ifChain);
+		VBSyntaxConverter._g1762(ref line, lines, 0, "", new Stack<string>(), ref resetFlag, ref isSwitch, selects, ref hasSelect, out bool ifChain);
 		Assert.Equal("switch (n)", line);
 		var state = new _g2133 { _g2136 = selects };
 		string labels = "Case 2, 3";
-		Copyright_LorriVik_g1700.ConvertCaseLabels(ref labels, state, out bool isDefault);
+		VBSyntaxConverter.ConvertCaseLabels(ref labels, state, out bool isDefault);
 		Assert.Equal("case 2:\r\ncase 3:", labels);
 		string caseElse = "Case Else";
-		Copyright_LorriVik_g1700.ConvertCaseLabels(ref caseElse, state, out isDefault);
+		VBSyntaxConverter.ConvertCaseLabels(ref caseElse, state, out isDefault);
 		Assert.Equal("default:", caseElse);
 
 		lines = new List<string> { "Select Case n", "Case 1 To 5", "Case Is > 10, 20", "End Select" };
 		line = lines[0];
 		isSwitch = false;
-		Copyright_LorriVik_g1700._g1762(ref line, lines, 0, "", new Stack<string>(), ref resetFlag, ref isSwitch, selects, ref hasSelect, out ifChain);
+		VBSyntaxConverter._g1762(ref line, lines, 0, "", new Stack<string>(), ref resetFlag, ref isSwitch, selects, ref hasSelect, out ifChain);
 		Assert.True(ifChain);
 		Assert.False(isSwitch);
 		string first = "Case 1 To 5";
-		Copyright_LorriVik_g1700._g1767(ref first, "n", true, "", out bool isElse);
+		VBSyntaxConverter._g1767(ref first, "n", true, "", out bool isElse);
 		Assert.Equal("if (n >= 1 && n <= 5)", first);
 		string second = "Case Is > 10, 20";
-		Copyright_LorriVik_g1700._g1767(ref second, "n", false, "", out isElse);
+		VBSyntaxConverter._g1767(ref second, "n", false, "", out isElse);
 		Assert.Equal("else if ((n > 10) || (n == 20))", second);
 	}
 
@@ -167,10 +167,10 @@ public class RewriterTests
 	{
 		var state = new _g2133();
 		string line = "AddHandler Button1.Click, AddressOf OnClick";
-		Copyright_LorriVik_g1700._g1766(ref line, state);
+		VBSyntaxConverter._g1766(ref line, state);
 		Assert.Equal("Button1.Click += OnClick", line);
 		line = "RemoveHandler Me.Load, AddressOf OnLoad";
-		Copyright_LorriVik_g1700._g1766(ref line, state);
+		VBSyntaxConverter._g1766(ref line, state);
 		Assert.Equal("Me.Load -= OnLoad", line);
 	}
 

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-static internal partial class Copyright_LorriVik_g1700
+static internal partial class VBSyntaxConverter
 {
     public static void Copyright_LorriVik_g1755(ref string line, bool prependKeyword)
     {

@@ -1,6 +1,6 @@
 using System;
 
-internal static partial class Copyright_LorriVik_g1700
+internal static partial class VBSyntaxConverter
 {
 	/// <summary>
 	/// _m6 and _m7 are only declared here; none of the methods shown reads them.

@@ -1,9 +1,8 @@
 /// <summary>
-/// The members of Copyright_LorriVik_g1700 that its other parts call under their obfuscated
-/// names: forwarders to the readable methods of the VBSyntaxConverter part, and the few that no
-/// part holds.
+/// The members of VBSyntaxConverter that its other parts call under their obfuscated
+/// names: forwarders to its readable methods, and the few that no part holds.
 /// </summary>
-internal static partial class Copyright_LorriVik_g1700
+internal static partial class VBSyntaxConverter
 {
 	/// <summary>Marks a CStr call converted while its argument type is still open; _g1741 settles it.</summary>
 	private const string Copyright_LorriVik_m0 = "DorbevoTemp.ConvertToString";

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-internal static partial class Copyright_LorriVik_g1700
+internal static partial class VBSyntaxConverter
 {
 	public static void _g1748(ref string line)
 	{

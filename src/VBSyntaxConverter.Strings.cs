@@ -1,6 +1,6 @@
 using System;
 
-internal static partial class Copyright_LorriVik_g1700
+internal static partial class VBSyntaxConverter
 {
     /// <summary>
     /// Rewrites the string or char expression spanning startPos..endPos in line according to the

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal static partial class Copyright_LorriVik_g1700
+internal static partial class VBSyntaxConverter
 {
 	/// <summary>
 	/// Applies every configured replacement entry to one line, one occurrence at a time; the loop

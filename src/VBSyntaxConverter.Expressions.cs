@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-static partial class Copyright_LorriVik_g1700
+static partial class VBSyntaxConverter
 {
 	/// <summary>
 	/// Rewrites every "new" expression on the line in place; each pass can insert text, so later
