@@ -105,7 +105,7 @@ static class DeclarationLookup
 			// The search restarts one past the last hit, so if a replacement contains its own key
 			// the new text is found again; keys must not contain their replacement's match.
 			while ((index = _g1454._g1491(code, key, index + 1, false, true)) > -1) {
-				if (MemberConversion._g774(code, index, key, replacements[key], out outValue)) {
+				if (MemberConversion.IsTypeReference(code, index, key, replacements[key], out outValue)) {
 					_g1454._g1484(ref code, index, key.Length, replacements[key]);
 				}
 			}
@@ -247,7 +247,7 @@ static class DeclarationLookup
 					if (_g1101._g1153(qualifiedName, type._g212)) {
 						// The casing is rewritten only when a registered type matches the full
 						// qualified name and the checked span starts at its qualifier.
-						if (MemberConversion._g773(code, start, start + type._g212.Length)) {
+						if (MemberConversion.IsTypeContext(code, start, start + type._g212.Length)) {
 							_g1454._g1484(ref code, index, name.Length, name);
 						}
 					}

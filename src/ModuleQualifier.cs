@@ -50,7 +50,7 @@ internal class ModuleQualifier
 						// type.
 						string s = (_namespaceName.Length > 0 ? _namespaceName + "." : "") + _prefix + _moduleName + "." + _typeNames[i];
 						bool isEvent;
-						if (MemberConversion._g774(code, j, _typeNames[i], s, out isEvent))
+						if (MemberConversion.IsTypeReference(code, j, _typeNames[i], s, out isEvent))
 							_g1454._g1484(ref code, j, _typeNames[i].Length, !isEvent ? s : s.TrimEnd('?'));
 						// Skips past the inserted prefix, module and dot so the search does not
 						// find the same type name again inside its own new qualifier. This skip
@@ -108,7 +108,7 @@ internal class ModuleQualifier
 						if (App._g21)
 							return;
 						bool isEvent;
-						if (MemberConversion._g774(code, i, s, _typeNames[j], out isEvent))
+						if (MemberConversion.IsTypeReference(code, i, s, _typeNames[j], out isEvent))
 						{
 							_g1454._g1484(ref code, i, s.Length, !isEvent ? _typeNames[j] : _typeNames[j].TrimEnd('?'));
 						}

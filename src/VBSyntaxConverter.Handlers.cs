@@ -44,7 +44,7 @@ internal static partial class VBSyntaxConverter
 							if (_g1851._g1896(code, entry._g1827, position, out left, out right))
 							{
 								if (entry._g1829.Length > 0)
-									MemberConversion._g781(ref code, entry._g1827, position, right, left, entry._g1829);
+									MemberConversion.ConvertAssignmentToSetter(ref code, entry._g1827, position, right, left, entry._g1829);
 							}
 							else if (entry._g1828.Length > 0)
 							{

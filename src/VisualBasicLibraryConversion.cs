@@ -1761,8 +1761,8 @@ internal static class VisualBasicLibraryConversion
 		{
 			if (hasLibraryReference && _g1454.Copyright_LorriVik_g1490(line, "FileSystem", 0, false, false) > -1)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileSystem.ChDir", "System.IO.Directory.SetCurrentDirectory", 1);
-				MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileSystem.CurDir", "System.IO.Directory.GetCurrentDirectory", 0);
+				MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileSystem.ChDir", "System.IO.Directory.SetCurrentDirectory", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileSystem.CurDir", "System.IO.Directory.GetCurrentDirectory", 0);
 
 				if (hasParenthesis)
 				{
@@ -1783,7 +1783,7 @@ internal static class VisualBasicLibraryConversion
 					}
 				}
 
-				MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileSystem.FileDateTime", "System.IO.File.GetLastWriteTime", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileSystem.FileDateTime", "System.IO.File.GetLastWriteTime", 1);
 
 				if (hasParenthesis)
 				{
@@ -1806,11 +1806,11 @@ internal static class VisualBasicLibraryConversion
 				// System.IO.File.Delete takes a single path, not a pattern.
 				if (line.IndexOf('*') == -1 && line.IndexOf('?') == -1)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileSystem.Kill", "System.IO.File.Delete", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileSystem.Kill", "System.IO.File.Delete", 1);
 				}
 
-				MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileSystem.MkDir", "System.IO.Directory.CreateDirectory", 1);
-				MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileSystem.RmDir", "System.IO.Directory.Delete", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileSystem.MkDir", "System.IO.Directory.CreateDirectory", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileSystem.RmDir", "System.IO.Directory.Delete", 1);
 			}
 		}
 
@@ -1823,16 +1823,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CombinePath", "System.IO.Path.Combine", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CombinePath", "System.IO.Path.Combine", 2);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.CombinePath", "System.IO.Path.Combine", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.CombinePath", "System.IO.Path.Combine", 2);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "CombinePath", "System.IO.Path.Combine", 2);
+				MemberConversion.ReplaceFunctionName(ref line, "CombinePath", "System.IO.Path.Combine", 2);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "CopyFile", 0, false, false) > -1)
@@ -1841,23 +1841,23 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CopyFile", "System.IO.File.Copy", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CopyFile", "System.IO.File.Copy", 2);
 					// CopyFile is tried with both two and three arguments, so that either call
 					// form is converted.
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CopyFile", "System.IO.File.Copy", 3);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CopyFile", "System.IO.File.Copy", 3);
 				}
 
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.CopyFile", "System.IO.File.Copy", 2);
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.CopyFile", "System.IO.File.Copy", 3);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.CopyFile", "System.IO.File.Copy", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.CopyFile", "System.IO.File.Copy", 3);
 				}
 			}
 
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "CopyFile", "System.IO.File.Copy", 2);
-				MemberConversion.Copyright_LorriVik_g785(ref line, "CopyFile", "System.IO.File.Copy", 3);
+				MemberConversion.ReplaceFunctionName(ref line, "CopyFile", "System.IO.File.Copy", 2);
+				MemberConversion.ReplaceFunctionName(ref line, "CopyFile", "System.IO.File.Copy", 3);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "CreateDirectory", 0, false, false) > -1)
@@ -1866,16 +1866,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CreateDirectory", "System.IO.Directory.CreateDirectory", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.CreateDirectory", "System.IO.Directory.CreateDirectory", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.CreateDirectory", "System.IO.Directory.CreateDirectory", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.CreateDirectory", "System.IO.Directory.CreateDirectory", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "CreateDirectory", "System.IO.Directory.CreateDirectory", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "CreateDirectory", "System.IO.Directory.CreateDirectory", 1);
 			}
 		}
 		if (_g1454.Copyright_LorriVik_g1490(line, "CurrentDirectory", 0, false, false) > -1)
@@ -1886,18 +1886,18 @@ internal static class VisualBasicLibraryConversion
 				{
 					// CurrentDirectory is handled as a property: the setter maps to
 					// SetCurrentDirectory and the getter to GetCurrentDirectory.
-					MemberConversion._g779(ref line, "", "Microsoft.VisualBasic.FileIO.FileSystem.CurrentDirectory", "System.IO.Directory.SetCurrentDirectory", "System.IO.Directory.GetCurrentDirectory", true);
+					MemberConversion.ConvertPropertyAccess(ref line, "", "Microsoft.VisualBasic.FileIO.FileSystem.CurrentDirectory", "System.IO.Directory.SetCurrentDirectory", "System.IO.Directory.GetCurrentDirectory", true);
 				}
 
 				if (isFileSystemAlias)
 				{
-					MemberConversion._g779(ref line, "", "FileSystem.CurrentDirectory", "System.IO.Directory.SetCurrentDirectory", "System.IO.Directory.GetCurrentDirectory", true);
+					MemberConversion.ConvertPropertyAccess(ref line, "", "FileSystem.CurrentDirectory", "System.IO.Directory.SetCurrentDirectory", "System.IO.Directory.GetCurrentDirectory", true);
 				}
 			}
 
 			if (isFileSystemImported)
 			{
-				MemberConversion._g779(ref line, "", "CurrentDirectory", "System.IO.Directory.SetCurrentDirectory", "System.IO.Directory.GetCurrentDirectory", true);
+				MemberConversion.ConvertPropertyAccess(ref line, "", "CurrentDirectory", "System.IO.Directory.SetCurrentDirectory", "System.IO.Directory.GetCurrentDirectory", true);
 			}
 		}
 		if (hasPeriod && _g1454.Copyright_LorriVik_g1490(line, "DeleteDirectoryOption", 0, false, false) > -1)
@@ -1918,16 +1918,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory", "System.IO.Directory.Delete", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory", "System.IO.Directory.Delete", 2);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.DeleteDirectory", "System.IO.Directory.Delete", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.DeleteDirectory", "System.IO.Directory.Delete", 2);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "DeleteDirectory", "System.IO.Directory.Delete", 2);
+				MemberConversion.ReplaceFunctionName(ref line, "DeleteDirectory", "System.IO.Directory.Delete", 2);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "DeleteFile", 0, false, false) > -1)
@@ -1936,16 +1936,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile", "System.IO.File.Delete", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile", "System.IO.File.Delete", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.DeleteFile", "System.IO.File.Delete", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.DeleteFile", "System.IO.File.Delete", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "DeleteFile", "System.IO.File.Delete", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "DeleteFile", "System.IO.File.Delete", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "DirectoryExists", 0, false, false) > -1)
@@ -1954,16 +1954,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.DirectoryExists", "System.IO.Directory.Exists", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.DirectoryExists", "System.IO.Directory.Exists", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.DirectoryExists", "System.IO.Directory.Exists", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.DirectoryExists", "System.IO.Directory.Exists", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "DirectoryExists", "System.IO.Directory.Exists", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "DirectoryExists", "System.IO.Directory.Exists", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "FileExists", 0, false, false) > -1)
@@ -1972,16 +1972,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.FileExists", "System.IO.File.Exists", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.FileExists", "System.IO.File.Exists", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.FileExists", "System.IO.File.Exists", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.FileExists", "System.IO.File.Exists", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "FileExists", "System.IO.File.Exists", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "FileExists", "System.IO.File.Exists", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "GetDirectoryInfo", 0, false, false) > -1)
@@ -1990,18 +1990,18 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetDirectoryInfo", "new System.IO.DirectoryInfo", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetDirectoryInfo", "new System.IO.DirectoryInfo", 1);
 				}
 
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.GetDirectoryInfo", "new System.IO.DirectoryInfo", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.GetDirectoryInfo", "new System.IO.DirectoryInfo", 1);
 				}
 			}
 
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "GetDirectoryInfo", "new System.IO.DirectoryInfo", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "GetDirectoryInfo", "new System.IO.DirectoryInfo", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "GetDriveInfo", 0, false, false) > -1)
@@ -2010,16 +2010,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetDriveInfo", "new System.IO.DriveInfo", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetDriveInfo", "new System.IO.DriveInfo", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.GetDriveInfo", "new System.IO.DriveInfo", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.GetDriveInfo", "new System.IO.DriveInfo", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "GetDriveInfo", "new System.IO.DriveInfo", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "GetDriveInfo", "new System.IO.DriveInfo", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "GetFileInfo", 0, false, false) > -1)
@@ -2028,16 +2028,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetFileInfo", "new System.IO.FileInfo", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetFileInfo", "new System.IO.FileInfo", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.GetFileInfo", "new System.IO.FileInfo", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.GetFileInfo", "new System.IO.FileInfo", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "GetFileInfo", "new System.IO.FileInfo", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "GetFileInfo", "new System.IO.FileInfo", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "GetName", 0, false, false) > -1)
@@ -2046,16 +2046,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetName", "System.IO.Path.GetFileName", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetName", "System.IO.Path.GetFileName", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.GetName", "System.IO.Path.GetFileName", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.GetName", "System.IO.Path.GetFileName", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "GetName", "System.IO.Path.GetFileName", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "GetName", "System.IO.Path.GetFileName", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "GetParentPath", 0, false, false) > -1)
@@ -2064,16 +2064,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetParentPath", "System.IO.Path.GetDirectoryName", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetParentPath", "System.IO.Path.GetDirectoryName", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.GetParentPath", "System.IO.Path.GetDirectoryName", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.GetParentPath", "System.IO.Path.GetDirectoryName", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "GetParentPath", "System.IO.Path.GetDirectoryName", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "GetParentPath", "System.IO.Path.GetDirectoryName", 1);
 			}
 		}
 		// GetTempFileName takes no arguments, so unlike the other members it does not require "("
@@ -2084,16 +2084,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetTempFileName", "System.IO.Path.GetTempFileName", 0);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.GetTempFileName", "System.IO.Path.GetTempFileName", 0);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.GetTempFileName", "System.IO.Path.GetTempFileName", 0);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.GetTempFileName", "System.IO.Path.GetTempFileName", 0);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "GetTempFileName", "System.IO.Path.GetTempFileName", 0);
+				MemberConversion.ReplaceFunctionName(ref line, "GetTempFileName", "System.IO.Path.GetTempFileName", 0);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "MoveDirectory", 0, false, false) > -1)
@@ -2102,16 +2102,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.MoveDirectory", "System.IO.Directory.Move", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.MoveDirectory", "System.IO.Directory.Move", 2);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.MoveDirectory", "System.IO.Directory.Move", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.MoveDirectory", "System.IO.Directory.Move", 2);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "MoveDirectory", "System.IO.Directory.Move", 2);
+				MemberConversion.ReplaceFunctionName(ref line, "MoveDirectory", "System.IO.Directory.Move", 2);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "MoveFile", 0, false, false) > -1)
@@ -2120,16 +2120,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.MoveFile", "System.IO.File.Move", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.MoveFile", "System.IO.File.Move", 2);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.MoveFile", "System.IO.File.Move", 2);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.MoveFile", "System.IO.File.Move", 2);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "MoveFile", "System.IO.File.Move", 2);
+				MemberConversion.ReplaceFunctionName(ref line, "MoveFile", "System.IO.File.Move", 2);
 			}
 		}
 		if (hasParenthesis)
@@ -2258,16 +2258,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.ReadAllBytes", "System.IO.File.ReadAllBytes", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.ReadAllBytes", "System.IO.File.ReadAllBytes", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.ReadAllBytes", "System.IO.File.ReadAllBytes", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.ReadAllBytes", "System.IO.File.ReadAllBytes", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "ReadAllBytes", "System.IO.File.ReadAllBytes", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "ReadAllBytes", "System.IO.File.ReadAllBytes", 1);
 			}
 		}
 		if (hasParenthesis && _g1454.Copyright_LorriVik_g1490(line, "ReadAllText", 0, false, false) > -1)
@@ -2276,16 +2276,16 @@ internal static class VisualBasicLibraryConversion
 			{
 				if (hasLibraryReference)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.ReadAllText", "System.IO.File.ReadAllText", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "Microsoft.VisualBasic.FileIO.FileSystem.ReadAllText", "System.IO.File.ReadAllText", 1);
 				}
 				if (isFileSystemAlias)
 				{
-					MemberConversion.Copyright_LorriVik_g785(ref line, "FileSystem.ReadAllText", "System.IO.File.ReadAllText", 1);
+					MemberConversion.ReplaceFunctionName(ref line, "FileSystem.ReadAllText", "System.IO.File.ReadAllText", 1);
 				}
 			}
 			if (isFileSystemImported)
 			{
-				MemberConversion.Copyright_LorriVik_g785(ref line, "ReadAllText", "System.IO.File.ReadAllText", 1);
+				MemberConversion.ReplaceFunctionName(ref line, "ReadAllText", "System.IO.File.ReadAllText", 1);
 			}
 		}
 	}
