@@ -196,7 +196,7 @@ internal static partial class MemberConversion
 			}
 			else if (PrecedingChar == '(')
 			{
-				if (_g1454._g1467(Preceding, _g2229.Copyright_LorriVik_g2270 + "(", false, false))
+				if (_g1454._g1467(Preceding, Keywords.Default + "(", false, false))
 					return true;
 				if (App._g43 == SourceLanguage.CSharpCode || App._g42 == SourceLanguage.CSharpCode)
 				{
@@ -489,8 +489,8 @@ internal static partial class MemberConversion
 	{
 		// Getter and setter names are built from the _g2229 prefixes and the property name, with
 		// any leading "@" removed.
-		string getter = _g2229._g2324 + property.TrimStart('@');
-		string setter = _g2229._g2383 + property.TrimStart('@');
+		string getter = Keywords.Get + property.TrimStart('@');
+		string setter = Keywords.Set + property.TrimStart('@');
 		ConvertPropertyAt(ref line, property, index, convertGetter, convertSetter, getter, setter, false, ref end);
 	}
 	private static void ConvertPropertyAt(ref string line, string property, int index, bool convertGetter,

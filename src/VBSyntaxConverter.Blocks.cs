@@ -12,19 +12,19 @@ static internal partial class VBSyntaxConverter
     {
         if (prependKeyword)
         {
-            line = _g1454._g1461(line) + _g2229._g2387 + " " + line.TrimStart();
+            line = _g1454._g1461(line) + Keywords.Static + " " + line.TrimStart();
         }
-        else if (_g1454._g1466(line.TrimStart(), _g2229._g2372, false, false))
+        else if (_g1454._g1466(line.TrimStart(), Keywords.Public, false, false))
         {
-            _g1454._g1486(ref line, _g2229._g2372 + " ", _g2229._g2372 + " " + _g2229._g2387 + " ", false, false, false);
+            _g1454._g1486(ref line, Keywords.Public + " ", Keywords.Public + " " + Keywords.Static + " ", false, false, false);
         }
-        else if (_g1454._g1466(line.TrimStart(), _g2229._g2369, false, false))
+        else if (_g1454._g1466(line.TrimStart(), Keywords.Private, false, false))
         {
-            _g1454._g1486(ref line, _g2229._g2369 + " ", _g2229._g2369 + " " + _g2229._g2387 + " ", false, false, false);
+            _g1454._g1486(ref line, Keywords.Private + " ", Keywords.Private + " " + Keywords.Static + " ", false, false, false);
         }
-        else if (_g1454._g1466(line.TrimStart(), _g2229._g2334, false, false))
+        else if (_g1454._g1466(line.TrimStart(), Keywords.Internal, false, false))
         {
-            _g1454._g1486(ref line, _g2229._g2334 + " ", _g2229._g2334 + " " + _g2229._g2387 + " ", false, false, false);
+            _g1454._g1486(ref line, Keywords.Internal + " ", Keywords.Internal + " " + Keywords.Static + " ", false, false, false);
         }
     }
 
@@ -176,9 +176,9 @@ static internal partial class VBSyntaxConverter
                 {
                     int valueStart = _g1444._g1451(line, value, assignIndex);
                     int valueEnd = valueStart + value.Length;
-                    // Values followed by the _g2254 keyword and a space are left alone, because
+                    // Values followed by the As keyword and a space are left alone, because
                     // the text after them already qualifies the value.
-                    if (_g1444._g1448(line.Substring(valueEnd).TrimStart(), _g2229._g2254 + " "))
+                    if (_g1444._g1448(line.Substring(valueEnd).TrimStart(), Keywords.As + " "))
                     {
                         return;
                     }
@@ -514,7 +514,7 @@ static internal partial class VBSyntaxConverter
     {
         withVariable = "";
         declaration = "";
-        withExpression = line.Trim().Substring(_g2229._g2411.Length).Trim();
+        withExpression = line.Trim().Substring(Keywords.With.Length).Trim();
 
         if (_g1036._g1082(withExpression))
         {
@@ -526,10 +526,10 @@ static internal partial class VBSyntaxConverter
 
         if (!_g1444._g1447(withExpression, ')'))
         {
-            int memberIndex = _g1454._g1491(withExpression, _g2229._g2348, 0, false, true);
+            int memberIndex = _g1454._g1491(withExpression, Keywords.New, 0, false, true);
             if (memberIndex > -1 && !_g229._g237(withExpression, memberIndex, BracketType.Round))
             {
-                // A subject that contains _g2348 but no call parentheses gets "()" appended to
+                // A subject that contains New but no call parentheses gets "()" appended to
                 // both the subject and the line. This keeps them in step for the checks that
                 // follow.
                 withExpression = withExpression + "()";
@@ -606,11 +606,11 @@ static internal partial class VBSyntaxConverter
     public static void _g1762(ref string line, List<string> lines, int lineIndex, string context, Stack<string> scopeStack, ref bool resetFlag, ref bool isSwitch, Stack<SelectInfo> selectBlocks, ref bool hasSelect, out bool isStringOrNumeric)
     {
         isStringOrNumeric = false; // Not a String or integer type.
-        // The _g2261 keyword is added when the line lacks it, so that later matching sees one
+        // The Case keyword is added when the line lacks it, so that later matching sees one
         // form.
-        if (!_g1454._g1466(line.TrimStart(), _g2229._g2382 + " " + _g2229._g2261, false, false))
+        if (!_g1454._g1466(line.TrimStart(), Keywords.Select + " " + Keywords.Case, false, false))
         {
-            _g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2382, _g2229._g2382 + " " + _g2229._g2261, false, false, false);
+            _g1454.Copyright_LorriVik_g1485(ref line, Keywords.Select, Keywords.Select + " " + Keywords.Case, false, false, false);
         }
 
         string selector;
@@ -622,8 +622,8 @@ static internal partial class VBSyntaxConverter
         selectBlock.Copyright_LorriVik_g1845 = isShortIntegerType;
 
         int nextIndex = _g1036._g1069(lines, lineIndex + 1);
-        // The flag is set when the first code line after the Select starts with _g2294.
-        if (nextIndex > -1 && _g1454._g1466(lines[nextIndex].Trim(), _g2229._g2294, false, false))
+        // The flag is set when the first code line after the Select starts with End Select.
+        if (nextIndex > -1 && _g1454._g1466(lines[nextIndex].Trim(), Keywords.EndSelect, false, false))
         {
             selectBlock.Copyright_LorriVik_g1850 = true;
         }
@@ -835,11 +835,11 @@ static internal partial class VBSyntaxConverter
             }
         }
 
-        if (_g1454._g1466(expression, _g2229._g2249 + " ", false, false))
+        if (_g1454._g1466(expression, Keywords.AddressOf + " ", false, false))
         {
-            // The _g2249 keyword and its following space are dropped from the front of the
+            // The AddressOf keyword and its following space are dropped from the front of the
             // expression before the cast.
-            expression = expression.Substring(_g2229._g2249.Length + 1);
+            expression = expression.Substring(Keywords.AddressOf.Length + 1);
         }
         bool convertToInt = false;
         if (_g1036._g1084(expression))
@@ -944,7 +944,7 @@ static internal partial class VBSyntaxConverter
     }
 
     /// <summary>
-    /// For each keyword in _m18 followed directly by '(', this removes the _g2254 clause that
+    /// For each keyword in _m18 followed directly by '(', this removes the As clause that
     /// follows the closing parenthesis. The removal runs from the clause keyword through the end of
     /// its type, and trailing spaces are trimmed.
     /// </summary>
@@ -977,11 +977,11 @@ static internal partial class VBSyntaxConverter
                     closeParen = _g229._g234(line, openParen, BracketType.Round);
                     // The clause must come directly after the matching ')'. Unbalanced parentheses
                     // leave the line unchanged.
-                    if (closeParen > -1 && closeParen < line.Length - 1 && _g1454._g1466(line.Substring(closeParen + 1).TrimStart(), _g2229._g2254 + " ", false, false))
+                    if (closeParen > -1 && closeParen < line.Length - 1 && _g1454._g1466(line.Substring(closeParen + 1).TrimStart(), Keywords.As + " ", false, false))
                     {
-                        clauseIndex = _g1454.Copyright_LorriVik_g1490(line, _g2229._g2254, closeParen, false, false);
-                        clauseType = _g1036._g1077(line, clauseIndex + _g2229._g2254.Length, OperatorPrecedence.None);
-                        typeStart = _g1444._g1451(line, clauseType, clauseIndex + _g2229._g2254.Length);
+                        clauseIndex = _g1454.Copyright_LorriVik_g1490(line, Keywords.As, closeParen, false, false);
+                        clauseType = _g1036._g1077(line, clauseIndex + Keywords.As.Length, OperatorPrecedence.None);
+                        typeStart = _g1444._g1451(line, clauseType, clauseIndex + Keywords.As.Length);
                         typeEnd = typeStart + clauseType.Length - 1;
                         line = line.Remove(clauseIndex, 1 + typeEnd - clauseIndex).TrimEnd();
                     }
@@ -1025,17 +1025,17 @@ static internal partial class VBSyntaxConverter
                     closeParen = _g229._g234(line, openParen, BracketType.Round);
                     if (closeParen > -1)
                     {
-                        hasModifier = _g1454._g1467(line.Substring(0, openParen).TrimEnd(), _g2229._g2338 + " " + _g2229._g2323, false, false);
-                        // The _g2338 modifier is removed, and every saved index past it is moved
+                        hasModifier = _g1454._g1467(line.Substring(0, openParen).TrimEnd(), Keywords.Iterator + " " + Keywords.Function, false, false);
+                        // The Iterator modifier is removed, and every saved index past it is moved
                         // back by its length. Without this, the replacement below would cut the
                         // wrong span.
                         if (hasModifier)
                         {
-                            modifierIndex = _g1454.Copyright_LorriVik_g1495(line, _g2229._g2338, openParen, false, false);
-                            line = line.Remove(modifierIndex, _g2229._g2338.Length);
-                            keywordIndex -= _g2229._g2338.Length;
-                            openParen -= _g2229._g2338.Length;
-                            closeParen -= _g2229._g2338.Length;
+                            modifierIndex = _g1454.Copyright_LorriVik_g1495(line, Keywords.Iterator, openParen, false, false);
+                            line = line.Remove(modifierIndex, Keywords.Iterator.Length);
+                            keywordIndex -= Keywords.Iterator.Length;
+                            openParen -= Keywords.Iterator.Length;
+                            closeParen -= Keywords.Iterator.Length;
                         }
 
                         parameters = _g229.Copyright_LorriVik_g230(line, openParen, BracketType.Round).Trim();
@@ -1052,7 +1052,7 @@ static internal partial class VBSyntaxConverter
                         _g1454._g1484(ref line, keywordIndex, 1 + closeParen - keywordIndex, "(" + parameters + ") => ");
                         _g1454._g1493(ref line);
 
-                        if (keyword == _g2229._g2323)
+                        if (keyword == Keywords.Function)
                         {
                             arrowIndex = _g1444._g1451(line, "=>", keywordIndex);
                             bodyStart = arrowIndex + "=>".Length;
@@ -1060,7 +1060,7 @@ static internal partial class VBSyntaxConverter
                             if (body.Length > 0)
                             {
                                 bodyEnd = _g1444._g1451(line, body, bodyStart) + body.Length;
-                                // For the _g2323 keyword, a single '=' right after the first body
+                                // For the Function keyword, a single '=' right after the first body
                                 // expression is a comparison, so it becomes ==.
                                 if (_g1454._g1506(line, bodyEnd) == '=')
                                 {

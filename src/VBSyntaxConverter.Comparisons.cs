@@ -161,5 +161,5 @@ internal static partial class VBSyntaxConverter
 	
 	private static readonly System.Collections.Generic.List<string> ElvaLin_m15 = new System.Collections.Generic.List<string>() { "==", "<>" };
 	
-	private static readonly string[] _m18 = new string[] { _g2229._g2323, _g2229._g2392 };
+	private static readonly string[] _m18 = new string[] { Keywords.Function, Keywords.Sub };
 }

@@ -55,9 +55,9 @@ static partial class VBSyntaxConverter
 				int constructorParenIndex = line.IndexOf('(', index);
 				int constructorEndParenIndex = _g229.Copyright_LorriVik_g245(line, constructorParenIndex, BracketType.Round);
 
-				// A constructor call whose closing paren is followed by the _g2229._g2411 token is
+				// A constructor call whose closing paren is followed by the Keywords.With token is
 				// left unchanged apart from recording the converted class name.
-				if (constructorEndParenIndex > -1 && _g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645._g654(line.Substring(constructorEndParenIndex + 1)), _g2229._g2411))
+				if (constructorEndParenIndex > -1 && _g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645._g654(line.Substring(constructorEndParenIndex + 1)), Keywords.With))
 				{
 					if (className.Length > 0 && _g854._g863)
 					{
@@ -67,7 +67,7 @@ static partial class VBSyntaxConverter
 					continue;
 				}
 			}
-			else if (_g1454._g1466(line.Substring(index), ("new ") + className + " " + _g2229._g2411, false, false))
+			else if (_g1454._g1466(line.Substring(index), ("new ") + className + " " + Keywords.With, false, false))
 			{
 				if (className.Length > 0 && _g854._g863)
 				{
@@ -150,9 +150,9 @@ static partial class VBSyntaxConverter
 					break;
 				default:
 
-					// When the _g2229._g2322 token follows directly, empty "()" is inserted before
+					// When the Keywords.From token follows directly, empty "()" is inserted before
 					// it so the C# construction has an argument list.
-					if (_g1454._g1466(line.Substring(paramsIndex).TrimStart(new char[] {}), _g2229._g2322, false, false))
+					if (_g1454._g1466(line.Substring(paramsIndex).TrimStart(new char[] {}), Keywords.From, false, false))
 					{
 						line = line.Insert(paramsIndex, ("()"));
 						firstCharAfterTypeParams = '(';
@@ -229,12 +229,12 @@ static partial class VBSyntaxConverter
 
 				// For collection initializers, one type argument is treated as a list and two as a
 				// dictionary, using the last argument as the value type.
-				if (_g1454._g1466(line.Substring(closeParenIndex + 1).TrimStart(new char[] {}), _g2229._g2322, false, false))
+				if (_g1454._g1466(line.Substring(closeParenIndex + 1).TrimStart(new char[] {}), Keywords.From, false, false))
 				{
 					if (isInVBTypeParams)
 					{
-						int openBraceIndex = _g1454._g1491(line, _g2229._g2322, closeParenIndex + 1, false, false);
-						int oneAfterBraceIndex = openBraceIndex + _g2229._g2322.Length;
+						int openBraceIndex = _g1454._g1491(line, Keywords.From, closeParenIndex + 1, false, false);
+						int oneAfterBraceIndex = openBraceIndex + Keywords.From.Length;
 
 						if (oneAfterBraceIndex < line.Length && _g1454._g1506(line, oneAfterBraceIndex) == '{')
 						{
@@ -549,7 +549,7 @@ static partial class VBSyntaxConverter
 		// The keyword goes after leading spaces so indentation is kept.
 		int insertIndex = originalLength - line.TrimStart(' ').Length;
 
-		line = line.Insert(insertIndex, _g2229._g2372 + " ");
+		line = line.Insert(insertIndex, Keywords.Public + " ");
 	}
 
 	public static void Copyright_LorriVik_g1720(ref string myDeclaration, bool isDllImport)
@@ -559,11 +559,11 @@ static partial class VBSyntaxConverter
 
 		if (isDllImport)
 		{
-			myDeclaration = myDeclaration.Insert(insertIndex, _g2229._g2334 + " ");
+			myDeclaration = myDeclaration.Insert(insertIndex, Keywords.Internal + " ");
 		}
 		else
 		{
-			myDeclaration = myDeclaration.Insert(insertIndex, _g2229._g2372 + " ");
+			myDeclaration = myDeclaration.Insert(insertIndex, Keywords.Public + " ");
 		}
 	}
 
@@ -597,9 +597,9 @@ static partial class VBSyntaxConverter
 			_m8(ref line, ("Microsoft.VisualBasic.Information.LBound"));
 		}
 
-		if (_g1454._g1466(line.TrimStart(new char[] {}), _g2229._g2304, false, false))
+		if (_g1454._g1466(line.TrimStart(new char[] {}), Keywords.Erase, false, false))
 		{
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2304 + " ", "", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.Erase + " ", "", false, false, false);
 			string[] declarations = _g1454._g1489(line, ',', false);
 
 			if (declarations.Length == 1)

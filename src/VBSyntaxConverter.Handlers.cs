@@ -70,15 +70,15 @@ internal static partial class VBSyntaxConverter
 		int addPosition = -1;
 		// Each search restarts at 0 because a successful conversion removes the keyword; the loop
 		// ends when none are left or a conversion fails.
-		while ((addPosition = _g1454._g1491(code, _g2229._g2251, 0, false, false)) > -1)
+		while ((addPosition = _g1454._g1491(code, Keywords.AddHandler, 0, false, false)) > -1)
 		{
-			if (!ConvertHandlerStatement(ref code, _g2229._g2251, addPosition, settings._g2134._g1979))
+			if (!ConvertHandlerStatement(ref code, Keywords.AddHandler, addPosition, settings._g2134._g1979))
 				break;
 		}
 		int removePosition = -1;
-		while ((removePosition = _g1454._g1491(code, _g2229._g2378, 0, false, false)) > -1)
+		while ((removePosition = _g1454._g1491(code, Keywords.RemoveHandler, 0, false, false)) > -1)
 		{
-			if (!ConvertHandlerStatement(ref code, _g2229._g2378, removePosition, settings._g2134._g1979))
+			if (!ConvertHandlerStatement(ref code, Keywords.RemoveHandler, removePosition, settings._g2134._g1979))
 				return;
 		}
 	}
@@ -98,7 +98,7 @@ internal static partial class VBSyntaxConverter
 			return false;
 
 		string handlerText = _g1036._g1077(code, commaPosition, OperatorPrecedence.None).Trim();
-		bool isAddressOf = _g1444._g1448(handlerText, _g2229._g2348 + " ");
+		bool isAddressOf = _g1444._g1448(handlerText, Keywords.New + " ");
 		// A space after the comma is removed so the comma patterns searched for below match
 		// exactly.
 		if (commaPosition + 1 < code.Length && code[commaPosition + 1] == ' ')
@@ -112,10 +112,10 @@ internal static partial class VBSyntaxConverter
 
 		if (isAddressOf)
 		{
-			if (keyword == _g2229._g2251)
-				_g1454.Copyright_LorriVik_g1485(ref code, "," + _g2229._g2348 + " ", " += " + _g2229._g2348 + " ", false, true, false);
+			if (keyword == Keywords.AddHandler)
+				_g1454.Copyright_LorriVik_g1485(ref code, "," + Keywords.New + " ", " += " + Keywords.New + " ", false, true, false);
 			else
-				_g1454.Copyright_LorriVik_g1485(ref code, "," + _g2229._g2348 + " ", " -= " + _g2229._g2348 + " ", false, true, false);
+				_g1454.Copyright_LorriVik_g1485(ref code, "," + Keywords.New + " ", " -= " + Keywords.New + " ", false, true, false);
 		}
 		else
 		{
@@ -127,7 +127,7 @@ internal static partial class VBSyntaxConverter
 			if (dotPosition > -1)
 			{
 				string objectPart = _g1036._g1076(target, dotPosition, OperatorPrecedence.None).Trim();
-				if (objectPart == _g2229._g2394)
+				if (objectPart == Keywords.This)
 					qualifier = "";
 				else
 				{
@@ -143,13 +143,13 @@ internal static partial class VBSyntaxConverter
 				memberName = target;
 			}
 			string operatorText;
-			if (keyword == _g2229._g2251)
+			if (keyword == Keywords.AddHandler)
 				operatorText = " += ";
 			else
 				operatorText = " -= ";
 			// When a "new" expression is present, the comma to replace is the last one before it;
 			// otherwise it is the first comma after the event name.
-			int newPosition = _g1454._g1491(code, _g2229._g2249 + " ", 0, false, false);
+			int newPosition = _g1454._g1491(code, Keywords.AddressOf + " ", 0, false, false);
 			int commaIndex;
 			if (newPosition > -1)
 				commaIndex = code.LastIndexOf(',', newPosition);
@@ -161,8 +161,8 @@ internal static partial class VBSyntaxConverter
 			if (newPosition > -1)
 			{
 				string delegateName, delegateType = "";
-				delegateName = Copyright_LorriVik_g645._g654(code.Substring(newPosition + _g2229._g2249.Length + 1));
-				if (delegateName == _g2229._g2348)
+				delegateName = Copyright_LorriVik_g645._g654(code.Substring(newPosition + Keywords.AddressOf.Length + 1));
+				if (delegateName == Keywords.New)
 					_g1454._g1484(ref code, commaIndex, 1, operatorText);
 				else if (_g1454.Copyright_LorriVik_g1465(memberName, "Shutdown") && _g1454._g1467(delegateName, "AutoSaveSettings", false, false) && _g1454.Copyright_LorriVik_g1465(_g854._g897(), "Settings"))
 					delegateType = "Microsoft.VisualBasic.ApplicationServices.ShutdownEventHandler";
@@ -178,7 +178,7 @@ internal static partial class VBSyntaxConverter
 					ref string codeRef = ref code;
 					int start = commaIndex;
 					int length = 1;
-					string[] parts = new[] { operatorText, _g2229._g2348, " ", delegateType, "(" };
+					string[] parts = new[] { operatorText, Keywords.New, " ", delegateType, "(" };
 					_g1454._g1484(ref codeRef, start, length, string.Concat(parts));
 					code = code + ")";
 				}
@@ -188,7 +188,7 @@ internal static partial class VBSyntaxConverter
 		}
 		// Any remaining "new " keyword is dropped, since the delegate form is now explicit or not
 		// needed.
-		_g1454.Copyright_LorriVik_g1485(ref code, _g2229._g2249 + " ", "", false, false, false);
+		_g1454.Copyright_LorriVik_g1485(ref code, Keywords.AddressOf + " ", "", false, false, false);
 
 		return true;
 	}
@@ -203,24 +203,24 @@ internal static partial class VBSyntaxConverter
 		string[] cases = _g1454._g1489(code, ',', true);
 		isElse = false;
 		if (isFirstCase)
-			result = indent + _g2229._g2326 + " (";
+			result = indent + Keywords.If + " (";
 		else
 		{
-			if (_g1454.Copyright_LorriVik_g1465(code.Trim(), _g2229.Copyright_LorriVik_g2260))
+			if (_g1454.Copyright_LorriVik_g1465(code.Trim(), Keywords.CaseElse))
 			{
 				isElse = true;
-				code = indent + _g2229._g2278;
+				code = indent + Keywords.Else;
 				return;
 			}
-			result = indent + _g2229._g2279 + " (";
+			result = indent + Keywords.ElseSpaceIf + " (";
 		}
 		for (int index = 0; index < cases.Length; index++)
 		{
 			string caseText = cases[index];
 			if (index == 0)
 			{
-				_g1454.Copyright_LorriVik_g1485(ref caseText, _g2229._g2261 + " ", "", false, false, false);
-				_g1454.Copyright_LorriVik_g1485(ref caseText, _g2229._g2261 + "(", "(", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref caseText, Keywords.Case + " ", "", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref caseText, Keywords.Case + "(", "(", false, false, false);
 			}
 			caseText = caseText.Trim();
 			if (index > 0)
@@ -231,17 +231,17 @@ internal static partial class VBSyntaxConverter
 				result += "(";
 			// toPosition > 0 rather than -1 also rejects a line starting with the range keyword,
 			// which has no lower bound.
-			int toPosition = _g1454.Copyright_LorriVik_g1490(caseText, " " + _g2229._g2397 + " ", 0, false, false);
+			int toPosition = _g1454.Copyright_LorriVik_g1490(caseText, " " + Keywords.To + " ", 0, false, false);
 			string lower, upper, comparison, operand;
 			if (toPosition > 0)
 			{
 				lower = caseText.Substring(0, toPosition).Trim();
-				upper = caseText.Substring(toPosition + _g2229._g2397.Length + 1).Trim();
+				upper = caseText.Substring(toPosition + Keywords.To.Length + 1).Trim();
 				string prefix = result;
 				string[] rangeParts = new[] { prefix, selector, " >= ", lower, " && ", selector, " <= ", upper };
 				result = string.Concat(rangeParts);
 			}
-			else if (_g1454._g1466(caseText, _g2229._g2336, false, false))
+			else if (_g1454._g1466(caseText, Keywords.Is, false, false))
 			{
 				if (_g1444._g1451(caseText, "<>") > -1)
 					comparison = "<>";
@@ -261,12 +261,12 @@ internal static partial class VBSyntaxConverter
 				{
 					// No operator was found, so the text after the keyword is kept whole and "Is"
 					// is used as the comparison.
-					operand = caseText.Substring(1 + _g2229._g2336.Length).Trim();
+					operand = caseText.Substring(1 + Keywords.Is.Length).Trim();
 					comparison = "Is";
 				}
 				else
 				{
-					operand = caseText.Substring(1 + _g2229._g2336.Length + comparison.Length).Trim();
+					operand = caseText.Substring(1 + Keywords.Is.Length + comparison.Length).Trim();
 				}
 				string prefix = result;
 				string[] isParts = new[] { prefix, selector, " ", comparison, " ", operand };
@@ -282,7 +282,7 @@ internal static partial class VBSyntaxConverter
 				{
 					// Operands containing these keywords are wrapped in parentheses so the "=="
 					// binds to the whole expression.
-					if (_g1454._g1491(caseText, _g2229._g2252, 0, false, false) > -1 || _g1454._g1491(caseText, _g2229._g2359, 0, false, false) > -1 || _g1454._g1491(caseText, _g2229._g2413, 0, false, false) > -1)
+					if (_g1454._g1491(caseText, Keywords.And, 0, false, false) > -1 || _g1454._g1491(caseText, Keywords.Or, 0, false, false) > -1 || _g1454._g1491(caseText, Keywords.Xor, 0, false, false) > -1)
 						caseText = "(" + caseText + ")";
 				}
 				result = result + selector + " == " + caseText;

@@ -30,31 +30,31 @@ internal static partial class VBSyntaxConverter
 					// qualified call unchanged.
 					if (argumentList.Length == 3)
 					{
-						_g1454._g1484(ref line, iifIndex, "Microsoft.VisualBasic.Interaction.IIf".Length, _g1454._g1474(_g2229._g2326));
+						_g1454._g1484(ref line, iifIndex, "Microsoft.VisualBasic.Interaction.IIf".Length, _g1454._g1474(Keywords.If));
 					}
 				}
 			}
 		}
-		if (_g1454.Copyright_LorriVik_g1490(line, _g2229._g2326, 0, false, false) == -1)
+		if (_g1454.Copyright_LorriVik_g1490(line, Keywords.If, 0, false, false) == -1)
 		{
 			return;
 		}
 		// Leaves the line unchanged when the short name is a symbol the converted program itself
 		// declares, so a user method with that name is not rewritten.
-		if (_g2478._g981(_g1454._g1474(_g2229._g2326)))
+		if (_g2478._g981(_g1454._g1474(Keywords.If)))
 		{
 			return;
 		}
 		int callIndex = -1;
-		while (line.Length > callIndex + 1 && (callIndex = _g1454._g1491(line, _g2229._g2326 + "(", callIndex + 1, false, false)) > -1)
+		while (line.Length > callIndex + 1 && (callIndex = _g1454._g1491(line, Keywords.If + "(", callIndex + 1, false, false)) > -1)
 		{
 			if (App._g21)
 			{
 				return;
 			}
-			// A call at the start of the line, or one preceded only by the text in _g2229._g2278,
+			// A call at the start of the line, or one preceded only by the text in Keywords.Else,
 			// is skipped here; it has no value to assign, so it is not treated as an expression.
-			if (callIndex != 0 && line.Substring(0, callIndex).Trim().Length != 0 && !(line.Substring(0, callIndex).Trim() == _g2229._g2278))
+			if (callIndex != 0 && line.Substring(0, callIndex).Trim().Length != 0 && !(line.Substring(0, callIndex).Trim() == Keywords.Else))
 			{
 				int openIndex = line.IndexOf('(', callIndex);
 				string arguments = _g229.Copyright_LorriVik_g230(line, openIndex, BracketType.Round);
@@ -115,9 +115,9 @@ internal static partial class VBSyntaxConverter
 						case 3:
 							if (line.Substring(0, callIndex).Trim().Length == 0)
 							{
-								line = _g1454._g1461(line) + _g2229._g2404 + " " + Copyright_LorriVik_g1540._g1567 + " = " + line.TrimStart(new char[0]);
-								callIndex = _g1454._g1491(line, _g1454._g1474(_g2229._g2326) + "(", callIndex + 1, false, true);
-								openIndex = callIndex + _g2229._g2326.Length;
+								line = _g1454._g1461(line) + Keywords.Var + " " + Copyright_LorriVik_g1540._g1567 + " = " + line.TrimStart(new char[0]);
+								callIndex = _g1454._g1491(line, _g1454._g1474(Keywords.If) + "(", callIndex + 1, false, true);
+								openIndex = callIndex + Keywords.If.Length;
 								closeIndex = _g229._g234(line, openIndex, BracketType.Round);
 							}
 							string conditional;
@@ -269,8 +269,8 @@ internal static partial class VBSyntaxConverter
 		}
 		int nextIndex = _g1036._g1069(lines, lineIndex + 1);
 		// A comma is appended unless the next line found by _g1036._g1069 starts with
-		// _g2229._g2283, so the entries form a comma-separated list and the last one has no comma.
-		if (nextIndex > -1 && !_g1454._g1466(lines[nextIndex].Trim(), _g2229._g2283, false, false))
+		// Keywords.EndEnum, so the entries form a comma-separated list and the last one has no comma.
+		if (nextIndex > -1 && !_g1454._g1466(lines[nextIndex].Trim(), Keywords.EndEnum, false, false))
 		{
 			line = line + ",";
 		}
@@ -308,8 +308,8 @@ internal static partial class VBSyntaxConverter
 			} while (equalsIndex > -1);
 		}
 		_m16(ref line);
-		_g1454._g1486(ref line, _g2229.Copyright_LorriVik_g2335, "!=", true, false, false);
-		_g1454._g1486(ref line, _g2229._g2336, "==", true, false, false);
+		_g1454._g1486(ref line, Keywords.IsNot, "!=", true, false, false);
+		_g1454._g1486(ref line, Keywords.Is, "==", true, false, false);
 		if (line.IndexOf('<') > -1)
 		{
 			// The spaced forms are replaced before the bare ones, so " <>" does not turn into a
@@ -324,13 +324,13 @@ internal static partial class VBSyntaxConverter
 	public static void _g1752(ref string line, bool minimal)
 	{
 		int powerIndex = -1;
-		while ((powerIndex = _g1454.Copyright_LorriVik_g1490(line, _g2229._g2413, powerIndex + 1, false, false)) > -1)
+		while ((powerIndex = _g1454.Copyright_LorriVik_g1490(line, Keywords.Xor, powerIndex + 1, false, false)) > -1)
 		{
 			if (App._g21)
 			{
 				return;
 			}
-			_g1454._g1484(ref line, powerIndex, _g2229._g2413.Length, "^");
+			_g1454._g1484(ref line, powerIndex, Keywords.Xor.Length, "^");
 			if (!minimal)
 			{
 				string leftOperand = _g1036._g1076(line, powerIndex, OperatorPrecedence.LogicalOrHigher);
@@ -362,11 +362,11 @@ internal static partial class VBSyntaxConverter
 			{
 				if (pass == 1)
 				{
-					keyword = _g2229._g2252;
+					keyword = Keywords.And;
 				}
 				else
 				{
-					keyword = _g2229._g2359;
+					keyword = Keywords.Or;
 				}
 				int keywordIndex = -1;
 				while ((keywordIndex = _g1454._g1491(line, keyword, keywordIndex + 1, false, false)) > -1)
@@ -377,11 +377,11 @@ internal static partial class VBSyntaxConverter
 					}
 					if (_g1444._g1446(line.TrimStart(new char[0]), '#'))
 					{
-						if (keyword == _g2229._g2252)
+						if (keyword == Keywords.And)
 						{
 							_g1454._g1484(ref line, keywordIndex, keyword.Length, "&&");
 						}
-						else if (keyword == _g2229._g2359)
+						else if (keyword == Keywords.Or)
 						{
 							_g1454._g1484(ref line, keywordIndex, keyword.Length, "||");
 						}
@@ -420,7 +420,7 @@ internal static partial class VBSyntaxConverter
 								}
 							}
 						}
-						if (keyword == _g2229._g2252)
+						if (keyword == Keywords.And)
 						{
 							if (isLogical)
 							{
@@ -431,7 +431,7 @@ internal static partial class VBSyntaxConverter
 								_g1454._g1484(ref line, keywordIndex, keyword.Length, "&");
 							}
 						}
-						else if (keyword == _g2229._g2359)
+						else if (keyword == Keywords.Or)
 						{
 							if (isLogical)
 							{
@@ -448,15 +448,15 @@ internal static partial class VBSyntaxConverter
 		}
 		else
 		{
-			_g1454._g1486(ref line, _g2229._g2359, "|", true, false, false);
-			_g1454._g1486(ref line, _g2229._g2252, "&", true, false, false);
+			_g1454._g1486(ref line, Keywords.Or, "|", true, false, false);
+			_g1454._g1486(ref line, Keywords.And, "&", true, false, false);
 		}
 		// AndAlso and OrElse always become the short-circuit operators, regardless of the flag
 		// above.
-		_g1454._g1486(ref line, _g2229.Copyright_LorriVik_g2360, "||", true, false, false);
-		_g1454._g1486(ref line, _g2229._g2253, "&&", true, false, false);
+		_g1454._g1486(ref line, Keywords.OrElse, "||", true, false, false);
+		_g1454._g1486(ref line, Keywords.AndAlso, "&&", true, false, false);
 		int notIndex = -1;
-		while (line.Length > notIndex + 1 && (notIndex = _g1454._g1491(line, _g2229.Copyright_LorriVik_g2350, notIndex + 1, false, false)) > -1)
+		while (line.Length > notIndex + 1 && (notIndex = _g1454._g1491(line, Keywords.Not, notIndex + 1, false, false)) > -1)
 		{
 			if (App._g21)
 			{
@@ -465,20 +465,20 @@ internal static partial class VBSyntaxConverter
 			bool isBitwise = false;
 			if (!minimal)
 			{
-				int remainderStart = notIndex + _g2229.Copyright_LorriVik_g2350.Length + 1;
+				int remainderStart = notIndex + Keywords.Not.Length + 1;
 				string remainder = line.Substring(remainderStart).TrimEnd(new char[] { ')' });
-				bool hasTypeCheck = _g1454._g1491(line, _g2229._g2322, 0, false, false) > -1 || _g1454._g1491(line, _g2229.Copyright_LorriVik_g2230, 0, false, false) > -1;
-				// A "Not" on a line with a type check, whose remainder holds _g2229._g2382,
+				bool hasTypeCheck = _g1454._g1491(line, Keywords.From, 0, false, false) > -1 || _g1454._g1491(line, Keywords.Aggregate, 0, false, false) > -1;
+				// A "Not" on a line with a type check, whose remainder holds Keywords.Select,
 				// becomes "!" without checking the operand's type.
-				if (hasTypeCheck && _g1454._g1491(remainder, _g2229._g2382, 0, false, false) > -1)
+				if (hasTypeCheck && _g1454._g1491(remainder, Keywords.Select, 0, false, false) > -1)
 				{
-					_g1454._g1484(ref line, notIndex, _g2229.Copyright_LorriVik_g2350.Length, "!");
+					_g1454._g1484(ref line, notIndex, Keywords.Not.Length, "!");
 					continue;
 				}
-				string operand = _g1036._g1077(line, notIndex + _g2229.Copyright_LorriVik_g2350.Length - 1, OperatorPrecedence.EqualityOrHigher);
+				string operand = _g1036._g1077(line, notIndex + Keywords.Not.Length - 1, OperatorPrecedence.EqualityOrHigher);
 				if (operand.Length > 0)
 				{
-					int operandIndex = _g1444._g1451(line, operand, notIndex + _g2229.Copyright_LorriVik_g2350.Length);
+					int operandIndex = _g1444._g1451(line, operand, notIndex + Keywords.Not.Length);
 					if (_g808.Copyright_LorriVik_g810(operand))
 					{
 						isBitwise = true;
@@ -508,11 +508,11 @@ internal static partial class VBSyntaxConverter
 			// With minimal set the operand is never inspected, so "Not" always becomes "!".
 			if (isBitwise)
 			{
-				_g1454._g1484(ref line, notIndex, _g2229.Copyright_LorriVik_g2350.Length, "~");
+				_g1454._g1484(ref line, notIndex, Keywords.Not.Length, "~");
 			}
 			else
 			{
-				_g1454._g1484(ref line, notIndex, _g2229.Copyright_LorriVik_g2350.Length, "!");
+				_g1454._g1484(ref line, notIndex, Keywords.Not.Length, "!");
 			}
 		}
 		int negationIndex = -1;
@@ -526,10 +526,10 @@ internal static partial class VBSyntaxConverter
 			}
 			int openIndex = line.IndexOf('(', negationIndex);
 			string innerText = _g229.Copyright_LorriVik_g230(line, openIndex, BracketType.Round);
-			if (_g1454._g1467(innerText, _g2229._g2336 + " " + _g2229.Copyright_LorriVik_g2415, false, false) || _g1454._g1467(innerText, "== " + _g2229.Copyright_LorriVik_g2415, true, false))
+			if (_g1454._g1467(innerText, Keywords.Is + " " + _g2229.Copyright_LorriVik_g2415, false, false) || _g1454._g1467(innerText, "== " + _g2229.Copyright_LorriVik_g2415, true, false))
 			{
 				int closeIndex = _g229._g234(line, openIndex, BracketType.Round);
-				int comparisonIndex = _g1454._g1494(line, _g2229._g2336 + " " + _g2229.Copyright_LorriVik_g2415, closeIndex, false, false);
+				int comparisonIndex = _g1454._g1494(line, Keywords.Is + " " + _g2229.Copyright_LorriVik_g2415, closeIndex, false, false);
 				if (comparisonIndex == -1 || comparisonIndex < openIndex)
 				{
 					comparisonIndex = _g1454._g1494(line, "== " + _g2229.Copyright_LorriVik_g2415, closeIndex, false, true);
@@ -537,7 +537,7 @@ internal static partial class VBSyntaxConverter
 				string subject = line.Substring(openIndex + 1, comparisonIndex - (openIndex + 1));
 				if (subject.Trim().IndexOf(' ') == -1)
 				{
-					_g1454._g1484(ref line, comparisonIndex, 1 + (_g2229._g2336 + " " + _g2229.Copyright_LorriVik_g2415).Length, "!= " + _g2229.Copyright_LorriVik_g2415);
+					_g1454._g1484(ref line, comparisonIndex, 1 + (Keywords.Is + " " + _g2229.Copyright_LorriVik_g2415).Length, "!= " + _g2229.Copyright_LorriVik_g2415);
 					line = line.Remove(negationIndex, "!(".Length);
 				}
 			}
@@ -625,24 +625,24 @@ internal static partial class VBSyntaxConverter
 	{
 		// The checks run from the longest prefix to the shortest, so the two-word form is replaced
 		// before its single words could match.
-		if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2369, false, false))
+		if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.Private, false, false))
 		{
-			_g1454._g1486(ref line, _g2229._g2369 + " ", _g2229._g2372 + " ", false, false, false);
+			_g1454._g1486(ref line, Keywords.Private + " ", Keywords.Public + " ", false, false, false);
 			return;
 		}
-		if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2371 + " " + _g2229._g2334, false, false))
+		if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.Protected + " " + Keywords.Internal, false, false))
 		{
-			_g1454._g1486(ref line, _g2229._g2371 + " " + _g2229._g2334 + " ", _g2229._g2372 + " ", false, false, false);
+			_g1454._g1486(ref line, Keywords.Protected + " " + Keywords.Internal + " ", Keywords.Public + " ", false, false, false);
 			return;
 		}
-		if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2334, false, false))
+		if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.Internal, false, false))
 		{
-			_g1454._g1486(ref line, _g2229._g2334 + " ", _g2229._g2372 + " ", false, false, false);
+			_g1454._g1486(ref line, Keywords.Internal + " ", Keywords.Public + " ", false, false, false);
 			return;
 		}
-		if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2371, false, false))
+		if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.Protected, false, false))
 		{
-			_g1454._g1486(ref line, _g2229._g2371 + " ", _g2229._g2372 + " ", false, false, false);
+			_g1454._g1486(ref line, Keywords.Protected + " ", Keywords.Public + " ", false, false, false);
 		}
 	}
 }

@@ -268,11 +268,11 @@ internal static partial class VBSyntaxConverter
 		int num;
 		if (startIndex == -1)
 		{
-			num = _g1454.Copyright_LorriVik_g1490(line, "(" + _g2229._g2356, 0, false, false);
+			num = _g1454.Copyright_LorriVik_g1490(line, "(" + Keywords.Of, 0, false, false);
 		}
 		else
 		{
-			num = _g1454.Copyright_LorriVik_g1490(line, "(" + _g2229._g2356, startIndex, false, false);
+			num = _g1454.Copyright_LorriVik_g1490(line, "(" + Keywords.Of, startIndex, false, false);
 		}
 		if (num > -1)
 		{
@@ -340,13 +340,13 @@ internal static partial class VBSyntaxConverter
 											}
 											string elementType = elementTypes[s2].Trim();
 											// Inside a parenthesized element list, an element
-											// containing _g2229._g2254 is reordered as the text
+											// containing Keywords.As is reordered as the text
 											// after the match, then a space, then the text before
 											// it.
-											int t = _g1454._g1491(elementType, _g2229._g2254, 0, false, false);
+											int t = _g1454._g1491(elementType, Keywords.As, 0, false, false);
 											if (t > -1)
 											{
-												string elementName = elementType.Substring(t + _g2229._g2254.Length).TrimStart();
+												string elementName = elementType.Substring(t + Keywords.As.Length).TrimStart();
 												string afterElementType = elementType.Substring(0, t).TrimEnd();
 												_g596._g597(ref elementName);
 												type = type + elementName + " " + afterElementType;
@@ -412,18 +412,18 @@ internal static partial class VBSyntaxConverter
 
 		// A keyword with nothing after it only goes through the replacement call, and no ")" is
 		// appended.
-		if (_g1036._g1082(line.Trim().Substring(_g2229._g2326.Length).TrimStart(new char[0])))
+		if (_g1036._g1082(line.Trim().Substring(Keywords.If.Length).TrimStart(new char[0])))
 		{
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2326, _g2229._g2326, false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.If, Keywords.If, false, false, false);
 			return;
 		}
-		else if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2326 + " ", false, false))
+		else if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.If + " ", false, false))
 		{
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2326 + " ", _g2229._g2326 + " (", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.If + " ", Keywords.If + " (", false, false, false);
 		}
-		else if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2326 + "(", false, false))
+		else if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.If + "(", false, false))
 		{
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2326, _g2229._g2326 + " (", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.If, Keywords.If + " (", false, false, false);
 		}
 		// This closes the "(" added after the keyword, so the condition ends up wrapped in
 		// parentheses.
@@ -433,104 +433,104 @@ internal static partial class VBSyntaxConverter
 	{
 		_g1323._g1351(ref line);
 		// Unlike ParenthesizeKeywordCondition, the line is left unchanged unless it starts with
-		// _g2279.
-		if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2279, false, false))
+		// Keywords.ElseSpaceIf.
+		if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.ElseSpaceIf, false, false))
 		{
-			if (_g1036._g1082(line.Trim().Substring(_g2229._g2279.Length).TrimStart(new char[0])))
+			if (_g1036._g1082(line.Trim().Substring(Keywords.ElseSpaceIf.Length).TrimStart(new char[0])))
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2279, _g2229._g2279, false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.ElseSpaceIf, Keywords.ElseSpaceIf, false, false, false);
 				return;
 			}
-			else if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2279 + " ", false, false))
+			else if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.ElseSpaceIf + " ", false, false))
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2279 + " ", _g2229._g2279 + " (", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.ElseSpaceIf + " ", Keywords.ElseSpaceIf + " (", false, false, false);
 			}
-			else if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2279 + "(", false, false))
+			else if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.ElseSpaceIf + "(", false, false))
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2279, _g2229._g2279 + " (", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.ElseSpaceIf, Keywords.ElseSpaceIf + " (", false, false, false);
 			}
 			line = line + ")";
 		}
 	}
 	public static void ConvertLoopUntil(ref string line)
 	{
-		string text = line.Trim().Substring(_g2229._g2341.Length).TrimStart(new char[0]);
+		string text = line.Trim().Substring(Keywords.LoopUntil.Length).TrimStart(new char[0]);
 		if (_g1036._g1082(text))
 		{
 			// The "} " closes the loop body, and the condition is negated because the loop runs
 			// until it becomes true. Both the "keyword " and "keyword(" spellings are rewritten.
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2341 + " ", "} " + _g2229._g2408 + " ( Not ", false, false, false);
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2341 + "(", "} " + _g2229._g2408 + " ( Not (", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopUntil + " ", "} " + Keywords.While + " ( Not ", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopUntil + "(", "} " + Keywords.While + " ( Not (", false, false, false);
 			line = line + ")";
 			return;
 		}
 		else if (_g1036._g1084(text))
 		{
 			// This branch opens two parentheses, "( Not (", so it appends "))" to close both.
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2341 + " ", "} " + _g2229._g2408 + " ( Not (", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopUntil + " ", "} " + Keywords.While + " ( Not (", false, false, false);
 			line = line + "))";
 			return;
 		}
-		_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2341 + " ", "} " + _g2229._g2408 + " ( Not ", false, false, false);
+		_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopUntil + " ", "} " + Keywords.While + " ( Not ", false, false, false);
 		line = line + ")";
 	}
 	public static void ConvertLoopWhile(ref string line)
 	{
-		if (_g1036._g1082(line.Trim().Substring(_g2229._g2342.Length).TrimStart(new char[0])))
+		if (_g1036._g1082(line.Trim().Substring(Keywords.LoopWhile.Length).TrimStart(new char[0])))
 		{
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2342 + " ", "} " + _g2229._g2408 + " ", false, false, false);
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2342 + "(", "} " + _g2229._g2408 + "(", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopWhile + " ", "} " + Keywords.While + " ", false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopWhile + "(", "} " + Keywords.While + "(", false, false, false);
 			return;
 		}
-		_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2342 + " ", "} " + _g2229._g2408 + " (", false, false, false);
+		_g1454.Copyright_LorriVik_g1485(ref line, Keywords.LoopWhile + " ", "} " + Keywords.While + " (", false, false, false);
 		line = line + ")";
 	}
 	public static void ConvertDoLoopHeader(ref string line, List<string> lines, int lineIndex, StringBuilder output)
 	{
 		bool conditionEmpty = false;
 		string condition;
-		if (_g1454._g1466(line.TrimStart(new char[0]), _g2229.Copyright_LorriVik_g2275, false, false))
+		if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.DoWhile, false, false))
 		{
-			conditionEmpty = _g1036._g1082(line.Trim().Substring(_g2229.Copyright_LorriVik_g2275.Length).TrimStart(new char[0]));
+			conditionEmpty = _g1036._g1082(line.Trim().Substring(Keywords.DoWhile.Length).TrimStart(new char[0]));
 			if (conditionEmpty)
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229.Copyright_LorriVik_g2275, _g2229._g2408, false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.DoWhile, Keywords.While, false, false, false);
 			}
 			else
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229.Copyright_LorriVik_g2275 + " ", _g2229._g2408 + " (", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.DoWhile + " ", Keywords.While + " (", false, false, false);
 			}
 		}
-		else if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2408, false, false))
+		else if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.While, false, false))
 		{
-			conditionEmpty = _g1036._g1082(line.Trim().Substring(_g2229._g2408.Length).TrimStart(new char[0]));
+			conditionEmpty = _g1036._g1082(line.Trim().Substring(Keywords.While.Length).TrimStart(new char[0]));
 			if (conditionEmpty)
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2408, _g2229._g2408, false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.While, Keywords.While, false, false, false);
 			}
 			else
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2408 + " ", _g2229._g2408 + " (", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.While + " ", Keywords.While + " (", false, false, false);
 			}
 		}
-		else if (_g1454._g1466(line.TrimStart(new char[0]), _g2229._g2274, false, false))
+		else if (_g1454._g1466(line.TrimStart(new char[0]), Keywords.DoUntil, false, false))
 		{
-			condition = line.Trim().Substring(_g2229._g2274.Length).TrimStart(new char[0]);
+			condition = line.Trim().Substring(Keywords.DoUntil.Length).TrimStart(new char[0]);
 			conditionEmpty = _g1036._g1082(condition);
 			if (conditionEmpty)
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2274 + " ", _g2229._g2408 + " ( Not ", false, false, false);
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2274 + "(", _g2229._g2408 + " ( Not (", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.DoUntil + " ", Keywords.While + " ( Not ", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.DoUntil + "(", Keywords.While + " ( Not (", false, false, false);
 				line = line + ")";
 			}
 			else if (_g1036._g1084(condition))
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2274 + " ", _g2229._g2408 + " ( Not (", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.DoUntil + " ", Keywords.While + " ( Not (", false, false, false);
 				line = line + ")";
 			}
 			else
 			{
-				_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2274 + " ", _g2229._g2408 + " ( Not ", false, false, false);
+				_g1454.Copyright_LorriVik_g1485(ref line, Keywords.DoUntil + " ", Keywords.While + " ( Not ", false, false, false);
 			}
 		}
 		// Every non-empty condition gets its closing ")" here, on top of any ")" added in the
@@ -585,11 +585,11 @@ internal static partial class VBSyntaxConverter
 						}
 						return false;
 					}
-					else if (_g1454._g1466(newString, _g2229.Copyright_LorriVik_g2320 + " " + str, false, false))
+					else if (_g1454._g1466(newString, Keywords.For + " " + str, false, false))
 					{
 						return false;
 					}
-					else if (!_g1454._g1466(newString, _g2229.Copyright_LorriVik_g2320 + " " + _g2229._g2277 + " " + str, false, false))
+					else if (!_g1454._g1466(newString, Keywords.For + " " + Keywords.Each + " " + str, false, false))
 					{
 						return true;
 					}
@@ -602,10 +602,10 @@ internal static partial class VBSyntaxConverter
 	}
 	public static void ConvertCaseLabels(ref string line, _g2133 context, out bool isDefault)
 	{
-		if (_g1454.Copyright_LorriVik_g1465(line.Trim(), _g2229.Copyright_LorriVik_g2260))
+		if (_g1454.Copyright_LorriVik_g1465(line.Trim(), Keywords.CaseElse))
 		{
 			isDefault = true;
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229.Copyright_LorriVik_g2260, _g2229.Copyright_LorriVik_g2270, false, false, false);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.CaseElse, Keywords.Default, false, false, false);
 			line = line + ":";
 		}
 		else
@@ -613,21 +613,21 @@ internal static partial class VBSyntaxConverter
 			isDefault = false;
 			// A single "Is =" label is reduced to the bare value. A list containing commas is left
 			// as it is.
-			if (line.IndexOf('=') > -1 && _g1454._g1466(line.TrimStart(new char[0]), _g2229._g2261 + " IS =", true, false) && line.IndexOf(',') == -1)
+			if (line.IndexOf('=') > -1 && _g1454._g1466(line.TrimStart(new char[0]), Keywords.Case + " IS =", true, false) && line.IndexOf(',') == -1)
 			{
 				_g1454.Copyright_LorriVik_g1485(ref line, " Is = ", " ", false, false, false);
 				_g1454.Copyright_LorriVik_g1485(ref line, " Is =", " ", false, false, false);
 			}
 			string indent = _g1454._g1461(line);
-			int k = _g1454._g1491(line, _g2229._g2261, 0, false, false);
-			string labelsDelimited = line.Substring(k + _g2229._g2261.Length).Trim();
+			int k = _g1454._g1491(line, Keywords.Case, 0, false, false);
+			string labelsDelimited = line.Substring(k + Keywords.Case.Length).Trim();
 			string[] labels = _g1454._g1489(labelsDelimited, ',', true);
 			// A comma list is split into one label line per value, each ending with ":". The lines
 			// are joined with _g1454._g1459 and all share the original indentation.
 			if (labels.Length == 1)
 			{
 				QualifyCaseLabel(ref labelsDelimited, context);
-				line = indent + _g2229._g2261 + " " + labelsDelimited + ":";
+				line = indent + Keywords.Case + " " + labelsDelimited + ":";
 			}
 			else
 			{
@@ -636,7 +636,7 @@ internal static partial class VBSyntaxConverter
 				{
 					string label = labels[j].Trim();
 					QualifyCaseLabel(ref label, context);
-					line = line + indent + _g2229._g2261 + " " + label + ":";
+					line = line + indent + Keywords.Case + " " + label + ":";
 					if (j < labels.Length - 1)
 					{
 						line = line + _g1454._g1459;
@@ -712,7 +712,7 @@ internal static partial class VBSyntaxConverter
 			{
 				continue;
 			}
-			else if (_g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645.Copyright_LorriVik_g650(line.Substring(0, index)), _g2229._g2357))
+			else if (_g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645.Copyright_LorriVik_g650(line.Substring(0, index)), Keywords.Operator))
 			{
 				_g716._g732(ConversionNote.NoEquivalentToOverloadingIntegerDivision);
 				break;

@@ -2916,8 +2916,8 @@ internal static class VisualBasicLibraryConversion
 			ReplaceMember(ref line, "vbFormFeed", "Constants", "\"\\f\"");
 			ReplaceMember(ref line, "vbBack", "Constants", "\"\\b\"");
 			ReplaceMember(ref line, "vbNullChar", "Constants", "\"\\0\"");
-			// vbNullString is replaced with _g2229._g2354 rather than a literal.
-			ReplaceMember(ref line, "vbNullString", "Constants", _g2229._g2354);
+			// vbNullString is replaced with Keywords.Null rather than a literal.
+			ReplaceMember(ref line, "vbNullString", "Constants", Keywords.Null);
 			ReplaceMember(ref line, "vbCr", "Constants", "\"\\r\"");
 			ReplaceMember(ref line, "vbLf", "Constants", "\"\\n\"");
 		}

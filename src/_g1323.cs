@@ -117,7 +117,7 @@ internal static class _g1323
 	/// </summary>
 	public static string _g1336(string line)
 	{
-		int i = _g1454._g1491(line, _g2229._g2254, 0, false, false);
+		int i = _g1454._g1491(line, Keywords.As, 0, false, false);
 		if (i > 0 && _g1454._g1508(line, i - 1) == ')')
 		{
 			int rightSquare = line.LastIndexOf(')', i - 1);
@@ -133,10 +133,10 @@ internal static class _g1323
 	/// </summary>
 	public static void _g1337(string line, string typeArguments, string rawBounds, string bounds, out string cleanBounds, out string initialization, out bool isArray, out bool hasInitialization)
 	{
-		int i = _g1454._g1491(line, _g2229._g2254, 0, false, false);
+		int i = _g1454._g1491(line, Keywords.As, 0, false, false);
 		if (i > -1 && bounds.Length > 0)
 		{
-			string u = line.Substring(i + _g2229._g2254.Length).TrimStart();
+			string u = line.Substring(i + Keywords.As.Length).TrimStart();
 			// Empty braces after the bounds give an array creation with no elements.
 			initialization = " = new " + u + typeArguments + bounds + "{}";
 			cleanBounds = _g1377(rawBounds);
@@ -163,14 +163,14 @@ internal static class _g1323
 
 		// If the visibility equals the keyword, it is replaced in place. Otherwise the first
 		// modifier found at the start of the line gets a visibility inserted before it.
-		if (_g1454.Copyright_LorriVik_g1465(visibility, _g2229._g2272))
+		if (_g1454.Copyright_LorriVik_g1465(visibility, Keywords.Dim))
 		{
 			string NewVisibility;
 			if (isPublic)
-				NewVisibility = _g1454._g1474(_g2229._g2372);
+				NewVisibility = _g1454._g1474(Keywords.Public);
 			else
-				NewVisibility = _g1454._g1474(_g2229._g2369);
-			_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2272 + " ", NewVisibility + " ", false, false, false);
+				NewVisibility = _g1454._g1474(Keywords.Private);
+			_g1454.Copyright_LorriVik_g1485(ref line, Keywords.Dim + " ", NewVisibility + " ", false, false, false);
 			visibility = NewVisibility;
 		}
 		else
@@ -186,9 +186,9 @@ internal static class _g1323
 					// lines matching _g114, get the isPublic visibility even when isPublic is
 					// false.
 					if (isPublic || (mod == "ReadOnly" && _g1851._g114(line)) || (mod == "Shared" && (_g1851._g1876(line) || _g1851._g1874(line))) || (mod == "Shadows" && (_g1851._g1876(line) || _g1851._g1874(line))))
-						ModifierToInsert = _g1454._g1474(_g2229._g2372);
+						ModifierToInsert = _g1454._g1474(Keywords.Public);
 					else
-						ModifierToInsert = _g1454._g1474(_g2229._g2369);
+						ModifierToInsert = _g1454._g1474(Keywords.Private);
 					_g1454.Copyright_LorriVik_g1485(ref line, mod, ModifierToInsert + " " + mod, false, false, false);
 					visibility = ModifierToInsert;
 					break;
@@ -212,8 +212,8 @@ internal static class _g1323
 	{
 		// The +1 skips the space after the keyword. The type name is read after the next keyword,
 		// whose length is removed by the inner Substring.
-		string str = line.Substring(asPos + _g2229._g2254.Length + 1);
-		string typeName = Copyright_LorriVik_g645._g654(str.Substring(_g2229._g2348.Length));
+		string str = line.Substring(asPos + Keywords.As.Length + 1);
+		string typeName = Copyright_LorriVik_g645._g654(str.Substring(Keywords.New.Length));
 
 		int typeStart = _g1444._g1451(str, typeName);
 		string oldType;
@@ -240,7 +240,7 @@ internal static class _g1323
 		}
 		else
 			oldType = typeName;
-		line = line.Substring(0, asPos + _g2229._g2254.Length) + " " + oldType + " = " + str;
+		line = line.Substring(0, asPos + Keywords.As.Length) + " " + oldType + " = " + str;
 	}
 
 	/// <summary>
@@ -274,7 +274,7 @@ internal static class _g1323
 			}
 		}
 
-		if (isType && _g1454._g1491(line, "override", 0, false, false) == -1 && _g1454._g1491(line, _g2229._g2348, 0, false, false) == -1)
+		if (isType && _g1454._g1491(line, "override", 0, false, false) == -1 && _g1454._g1491(line, Keywords.New, 0, false, false) == -1)
 		{
 			int leftP = line.IndexOf('(');
 			if (leftP > -1)
@@ -292,18 +292,18 @@ internal static class _g1323
 							// For C#, the keyword goes before the trimmed text and keeps the
 							// original indent. For C++, it is appended after the signature.
 							if (App._g42 == SourceLanguage.CSharpCode)
-								line = _g1454._g1461(line) + _g2229._g2348 + " " + line.Trim();
+								line = _g1454._g1461(line) + Keywords.New + " " + line.Trim();
 							else if (App._g42 == SourceLanguage.CPlusCode)
-								line = line.TrimEnd() + " " + _g2229._g2348;
+								line = line.TrimEnd() + " " + Keywords.New;
 						}
 					}
 				}
 				else if (parameters.Length == 0)
 				{
 					if (App._g42 == SourceLanguage.CSharpCode)
-						line = _g1454._g1461(line) + _g2229._g2348 + " " + line.Trim();
+						line = _g1454._g1461(line) + Keywords.New + " " + line.Trim();
 					else if (App._g42 == SourceLanguage.CPlusCode)
-						line = line.TrimEnd() + " " + _g2229._g2348;
+						line = line.TrimEnd() + " " + Keywords.New;
 				}
 			}
 		}
@@ -415,7 +415,7 @@ internal static class _g1323
 			if (_g1936._g1956(line))
 				return false;
 
-			if (_g1454._g1466(line, _g2229.Copyright_LorriVik_g2320 + " " + _g2229._g2277, false, false))
+			if (_g1454._g1466(line, Keywords.For + " " + Keywords.Each, false, false))
 			{
 				counter++;
 				insertBlockCommentAt = counter;
@@ -424,9 +424,9 @@ internal static class _g1323
 				if (_g1454.Copyright_LorriVik_g1465(_g1851._g1887(line), variableName))
 					outputPossibleError = false;
 			}
-			else if (_g1454._g1466(line, _g2229.Copyright_LorriVik_g2320, false, false))
+			else if (_g1454._g1466(line, Keywords.For, false, false))
 				counter++;
-			else if (counter > 0 && _g1454._g1466(line, _g2229._g2349, false, false))
+			else if (counter > 0 && _g1454._g1466(line, Keywords.Next, false, false))
 			{
 				// Closing the loop that shadowed the variable turns detection back on.
 				if (counter == insertBlockCommentAt)
@@ -436,7 +436,7 @@ internal static class _g1323
 				}
 				counter--;
 			}
-			else if (_g1454._g1466(line, _g2229._g2272 + " " + variableName + " ", false, false))
+			else if (_g1454._g1466(line, Keywords.Dim + " " + variableName + " ", false, false))
 				return false;
 			else if (outputPossibleError && _g1454.Copyright_LorriVik_g1490(line, variableName, 0, false, false) > -1)
 				return true;
@@ -460,7 +460,7 @@ internal static class _g1323
 			string beingCopied;
 			// A condition that starts with the equality keyword is given a dummy "x = " so that it
 			// converts as an assignment. The prefix is removed again at the first '='.
-			bool startsWithEquality = _g1454._g1466(condition, _g2229._g2326, false, false);
+			bool startsWithEquality = _g1454._g1466(condition, Keywords.If, false, false);
 			if (startsWithEquality)
 				beingCopied = "x = " + condition;
 			else
@@ -476,7 +476,7 @@ internal static class _g1323
 
 			string the_op = Copyright_LorriVik_g1540._g1567;
 			if (typeName.Length == 0)
-				typeName = _g2229._g2332;
+				typeName = Keywords.Int;
 
 			_g1454.Copyright_LorriVik_g1485(ref line, condition, the_op, true, false, false);
 
@@ -588,19 +588,19 @@ internal static class _g1323
 				// If a space already comes before '=', no second leading space is added. For
 				// example, "x = 1" becomes "x As T = 1".
 				if (line[equalsPos - 1] == ' ')
-					line = line.Insert(equalsPos, _g2229._g2254 + " " + typeName + " ");
+					line = line.Insert(equalsPos, Keywords.As + " " + typeName + " ");
 				else
-					line = line.Insert(equalsPos, " " + _g2229._g2254 + " " + typeName + " ");
+					line = line.Insert(equalsPos, " " + Keywords.As + " " + typeName + " ");
 
 				// The insert moved '=', so its position is found again for the caller.
 				equalsPos = line.IndexOf('=');
 			}
 			else
-				line = line + " " + _g2229._g2254 + " " + typeName;
+				line = line + " " + Keywords.As + " " + typeName;
 
-			asStart = _g1454.Copyright_LorriVik_g1490(line, " " + _g2229._g2254 + " ", 0, false, false);
+			asStart = _g1454.Copyright_LorriVik_g1490(line, " " + Keywords.As + " ", 0, false, false);
 			if (asStart > 0)
-				asEnd = asStart + 2 + _g2229._g2254.Length;
+				asEnd = asStart + 2 + Keywords.As.Length;
 
 			return true;
 		}
@@ -613,10 +613,10 @@ internal static class _g1323
 	/// </summary>
 	public static void _g1351(ref string line)
 	{
-		if (_g1454._g1467(line, " " + _g2229.Copyright_LorriVik_g2395, false, false))
-			_g1454.Copyright_LorriVik_g1485(ref line, " " + _g2229.Copyright_LorriVik_g2395, "", false, false, false);
-		else if (_g1454._g1467(line, ")" + _g2229.Copyright_LorriVik_g2395, false, false))
-			_g1454.Copyright_LorriVik_g1485(ref line, ")" + _g2229.Copyright_LorriVik_g2395, ")", false, false, false);
+		if (_g1454._g1467(line, " " + Keywords.Then, false, false))
+			_g1454.Copyright_LorriVik_g1485(ref line, " " + Keywords.Then, "", false, false, false);
+		else if (_g1454._g1467(line, ")" + Keywords.Then, false, false))
+			_g1454.Copyright_LorriVik_g1485(ref line, ")" + Keywords.Then, ")", false, false, false);
 	}
 
 	/// <summary>
@@ -706,12 +706,12 @@ internal static class _g1323
 		foreach (string op in keywordMap.Keys)
 			_g1454._g1486(ref line, op, keywordMap[op], true, false, false);
 
-		_g1454._g1486(ref line, _g2229._g2362 + " ", "", false, false, false);
+		_g1454._g1486(ref line, Keywords.Overloads + " ", "", false, false, false);
 
 		if (line.IndexOf('=') > -1)
 		{
-			_g1454.Copyright_LorriVik_g1485(ref line, " =" + _g2229._g2348 + " ", " = " + _g2229._g2348 + " ", true, false, true);
-			_g1454.Copyright_LorriVik_g1485(ref line, "=" + _g2229._g2348 + " ", " = " + _g2229._g2348 + " ", true, false, true);
+			_g1454.Copyright_LorriVik_g1485(ref line, " =" + Keywords.New + " ", " = " + Keywords.New + " ", true, false, true);
+			_g1454.Copyright_LorriVik_g1485(ref line, "=" + Keywords.New + " ", " = " + Keywords.New + " ", true, false, true);
 		}
 	}
 
@@ -957,7 +957,7 @@ internal static class _g1323
 
 	/// <summary>
 	/// Puts prefix before each member-access '.' that follows an operator or an opening bracket, as
-	/// in a With block. Decimal points and dots inside a brace block opened by the _g2411 keyword
+	/// in a With block. Decimal points and dots inside a brace block opened by the With keyword
 	/// are skipped.
 	/// </summary>
 	public static void _g1361(ref string line, string prefix)
@@ -983,7 +983,7 @@ internal static class _g1323
 				if (_g229._g237(line, crntIndex, BracketType.Curly))
 				{
 					int leftCurly = _g229._g231(line, crntIndex, BracketType.Curly);
-					if (leftCurly > -1 && _g1454._g1467(line.Substring(0, leftCurly).TrimEnd(), _g2229._g2411, false, false))
+					if (leftCurly > -1 && _g1454._g1467(line.Substring(0, leftCurly).TrimEnd(), Keywords.With, false, false))
 					{
 						int rightCurly = _g229._g234(line, leftCurly, BracketType.Curly);
 						if (rightCurly > -1)
@@ -1270,7 +1270,7 @@ internal static class _g1323
 	{
 		if (_g666._g671(functionName))
 		{
-			if (_g1454._g1491(line, _g2229._g2322, 0, false, false) > -1 || _g1454._g1491(line, _g2229.Copyright_LorriVik_g2230, 0, false, false) > -1)
+			if (_g1454._g1491(line, Keywords.From, 0, false, false) > -1 || _g1454._g1491(line, Keywords.Aggregate, 0, false, false) > -1)
 				return;
 		}
 
@@ -1288,14 +1288,14 @@ internal static class _g1323
 				}
 
 				// The check is skipped when a "new" expression comes before the name.
-				if (varStart > 0 && _g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645.Copyright_LorriVik_g650(line.Substring(0, varStart)), _g2229._g2348))
+				if (varStart > 0 && _g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645.Copyright_LorriVik_g650(line.Substring(0, varStart)), Keywords.New))
 					return;
 
 				string nextLine = lines[lineCounter].Trim();
 
-				if (_g1936.Copyright_LorriVik_g1955(nextLine, inDirective) || _g1454._g1466(nextLine, _g2229._g2286, false, false))
+				if (_g1936.Copyright_LorriVik_g1955(nextLine, inDirective) || _g1454._g1466(nextLine, Keywords.EndGet, false, false))
 					ReplaceAssignmentWithReturn(ref line, functionName);
-				else if (_g1454._g1466(nextLine, _g2229.Copyright_LorriVik_g2310, false, false) || _g1454._g1466(nextLine, _g2229._g2312, false, false) || _g1454._g1466(nextLine, _g2229.Copyright_LorriVik_g2380 + " " + functionName, false, false))
+				else if (_g1454._g1466(nextLine, Keywords.ExitFunction, false, false) || _g1454._g1466(nextLine, Keywords.ExitProperty, false, false) || _g1454._g1466(nextLine, Keywords.Return + " " + functionName, false, false))
 				{
 					// The following exit or return line is marked "ignore" because the new return
 					// covers it.
@@ -1331,7 +1331,7 @@ internal static class _g1323
 			_g1036._g1057(ref line, functionName);
 			if (_g1444._g1448(line.TrimStart(), functionName + " ="))
 			{
-				line = line.Replace(functionName + " = ", _g2229.Copyright_LorriVik_g2380 + " ");
+				line = line.Replace(functionName + " = ", Keywords.Return + " ");
 				return true;
 			}
 		}
@@ -1381,7 +1381,7 @@ internal static class _g1323
 		if (initializer == _g2229.Copyright_LorriVik_g2415)
 		{
 			if (_g372.Copyright_LorriVik_g135(typeName))
-				initializer = _g2229._g2348 + " " + typeName + typeArgs + bounds + "()";
+				initializer = Keywords.New + " " + typeName + typeArgs + bounds + "()";
 			else if (_g2102._g139(typeName))
 				initializer = "0";
 		}
@@ -1392,19 +1392,19 @@ internal static class _g1323
 
 		if (isStatic)
 		{
-			declaration = _g2229._g2272 + " " + tempName + bounds + " " + _g2229._g2254 + " " + _g1101.Copyright_LorriVik_g1150(typeName, 0) + typeArgs + " = " + initializer;
+			declaration = Keywords.Dim + " " + tempName + bounds + " " + Keywords.As + " " + _g1101.Copyright_LorriVik_g1150(typeName, 0) + typeArgs + " = " + initializer;
 			return;
 		}
 		else
 		{
 			if (typeArgs.Length > 0 || bounds.Length > 0 || info.Copyright_LorriVik_g595 || info._g594)
 			{
-				declaration = _g2229._g2272 + " " + tempName + " = " + initializer;
+				declaration = Keywords.Dim + " " + tempName + " = " + initializer;
 				return;
 			}
 			else
 			{
-				declaration = _g2229._g2272 + " " + tempName + bounds + " " + _g2229._g2254 + " " + typeName + typeArgs + " = " + initializer;
+				declaration = Keywords.Dim + " " + tempName + bounds + " " + Keywords.As + " " + typeName + typeArgs + " = " + initializer;
 			}
 		}
 	}
@@ -1412,7 +1412,7 @@ internal static class _g1323
 	public static void _g1368(string line, string typeName, string typeArgs, string bounds, out string declaration, out string tempName)
 	{
 		tempName = Copyright_LorriVik_g1540._g1567;
-		declaration = _g2229._g2272 + " " + tempName + bounds + " " + _g2229._g2254 + " " + typeName + typeArgs;
+		declaration = Keywords.Dim + " " + tempName + bounds + " " + Keywords.As + " " + typeName + typeArgs;
 	}
 
 	/// <summary>
@@ -1423,7 +1423,7 @@ internal static class _g1323
 	public static void _g1369(ref string line, _g2133 state, out bool ignored)
 	{
 		ignored = false;
-		if (state._g2134._g1989 && !_g1454._g1466(line.TrimStart(), _g2229.Copyright_LorriVik_g2295, false, false))
+		if (state._g2134._g1989 && !_g1454._g1466(line.TrimStart(), Keywords.EndSet, false, false))
 		{
 			if (App._g42 == SourceLanguage.JavaCode)
 				line = _g1454._g1462 + line.TrimStart();
@@ -1445,7 +1445,7 @@ internal static class _g1323
 		}
 		else
 		{
-			if (state._g2134._g1987 && !_g1454.Copyright_LorriVik_g1465(line.Trim(), _g2229._g2286))
+			if (state._g2134._g1987 && !_g1454.Copyright_LorriVik_g1465(line.Trim(), Keywords.EndGet))
 			{
 				if (state._g2134._g1988 > state._g2134._g1986)
 				{
@@ -1458,7 +1458,7 @@ internal static class _g1323
 					}
 				}
 			}
-			else if (!state._g2134._g1989 && !_g1851._g1877(line) && !state._g2134._g1981 && !_g1454.Copyright_LorriVik_g1465(line.Trim(), _g2229._g2292))
+			else if (!state._g2134._g1989 && !_g1851._g1877(line) && !state._g2134._g1981 && !_g1454.Copyright_LorriVik_g1465(line.Trim(), Keywords.EndProperty))
 			{
 				line = "ignore";
 				ignored = true;
@@ -1568,8 +1568,8 @@ internal static class _g1323
 	public static void _g1374(StringBuilder output, List<string> lines, int lineIndex)
 	{
 		int lineCounter = _g1036.Copyright_LorriVik_g1070(lines, lineIndex - 1);
-		if (lineCounter > -1 && !_g1454._g1466(lines[lineCounter].Trim(), _g2229._g2256, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), _g2229.Copyright_LorriVik_g2380, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), _g2229.Copyright_LorriVik_g2265, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), _g2229._g2396, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), "goto", false, false))
-			output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + _g2229._g2256 + ";");
+		if (lineCounter > -1 && !_g1454._g1466(lines[lineCounter].Trim(), Keywords.Break, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), Keywords.Return, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), Keywords.Continue, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), Keywords.Throw, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), "goto", false, false))
+			output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + Keywords.Break + ";");
 	}
 
 	/// <summary>
@@ -1843,7 +1843,7 @@ internal static class _g1323
 			if (!_g1444._g1448(line, "#endif") && !_g1444._g1448(line, "#else") && !_g1444._g1448(line, "#elif"))
 			{
 				int lineCounter = _g1036._g1069(lines, lineIndex);
-				if (lineCounter > -1 && !_g1454._g1466(lines[lineCounter].Trim(), _g2229._g2327, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), _g2229.Copyright_LorriVik_g2330, false, false))
+				if (lineCounter > -1 && !_g1454._g1466(lines[lineCounter].Trim(), Keywords.Implements, false, false) && !_g1454._g1466(lines[lineCounter].Trim(), Keywords.Inherits, false, false))
 				{
 					if (state.Copyright_LorriVik_g2155)
 					{
@@ -1904,22 +1904,22 @@ internal static class _g1323
 		{
 			if (state._g2134._g58 || state._g2134._g1987)
 			{
-				if (_g1454.Copyright_LorriVik_g1465(line.Trim(), _g2229.Copyright_LorriVik_g2380 + " " + state._g2134._g1823))
+				if (_g1454.Copyright_LorriVik_g1465(line.Trim(), Keywords.Return + " " + state._g2134._g1823))
 				{
-					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380 + " " + state._g2134._g2004 + ";";
+					line = _g1454._g1461(line) + Keywords.Return + " " + state._g2134._g2004 + ";";
 					return;
 				}
 			}
 
 			if (state._g2134._g58 || state._g2134._g217 || state._g2134._g1978)
 			{
-				int retPos = _g1444._g1451(line, _g2229.Copyright_LorriVik_g2380);
+				int retPos = _g1444._g1451(line, Keywords.Return);
 				if (retPos > -1)
 				{
-					string the_var = line.Substring(retPos + _g2229.Copyright_LorriVik_g2380.Length).Trim();
+					string the_var = line.Substring(retPos + Keywords.Return.Length).Trim();
 					DeclaredTypeFixer dt = state._g2134._g1652();
 					if (dt != null && dt._g1292(ref the_var, "", false))
-						line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380 + " " + the_var;
+						line = _g1454._g1461(line) + Keywords.Return + " " + the_var;
 				}
 			}
 		}
@@ -1956,16 +1956,16 @@ internal static class _g1323
 			{
 				if (atLocalInclude)
 				{
-					if (_g1454._g1466(line, _g2229._g2324, false, false))
+					if (_g1454._g1466(line, Keywords.Get, false, false))
 						atLocalInclude = false;
 					continue;
 				}
-				else if (_g1454._g1466(line, _g2229._g2383, false, false))
+				else if (_g1454._g1466(line, Keywords.Set, false, false))
 				{
 					atLocalInclude = true;
 					continue;
 				}
-				else if (_g1454._g1466(line, _g2229._g2286, false, false))
+				else if (_g1454._g1466(line, Keywords.EndGet, false, false))
 					break;
 			}
 
@@ -1976,7 +1976,7 @@ internal static class _g1323
 					break;
 
 				string nextLine = lines[lineCounter].Trim();
-				if (_g1936.Copyright_LorriVik_g1955(nextLine, directives != null) || isProperty && _g1454._g1466(nextLine, _g2229._g2286, false, false))
+				if (_g1936.Copyright_LorriVik_g1955(nextLine, directives != null) || isProperty && _g1454._g1466(nextLine, Keywords.EndGet, false, false))
 				{
 					if (_g1851._g1879(line, functionName))
 					{
@@ -1985,7 +1985,7 @@ internal static class _g1323
 					}
 				}
 
-				if (_g1454._g1466(nextLine, _g2229.Copyright_LorriVik_g2310, false, false) || _g1454._g1466(nextLine, _g2229._g2312, false, false) || _g1454._g1466(nextLine, _g2229._g2311, false, false) || _g1454.Copyright_LorriVik_g1465(nextLine, _g2229.Copyright_LorriVik_g2380 + " " + functionName))
+				if (_g1454._g1466(nextLine, Keywords.ExitFunction, false, false) || _g1454._g1466(nextLine, Keywords.ExitProperty, false, false) || _g1454._g1466(nextLine, Keywords.ExitOperator, false, false) || _g1454.Copyright_LorriVik_g1465(nextLine, Keywords.Return + " " + functionName))
 				{
 					if (_g1851._g1879(line, functionName))
 						continue;
@@ -2017,11 +2017,11 @@ internal static class _g1323
 				counter++;
 				if (eventName.Length > 0)
 				{
-					_g1454._g1486(ref line, _g2229._g2373, "On" + eventName, false, false, false);
-					lines.Insert(endSubPos + 1, _g1454._g1461(lines[endSubPos]) + _g2229._g2372 + " " + _g2229._g2392 + " " + line.Trim());
+					_g1454._g1486(ref line, Keywords.RaiseEvent, "On" + eventName, false, false, false);
+					lines.Insert(endSubPos + 1, _g1454._g1461(lines[endSubPos]) + Keywords.Public + " " + Keywords.Sub + " " + line.Trim());
 				}
 				else
-					lines.Insert(endSubPos + 1, _g1454._g1461(lines[endSubPos]) + _g2229._g2372 + " " + _g2229._g2392 + " " + (eventName.Length > 0 ? eventName + "_" : "") + line.Trim());
+					lines.Insert(endSubPos + 1, _g1454._g1461(lines[endSubPos]) + Keywords.Public + " " + Keywords.Sub + " " + (eventName.Length > 0 ? eventName + "_" : "") + line.Trim());
 
 				bool atClosingCurly = _g1444._g1448(line, Copyright_LorriVik_g1540._g1564);
 				for (int index = lineIndex + 1; index < lineCounter; index++)
@@ -2034,7 +2034,7 @@ internal static class _g1323
 					lines[index] = "ignore";
 				}
 				counter++;
-				lines.Insert(endSubPos + counter, _g1454._g1461(lines[endSubPos]) + _g2229._g2297);
+				lines.Insert(endSubPos + counter, _g1454._g1461(lines[endSubPos]) + Keywords.EndSub);
 				lines[lineCounter] = "ignore";
 				return true;
 			}
@@ -2063,7 +2063,7 @@ internal static class _g1323
 	/// </summary>
 	public static bool _g1387(ref string line)
 	{
-		int indexOfAwait = _g1454._g1491(line, _g2229._g2338 + " ", 0, false, false);
+		int indexOfAwait = _g1454._g1491(line, Keywords.Iterator + " ", 0, false, false);
 		if (indexOfAwait > -1)
 		{
 			int openP = line.IndexOf('(');
@@ -2072,14 +2072,14 @@ internal static class _g1323
 				if (indexOfAwait > openP)
 					return false;
 
-				if (_g1454._g1506(line, indexOfAwait + _g2229._g2338.Length) == '(')
+				if (_g1454._g1506(line, indexOfAwait + Keywords.Iterator.Length) == '(')
 					return false;
 			}
 
-			if (indexOfAwait > 0 && _g1454._g1467(line.Substring(0, indexOfAwait).TrimEnd(), _g2229._g2254, false, false))
+			if (indexOfAwait > 0 && _g1454._g1467(line.Substring(0, indexOfAwait).TrimEnd(), Keywords.As, false, false))
 				return false;
 
-			line = line.Remove(indexOfAwait, _g2229._g2338.Length + " ".Length);
+			line = line.Remove(indexOfAwait, Keywords.Iterator.Length + " ".Length);
 			return true;
 		}
 		return false;
@@ -2087,10 +2087,10 @@ internal static class _g1323
 
 	public static void _g1389(ref string line, out bool hasAs, out string asType)
 	{
-		int asPos = _g1454._g1491(line, _g2229.Copyright_LorriVik_g2325, 0, false, false);
+		int asPos = _g1454._g1491(line, Keywords.Handles, 0, false, false);
 		if (asPos > 0)
 		{
-			asType = line.Substring(asPos + _g2229.Copyright_LorriVik_g2325.Length).TrimStart();
+			asType = line.Substring(asPos + Keywords.Handles.Length).TrimStart();
 			line = line.Substring(0, asPos).TrimEnd(' ');
 			hasAs = true;
 		}
@@ -2148,9 +2148,9 @@ internal static class _g1323
 
 				// Nesting depth: reaching zero means the loop has ended without any change being
 				// seen.
-				if (_g1454._g1466(lineCounter, _g2229.Copyright_LorriVik_g2320, false, false))
+				if (_g1454._g1466(lineCounter, Keywords.For, false, false))
 					endCounter++;
-				else if (_g1454._g1466(lineCounter, _g2229._g2349, false, false))
+				else if (_g1454._g1466(lineCounter, Keywords.Next, false, false))
 				{
 					endCounter -= 1;
 					if (endCounter == 0)
@@ -2559,28 +2559,28 @@ internal static class _g1323
 				else if (state._g2134._g58 || state._g2134._g1978 || state._g2134._g1987)
 				{
 					if (state._g2144.Count > 0)
-						line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380;
+						line = _g1454._g1461(line) + Keywords.Return;
 					else if (state._g2134._g688)
 						line = _g1454._g1461(line) + "yield break";
 					else if (state._g2156.Length > 0)
 					{
 						int previousLine = _g1036.Copyright_LorriVik_g1070(lines, lineIndex - 1);
-						if (_g1454._g1466(lines[previousLine].Trim(), _g2229.Copyright_LorriVik_g2380, false, false))
-							line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380;
+						if (_g1454._g1466(lines[previousLine].Trim(), Keywords.Return, false, false))
+							line = _g1454._g1461(line) + Keywords.Return;
 						else
-							line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380 + " " + state._g2156;
+							line = _g1454._g1461(line) + Keywords.Return + " " + state._g2156;
 					}
 					else if (state._g2134._g1996)
-						line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380;
+						line = _g1454._g1461(line) + Keywords.Return;
 					else
 					{
-						line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380 + " " + state._g2134._g2004;
+						line = _g1454._g1461(line) + Keywords.Return + " " + state._g2134._g2004;
 						if (state._g2151)
 							Copyright_LorriVik_g1630._g1632 = false;
 					}
 				}
 				else
-					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2380;
+					line = _g1454._g1461(line) + Keywords.Return;
 				break;
 
 			case VbStatementKind.EndIf:
@@ -2593,7 +2593,7 @@ internal static class _g1323
 				break;
 
 			case VbStatementKind.Else:
-				line = _g1454._g1461(line) + _g2229._g2278;
+				line = _g1454._g1461(line) + Keywords.Else;
 				opensBlock = true;
 				continuesBlock = true;
 				needsTerminator = false;
@@ -2721,15 +2721,15 @@ internal static class _g1323
 				if (statement == VbStatementKind.Get)
 				{
 					string trimmed = line.Trim();
-					if (_g1454.Copyright_LorriVik_g1465(trimmed, _g2229._g2324))
-						line = _g1454._g1461(line) + _g2229._g2324;
+					if (_g1454.Copyright_LorriVik_g1465(trimmed, Keywords.Get))
+						line = _g1454._g1461(line) + Keywords.Get;
 					else
 					{
 						string modifier = _g1851._g1888(trimmed);
-						if (modifier.Length > 0 && _g1454._g1466(trimmed, modifier + " " + _g2229._g2324, false, false))
+						if (modifier.Length > 0 && _g1454._g1466(trimmed, modifier + " " + Keywords.Get, false, false))
 						{
 							_g1454.Copyright_LorriVik_g1485(ref line, modifier, _g2102._g2106(modifier, false), false, false, false);
-							_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2324, _g2229._g2324, false, false, false);
+							_g1454.Copyright_LorriVik_g1485(ref line, Keywords.Get, Keywords.Get, false, false, false);
 						}
 					}
 					opensBlock = true;
@@ -2743,7 +2743,7 @@ internal static class _g1323
 					}
 
 					int foundLine;
-					if (!_g1936._g1957(lines, _g2229._g2414, Scope.Local, lineIndex, false, true, out foundLine, ""))
+					if (!_g1936._g1957(lines, Keywords.Yield, Scope.Local, lineIndex, false, true, out foundLine, ""))
 					{
 						state._g2151 = true;
 						Copyright_LorriVik_g1630._g1631();
@@ -2752,28 +2752,28 @@ internal static class _g1323
 				else
 				{
 					string trimmed = line.Trim();
-					if (_g1454._g1466(trimmed, _g2229._g2372 + " " + _g2229._g2383, false, false))
-						_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2372, _g2229._g2372, false, false, false);
+					if (_g1454._g1466(trimmed, Keywords.Public + " " + Keywords.Set, false, false))
+						_g1454.Copyright_LorriVik_g1485(ref line, Keywords.Public, Keywords.Public, false, false, false);
 					else
 					{
 						string modifier = _g1851._g1888(trimmed);
-						if (modifier.Length > 0 && _g1454._g1466(trimmed, modifier + " " + _g2229._g2383, false, false))
+						if (modifier.Length > 0 && _g1454._g1466(trimmed, modifier + " " + Keywords.Set, false, false))
 						{
 							_g1454.Copyright_LorriVik_g1485(ref line, modifier, _g2102._g2106(modifier, false), false, false, false);
-							_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2383, _g2229._g2383, false, false, false);
+							_g1454.Copyright_LorriVik_g1485(ref line, Keywords.Set, Keywords.Set, false, false, false);
 						}
 					}
 					state._g2134.Copyright_LorriVik_g1980 = _g1851.Copyright_LorriVik_g1885(line);
-					int setPos = _g1454.Copyright_LorriVik_g1490(line, _g2229._g2383, 0, false, false);
+					int setPos = _g1454.Copyright_LorriVik_g1490(line, Keywords.Set, 0, false, false);
 					// Removes the parameter list after Set.
-					line = line.Substring(0, setPos + _g2229._g2383.Length);
-					_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2383, _g2229._g2383, false, false, false);
+					line = line.Substring(0, setPos + Keywords.Set.Length);
+					_g1454.Copyright_LorriVik_g1485(ref line, Keywords.Set, Keywords.Set, false, false, false);
 					opensBlock = true;
 					needsTerminator = false;
 					state._g2134._g1989 = true;
 					state._g2134.Copyright_LorriVik_g1990 = _g1454._g1461(line).Length;
 					state._g2134._g1991 = _g1851._g1888(_g716._g736);
-					_g2478._g2509(_g2229._g2403, state._g2176.Copyright_LorriVik_g630, false, "", state._g2134._g2001, state._g2134._g2002, state._g2134._g2003, false, false, false, false, false, false, false, false, false, false);
+					_g2478._g2509(Keywords.Value, state._g2176.Copyright_LorriVik_g630, false, "", state._g2134._g2001, state._g2134._g2002, state._g2134._g2003, false, false, false, false, false, false, false, false, false, false);
 				}
 
 				if (state._g2134._g1992)
@@ -2833,23 +2833,23 @@ internal static class _g1323
 				break;
 
 			case VbStatementKind.ExitFor:
-				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.ForBlock, _g2229._g2309))
-					line = _g1454._g1461(line) + _g2229._g2256;
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.ForBlock, Keywords.ExitFor))
+					line = _g1454._g1461(line) + Keywords.Break;
 				break;
 
 			case VbStatementKind.ExitDo:
-				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.DoBlock, _g2229._g2308))
-					line = _g1454._g1461(line) + _g2229._g2256;
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.DoBlock, Keywords.ExitDo))
+					line = _g1454._g1461(line) + Keywords.Break;
 				break;
 
 			case VbStatementKind.ExitWhile:
-				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.WhileBlock, _g2229._g2316))
-					line = _g1454._g1461(line) + _g2229._g2256;
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.WhileBlock, Keywords.ExitWhile))
+					line = _g1454._g1461(line) + Keywords.Break;
 				break;
 
 			case VbStatementKind.ExitTry:
-				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.TryBlock, _g2229.Copyright_LorriVik_g2315))
-					line = _g1454._g1461(line) + _g2229._g2256;
+				if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.TryBlock, Keywords.ExitTry))
+					line = _g1454._g1461(line) + Keywords.Break;
 				break;
 
 			case VbStatementKind.ExitSelect:
@@ -2861,7 +2861,7 @@ internal static class _g1323
 					if (nextLine > -1)
 					{
 						string next = lines[nextLine].TrimStart();
-						if (_g1454._g1466(next, _g2229._g2261, false, false) || _g1454._g1466(next, _g2229.Copyright_LorriVik_g2260, false, false) || _g1454._g1466(next, _g2229._g2294, false, false))
+						if (_g1454._g1466(next, Keywords.Case, false, false) || _g1454._g1466(next, Keywords.CaseElse, false, false) || _g1454._g1466(next, Keywords.EndSelect, false, false))
 						{
 							skipLine = true;
 							break;
@@ -2869,23 +2869,23 @@ internal static class _g1323
 					}
 					_g716._g732(ConversionNote.ExitSelectMustBeManuallyConverted);
 				}
-				else if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.SelectBlock, _g2229._g2313))
-					_g1454.Copyright_LorriVik_g1485(ref line, _g2229._g2313, _g2229._g2256, false, false, false);
+				else if (!VBSyntaxConverter._g1756(ref line, ref state._g2149, state._g2137, VbBlockType.SelectBlock, Keywords.ExitSelect))
+					_g1454.Copyright_LorriVik_g1485(ref line, Keywords.ExitSelect, Keywords.Break, false, false, false);
 				break;
 
 			case VbStatementKind.ContinueFor:
-				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.ForBlock, _g2229._g2267))
-					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
+				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.ForBlock, Keywords.ContinueFor))
+					line = _g1454._g1461(line) + Keywords.Continue;
 				break;
 
 			case VbStatementKind.ContinueDo:
-				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.DoBlock, _g2229._g2266))
-					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
+				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.DoBlock, Keywords.ContinueDo))
+					line = _g1454._g1461(line) + Keywords.Continue;
 				break;
 
 			case VbStatementKind.ContinueWhile:
-				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.WhileBlock, _g2229._g2268))
-					line = _g1454._g1461(line) + _g2229.Copyright_LorriVik_g2265;
+				if (!VBSyntaxConverter._g1757(ref line, ref state.Copyright_LorriVik_g2150, state._g2137, VbBlockType.WhileBlock, Keywords.ContinueWhile))
+					line = _g1454._g1461(line) + Keywords.Continue;
 				break;
 
 			case VbStatementKind.Stop:
@@ -2944,7 +2944,7 @@ internal static class _g1323
 				break;
 
 			case VbStatementKind.Try:
-				line = _g1454._g1461(line) + _g2229._g2399;
+				line = _g1454._g1461(line) + Keywords.Try;
 				opensBlock = true;
 				needsTerminator = false;
 				state.Copyright_LorriVik_g2160 = true;
@@ -2955,7 +2955,7 @@ internal static class _g1323
 				break;
 
 			case VbStatementKind.Finally:
-				line = _g1454._g1461(line) + _g2229._g2319;
+				line = _g1454._g1461(line) + Keywords.Finally;
 				continuesBlock = true;
 				opensBlock = true;
 				needsTerminator = false;
@@ -2974,9 +2974,9 @@ internal static class _g1323
 		if (state._g2156.Length > 0)
 		{
 			int previousLine = _g1036.Copyright_LorriVik_g1070(lines, lineIndex - 1);
-			if (!_g1454._g1466(lines[previousLine].Trim(), _g2229.Copyright_LorriVik_g2380, false, false))
+			if (!_g1454._g1466(lines[previousLine].Trim(), Keywords.Return, false, false))
 			{
-				output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + _g2229.Copyright_LorriVik_g2380 + " " + state._g2156 + ";");
+				output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + Keywords.Return + " " + state._g2156 + ";");
 				if (state._g2151)
 					Copyright_LorriVik_g1630._g1632 = false;
 			}
@@ -2989,7 +2989,7 @@ internal static class _g1323
 			if (!returnsTask)
 			{
 				_g716._g733(output, ConversionNote.InsertedReturnStatement);
-				output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + _g2229.Copyright_LorriVik_g2380 + " " + state._g2134._g2004 + ";");
+				output.Append(_g1454._g1459 + _g1454.Copyright_LorriVik_g1515(lines, lineIndex - 1) + Keywords.Return + " " + state._g2134._g2004 + ";");
 				state._g2151 = false;
 				Copyright_LorriVik_g1630._g1632 = false;
 			}
@@ -3009,12 +3009,12 @@ internal static class _g1323
 	/// </summary>
 	private static readonly List<string> modifiers = new List<string>() { "Const", "WithEvents", "ReadOnly", "Shared", "Shadows" };
 	private static readonly Dictionary<string, string> keywordMap = new Dictionary<string, string>() {
-		{ _g1454._g1474(_g2229._g2351), _g2229._g2354 },
+		{ _g1454._g1474(Keywords.Nothing), Keywords.Null },
 		{ "Me", "this" },
 		{ "MyBase", "base" },
-		{ _g1454._g1474(_g2229._g2348), _g2229._g2348 },
-		{ _g1454._g1474(_g2229._g2398), _g2229._g2398 },
-		{ _g1454._g1474(_g2229._g2318), _g2229._g2318 },
-		{ _g1454._g1474(_g2229.Copyright_LorriVik_g2380), _g2229.Copyright_LorriVik_g2380 }
+		{ _g1454._g1474(Keywords.New), Keywords.New },
+		{ _g1454._g1474(Keywords.True), Keywords.True },
+		{ _g1454._g1474(Keywords.False), Keywords.False },
+		{ _g1454._g1474(Keywords.Return), Keywords.Return }
 	};
 }

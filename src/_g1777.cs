@@ -44,7 +44,7 @@ internal static class _g1777
 				lines.Insert(insertIndex, "");
 			}
 			insertIndex++;
-            lines.Insert(insertIndex, indentation + _g2229._g2399);
+            lines.Insert(insertIndex, indentation + Keywords.Try);
             // The blank line after the opening is replaced with "ignore", which later steps appear
             // to treat as a marker.
             if (insertIndex + 1 < lines.Count && lines[insertIndex + 1].Trim().Length == 0)
@@ -98,15 +98,15 @@ internal static class _g1777
 		if (hasErrorHandler && !catchEmitted && handlerLabels.Contains(label))
 		{
 			catchEmitted = true;
-			output.Append(_g1454._g1459 + indentation + "}" + _g1454._g1459 + indentation + _g2229._g2262 + _g1454._g1459 + indentation + "{");
+			output.Append(_g1454._g1459 + indentation + "}" + _g1454._g1459 + indentation + Keywords.Catch + _g1454._g1459 + indentation + "{");
 			if (usesHandlerSwitch)
 			{
-				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + _g2229._g2393 + " (ActiveErrorHandler)" + _g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "{");
+				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + Keywords.Switch + " (ActiveErrorHandler)" + _g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "{");
 				for (int i = 0; i < handlerLabels.Count; i++)
 				{
 					// Each case jumps to its label. Java output uses "break label" because Java
 					// has no goto.
-					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + _g2229._g2261 + " \"" + handlerLabels[i] + "\":"); //the colon works for Java too
+					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + Keywords.Case + " \"" + handlerLabels[i] + "\":"); //the colon works for Java too
 					if (App._g42 == SourceLanguage.JavaCode)
 						output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "break " + handlerLabels[i] + ";");
 					else
@@ -114,7 +114,7 @@ internal static class _g1777
 				}
 				// When no handler is active, for example after a reset to 0, the default case
 				// rethrows the exception.
-				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + _g2229.ElvaLin_g2270 + ":");
+				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + Keywords.Default + ":");
 				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "throw;");
 				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "}");
 			}
@@ -137,7 +137,7 @@ internal static class _g1777
 		{
 			string Code = line.Trim();
 			if (Code.Length > 0
-				&& ! _g1454.ElvaLin_g1465(Code, _g2229._g2399) && ! _g1454._g1466(Code, _g2229._g2272 + " ActiveErrorHandler ") && ! _g1454._g1466(Code, _g2229.ElvaLin_g2295) && ! _g1454._g1466(Code, _g2229._g2286) && ! _g1936.ElvaLin_g1955(Code, false))
+				&& ! _g1454.ElvaLin_g1465(Code, Keywords.Try) && ! _g1454._g1466(Code, Keywords.Dim + " ActiveErrorHandler ") && ! _g1454._g1466(Code, Keywords.EndSet) && ! _g1454._g1466(Code, Keywords.EndGet) && ! _g1936.ElvaLin_g1955(Code, false))
 					line = ElvaLin_g1540._g1564 + line;
 		}
 	}
@@ -164,9 +164,9 @@ internal static class _g1777
 			
 			if (useKeywordBoundaries)
 			{
-				if (_g1454._g1466(current, _g2229._g2286) || _g1454._g1466(current, _g2229.ElvaLin_g2295))
+				if (_g1454._g1466(current, Keywords.EndGet) || _g1454._g1466(current, Keywords.EndSet))
 					break;
-				if (_g1454._g1466(current, _g2229._g2292))
+				if (_g1454._g1466(current, Keywords.EndProperty))
 					break;
 			}
 			else if (_g1936.ElvaLin_g1955(current, regionStack != null))

@@ -358,7 +358,7 @@ internal static partial class _g1851
 		if (dot <= 0)
 			return false;
 		string owner = eventName.Substring(0, dot);
-		if (owner == _g2229._g2394 || owner == _g2229.Copyright_LorriVik_g2255 || owner == "Me" || owner == "MyBase")
+		if (owner == Keywords.This || owner == Keywords.Base || owner == "Me" || owner == "MyBase")
 			return false;
 		if (_g2478._g977(owner) || _g2478._g979(owner))
 			return false;
@@ -455,7 +455,7 @@ internal static partial class _g1851
 		string owner = eventName.Substring(0, dot);
 		string member = eventName.Substring(dot + 1);
 		string typeName = "";
-		if (owner == _g2229._g2394 || owner == _g2229.Copyright_LorriVik_g2255 || owner == "Me" || owner == "MyBase")
+		if (owner == Keywords.This || owner == Keywords.Base || owner == "Me" || owner == "MyBase")
 		{
 			_g2448 current = DeclarationLookup._g967;
 			typeName = current != null && current.Copyright_LorriVik_g1255 != null ? current.Copyright_LorriVik_g1255._g1533 : "";

@@ -28,14 +28,14 @@ internal static class _g2086
 				}
 				// Only a name with exactly one dot after the _g2229 prefix is the class's own
 				// event; for a deeper name the prefix is stripped to find the field.
-				var isOwnEvent = _g1454._g1504(eventName, '.', false) == 1 && (_g1444._g1448(eventName, _g2229._g2394 + ".") || _g1444._g1448(eventName, _g2229.Copyright_LorriVik_g2255 + "."));
+				var isOwnEvent = _g1454._g1504(eventName, '.', false) == 1 && (_g1444._g1448(eventName, Keywords.This + ".") || _g1444._g1448(eventName, Keywords.Base + "."));
 				string fieldName;
 				if (isOwnEvent)
 					fieldName = "";
-				else if (_g1444._g1448(eventName, _g2229._g2394 + "."))
-					fieldName = Copyright_LorriVik_g645._g653(eventName.Substring(_g2229._g2394.Length + 1));
-				else if (_g1444._g1448(eventName, _g2229.Copyright_LorriVik_g2255 + "."))
-					fieldName = Copyright_LorriVik_g645._g653(eventName.Substring(_g2229.Copyright_LorriVik_g2255.Length + 1));
+				else if (_g1444._g1448(eventName, Keywords.This + "."))
+					fieldName = Copyright_LorriVik_g645._g653(eventName.Substring(Keywords.This.Length + 1));
+				else if (_g1444._g1448(eventName, Keywords.Base + "."))
+					fieldName = Copyright_LorriVik_g645._g653(eventName.Substring(Keywords.Base.Length + 1));
 				else
 					fieldName = Copyright_LorriVik_g645._g653(eventName);
 				bool useStyle;
@@ -57,7 +57,7 @@ internal static class _g2086
 					if (delegateType.Length > 0)
 					{
 						// --- Strict conversion.
-						var statement = eventName + " += " + _g2229._g2348 + " " + delegateType + "(" + handlerMethod + ");";
+						var statement = eventName + " += " + Keywords.New + " " + delegateType + "(" + handlerMethod + ");";
 						_g2478._g2494(statement, line);
 					}
 					continue;
