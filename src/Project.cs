@@ -267,7 +267,7 @@ internal sealed class Project : _g2973
             // "using System;" is forced into every file. One line break is used when another using
             // follows at the start, and a blank line is used otherwise.
             if (!fileText.Contains("using System;"))
-                if (_g3035._g3059(fileText, 0, "using ", true, true, true))
+                if (StringTools.StartsWithAt(fileText, 0, "using ", true, true, true))
                     fileText = "using System;\r\n" + fileText;
                 else
                     fileText = "using System;\r\n\r\n" + fileText;
@@ -442,11 +442,11 @@ internal sealed class Project : _g2973
                 {
                     myTypeFoundInProjectFile = true;
                     myType = contentsWithoutComments.Substring(pos2, pos3 - pos2).Trim();
-                    if (_g3035._g3058(myType, "WindowsForms") || _g3035._g3058(myType, "WindowsFormsWithCustomSubMain"))
+                    if (StringAndCharUtilities.IsEqual(myType, "WindowsForms") || StringAndCharUtilities.IsEqual(myType, "WindowsFormsWithCustomSubMain"))
                     {
                         projectBase = ProjectBase.WindowsFormBase;
                     }
-                    else if (_g3035._g3058(myType, "Console"))
+                    else if (StringAndCharUtilities.IsEqual(myType, "Console"))
                     {
                         projectBase = ProjectBase.ConsoleBase;
                     }
@@ -541,14 +541,14 @@ internal sealed class Project : _g2973
                     bool compileItemFound = false;
                     StringBuilder sb = new StringBuilder();
 
-                    string[] lines = _g3035.Copyright_LorriVik_g3056(contents);
+                    string[] lines = StringFunctions.SplitLines(contents);
                     // The generated items are inserted once, just before the first <Compile
                     // Include line.
                     for (int i = 0; i < lines.Length; i++)
                     {
                         string line = lines[i].TrimEnd();
 
-                        if (!compileItemFound && _g3035._g3059(line, 0, "<Compile Include", true, true, false))
+                        if (!compileItemFound && StringTools.StartsWithAt(line, 0, "<Compile Include", true, true, false))
                         {
                             compileItemFound = true;
 
@@ -651,7 +651,7 @@ internal sealed class Project : _g2973
                             startupObject = startupObjectName;
                             // "Sub Main" is still recorded but removed from the project file,
                             // since it is not a valid C# startup type.
-                            if (_g3035._g3058(startupObjectName, "Sub Main"))
+                            if (StringAndCharUtilities.IsEqual(startupObjectName, "Sub Main"))
                             {
                                 line = line.Remove(startupObjectST, startupObjectName.Length);  // remove the name
                             }
@@ -708,7 +708,7 @@ internal sealed class Project : _g2973
             bool fileUpdated = false;
             StringBuilder sb = new StringBuilder();
 
-            string[] lines = _g3035.Copyright_LorriVik_g3056(contents);
+            string[] lines = StringFunctions.SplitLines(contents);
             for (int i = 0; i < lines.Length; i++)
             {
                 string line = lines[i].TrimEnd();
@@ -716,7 +716,7 @@ internal sealed class Project : _g2973
                 if (mustAddCSharpReference && _g659._g667(line, "<Reference Include", 0) > -1)  // this assumes it comes before any found references
                 {
                     SetMustAddCSharpReference(false);
-                    sb.Append("\r\n" + _g3035._g3054(line) + "<Reference Include=\"Microsoft.CSharp\" />");
+                    sb.Append("\r\n" + StringAndCharUtilities.GetIndentation(line) + "<Reference Include=\"Microsoft.CSharp\" />");
                     fileUpdated = true;
                 }
 
@@ -761,7 +761,7 @@ internal sealed class Project : _g2973
                     defineContents = defineContents.Substring(0, defineContents.Length - 1);
             }
 
-            string[] variables = _g3035._g3080(defineContents, ',', false);
+            string[] variables = StringTools.Split(defineContents, ',', false);
             for (int i = 0; i < variables.Length; i++)
             {
                 if (variables[i].Trim().Length != 0)
@@ -862,7 +862,7 @@ internal sealed class Project : _g2973
                         int X = defineConstantsPos + "<DefineConstants>".Length;
                         int length = 1 + defineConstantsEndPos - X;
                         string defineContents = contents.Substring(X, length).Trim();
-                        contents = _g3035.Copyright_LorriVik_g3076(contents, X, length, ConvertDefineConstants(defineContents, defineDebugPos > -1, defineTracePos > -1));
+                        contents = StringFunctions.ReplaceAt(contents, X, length, ConvertDefineConstants(defineContents, defineDebugPos > -1, defineTracePos > -1));
                     }
                 }
                 else
@@ -897,7 +897,7 @@ internal sealed class Project : _g2973
             // is treated as conditional only if it starts with " Condition". Anything else is
             // neither and is skipped by the check below.
             bool immediatelyFollowedByGT = contents[propertyGroupstPos2] == '>';
-            bool isPropertyGroupWithCondition = !immediatelyFollowedByGT && _g3035._g3059(contents, propertyGroupstPos2, " Condition", false, false, false);
+            bool isPropertyGroupWithCondition = !immediatelyFollowedByGT && StringTools.StartsWithAt(contents, propertyGroupstPos2, " Condition", false, false, false);
             if (isPropertyGroupWithCondition)
                 sawPropertyGroupWithCondition = true;
             else
@@ -959,7 +959,7 @@ internal sealed class Project : _g2973
                     // tag. For example, "<RemoveIntegerChecks>true</RemoveIntegerChecks>" becomes
                     // a single CheckForOverflowUnderflow element.
                     int nextGT = contents.IndexOf('>', removeIntegerChecksPos2);
-                    contents = _g3035.Copyright_LorriVik_g3076(contents, removeIntegerChecksPos, 1 + nextGT - removeIntegerChecksPos, checkForOverflowUnderflowValue);
+                    contents = StringFunctions.ReplaceAt(contents, removeIntegerChecksPos, 1 + nextGT - removeIntegerChecksPos, checkForOverflowUnderflowValue);
                 }
                 else if (isPropertyGroupWithCondition)
                 {
@@ -1024,7 +1024,7 @@ internal sealed class Project : _g2973
         AddWarningLevel(ref contents);
 
         StringBuilder newProjectFileSB = new StringBuilder();
-        string[] projectFileLines = _g3035.Copyright_LorriVik_g3056(contents);
+        string[] projectFileLines = StringFunctions.SplitLines(contents);
         for (int x = 0; x < projectFileLines.Length; x++)
         {
             string line = projectFileLines[x].TrimEnd();
@@ -1033,12 +1033,12 @@ internal sealed class Project : _g2973
             {
                 // Lines that only close an element whose opening was merged by the look-ahead are
                 // skipped, so no stray closing tag is left behind.
-                if (_g3035._g3059(line, 0, "</RootNamespace>", true, true, false))
+                if (StringTools.StartsWithAt(line, 0, "</RootNamespace>", true, true, false))
                 {
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "</StartupObject>", true, true, false))
+                if (StringTools.StartsWithAt(line, 0, "</StartupObject>", true, true, false))
                 {
                     continue;
                 }
@@ -1047,12 +1047,12 @@ internal sealed class Project : _g2973
 
                 string lineNoSpaces = _g659._g660(line).Trim();
 
-                if (_g3035._g3058(lineNoSpaces, "<CustomToolNamespace>My.Resources</CustomToolNamespace>") || _g3035._g3058(lineNoSpaces, "<CustomToolNamespace=My.Resources/>") || _g3035._g3058(lineNoSpaces, "<CustomToolNamespace>My</CustomToolNamespace>") || _g3035._g3058(lineNoSpaces, "<CustomToolNamespace=My/>"))
+                if (StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace>My.Resources</CustomToolNamespace>") || StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace=My.Resources/>") || StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace>My</CustomToolNamespace>") || StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace=My/>"))
                 {
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "<OptionStrict", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionStrict>"))
+                if (StringTools.StartsWithAt(line, 0, "<OptionStrict", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionStrict>"))
                 {
                     if (_g659._g668(line, ">On") > -1 || _g659._g668(line, "On<") > -1)
                     {
@@ -1065,7 +1065,7 @@ internal sealed class Project : _g2973
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "<OptionInfer", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionInfer>"))
+                if (StringTools.StartsWithAt(line, 0, "<OptionInfer", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionInfer>"))
                 {
                     if (_g659._g668(line, ">On") > -1 || _g659._g668(line, "On<") > -1)
                     {
@@ -1078,7 +1078,7 @@ internal sealed class Project : _g2973
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "<OptionCompare", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionCompare>"))
+                if (StringTools.StartsWithAt(line, 0, "<OptionCompare", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionCompare>"))
                 {
                     if (_g659._g668(line, ">Text") > -1 || _g659._g668(line, "Text<") > -1)
                     {
@@ -1091,24 +1091,24 @@ internal sealed class Project : _g2973
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "<OptionExplicit", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionExplicit>"))
+                if (StringTools.StartsWithAt(line, 0, "<OptionExplicit", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionExplicit>"))
                 {
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "<LangVersion>", true, false, true) && _g3035._g3060(line, -1, "</LangVersion>", true, false, true))
+                if (StringTools.StartsWithAt(line, 0, "<LangVersion>", true, false, true) && StringTools.EndsWithAt(line, -1, "</LangVersion>", true, false, true))
                 {
-                    line = _g3035._g3054(line) + "<LangVersion>latest</LangVersion>";
+                    line = StringAndCharUtilities.GetIndentation(line) + "<LangVersion>latest</LangVersion>";
                 }
 
-                if (_g3035._g3059(line, 0, "<DefineDebug>", true, true, false) || _g3035._g3059(line, 0, "</DefineDebug>", true, true, false) ||
-                    _g3035._g3059(line, 0, "<DefineTrace>", true, true, false) || _g3035._g3059(line, 0, "</DefineTrace>", true, true, false))
+                if (StringTools.StartsWithAt(line, 0, "<DefineDebug>", true, true, false) || StringTools.StartsWithAt(line, 0, "</DefineDebug>", true, true, false) ||
+                    StringTools.StartsWithAt(line, 0, "<DefineTrace>", true, true, false) || StringTools.StartsWithAt(line, 0, "</DefineTrace>", true, true, false))
                 {
                     continue;
                 }
 
-                if (_g3035._g3059(line, 0, "<NoWarn>", true, true, false) || _g3035._g3059(line, 0, "</NoWarn>", true, true, false) ||
-                    _g3035._g3059(line, 0, "<WarningsAsErrors>", true, true, false) || _g3035._g3059(line, 0, "</WarningsAsErrors>", true, true, false))
+                if (StringTools.StartsWithAt(line, 0, "<NoWarn>", true, true, false) || StringTools.StartsWithAt(line, 0, "</NoWarn>", true, true, false) ||
+                    StringTools.StartsWithAt(line, 0, "<WarningsAsErrors>", true, true, false) || StringTools.StartsWithAt(line, 0, "</WarningsAsErrors>", true, true, false))
                 {
                     continue;
                 }
@@ -1156,7 +1156,7 @@ internal sealed class Project : _g2973
                     }
                 }
 
-                if (_g3035._g3059(line, 0, "<ProjectTypeGuids>", true, true, false))
+                if (StringTools.StartsWithAt(line, 0, "<ProjectTypeGuids>", true, true, false))
                 {
                     _g3777._g3782(ref line);
                 }
@@ -1173,7 +1173,7 @@ internal sealed class Project : _g2973
                     if (currentImports.Length > 0)
                         projectImports.Add(currentImports);
 
-                    if (_g3035._g3059(line, 0, "<Import Include", true, true, true))
+                    if (StringTools.StartsWithAt(line, 0, "<Import Include", true, true, true))
                     {
                         bool importSelfClosing;
                         int selfClosingPos = line.IndexOf("/>");
@@ -1207,7 +1207,7 @@ internal sealed class Project : _g2973
                                 // With a VB alias such as "Alias = Some.Namespace", the split
                                 // gives Include="Some.Namespace" Alias="Alias" in the generated
                                 // Using item.
-                                line = _g3035._g3054(line) + "<Using Include=\"" + newImport + "\"" + (alias.Length > 0 ? " Alias=\"" + alias + "\"" : "") + " />";
+                                line = StringAndCharUtilities.GetIndentation(line) + "<Using Include=\"" + newImport + "\"" + (alias.Length > 0 ? " Alias=\"" + alias + "\"" : "") + " />";
                             }
                             else
                                 continue;  // just remove it
@@ -1260,7 +1260,7 @@ internal sealed class Project : _g2973
                     // merely start with the name are left as they are.
                     if (line.Length <= searchPos + appNameLength || (renameProjectReferences && _g659._g664(line.Substring(searchPos), ".vbproj")) || (line[searchPos + appNameLength] != '-' && line[searchPos + appNameLength] != '.' && !Copyright_LorriVik_g1901._g1904(line[searchPos + appNameLength]) && !char.IsDigit(line[searchPos + appNameLength])))
                     {
-                        line = _g3035.Copyright_LorriVik_g3076(line, searchPos, appNameLength, App.Copyright_LorriVik_g126);
+                        line = StringFunctions.ReplaceAt(line, searchPos, appNameLength, App.Copyright_LorriVik_g126);
                     }
                 }
 
@@ -1271,7 +1271,7 @@ internal sealed class Project : _g2973
                     // The check is made against the whole original contents, not the new builder,
                     // so a matching reference anywhere in the file prevents the duplicate.
                     if (_g659._g667(contents, VisualBasicReference, 0) == -1 && _g659._g667(contents, VisualBasicReference.Replace("<Reference Include=", "<Reference Include = "), 0) == -1 && _g659._g667(contents, VisualBasicReference.Replace(" />", ">"), 0) == -1 && _g659._g667(contents, VisualBasicReference.Replace(" />", "/>"), 0) == -1)
-                        newProjectFileSB.Append("\r\n" + _g3035._g3054(line) + VisualBasicReference);
+                        newProjectFileSB.Append("\r\n" + StringAndCharUtilities.GetIndentation(line) + VisualBasicReference);
                 }
 
                 if (rootNamespacePropertySeen)
@@ -1281,7 +1281,7 @@ internal sealed class Project : _g2973
                     // AppDesignerFolder is added once, on the line that held the root namespace,
                     // unless the file already declares it.
                     if (_g659._g667(contents, AppDesignerFolder, 0) == -1 && _g659._g667(contents, "<AppDesignerFolder=Properties/>", 0) == -1)
-                        newProjectFileSB.Append("\r\n" + _g3035._g3054(line) + AppDesignerFolder);
+                        newProjectFileSB.Append("\r\n" + StringAndCharUtilities.GetIndentation(line) + AppDesignerFolder);
                 }
 
                 if (x == 0)
@@ -1403,7 +1403,7 @@ internal sealed class Project : _g2973
 
         var sb = new StringBuilder();
 
-        string[] lines = _g3035.Copyright_LorriVik_g3056(contents);
+        string[] lines = StringFunctions.SplitLines(contents);
 
         for (int i = 0; i < lines.Length; i++)
         {
@@ -1414,16 +1414,16 @@ internal sealed class Project : _g2973
                 // The indent for the new assembly entry is copied from the first <add assembly
                 // line. A Microsoft.VisualBasic assembly is added at </assemblies> unless one is
                 // already listed. Only the first assemblies block is handled.
-                if (!sawAssembliesAddWithMicrosoftVisualBasic && _g3035._g3059(line, 0, "<add assembly", true, true, true))
+                if (!sawAssembliesAddWithMicrosoftVisualBasic && StringTools.StartsWithAt(line, 0, "<add assembly", true, true, true))
                 {
                     if (line.Contains("Microsoft.VisualBasic"))
                         sawAssembliesAddWithMicrosoftVisualBasic = true;  // no need to add
 
                     if (parentLine.Length == 0)
-                        parentLine = _g3035._g3054(line);
+                        parentLine = StringAndCharUtilities.GetIndentation(line);
                 }
 
-                if (_g3035._g3059(line, 0, "</assemblies>", true, true, true))
+                if (StringTools.StartsWithAt(line, 0, "</assemblies>", true, true, true))
                 {
                     if (!sawAssembliesAddWithMicrosoftVisualBasic)
                         sb.Append("\r\n" + parentLine + "<add assembly=\"Microsoft.VisualBasic, Version=10.0.0.0, Culture=neutral, PublicKeyToken=B03F5F7F11D50A3A\"/>");
@@ -1443,7 +1443,7 @@ internal sealed class Project : _g2973
 
     public void ConvertXamlFile(ref string contents, ref string xamlFilename, ref string projectContents)
     {
-        if (_g3035._g3058(xamlFilename, "Application.xaml"))
+        if (StringAndCharUtilities.IsEqual(xamlFilename, "Application.xaml"))
         {
             string originalXamlFilename = xamlFilename;
             xamlFilename = "App.xaml";
@@ -1452,7 +1452,7 @@ internal sealed class Project : _g2973
 
         StringBuilder sb = new StringBuilder();
 
-        var lines = _g3035.Copyright_LorriVik_g3056(contents);
+        var lines = StringFunctions.SplitLines(contents);
 
         for (int i = 0; i < lines.Length; i++)
         {

@@ -50,7 +50,7 @@ internal static class _g3777
 	{
 		int pos = _g659._g667(line, VisualBasicProjectGuid);
 		if (pos > -1)
-			line = _g3035.Copyright_LorriVik_g3076(line, pos, VisualBasicProjectGuid.Length, CSharpProjectGuid);
+			line = StringFunctions.ReplaceAt(line, pos, VisualBasicProjectGuid.Length, CSharpProjectGuid);
 	}
 
 	/// <summary>Makes C# the default language of web.config's pages.</summary>
@@ -85,8 +85,8 @@ internal static class _g3777
 			directive = _g3035._g3077(directive, "Language=\"VB\"", "Language=\"C#\"", true, true, false);
 			int pos;
 			while ((pos = _g659._g667(directive, App._g125 + "\"")) > -1)
-				directive = _g3035.Copyright_LorriVik_g3076(directive, pos, App._g125.Length, App.Copyright_LorriVik_g126);
-			page = _g3035.Copyright_LorriVik_g3076(page, start, end - start, directive);
+				directive = StringFunctions.ReplaceAt(directive, pos, App._g125.Length, App.Copyright_LorriVik_g126);
+			page = StringFunctions.ReplaceAt(page, start, end - start, directive);
 		}
 		return page;
 	}
