@@ -774,8 +774,8 @@ internal sealed class Project : _g2973
                     string vari = _g659._g660(variables[i]);
                     // A "=True" suffix is dropped so that "CONFIG=True" becomes a plain "CONFIG".
                     // Any other assignment is removed entirely unless it is _MyType.
-                    vari = _g3035._g3077(vari, "=True", "", false, false, false);
-                    vari = _g3035._g3077(vari, "=\"True\"", "", false, false, false);
+                    vari = StringTools.ReplaceText(vari, "=True", "", false, false, false);
+                    vari = StringTools.ReplaceText(vari, "=\"True\"", "", false, false, false);
 
                     if (vari.IndexOf('=') > -1)
                     {
@@ -785,7 +785,7 @@ internal sealed class Project : _g2973
                             // _MyType="WindowsForms" yields "WindowsForms" and also marks the
                             // project as Windows Forms based.
                             int X = vari.IndexOf('\"');
-                            int Y = _g3035._g3093(vari, X);
+                            int Y = StringTools.IndexOfClosingQuote(vari, X);
                             string varValue = vari.Substring(X + 1, Y - X - 1);
 
                             if (varValue == "WindowsForms" || varValue == "WindowsFormsWithCustomSubMain")
@@ -1380,22 +1380,22 @@ internal sealed class Project : _g2973
     {
         _g3777._g3783(ref contents);
 
-        contents = _g3035._g3077(contents, "Set strict=", "Set strict ", false, false, false);
-        contents = _g3035._g3077(contents, "Set strict =", "Set strict ", false, false, false);
-        contents = _g3035._g3077(contents, "Set explicit=", "Set explicit ", false, false, false);
-        contents = _g3035._g3077(contents, "Set explicit =", "Set explicit ", false, false, false);
+        contents = StringTools.ReplaceText(contents, "Set strict=", "Set strict ", false, false, false);
+        contents = StringTools.ReplaceText(contents, "Set strict =", "Set strict ", false, false, false);
+        contents = StringTools.ReplaceText(contents, "Set explicit=", "Set explicit ", false, false, false);
+        contents = StringTools.ReplaceText(contents, "Set explicit =", "Set explicit ", false, false, false);
 
         // The strict and explicit attributes are removed because they do not apply to C#
         // compilation settings.
-        contents = _g3035._g3077(contents, "strict=\"false\"", "", true, false, false);
-        contents = _g3035._g3077(contents, "strict=\"true\"", "", true, false, false);
-        contents = _g3035._g3077(contents, "explicit=\"false\"", "", true, false, false);
-        contents = _g3035._g3077(contents, "explicit=\"true\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "strict=\"false\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "strict=\"true\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "explicit=\"false\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "explicit=\"true\"", "", true, false, false);
 
-        contents = _g3035._g3077(contents, "strict = \"false\"", "", true, false, false);
-        contents = _g3035._g3077(contents, "strict = \"true\"", "", true, false, false);
-        contents = _g3035._g3077(contents, "explicit = \"false\"", "", true, false, false);
-        contents = _g3035._g3077(contents, "explicit = \"true\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "strict = \"false\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "strict = \"true\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "explicit = \"false\"", "", true, false, false);
+        contents = StringTools.ReplaceText(contents, "explicit = \"true\"", "", true, false, false);
 
         bool sawAssembliesAddWithMicrosoftVisualBasic = false;
         bool outOfRange = false;

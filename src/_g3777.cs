@@ -56,7 +56,7 @@ internal static class _g3777
 	/// <summary>Makes C# the default language of web.config's pages.</summary>
 	public static void _g3783(ref string contents)
 	{
-		contents = _g3035._g3077(contents, "defaultLanguage=\"vb\"", "defaultLanguage=\"c#\"", true, true, false);
+		contents = StringTools.ReplaceText(contents, "defaultLanguage=\"vb\"", "defaultLanguage=\"c#\"", true, true, false);
 	}
 
 	/// <summary>True for a web page, control or application file.</summary>
@@ -82,7 +82,7 @@ internal static class _g3777
 			if (end == -1)
 				break;
 			string directive = page.Substring(start, end - start);
-			directive = _g3035._g3077(directive, "Language=\"VB\"", "Language=\"C#\"", true, true, false);
+			directive = StringTools.ReplaceText(directive, "Language=\"VB\"", "Language=\"C#\"", true, true, false);
 			int pos;
 			while ((pos = _g659._g667(directive, App._g125 + "\"")) > -1)
 				directive = StringFunctions.ReplaceAt(directive, pos, App._g125.Length, App.Copyright_LorriVik_g126);
