@@ -25,41 +25,41 @@ internal partial class ConversionRunner
 
     public static void RegisterSamples()
     {
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Arrays", Sample.ArrayBasic.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Assignment vs Equality", Sample.AssignmentVsEquality.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Attributes", Sample.AttributesSample.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Conditional Compilation", Sample.ConditionalCompilation.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Date Functions", Sample.DateFunctions.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Arrays", Sample.ArrayBasic.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Assignment vs Equality", Sample.AssignmentVsEquality.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Attributes", Sample.AttributesSample.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Conditional Compilation", Sample.ConditionalCompilation.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Date Functions", Sample.DateFunctions.ToString());
         // In a Windows Forms label, a single '&' marks a mnemonic, so "&&" shows one '&'.
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Events && Delegates", Sample.EventsAndDelegates.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("For Loops", Sample.ForLoops.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Garbage Input", Sample.GarbageInput.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Generic Classes", Sample.GenericClasses.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Generic Methods", Sample.GenericMethods.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("If/Else && If Operator", Sample.IfElse.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Inheritance", Sample.InheritanceKeywords.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Interfaces", Sample.Interfaces.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Lambdas", Sample.LambdasTest.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Legacy Function Return Style", Sample.FunctionReturnStatements.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Line Continuations", Sample.LineContinuations.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("LINQ", Sample.LinqSample.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Local Static Variables", Sample.StaticVariables.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Modules", Sample.ModulePrefixing.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("MsgBox", Sample.MessageBoxes.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Named Arguments", Sample.NamedArguments.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Object && Collection Initializers", Sample.ObjectAndCollectionInitializers.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("On Error GoTo", Sample.OnErrorGoTo.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Operator Overloading", Sample.OperatorOverloading.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Optional Parameters", Sample.OptionalParameters.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Properties", Sample.Properties.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Select Case", Sample.SelectCaseSample.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("String Functions", Sample.StringFunctions.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("String Literals", Sample.StringLiterals.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Try-Catch-Finally", Sample.TryCatchFinally.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Type Comparison && Casting", Sample.TypeComparisonAndCasting.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("Unmanaged DLL Access", Sample.UnmanagedDLLAccess.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("While Loops", Sample.WhileLoops.ToString());
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1471("With Blocks", Sample.WithBlocks.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Events && Delegates", Sample.EventsAndDelegates.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("For Loops", Sample.ForLoops.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Garbage Input", Sample.GarbageInput.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Generic Classes", Sample.GenericClasses.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Generic Methods", Sample.GenericMethods.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("If/Else && If Operator", Sample.IfElse.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Inheritance", Sample.InheritanceKeywords.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Interfaces", Sample.Interfaces.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Lambdas", Sample.LambdasTest.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Legacy Function Return Style", Sample.FunctionReturnStatements.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Line Continuations", Sample.LineContinuations.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("LINQ", Sample.LinqSample.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Local Static Variables", Sample.StaticVariables.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Modules", Sample.ModulePrefixing.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("MsgBox", Sample.MessageBoxes.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Named Arguments", Sample.NamedArguments.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Object && Collection Initializers", Sample.ObjectAndCollectionInitializers.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("On Error GoTo", Sample.OnErrorGoTo.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Operator Overloading", Sample.OperatorOverloading.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Optional Parameters", Sample.OptionalParameters.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Properties", Sample.Properties.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Select Case", Sample.SelectCaseSample.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("String Functions", Sample.StringFunctions.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("String Literals", Sample.StringLiterals.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Try-Catch-Finally", Sample.TryCatchFinally.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Type Comparison && Casting", Sample.TypeComparisonAndCasting.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("Unmanaged DLL Access", Sample.UnmanagedDLLAccess.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("While Loops", Sample.WhileLoops.ToString());
+        MainModule.frmMain.Copyright_LorriVik_g1471("With Blocks", Sample.WithBlocks.ToString());
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ internal partial class ConversionRunner
             ConversionArgs arg;
             arg = new ConversionArgs(code, flag, context);
 
-            if (_g2669._g2688)
+            if (App.IsSilent)
             {
                 // When _g2688 is set the conversion runs on the calling thread.
                 RunConversion(null, new DoWorkEventArgs(arg));

@@ -99,7 +99,7 @@ internal sealed class Project : _g2973
 
     private void ReportPass(string passName)
     {
-        if (_g2669._g2688)
+        if (App.IsSilent)
             Console.WriteLine(passName + " pass...");
         else
             worker.ReportProgress(-1, passName + " pass:");
@@ -107,7 +107,7 @@ internal sealed class Project : _g2973
 
     private void ReportFileProgress(int progressCounter, CodeFileTextAndEncoding file)
     {
-        if (!_g2669._g2688)
+        if (!App.IsSilent)
             worker.ReportProgress(progressCounter, file.Copyright_LorriVik_g861);
     }
 
@@ -398,7 +398,7 @@ internal sealed class Project : _g2973
         if (!_g3002(destinationFolder, filenamesToConvert, sourceFolder, aspxFilenames))
             return;
 
-        if (!_g2669._g2688)
+        if (!App.IsSilent)
             _g2769.Add();
         startTickCount = Environment.TickCount;
 
@@ -593,7 +593,7 @@ internal sealed class Project : _g2973
             // Shared per-project state is reset and the progress display removed even when
             // conversion fails or is cancelled.
             Reset();
-            if (!_g2669._g2688)
+            if (!App.IsSilent)
                 _g2769.Remove();
         }
     }
@@ -1336,10 +1336,10 @@ internal sealed class Project : _g2973
     {
         if (e.ProgressPercentage == -1)
         {
-            _g2669.Copyright_LorriVik_g2686._g1540((string)e.UserState);
+            MainModule.frmMain._g1540((string)e.UserState);
             return;
         }
-        _g2669.Copyright_LorriVik_g2686.Copyright_LorriVik_g1541((string)e.UserState, e.ProgressPercentage);
+        MainModule.frmMain.Copyright_LorriVik_g1541((string)e.UserState, e.ProgressPercentage);
     }
 
     public void ConvertCodeFiles(List<string> filenamesToConvert, string destinationFolder, out int totalConversions, List<string> filenamesSpecial, bool isWebSite)
@@ -1349,11 +1349,11 @@ internal sealed class Project : _g2973
         {
             totalConversions = 0;
 
-            if (!_g2669._g2688)
-                _g2669.Copyright_LorriVik_g2686._g1537(filenamesToConvert.Count);
+            if (!App.IsSilent)
+                MainModule.frmMain._g1537(filenamesToConvert.Count);
 
             var argument = new ConversionWorkArgs(isWebSite, filenamesToConvert, destinationFolder, filenamesSpecial);
-            if (_g2669._g2688)
+            if (App.IsSilent)
             {
                 Worker_DoWork(null, new DoWorkEventArgs(argument));
             }
@@ -1371,8 +1371,8 @@ internal sealed class Project : _g2973
         finally
         {
             App._g79 = false;
-            if (!_g2669._g2688)
-                _g2669.Copyright_LorriVik_g2686._g1538();
+            if (!App.IsSilent)
+                MainModule.frmMain._g1538();
         }
     }
 

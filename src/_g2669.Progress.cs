@@ -13,14 +13,12 @@ internal static partial class _g2669
 	/// <summary>Tells the user something about the conversion: on the console when silent, else in a message box.</summary>
 	public static void _g2694(string message)
 	{
-		if (_g2688)
+		if (App.IsSilent)
 			Console.WriteLine(message);
 		else
 			Messages.Information(message);
 	}
 
-	/// <summary>The main window, which shows a running conversion's passes, files and progress.</summary>
-	public static frmMain Copyright_LorriVik_g2686 => MainModule.frmMain;
 }
 
 /// <summary>

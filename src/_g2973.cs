@@ -345,7 +345,7 @@ internal class _g2973
 					unresolved.Add(new clsCSharpAssemblyList(name, include, hint.Length > 0 && hint.IndexOf(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase) > -1));
 			}
 		});
-		if (!_g2669._g2688)
+		if (!App.IsSilent)
 			using (frmProg progress = new frmProg(App.ProductName, "Resolving the referenced assemblies of " + projectName + "...", () => resolving.IsCompleted))
 			{
 				// The window polls until the work is done once it is activated; where no window
@@ -363,7 +363,7 @@ internal class _g2973
 		if (ignored.Length == 0)
 			ignored = DorbevoSettings.GetOptionValue(IgnoredAssembliesKey, "");
 		unresolved.RemoveAll(reference => ignored.IndexOf(":" + reference.Name + ":", StringComparison.Ordinal) > -1);
-		if (unresolved.Count == 0 || Options.AssemblyResolution.BypassDialogs || _g2669._g2688)
+		if (unresolved.Count == 0 || Options.AssemblyResolution.BypassDialogs || App.IsSilent)
 			return;
 
 		bool continueConversion = true;
