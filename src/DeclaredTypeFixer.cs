@@ -355,7 +355,7 @@ partial class DeclaredTypeFixer
 		}
 		else
 		{
-			if (_g2051._g2076)
+			if (Options.ConversionOptions.SuppressCasting)
 			{
 				return false;
 			}
@@ -516,7 +516,7 @@ partial class DeclaredTypeFixer
 				return false;
 			}
 
-			if (_g2051._g2076)
+			if (Options.ConversionOptions.SuppressCasting)
 			{
 				return false;
 			}
@@ -546,7 +546,7 @@ partial class DeclaredTypeFixer
 			return true;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}
@@ -755,7 +755,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}
@@ -843,7 +843,7 @@ partial class DeclaredTypeFixer
 			return true;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}
@@ -937,7 +937,7 @@ partial class DeclaredTypeFixer
 					return false;
 				}
 				string temp1Char = item;
-				Copyright_LorriVik_g1785._g1806(ref temp1Char, _g2051._g2052 == VbCrLfConversionKind.CrLfToNewLine);
+				Copyright_LorriVik_g1785._g1806(ref temp1Char, ConversionOptions.VbCrLfConversion == VbCrLfConversionKind.CrLfToNewLine);
 				if (_g1454._g1468(temp1Char))
 				{
 					sb = sb + "\"" + temp1Char.Substring(1, temp1Char.Length - 2) + "\"";
@@ -1060,7 +1060,7 @@ partial class DeclaredTypeFixer
 		}
 		else
 		{
-			if (_g2051._g2076)
+			if (Options.ConversionOptions.SuppressCasting)
 			{
 				return false;
 			}
@@ -1116,7 +1116,7 @@ partial class DeclaredTypeFixer
 			return true;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}
@@ -1188,7 +1188,7 @@ partial class DeclaredTypeFixer
 		string temp1Char = expression;
 		// Runs the expression through the char literal conversion; a changed result counts as a
 		// fix.
-		Copyright_LorriVik_g1785._g1806(ref expression, _g2051._g2052 == VbCrLfConversionKind.CrLfToNewLine);
+		Copyright_LorriVik_g1785._g1806(ref expression, ConversionOptions.VbCrLfConversion == VbCrLfConversionKind.CrLfToNewLine);
 		if (expression != temp1Char)
 		{
 			return true;
@@ -1372,7 +1372,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}
@@ -1402,7 +1402,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}
@@ -1431,7 +1431,7 @@ partial class DeclaredTypeFixer
 			return false;
 		}
 
-		if (_g2051._g2076)
+		if (Options.ConversionOptions.SuppressCasting)
 		{
 			return false;
 		}

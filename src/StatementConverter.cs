@@ -371,7 +371,7 @@ internal static class StatementConverter
 		// The TypeOf tests it wrote as comparisons become "is" tests, on lines with no call too.
 		if (StringTools.IndexOfWord(line, "TypeOf", 0, true) > -1)
 			DeclarationConverter.ConvertTypeOfAndGetType(ref line);
-		if (_g2051._g2081)
+		if (Options.ConversionOptions.StrictConversionOfStringComparisons)
 			CoalesceStringComparisons(ref line);
 	}
 

@@ -211,7 +211,7 @@ static internal partial class VBSyntaxConverter
     public static void _g1759(ref string line, string targetType, string source, ref int start, ref int end)
     {
         if (_g1323._g1327) { return; }
-        if (_g2051._g2076) { return; }
+        if (Options.ConversionOptions.SuppressCasting) { return; }
         if (start > 0)
         {
             // Check for assignment case.
@@ -744,7 +744,7 @@ static internal partial class VBSyntaxConverter
             return expression; // no need to cast Object
         }
 
-        if (_g2051._g2076)
+        if (Options.ConversionOptions.SuppressCasting)
         {
             return expression;
         }

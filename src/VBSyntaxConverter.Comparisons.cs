@@ -42,9 +42,9 @@ internal static partial class VBSyntaxConverter
 							// one splice.
 							int leftStart = _g1444._g1453(code, Left, index - 1);
 							Subject = code.Substring(Subject_StartPosition, varEnd + 1 - Subject_StartPosition);
-							if (_g2051._g2081)
+							if (Options.ConversionOptions.StrictConversionOfStringComparisons)
 							{
-								// When _g2051._g2081 is set, the left operand is passed through
+								// When Options.ConversionOptions.StrictConversionOfStringComparisons is set, the left operand is passed through
 								// _g2051._g2082 before it is placed in the call.
 								Right = _g2051._g2082(Left.Trim(), false);
 								if (Operator == "==")

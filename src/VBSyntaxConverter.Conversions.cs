@@ -419,7 +419,7 @@ internal static partial class VBSyntaxConverter
 						case "CUInt":
 						case "CULng":
 						case "CUShort":
-							if (_g2051._g2078)
+							if (Options.ConversionOptions.ConvertVbNumericCastsStrictly)
 							{
 								replacement = HelperClasses.VBCastingClassName + "." + function;
 							}

@@ -198,11 +198,11 @@ internal static partial class VBSyntaxConverter
                         {
                             int EndPos = IndexOfOtherMember + StringAfter.Length;
 
-                            if (_g2051._g2081)
+                            if (Options.ConversionOptions.StrictConversionOfStringComparisons)
                             {
                                 string @string = _g2051._g2082(expression, false);
                                 string StringAfterString = _g2051._g2082(StringAfter, false);
-                                // When _g2051._g2081 is set, both operands are first passed
+                                // When Options.ConversionOptions.StrictConversionOfStringComparisons is set, both operands are first passed
                                 // through _g2051._g2082 before going into string.Equals.
                                 if (Operator == "==")
                                     _g1454._g1484(ref line, startPos, EndPos - startPos, "string.Equals(" + @string + ", " + StringAfterString + ", System.StringComparison.OrdinalIgnoreCase)");
@@ -214,7 +214,7 @@ internal static partial class VBSyntaxConverter
                             else if (Operator == "!=")
                                 _g1454._g1484(ref line, startPos, EndPos - startPos, "! string.Equals(" + expression + ", " + StringAfter + ", System.StringComparison.OrdinalIgnoreCase)");
                         }
-                        else if (_g2051._g2081 && !_g1101._g1113(expression) && !_g1101._g1113(StringAfterCopy) && StringAfterCopy != "null" && StringAfterCopy != "\"\"")
+                        else if (Options.ConversionOptions.StrictConversionOfStringComparisons && !_g1101._g1113(expression) && !_g1101._g1113(StringAfterCopy) && StringAfterCopy != "null" && StringAfterCopy != "\"\"")
                         {
                             // The right operand is replaced first because it lies after startPos;
                             // replacing the left one first would shift IndexOfOtherMember.
@@ -338,7 +338,7 @@ internal static partial class VBSyntaxConverter
                     DeclaredTypeFixer._g1296(ref StringAfterOperator, false, false);
                     if (_g1323._g1329)
                     {
-                        if (_g2051._g2081)
+                        if (Options.ConversionOptions.StrictConversionOfStringComparisons)
                         {
                             string @string = _g2051._g2082(expression, false);
                             string StringAfterOperatorString = _g2051._g2082(StringAfterOperator, false);
@@ -357,7 +357,7 @@ internal static partial class VBSyntaxConverter
                     }
                     else
                     {
-                        if (_g2051._g2081)
+                        if (Options.ConversionOptions.StrictConversionOfStringComparisons)
                         {
                             string @string = _g2051._g2082(expression, false);
                             string StringAfterOperatorString = _g2051._g2082(StringAfterOperator, false);
@@ -553,7 +553,7 @@ internal static partial class VBSyntaxConverter
     {
         if (_g1323._g1327)
             return false;
-        if (_g2051._g2076)
+        if (Options.ConversionOptions.SuppressCasting)
             return false;
 
         if (endPos < line.Length)

@@ -805,7 +805,7 @@ internal static class _g1323
 	}
 
 	/// <summary>
-	/// Like the overload above, but when _g2051._g2078 is set, most numeric types map to the helper
+	/// Like the overload above, but when Options.ConversionOptions.ConvertVbNumericCastsStrictly is set, most numeric types map to the helper
 	/// class's VB-style casts. Boolean, String, Char, Date and Decimal always use System.Convert.
 	/// </summary>
 	public static string _g1357(string typeName)
@@ -823,25 +823,25 @@ internal static class _g1323
 			case PrimitiveType.Decimal:
 				return "System.Convert.ToDecimal";
 			case PrimitiveType.Double:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CDbl" : "System.Convert.ToDouble";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CDbl" : "System.Convert.ToDouble";
 			case PrimitiveType.Float:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CSng" : "System.Convert.ToSingle";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CSng" : "System.Convert.ToSingle";
 			case PrimitiveType.Long:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CLng" : "System.Convert.ToInt64";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CLng" : "System.Convert.ToInt64";
 			case PrimitiveType.Int:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CInt" : "System.Convert.ToInt32";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CInt" : "System.Convert.ToInt32";
 			case PrimitiveType.Short:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CShort" : "System.Convert.ToInt16";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CShort" : "System.Convert.ToInt16";
 			case PrimitiveType.Byte:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CByte" : "System.Convert.ToByte";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CByte" : "System.Convert.ToByte";
 			case PrimitiveType.SByte:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CSByte" : "System.Convert.ToSByte";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CSByte" : "System.Convert.ToSByte";
 			case PrimitiveType.UnsignedLong:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CULng" : "System.Convert.ToUInt64";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CULng" : "System.Convert.ToUInt64";
 			case PrimitiveType.UnsignedInt:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CUInt" : "System.Convert.ToUInt32";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CUInt" : "System.Convert.ToUInt32";
 			case PrimitiveType.UnsignedShort:
-				return (_g2051._g2078) ? HelperClasses.VBCastingClassName + ".CUShort" : "System.Convert.ToUInt16";
+				return (Options.ConversionOptions.ConvertVbNumericCastsStrictly) ? HelperClasses.VBCastingClassName + ".CUShort" : "System.Convert.ToUInt16";
 			default:
 				return "";
 		}

@@ -4,8 +4,6 @@
 /// </summary>
 internal static partial class _g2051
 {
-	/// <summary>How vbCrLf and similar constants are written (the Microsoft.VisualBasic Namespace Options' choice).</summary>
-	public static VbCrLfConversionKind _g2052 => ConversionOptions.VbCrLfConversion;
 	/// <summary>Handles clauses become subscriptions to a delegate of the event's type.</summary>
 	public static bool _g2053;
 	/// <summary>Designer wireups are not moved into InitializeComponent.</summary>
@@ -16,10 +14,6 @@ internal static partial class _g2051
 	public static bool _g2058;
 	/// <summary>Each reference to an imported type is qualified, even after its first one.</summary>
 	public static bool _g2067;
-	/// <summary>No casts or conversions are added to assignments (as Option Strict Off would need them).</summary>
-	public static bool _g2076 => Options.ConversionOptions.SuppressCasting;
-	/// <summary>Numeric conversions use the helper class's Visual Basic style casts.</summary>
-	public static bool _g2078 => Options.ConversionOptions.ConvertVbNumericCastsStrictly;
 	/// <summary>
 	/// A string passed to the Visual Basic string function (Trim, LTrim, RTrim or Len, as its
 	/// argument's member) may be Nothing, so it is read as "" when null: the function's own "Use
@@ -36,8 +30,6 @@ internal static partial class _g2051
 			default: return false;
 		}
 	}
-	/// <summary>String comparisons treat a null string as "", as Visual Basic does.</summary>
-	public static bool _g2081 => Options.ConversionOptions.StrictConversionOfStringComparisons;
 
 	/// <summary>
 	/// The string operand with null read as "" (operand ?? ""); inParentheses wraps it, as a
