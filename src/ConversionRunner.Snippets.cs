@@ -25,41 +25,41 @@ internal partial class ConversionRunner
 
     public static void RegisterSamples()
     {
-        MainModule.frmMain.Copyright_LorriVik_g1471("Arrays", Sample.ArrayBasic.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Assignment vs Equality", Sample.AssignmentVsEquality.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Attributes", Sample.AttributesSample.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Conditional Compilation", Sample.ConditionalCompilation.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Date Functions", Sample.DateFunctions.ToString());
+        MainModule.frmMain.AddSample("Arrays", Sample.ArrayBasic.ToString());
+        MainModule.frmMain.AddSample("Assignment vs Equality", Sample.AssignmentVsEquality.ToString());
+        MainModule.frmMain.AddSample("Attributes", Sample.AttributesSample.ToString());
+        MainModule.frmMain.AddSample("Conditional Compilation", Sample.ConditionalCompilation.ToString());
+        MainModule.frmMain.AddSample("Date Functions", Sample.DateFunctions.ToString());
         // In a Windows Forms label, a single '&' marks a mnemonic, so "&&" shows one '&'.
-        MainModule.frmMain.Copyright_LorriVik_g1471("Events && Delegates", Sample.EventsAndDelegates.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("For Loops", Sample.ForLoops.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Garbage Input", Sample.GarbageInput.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Generic Classes", Sample.GenericClasses.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Generic Methods", Sample.GenericMethods.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("If/Else && If Operator", Sample.IfElse.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Inheritance", Sample.InheritanceKeywords.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Interfaces", Sample.Interfaces.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Lambdas", Sample.LambdasTest.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Legacy Function Return Style", Sample.FunctionReturnStatements.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Line Continuations", Sample.LineContinuations.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("LINQ", Sample.LinqSample.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Local Static Variables", Sample.StaticVariables.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Modules", Sample.ModulePrefixing.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("MsgBox", Sample.MessageBoxes.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Named Arguments", Sample.NamedArguments.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Object && Collection Initializers", Sample.ObjectAndCollectionInitializers.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("On Error GoTo", Sample.OnErrorGoTo.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Operator Overloading", Sample.OperatorOverloading.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Optional Parameters", Sample.OptionalParameters.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Properties", Sample.Properties.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Select Case", Sample.SelectCaseSample.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("String Functions", Sample.StringFunctions.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("String Literals", Sample.StringLiterals.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Try-Catch-Finally", Sample.TryCatchFinally.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Type Comparison && Casting", Sample.TypeComparisonAndCasting.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("Unmanaged DLL Access", Sample.UnmanagedDLLAccess.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("While Loops", Sample.WhileLoops.ToString());
-        MainModule.frmMain.Copyright_LorriVik_g1471("With Blocks", Sample.WithBlocks.ToString());
+        MainModule.frmMain.AddSample("Events && Delegates", Sample.EventsAndDelegates.ToString());
+        MainModule.frmMain.AddSample("For Loops", Sample.ForLoops.ToString());
+        MainModule.frmMain.AddSample("Garbage Input", Sample.GarbageInput.ToString());
+        MainModule.frmMain.AddSample("Generic Classes", Sample.GenericClasses.ToString());
+        MainModule.frmMain.AddSample("Generic Methods", Sample.GenericMethods.ToString());
+        MainModule.frmMain.AddSample("If/Else && If Operator", Sample.IfElse.ToString());
+        MainModule.frmMain.AddSample("Inheritance", Sample.InheritanceKeywords.ToString());
+        MainModule.frmMain.AddSample("Interfaces", Sample.Interfaces.ToString());
+        MainModule.frmMain.AddSample("Lambdas", Sample.LambdasTest.ToString());
+        MainModule.frmMain.AddSample("Legacy Function Return Style", Sample.FunctionReturnStatements.ToString());
+        MainModule.frmMain.AddSample("Line Continuations", Sample.LineContinuations.ToString());
+        MainModule.frmMain.AddSample("LINQ", Sample.LinqSample.ToString());
+        MainModule.frmMain.AddSample("Local Static Variables", Sample.StaticVariables.ToString());
+        MainModule.frmMain.AddSample("Modules", Sample.ModulePrefixing.ToString());
+        MainModule.frmMain.AddSample("MsgBox", Sample.MessageBoxes.ToString());
+        MainModule.frmMain.AddSample("Named Arguments", Sample.NamedArguments.ToString());
+        MainModule.frmMain.AddSample("Object && Collection Initializers", Sample.ObjectAndCollectionInitializers.ToString());
+        MainModule.frmMain.AddSample("On Error GoTo", Sample.OnErrorGoTo.ToString());
+        MainModule.frmMain.AddSample("Operator Overloading", Sample.OperatorOverloading.ToString());
+        MainModule.frmMain.AddSample("Optional Parameters", Sample.OptionalParameters.ToString());
+        MainModule.frmMain.AddSample("Properties", Sample.Properties.ToString());
+        MainModule.frmMain.AddSample("Select Case", Sample.SelectCaseSample.ToString());
+        MainModule.frmMain.AddSample("String Functions", Sample.StringFunctions.ToString());
+        MainModule.frmMain.AddSample("String Literals", Sample.StringLiterals.ToString());
+        MainModule.frmMain.AddSample("Try-Catch-Finally", Sample.TryCatchFinally.ToString());
+        MainModule.frmMain.AddSample("Type Comparison && Casting", Sample.TypeComparisonAndCasting.ToString());
+        MainModule.frmMain.AddSample("Unmanaged DLL Access", Sample.UnmanagedDLLAccess.ToString());
+        MainModule.frmMain.AddSample("While Loops", Sample.WhileLoops.ToString());
+        MainModule.frmMain.AddSample("With Blocks", Sample.WithBlocks.ToString());
     }
 
     /// <summary>

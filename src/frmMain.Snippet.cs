@@ -102,9 +102,6 @@ internal partial class frmMain
 		samplesMenu.DropDownItems.Add(menu);
 	}
 
-	/// <summary>AddSample under the name ConversionRunner.RegisterSamples uses.</summary>
-	public void Copyright_LorriVik_g1471(string caption, string key) => AddSample(caption, key);
-
 	private ToolStripMenuItem SampleItem(string caption, string key)
 	{
 		return new ToolStripMenuItem(caption, null, (s, e) => ShowSample(key));
