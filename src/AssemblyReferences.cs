@@ -72,7 +72,7 @@ public static partial class AssemblyReferences
 	{
 		get
 		{
-			return _g2973._g3910._g515 ? _g2973._g3910._g508 : (int)Options._g1128._g1133 == Module1.gx;
+			return _g2973.Current._g515 ? _g2973.Current._g508 : (int)Options._g1128._g1133 == Module1.gx;
 		}
 	}
 
@@ -80,7 +80,7 @@ public static partial class AssemblyReferences
 	{
 		get
 		{
-			return _g2973._g3910._g515 ? (_g2973._g3910._g508 ? 1 : 0) == Module1.gy : Options._g1128._g1133 == AssemblySource.DotNetFramework;
+			return _g2973.Current._g515 ? (_g2973.Current._g508 ? 1 : 0) == Module1.gy : Options._g1128._g1133 == AssemblySource.DotNetFramework;
 		}
 	}
 

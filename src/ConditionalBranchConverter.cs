@@ -36,14 +36,14 @@ internal static class ConditionalBranchConverter
                             {
                                 // Literal branches are skipped, so only expressions that need
                                 // converting are passed to the converter.
-                                if (converter._g1292(ref cFalse, context, false))
+                                if (converter.Fix(ref cFalse, context, false))
                                     cFalseChanged = true;
                             }
 
                             bool cTrueChanged = false;
                             if (!_g1036._g1061(cTrue))
                             {
-                                if (converter._g1292(ref cTrue, context, false))
+                                if (converter.Fix(ref cTrue, context, false))
                                     cTrueChanged = true;
                             }
 
@@ -64,14 +64,14 @@ internal static class ConditionalBranchConverter
                             bool cFalseChanged = false;
                             if (!_g1036._g1061(cFalse))
                             {
-                                if (converter._g1292(ref cFalse, context, false))
+                                if (converter.Fix(ref cFalse, context, false))
                                     cFalseChanged = true;
                             }
 
                             bool cTrueChanged = false;
                             if (!_g1036._g1061(cTrue))
                             {
-                                if (converter._g1292(ref cTrue, context, false))
+                                if (converter.Fix(ref cTrue, context, false))
                                     cTrueChanged = true;
                             }
 
@@ -115,7 +115,7 @@ internal static class ConditionalBranchConverter
         if (!_g1036._g1061(cTrue))
         {
             int cTrueLength = cTrue.Length;
-            if (converter._g1292(ref cTrue, context, false))
+            if (converter.Fix(ref cTrue, context, false))
             {
                 cTrueChanged2 = true;
                 _g1454._g1484(ref line, cByTo, cTrueLength, cTrue);
@@ -127,7 +127,7 @@ internal static class ConditionalBranchConverter
         if (!_g1036._g1061(cFalse))
         {
             cFalseLength = cFalse.Length;
-            if (converter._g1292(ref cFalse, context, false))
+            if (converter.Fix(ref cFalse, context, false))
             {
                 cFalseChanged2 = true;
                 _g1454._g1484(ref line, cCommaPosition, cFalseLength, cFalse);

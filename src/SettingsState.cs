@@ -13,7 +13,7 @@ public static class SettingsState
             {
                 return _consoleSetting;
             }
-            return _g2973._g3910.ElvaLin_g511;
+            return _g2973.Current.ElvaLin_g511;
         }
     }
 }

@@ -190,7 +190,7 @@ internal static partial class VBSyntaxConverter
                         string StringAfterCopy = StringAfter;
                         // If the other member can be rewritten on its own, that rewrite replaces
                         // the case-insensitive Equals conversion.
-                        if (DeclaredTypeFixer._g1296(ref StringAfterCopy, false, false))
+                        if (DeclaredTypeFixer.FixString(ref StringAfterCopy, false, false))
                         {
                             _g1454._g1484(ref line, IndexOfOtherMember, StringAfter.Length, StringAfterCopy);
                         }
@@ -247,7 +247,7 @@ internal static partial class VBSyntaxConverter
                     if (StringBeforeAssignment[StringBeforeAssignment.Length - 1] != ']' && (EndPos >= line.Length || !_g1444._g1448(line.Substring(EndPos).TrimStart(), "as ")) && (EndPos >= line.Length || !_g1444._g1446(line.Substring(EndPos).TrimStart(), '?')))
                     {
                         string StringBeforeAssignmentCopy = StringBeforeAssignment;
-                        if (DeclaredTypeFixer._g1296(ref StringBeforeAssignmentCopy, Operator == "=", Operator == "+="))
+                        if (DeclaredTypeFixer.FixString(ref StringBeforeAssignmentCopy, Operator == "=", Operator == "+="))
                         {
                             _g1454._g1484(ref line, IndexOfOtherMember, StringBeforeAssignment.Length, StringBeforeAssignmentCopy);
                             // Once the member has been rewritten, the new string(...) wrapping
@@ -335,7 +335,7 @@ internal static partial class VBSyntaxConverter
                     int EndPos = IndexOfOtherArg + StringAfterOperator.Length;
 
                     StringAfterOperator = StringAfterOperator.Trim();
-                    DeclaredTypeFixer._g1296(ref StringAfterOperator, false, false);
+                    DeclaredTypeFixer.FixString(ref StringAfterOperator, false, false);
                     if (_g1323._g1329)
                     {
                         if (Options.ConversionOptions.StrictConversionOfStringComparisons)
@@ -701,11 +701,11 @@ internal static partial class VBSyntaxConverter
             string Param = _g229.Copyright_LorriVik_g230(line, IndexOfOpenParen, IndexOfCloseParen).Trim();
 
             string ParamCopy = Param;
-            if (DeclaredTypeFixer._g1298(ref ParamCopy))
+            if (DeclaredTypeFixer.FixBoolean(ref ParamCopy))
                 _g1454._g1484(ref line, IndexOfOpenParen + 1, IndexOfCloseParen - IndexOfOpenParen - 1, ParamCopy);
             else
             {
-                if (DeclaredTypeFixer._g1301(ref ParamCopy))
+                if (DeclaredTypeFixer.FixNullableBooleanComparison(ref ParamCopy))
                     _g1454._g1484(ref line, IndexOfOpenParen + 1, IndexOfCloseParen - IndexOfOpenParen - 1, ParamCopy);
             }
         }

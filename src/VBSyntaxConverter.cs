@@ -672,7 +672,7 @@ internal static partial class VBSyntaxConverter
 				string statementSelectSwitch = context._g2136.Peek()._g1848;
 				if (statementSelectSwitch.Length > 0)
 				{
-					DeclaredTypeFixer.Copyright_LorriVik_g1295(ref label, statementSelectSwitch, false, context._g2136.Peek()._g1849);
+					DeclaredTypeFixer.FixEnum(ref label, statementSelectSwitch, false, context._g2136.Peek()._g1849);
 				}
 			}
 		}

@@ -747,7 +747,7 @@ internal static class _g1323
 				newTypeArgs += s;
 			else
 			{
-				if (DeclaredTypeFixer._g1294(ref s, "int", PrimitiveType.Int, false, false, false))
+				if (DeclaredTypeFixer.FixInteger(ref s, "int", PrimitiveType.Int, false, false, false))
 					hasNothingVariable = true;
 				newTypeArgs += s;
 			}
@@ -1918,7 +1918,7 @@ internal static class _g1323
 				{
 					string the_var = line.Substring(retPos + Keywords.Return.Length).Trim();
 					DeclaredTypeFixer dt = state._g2134._g1652();
-					if (dt != null && dt._g1292(ref the_var, "", false))
+					if (dt != null && dt.Fix(ref the_var, "", false))
 						line = _g1454._g1461(line) + Keywords.Return + " " + the_var;
 				}
 			}
