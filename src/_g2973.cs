@@ -24,9 +24,8 @@ internal class _g2973
 	/// </summary>
 	public static _g2973 Current => current ?? new _g2973();
 
-	/// <summary>The names file and folder conversions reach the project base by.</summary>
+	/// <summary>The name file and folder conversions reach the project base by.</summary>
 	public static _g2973 Instance => Current;
-	public static _g2973 _g3910 => Current;
 
 	protected _g2973()
 	{
