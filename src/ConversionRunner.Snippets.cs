@@ -172,7 +172,7 @@ internal partial class ConversionRunner
 
             if (App.IsSilent)
             {
-                // When _g2688 is set the conversion runs on the calling thread.
+                // When App.IsSilent is set the conversion runs on the calling thread.
                 RunConversion(null, new DoWorkEventArgs(arg));
                 return arg.Result;
             }

@@ -7,9 +7,6 @@ using System;
 /// </summary>
 internal static partial class _g2669
 {
-	/// <summary>True when the program runs without its window (App.IsSilent).</summary>
-	public static bool _g2688 => App.IsSilent;
-
 	/// <summary>Tells the user something about the conversion: on the console when silent, else in a message box.</summary>
 	public static void _g2694(string message)
 	{
