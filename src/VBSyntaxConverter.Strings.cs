@@ -689,8 +689,8 @@ internal static partial class VBSyntaxConverter
     }
 
     /// <summary>
-    /// Rewrites the first parenthesised argument list in line. The _g1298 rewrite is tried first,
-    /// and _g1301 is used only when _g1298 reports no change.
+    /// Rewrites the first parenthesised argument list in line. The FixBoolean rewrite is tried
+    /// first, and FixNullableBooleanComparison is used only when FixBoolean reports no change.
     /// </summary>
     public static void _g1774(ref string line)
     {
