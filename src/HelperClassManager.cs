@@ -71,9 +71,9 @@ internal static partial class HelperClassManager {
         // Repeated trailing separators of the first matching kind are removed. A path separator is
         // then added back when the file path is built, so exactly one separator separates folder
         // and file name.
-        if (_g659._g662(folder, '\\')) {
+        if (TextSearch.EndsWith(folder, '\\')) {
             folder = folder.TrimEnd(new char[]{'\\'});
-        } else if (_g659._g662(folder, '/')) {
+        } else if (TextSearch.EndsWith(folder, '/')) {
             folder = folder.TrimEnd(new char[]{'/'});
         }
         foreach (ProgrammerHelper kind in helperClasses.Keys) {

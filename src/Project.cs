@@ -343,7 +343,7 @@ internal sealed class Project : _g2973
 
                     // The marker comment goes in once, before the first added import that does not
                     // start with Microsoft.VisualBasic.
-                    if (!projectBeingAdded && !_g659._g664(import, "Microsoft.VisualBasic"))
+                    if (!projectBeingAdded && !StringTools.BeginsWith(import, "Microsoft.VisualBasic"))
                     {
                         _g1980._g2003(sb, CommentMarkers.FormerlyVBProjectLevelImports);
                         projectBeingAdded = true;
@@ -632,7 +632,7 @@ internal sealed class Project : _g2973
                 string startupObjectName = line.Substring(startupObjectST, startupObjectEndPos - startupObjectST).Trim();
                 if (startupObjectName.Length > 0)
                 {
-                    if (_g659._g665(startupObjectName, "(None)") || _g659._g665(startupObjectName, "%28None%29"))
+                    if (TextSearch.EndsWith(startupObjectName, "(None)") || TextSearch.EndsWith(startupObjectName, "%28None%29"))
                     {
                         line = line.Remove(startupObjectST, startupObjectName.Length);  // remove the name
                     }
@@ -747,17 +747,17 @@ internal sealed class Project : _g2973
         string result = "";
         if (defineContents.Length > 0)
         {
-            if (_g659.Copyright_LorriVik_g661(defineContents, '\"'))
+            if (TextSearch.StartsWith(defineContents, '\"'))
             {
                 defineContents = defineContents.Substring(1);  // remove first "
-                if (_g659._g662(defineContents, '\"'))
+                if (TextSearch.EndsWith(defineContents, '\"'))
                     defineContents = defineContents.Substring(0, defineContents.Length - 1);
             }
 
-            if (_g659.Copyright_LorriVik_g661(defineContents, '\''))
+            if (TextSearch.StartsWith(defineContents, '\''))
             {
                 defineContents = defineContents.Substring(1);  // remove first '
-                if (_g659._g662(defineContents, '\''))
+                if (TextSearch.EndsWith(defineContents, '\''))
                     defineContents = defineContents.Substring(0, defineContents.Length - 1);
             }
 
@@ -771,7 +771,7 @@ internal sealed class Project : _g2973
                     if (i > 0)
                         result += ";";
 
-                    string vari = _g659._g660(variables[i]);
+                    string vari = TextSearch.RemoveWhiteSpace(variables[i]);
                     // A "=True" suffix is dropped so that "CONFIG=True" becomes a plain "CONFIG".
                     // Any other assignment is removed entirely unless it is _MyType.
                     vari = StringTools.ReplaceText(vari, "=True", "", false, false, false);
@@ -779,7 +779,7 @@ internal sealed class Project : _g2973
 
                     if (vari.IndexOf('=') > -1)
                     {
-                        if (_g659._g663(vari, "_MyType=\""))
+                        if (TextSearch.StartsWith(vari, "_MyType=\""))
                         {
                             // For _MyType="X" only X is kept as a constant. For example,
                             // _MyType="WindowsForms" yields "WindowsForms" and also marks the
@@ -1045,7 +1045,7 @@ internal sealed class Project : _g2973
 
                 line = line.Replace("VbMyResourcesResXFileCodeGenerator", "ResXFileCodeGenerator");
 
-                string lineNoSpaces = _g659._g660(line).Trim();
+                string lineNoSpaces = TextSearch.RemoveWhiteSpace(line).Trim();
 
                 if (StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace>My.Resources</CustomToolNamespace>") || StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace=My.Resources/>") || StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace>My</CustomToolNamespace>") || StringAndCharUtilities.IsEqual(lineNoSpaces, "<CustomToolNamespace=My/>"))
                 {
@@ -1182,7 +1182,7 @@ internal sealed class Project : _g2973
                         // therefore kept as it is.
                         if (selfClosingPos > -1 && selfClosingPos + 1 == line.Length - 1)
                             importSelfClosing = true;
-                        else if (_g659._g665(line, "</Import>"))
+                        else if (TextSearch.EndsWith(line, "</Import>"))
                             importSelfClosing = true;
                         else
                             importSelfClosing = false;
@@ -1258,7 +1258,7 @@ internal sealed class Project : _g2973
                     // inside a ".vbproj" tail while renaming is on, or is not followed by '-',
                     // '.', a digit or a character accepted by _g1904, so longer identifiers that
                     // merely start with the name are left as they are.
-                    if (line.Length <= searchPos + appNameLength || (renameProjectReferences && _g659._g664(line.Substring(searchPos), ".vbproj")) || (line[searchPos + appNameLength] != '-' && line[searchPos + appNameLength] != '.' && !Copyright_LorriVik_g1901._g1904(line[searchPos + appNameLength]) && !char.IsDigit(line[searchPos + appNameLength])))
+                    if (line.Length <= searchPos + appNameLength || (renameProjectReferences && StringTools.BeginsWith(line.Substring(searchPos), ".vbproj")) || (line[searchPos + appNameLength] != '-' && line[searchPos + appNameLength] != '.' && !Copyright_LorriVik_g1901._g1904(line[searchPos + appNameLength]) && !char.IsDigit(line[searchPos + appNameLength])))
                     {
                         line = StringFunctions.ReplaceAt(line, searchPos, appNameLength, App.Copyright_LorriVik_g126);
                     }
@@ -1502,7 +1502,7 @@ internal sealed class Project : _g2973
 
                 // A class not yet prefixed with the root namespace is qualified with it, matching
                 // what ConvertXamlFile writes.
-                if (_g2975.Length > 0 && !_g659._g663(xamlCSharpClass, _g2975))
+                if (_g2975.Length > 0 && !TextSearch.StartsWith(xamlCSharpClass, _g2975))
                     xamlCSharpClass = _g2975 + "." + xamlCSharpClass;
 
                 string modifier = "";

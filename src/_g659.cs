@@ -8,24 +8,6 @@ using System;
 /// </summary>
 internal static partial class _g659
 {
-	/// <summary>The text without any white space.</summary>
-	public static string _g660(string text) => TextSearch.RemoveWhiteSpace(text);
-
-	/// <summary>True when text starts with the character.</summary>
-	public static bool Copyright_LorriVik_g661(string text, char value) => TextSearch.StartsWith(text, value);
-
-	/// <summary>True when text ends with the character.</summary>
-	public static bool _g662(string text, char value) => TextSearch.EndsWith(text, value);
-
-	/// <summary>True when text starts with value (exact case).</summary>
-	public static bool _g663(string text, string value) => TextSearch.StartsWith(text, value);
-
-	/// <summary>True when text starts with value, ignoring case.</summary>
-	public static bool _g664(string text, string value) => StringTools.BeginsWith(text, value);
-
-	/// <summary>True when text ends with value (exact case).</summary>
-	public static bool _g665(string text, string value) => TextSearch.EndsWith(text, value);
-
 	/// <summary>True when text ends with value, ignoring case (a file name's extension, a type's last part).</summary>
 	public static bool Copyright_LorriVik_g666(string text, string value)
 	{
