@@ -1172,7 +1172,7 @@ static class DeclarationLookup
 		string memberName;
 		bool isQualified;
 		string qualifier;
-		MemberReferenceMatcher.Copyright_LorriVik_g705(ref name, out memberName, out qualifier, out isQualified, out isCall);
+		MemberReferenceMatcher.SplitMemberExpression(ref name, out memberName, out qualifier, out isQualified, out isCall);
 		if (memberName.Length == 0) {
 			return null;
 		}
@@ -1226,7 +1226,7 @@ static class DeclarationLookup
 						// argument check accept extra arguments.
 						bool lastIsParamArray = (candidates[i].Copyright_LorriVik_g65 != null && candidates[i]._g698 > 0 && candidates[i].Copyright_LorriVik_g65[candidates[i]._g698 - 1]._g1649);
 
-						if (!MemberReferenceMatcher._g706(name, candidates[i]._g217 ? MemberKind.Fields : MemberKind.Methods, memberName, candidates[i]._g698, candidates[i]._g2446, false, lastIsParamArray, out isIndexed)) {
+						if (!MemberReferenceMatcher.ArgumentsMatch(name, candidates[i]._g217 ? MemberKind.Fields : MemberKind.Methods, memberName, candidates[i]._g698, candidates[i]._g2446, false, lastIsParamArray, out isIndexed)) {
 							continue;
 						}
 					}
@@ -1275,7 +1275,7 @@ static class DeclarationLookup
 					if (checkArguments) {
 						bool lastIsParamArray = (member.Copyright_LorriVik_g65 != null && member._g698 > 0 && member.Copyright_LorriVik_g65[member._g698 - 1]._g1649);
 
-						if (!MemberReferenceMatcher._g706(name, member._g217 ? MemberKind.Fields : MemberKind.Methods, memberName, member._g698, member._g2446, false, lastIsParamArray, out isIndexed)) {
+						if (!MemberReferenceMatcher.ArgumentsMatch(name, member._g217 ? MemberKind.Fields : MemberKind.Methods, memberName, member._g698, member._g2446, false, lastIsParamArray, out isIndexed)) {
 							continue;
 						}
 					}
@@ -1337,14 +1337,14 @@ static class DeclarationLookup
 		string memberName;
 		bool isQualified;
 		string qualifier;
-		MemberReferenceMatcher.Copyright_LorriVik_g705(ref name, out memberName, out qualifier, out isQualified, out isCall);
+		MemberReferenceMatcher.SplitMemberExpression(ref name, out memberName, out qualifier, out isQualified, out isCall);
 		if (memberName.Length == 0) {
 			return null;
 		}
 
 		// Variables are checked as fields with unknown parameter counts; this step also reports
 		// whether the name carries an index.
-		if (MemberReferenceMatcher._g706(name, MemberKind.Fields, memberName, -1, -1, true, false, out isIndexed) == false) {
+		if (MemberReferenceMatcher.ArgumentsMatch(name, MemberKind.Fields, memberName, -1, -1, true, false, out isIndexed) == false) {
 			return null;
 		}
 

@@ -70,7 +70,7 @@ internal class ModuleQualifier
 						if (App._g21)
 							return;
 						var signature = _members[j].Signature;
-						if (!MemberReferenceMatcher._g704(code, i, _members[j].Name, "", _members[j].IsVariable, _members[j].IsShared, lookupFlag, CodeOrigin.SystemAssemblyCode, Scope.Global, signature, false, false))
+						if (!MemberReferenceMatcher.IsExcludedOccurrence(code, i, _members[j].Name, "", _members[j].IsVariable, _members[j].IsShared, lookupFlag, CodeOrigin.SystemAssemblyCode, Scope.Global, signature, false, false))
 						{
 							// Leaves this member's remaining hits in the code unqualified as soon
 							// as one hit matches either name check, then moves on to the next

@@ -35,7 +35,7 @@ internal static partial class VBSyntaxConverter
 							name = "";
 							continue;
 						}
-						if (!MemberReferenceMatcher._g707(Scope.Global, entry._g923, false, "", false, name, context, useEvent ? CodeOrigin.Event : CodeOrigin.Error, ""))
+						if (!MemberReferenceMatcher.IsQualifierMismatch(Scope.Global, entry._g923, false, "", false, name, context, useEvent ? CodeOrigin.Event : CodeOrigin.Error, ""))
 						{
 							string left, right;
 							// When the occurrence splits into left and right parts, the
@@ -48,7 +48,7 @@ internal static partial class VBSyntaxConverter
 							}
 							else if (entry._g1828.Length > 0)
 							{
-								if (!MemberReferenceMatcher._g704(code, position, entry._g1827, name, false, entry._g924, flag, useEvent ? CodeOrigin.Event : CodeOrigin.Error, Scope.Global, new MemberDescriptor(true, false, false, true, -1, -1, false, entry._g54), entry._g54, false))
+								if (!MemberReferenceMatcher.IsExcludedOccurrence(code, position, entry._g1827, name, false, entry._g924, flag, useEvent ? CodeOrigin.Event : CodeOrigin.Error, Scope.Global, new MemberDescriptor(true, false, false, true, -1, -1, false, entry._g54), entry._g54, false))
 								{
 									_g1454._g1484(ref code, position, entry._g1827.Length, entry._g1828);
 									if (entry.Copyright_LorriVik_g1830)

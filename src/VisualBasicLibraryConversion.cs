@@ -1448,7 +1448,7 @@ internal static class VisualBasicLibraryConversion
 				}
 
 				// When this check succeeds, the occurrence is left as it is.
-				if (MemberReferenceMatcher._g704(line, index, name, qualifier, false, false, strictCheck, CodeOrigin.CustomAssemblyCode, Scope.Global, libraryFunctions[listIndex].Signature, true, false))
+				if (MemberReferenceMatcher.IsExcludedOccurrence(line, index, name, qualifier, false, false, strictCheck, CodeOrigin.CustomAssemblyCode, Scope.Global, libraryFunctions[listIndex].Signature, true, false))
 				{
 					continue;
 				}
@@ -1520,7 +1520,7 @@ internal static class VisualBasicLibraryConversion
 				{
 					line = libraryConstants[listIndex].QualifiedModule + "." + name;
 				}
-				else if (MemberReferenceMatcher._g704(line, index, name, qualifier, true, false, strictCheck, CodeOrigin.CustomAssemblyCode, Scope.Global, null, true, false) == false)
+				else if (MemberReferenceMatcher.IsExcludedOccurrence(line, index, name, qualifier, true, false, strictCheck, CodeOrigin.CustomAssemblyCode, Scope.Global, null, true, false) == false)
 				{
 					ReplaceQualifiedName(ref line, replaceStart, qualifier, libraryConstants[listIndex].Module, name, libraryConstants[listIndex].QualifiedModule + "." + name);
 				}
@@ -1604,7 +1604,7 @@ internal static class VisualBasicLibraryConversion
 				{
 					line = libraryProperties[listIndex].QualifiedModule + "." + name;
 				}
-				else if (MemberReferenceMatcher._g704(line, index, name, qualifier, false, false, strictCheck, CodeOrigin.CustomAssemblyCode, Scope.Global, libraryProperties[listIndex].Signature, true, false) == false)
+				else if (MemberReferenceMatcher.IsExcludedOccurrence(line, index, name, qualifier, false, false, strictCheck, CodeOrigin.CustomAssemblyCode, Scope.Global, libraryProperties[listIndex].Signature, true, false) == false)
 				{
 					ReplaceQualifiedName(ref line, replaceStart, qualifier, libraryProperties[listIndex].Module, name, libraryProperties[listIndex].QualifiedModule + "." + name);
 				}
