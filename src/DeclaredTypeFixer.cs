@@ -221,7 +221,7 @@ partial class DeclaredTypeFixer
 				{
 					if (ArrayDepth > 1)
 					{
-						expression = "new " + TypeName + GenericArguments + "[0]" + _g1454._g1514(ArrayDepth - 1, "[]");
+						expression = "new " + TypeName + GenericArguments + "[0]" + StringTools.DupeString(ArrayDepth - 1, "[]");
 					}
 					else
 					{

@@ -906,7 +906,7 @@ static internal partial class VBSyntaxConverter
             if (nextParen > -1)
             {
                 // Only a '(' that is not separated from end by just spaces and ')' is considered.
-                if (!_g1454._g1477(line.Substring(end, nextParen - end), " )"))
+                if (!StringTools.ConsistsOf(line.Substring(end, nextParen - end), " )"))
                 {
                     angleIndex = typeName.IndexOf('<');
                     if (angleIndex > -1)

@@ -30,7 +30,7 @@ internal static partial class VBSyntaxConverter
 				if (Left.Length > 0)
 				{
 					Subject_StartPosition = _g1444._g1451(code, "\"", index);
-					varEnd = _g1454._g1502(code, Subject_StartPosition);
+					varEnd = StringTools.IndexOfClosingQuote(code, Subject_StartPosition);
 					if (varEnd > -1)
 					{
 						// The check stops at the literal's end. A following '.' means the literal

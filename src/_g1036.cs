@@ -177,7 +177,7 @@ internal static partial class _g1036
 		int end;
 		if (c == '"')
 		{
-			end = _g1454._g1502(text, i);
+			end = StringTools.IndexOfClosingQuote(text, i);
 			if (end == -1)
 				return text.Length;
 			end++;

@@ -1601,7 +1601,7 @@ internal static class _g1323
 			return;
 		string withCurlies = line.Substring(curlyStart, curlyEnd - curlyStart + 1);
 
-		if (_g1454._g1477(withCurlies, "{} "))
+		if (StringTools.ConsistsOf(withCurlies, "{} "))
 			return;
 
 		// A bound list that is empty or has only commas after the bounds gets zeros: "(,)" becomes
@@ -1625,7 +1625,7 @@ internal static class _g1323
 			if (backP > -1)
 			{
 				string inBetweenChars = _g1444.Copyright_LorriVik_g1445(_g229.Copyright_LorriVik_g230(line, backP, frontP));
-				if (inBetweenChars.Length == 0 || _g1454._g1477(inBetweenChars, ","))
+				if (inBetweenChars.Length == 0 || StringTools.ConsistsOf(inBetweenChars, ","))
 				{
 					char charBeforeInBetween = _g1454._g1508(line, backP - 1);
 					if (charBeforeInBetween == ']')
@@ -1651,7 +1651,7 @@ internal static class _g1323
 						string newElements;
 						if (numElements > 1)
 						{
-							newElements = _g1454._g1514(numElements - 1, "0, ");
+							newElements = StringTools.DupeString(numElements - 1, "0, ");
 							newElements += "0";
 						}
 						else
@@ -1757,7 +1757,7 @@ internal static class _g1323
 			// Only bounds made of brackets, spaces and commas count as array bounds. Those
 			// contents are then converted one by one. Numeric expressions that _g117 accepts get
 			// an (int) cast.
-			bool isArray = _g1454._g1477(bounds, "[] ,");
+			bool isArray = StringTools.ConsistsOf(bounds, "[] ,");
 			if (isArray)
 			{
 				List<string> args = _g229._g239(bounds, BracketType.Square);
@@ -1869,7 +1869,7 @@ internal static class _g1323
 		if (forMyType || forMyTypeNot)
 		{
 			int pos1 = _g1444._g1451(line, "\"");
-			int pos2 = _g1454._g1502(line, pos1);
+			int pos2 = StringTools.IndexOfClosingQuote(line, pos1);
 			string myType = line.Substring(pos1 + 1, pos2 - pos1 - 1);
 			int pos3 = _g1444._g1451(line, "_MyType");
 

@@ -200,7 +200,7 @@ internal static partial class _g1454
 	{
 		if (text.Length < 2 || text[0] != '"' || text[text.Length - 1] != '"')
 			return false;
-		return _g1502(text, 0) == text.Length - 1;
+		return StringTools.IndexOfClosingQuote(text, 0) == text.Length - 1;
 	}
 
 	/// <summary>The text with its first letter in upper case, as Visual Basic writes keywords.</summary>
@@ -210,9 +210,6 @@ internal static partial class _g1454
 			return text;
 		return char.ToUpperInvariant(text[0]) + text.Substring(1);
 	}
-
-	/// <summary>True when every character of text is one of chars.</summary>
-	public static bool _g1477(string text, string chars) => StringTools.ConsistsOf(text, chars);
 
 	/// <summary>
 	/// The position of the opening quote of the string literal that ends with the last character
@@ -355,9 +352,6 @@ internal static partial class _g1454
 		return Classify(text)[index] == InString;
 	}
 
-	/// <summary>The position of the quote that closes the string literal opened at start, or -1.</summary>
-	public static int _g1502(string text, int start) => StringTools.IndexOfClosingQuote(text, start);
-
 	/// <summary>
 	/// Counts the character outside string literals; topLevelOnly counts only those outside
 	/// brackets.
@@ -419,9 +413,6 @@ internal static partial class _g1454
 			start--;
 		return trimmed.Substring(start, end - start);
 	}
-
-	/// <summary>The text repeated count times.</summary>
-	public static string _g1514(int count, string text) => StringTools.DupeString(count, text);
 
 	/// <summary>The indentation of the nearest non-blank line at or before index.</summary>
 	public static string Copyright_LorriVik_g1515(List<string> lines, int index)
