@@ -78,7 +78,7 @@ static partial class VBSyntaxConverter
 			}
 
 			// Generic parameters may already be in angle brackets, or still in the "(Of ...)"
-			// form; the second case is converted first by _g1729.
+			// form; the second case is converted first by ConvertGenericTypeArguments.
 			bool isInTypeParams = (newAfterClassNameIndex < line.Length) && _g1454._g1506(line, newAfterClassNameIndex) == '<';
 			bool isInVBTypeParams;
 			string vbTypeParams = "";
@@ -93,7 +93,7 @@ static partial class VBSyntaxConverter
 
 				if (isInVBTypeParams)
 				{
-					_g1729(ref line, out vbTypeParams, false, index, -1);
+					ConvertGenericTypeArguments(ref line, out vbTypeParams, false, index, -1);
 				}
 			}
 
@@ -115,7 +115,7 @@ static partial class VBSyntaxConverter
 
 					if (isInTypeParams)
 					{
-						// Already-bracketed parameters were not captured by _g1729, so the "<...>"
+						// Already-bracketed parameters were not captured by ConvertGenericTypeArguments, so the "<...>"
 						// text is taken from the line for the initializer step below.
 						vbTypeParams = line.Substring(ltIndex, (1 + gtIndex) - ltIndex);
 					}
@@ -593,8 +593,8 @@ static partial class VBSyntaxConverter
 		{
 			_g1454.Copyright_LorriVik_g1485(ref line, ("UBound( "), ("UBound("), true, false, false);
 			_g1454.Copyright_LorriVik_g1485(ref line, ("LBound( "), ("LBound("), true, false, false);
-			_m8(ref line, ("Microsoft.VisualBasic.Information.UBound"));
-			_m8(ref line, ("Microsoft.VisualBasic.Information.LBound"));
+			ConvertBoundFunction(ref line, ("Microsoft.VisualBasic.Information.UBound"));
+			ConvertBoundFunction(ref line, ("Microsoft.VisualBasic.Information.LBound"));
 		}
 
 		if (_g1454._g1466(line.TrimStart(new char[] {}), Keywords.Erase, false, false))

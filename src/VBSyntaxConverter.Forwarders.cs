@@ -10,12 +10,6 @@ internal static partial class VBSyntaxConverter
 	/// <summary>The multiplication operator, which (like +, - and /) makes a char operand numeric.</summary>
 	private const string _g1701 = "*";
 
-	private static bool _g1729(ref string line, out string typeArguments, bool removeOnly, int startIndex, int endIndex) => ConvertGenericTypeArguments(ref line, out typeArguments, removeOnly, startIndex, endIndex);
-
-	private static void _m8(ref string line, string functionName) => ConvertBoundFunction(ref line, functionName);
-
-	private static void _g1737(ref string expression) => ConvertCharLiteralsInConcatenation(ref expression);
-
 	/// <summary>Writes a Visual Basic type name in its C# form.</summary>
 	private static void _g1716(ref string typeName)
 	{

@@ -228,7 +228,7 @@ internal static partial class VBSyntaxConverter
             {
                 string StringAfterAssignmentOp = line.Substring(IndexOfOperator + Operator.Length);
                 Copyright_LorriVik_g1785._g1806(ref StringAfterAssignmentOp, option);
-                _g1737(ref StringAfterAssignmentOp);
+                ConvertCharLiteralsInConcatenation(ref StringAfterAssignmentOp);
                 // Only the text after the operator is rewritten, and then it is joined back onto
                 // the unchanged prefix.
                 line = line.Substring(0, IndexOfOperator + Operator.Length) + StringAfterAssignmentOp;
