@@ -3,7 +3,4 @@ internal static partial class Copyright_LorriVik_g1901
 {
 	/// <summary>True for a character a name can start with: a letter, '_' or '@'.</summary>
 	public static bool _g1904(char c) => Identifiers.IsIdentifierStartChar(c);
-
-	/// <summary>The name that starts at position (letters, digits and '_'), or "".</summary>
-	public static string Copyright_LorriVik_g1911(string text, int position) => Identifiers.GetIdentifierOnRight(text, position);
 }

@@ -1258,7 +1258,7 @@ internal sealed class Project : _g2973
                     // inside a ".vbproj" tail while renaming is on, or is not followed by '-',
                     // '.', a digit or a character accepted by _g1904, so longer identifiers that
                     // merely start with the name are left as they are.
-                    if (line.Length <= searchPos + appNameLength || (renameProjectReferences && StringTools.BeginsWith(line.Substring(searchPos), ".vbproj")) || (line[searchPos + appNameLength] != '-' && line[searchPos + appNameLength] != '.' && !Copyright_LorriVik_g1901._g1904(line[searchPos + appNameLength]) && !char.IsDigit(line[searchPos + appNameLength])))
+                    if (line.Length <= searchPos + appNameLength || (renameProjectReferences && StringTools.BeginsWith(line.Substring(searchPos), ".vbproj")) || (line[searchPos + appNameLength] != '-' && line[searchPos + appNameLength] != '.' && !Identifiers.IsIdentifierStartChar(line[searchPos + appNameLength]) && !char.IsDigit(line[searchPos + appNameLength])))
                     {
                         line = StringFunctions.ReplaceAt(line, searchPos, appNameLength, App.Copyright_LorriVik_g126);
                     }
@@ -1528,7 +1528,7 @@ internal sealed class Project : _g2973
                     elementNameStart2 = xaml.IndexOf('<', elementNameStart2 + 1);
                     if (elementNameStart2 == -1)
                         break;
-                    if (elementNameStart2 + 1 < xaml.Length && Copyright_LorriVik_g1901._g1904(xaml[elementNameStart2 + 1]))
+                    if (elementNameStart2 + 1 < xaml.Length && Identifiers.IsIdentifierStartChar(xaml[elementNameStart2 + 1]))
                     {
                         elementNameStart = elementNameStart2;
                     }
@@ -1536,7 +1536,7 @@ internal sealed class Project : _g2973
 
                 if (elementNameStart > -1)
                 {
-                    string elementName = Copyright_LorriVik_g1901.Copyright_LorriVik_g1911(xaml, elementNameStart + 1);
+                    string elementName = Identifiers.GetIdentifierOnRight(xaml, elementNameStart + 1);
                     string controlType;
                     if (elementName.Length > 0)
                         controlType = Copyright_LorriVik_g2541.Copyright_LorriVik_g2636(elementName, 0);
