@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Holds a stack of negated conditions whose text joins clauses with the target language's "and"
-/// operator, chosen by App._g24 ("AndAlso"/"Not" when set, "&amp;&amp;"/"!" otherwise).
+/// operator, chosen by App.TargetIsVb ("AndAlso"/"Not" when set, "&amp;&amp;"/"!" otherwise).
 /// </summary>
 sealed class NegationExpr
 {
@@ -39,7 +39,7 @@ sealed class NegationExpr
             _prefix = prefix;
             if (_prefix.Length == 0)
                 Text = _condition;
-            else if (App._g24)
+            else if (App.TargetIsVb)
                 Text = _prefix + " AndAlso " + _condition;
             else
                 Text = _prefix + " && " + _condition;
@@ -59,7 +59,7 @@ sealed class NegationExpr
         public void AddConjunction(string condition)
         {
             string Operator;
-            if (App._g24)
+            if (App.TargetIsVb)
                 Operator = "AndAlso";
             else
                 Operator = "&&";
@@ -91,7 +91,7 @@ sealed class NegationExpr
             else
             {
                 string Operator;
-                if (App._g24)
+                if (App.TargetIsVb)
                     Operator = "AndAlso";
                 else
                     Operator = "&&";
@@ -109,7 +109,7 @@ sealed class NegationExpr
             {
                 string Operator;
                 string notOperator;
-                if (App._g24)
+                if (App.TargetIsVb)
                 {
                     Operator = "AndAlso";
                     notOperator = "Not";

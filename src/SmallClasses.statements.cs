@@ -21,6 +21,4 @@ internal static partial class CollectionCopy
 
 internal static partial class App
 {
-	/// <summary>The output is Visual Basic (whose logical operators are AndAlso and Not); here it is C#.</summary>
-	public static bool _g24 => TargetIsVb;
 }
