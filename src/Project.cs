@@ -345,7 +345,7 @@ internal sealed class Project : _g2973
                     // start with Microsoft.VisualBasic.
                     if (!projectBeingAdded && !StringTools.BeginsWith(import, "Microsoft.VisualBasic"))
                     {
-                        _g1980._g2003(sb, CommentMarkers.FormerlyVBProjectLevelImports);
+                        LimitationComments.AddComment(sb, CommentMarkers.FormerlyVBProjectLevelImports);
                         projectBeingAdded = true;
                     }
                     sb.Append("\r\n" + lineToCheck);

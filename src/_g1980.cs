@@ -19,9 +19,6 @@ internal static partial class _g1980
 		toDos = toDoComments;
 	}
 
-	/// <summary>Writes the comment of the note on a line of its own.</summary>
-	public static void _g2003(StringBuilder output, ConversionNote note) => LimitationComments.AddComment(output, note);
-
 	/// <summary>Adds the lines of a written C# file to the totals (blank lines are not counted).</summary>
 	public static void CountWrittenCode(string code)
 	{
