@@ -1256,8 +1256,8 @@ internal sealed class Project : _g2973
                     int appNameLength = App._g125.Length;
                     // An occurrence of App._g125 is replaced only when it ends the line, sits
                     // inside a ".vbproj" tail while renaming is on, or is not followed by '-',
-                    // '.', a digit or a character accepted by _g1904, so longer identifiers that
-                    // merely start with the name are left as they are.
+                    // '.', a digit or a character accepted by Identifiers.IsIdentifierStartChar, so longer
+                    // identifiers that merely start with the name are left as they are.
                     if (line.Length <= searchPos + appNameLength || (renameProjectReferences && StringTools.BeginsWith(line.Substring(searchPos), ".vbproj")) || (line[searchPos + appNameLength] != '-' && line[searchPos + appNameLength] != '.' && !Identifiers.IsIdentifierStartChar(line[searchPos + appNameLength]) && !char.IsDigit(line[searchPos + appNameLength])))
                     {
                         line = StringFunctions.ReplaceAt(line, searchPos, appNameLength, App.Copyright_LorriVik_g126);
@@ -1521,7 +1521,8 @@ internal sealed class Project : _g2973
 
                 int elementNameStart = -1;
                 int elementNameStart2 = -1;
-                // The root element is the first '<' followed by a character that _g1904 accepts.
+                // The root element is the first '<' followed by a character that
+                // Identifiers.IsIdentifierStartChar accepts.
                 // This skips declarations such as "<?" and comments such as "<!".
                 while (elementNameStart == -1)
                 {
