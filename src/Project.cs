@@ -1336,7 +1336,7 @@ internal sealed class Project : _g2973
     {
         if (e.ProgressPercentage == -1)
         {
-            MainModule.frmMain._g1540((string)e.UserState);
+            MainModule.frmMain.SetStatus((string)e.UserState);
             return;
         }
         MainModule.frmMain.Copyright_LorriVik_g1541((string)e.UserState, e.ProgressPercentage);
@@ -1372,7 +1372,7 @@ internal sealed class Project : _g2973
         {
             App._g79 = false;
             if (!App.IsSilent)
-                MainModule.frmMain._g1538();
+                MainModule.frmMain.HideProgress();
         }
     }
 

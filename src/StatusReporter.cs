@@ -1,6 +1,6 @@
 /// <summary>
 /// Reports the state of a running conversion in the main window's status bar, as the passes of
-/// the project conversion do (frmMain._g1540).
+/// the project conversion do (frmMain.SetStatus).
 /// </summary>
 internal sealed class StatusReporter
 {

@@ -114,11 +114,6 @@ internal partial class frmMain
 		SetProgressMaximum(fileCount);
 	}
 
-	public void _g1538() => HideProgress();
-
-	/// <summary>Shows the pass the project conversion is in.</summary>
-	public void _g1540(string pass) => SetStatus(pass);
-
 	/// <summary>Shows the file the pass is at and how many files it has done.</summary>
 	public void Copyright_LorriVik_g1541(string file, int filesDone)
 	{
