@@ -29,15 +29,6 @@ internal static partial class HelperClassManager
 			AppendHelperClasses(ref text);
 	}
 
-	/// <summary>Writes each helper class the converted project needs into its file in the folder.</summary>
-	public static void _g4195(string folder, string rootNamespace) => WriteHelperClassFiles(folder, rootNamespace);
-
-	/// <summary>True when the converted code needs a helper class.</summary>
-	public static bool Copyright_LorriVik_g4196 => AnyNeeded;
-
-	/// <summary>Appends the project file's Compile items of the helper-class files.</summary>
-	public static void _g4190(StringBuilder output) => AppendCompileItems(output);
-
 	/// <summary>The file names of the helper classes needed.</summary>
 	public static List<string> NeededFileNames => helperClasses.Values.Where(helper => helper.IsNeeded).Select(helper => helper.FileName).ToList();
 }

@@ -282,7 +282,7 @@ internal sealed class Project : _g2973
         foreach (string filename in filenamesAndResultingText.Keys)
             _g994._g1005(filenamesAndResultingText[filename]._g863, filenamesAndResultingText[filename]._g864.TrimStart(new char[] { '\n', '\r' }), filenamesAndResultingText[filename]._g860);
 
-        HelperClassManager._g4195(destinationPath, _g2975);
+        HelperClassManager.WriteHelperClassFiles(destinationPath, _g2975);
     }
 
     public void ClearStartupObject()
@@ -535,7 +535,7 @@ internal sealed class Project : _g2973
             {
                 AddCSharpReference(ref contents);
 
-                if (HelperClassManager.Copyright_LorriVik_g4196)
+                if (HelperClassManager.AnyNeeded)
                 {
                     bool fileUpdated = false;
                     bool compileItemFound = false;
@@ -552,7 +552,7 @@ internal sealed class Project : _g2973
                         {
                             compileItemFound = true;
 
-                            HelperClassManager._g4190(sb);
+                            HelperClassManager.AppendCompileItems(sb);
                             fileUpdated = true;
                         }
 
