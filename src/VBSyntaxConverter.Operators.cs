@@ -575,7 +575,7 @@ internal static partial class VBSyntaxConverter
 				}
 			}
 		}
-		if (Copyright_LorriVik_g1635._g1638 && line.IndexOf('1') > -1)
+		if (Options.Conversion.PostfixSelfIncrement && line.IndexOf('1') > -1)
 		{
 			if (line.IndexOf('+') > -1 || line.IndexOf('-') > -1)
 			{

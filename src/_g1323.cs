@@ -26,7 +26,7 @@ internal static class _g1323
 				return fileOptionStrict.Value;
 			else if (defaultOptionStrict.HasValue)
 				return defaultOptionStrict.Value;
-			else if (_g854._g863 && Copyright_LorriVik_g1635._g1636)
+			else if (_g854._g863 && Options.Conversion.AssumeOptionStrictOn)
 				return true;
 			return false;
 		}
@@ -450,7 +450,7 @@ internal static class _g1323
 	/// </summary>
 	public static void Copyright_LorriVik_g1345(ref string line, _g2133 state, string condition, ref string typeName, List<string> lines, int lineIndex, StringBuilder output)
 	{
-		if (!Copyright_LorriVik_g1635._g1639)
+		if (!Options.Conversion.InsertForLoopEndingConditionVariable)
 			return;
 
 		if (ConditionMayChangeInLoop(lines, condition, lineIndex))
