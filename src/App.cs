@@ -114,8 +114,6 @@ internal static partial class App
 	/// <summary>Set when the program runs without its window (from the console or a test): a file or
 	/// project conversion then runs on the calling thread and its messages go to the console.</summary>
 	public static bool IsSilent;
-	/// <summary>The console flag of other versions (SettingsState): IsSilent.</summary>
-	public static bool _g3 => IsSilent;
 	/// <summary>Set while the program loads, before there is a current file: ConversionSettings then
 	/// takes the stored C# options (Options.CS). Nothing here sets it.</summary>
 	public static bool isLoading;
@@ -204,7 +202,6 @@ internal static partial class App
 
 	/// <summary>Opens a topic (an anchor of the help page) through the one link opener.</summary>
 	public static void ShowHelp(string topic) => SiteLinks.Open(SiteLinks.HelpPageUrl + "#" + topic);
-	public static void _g130(string topic) => ShowHelp(topic);
 
 	#endregion
 

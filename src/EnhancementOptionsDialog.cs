@@ -69,7 +69,7 @@ internal class EnhancementOptionsDialog : BaseForm
 	{
 		base.OnHelpButtonClicked(e);
 
-		App._g130("enhancement-options");
+		App.ShowHelp("enhancement-options");
 
 		e.Cancel = true;
 	}

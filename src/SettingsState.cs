@@ -9,7 +9,7 @@ public static class SettingsState
     {
         get
         {
-            if (App._g3)
+            if (App.IsSilent)
             {
                 return _consoleSetting;
             }
