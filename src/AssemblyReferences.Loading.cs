@@ -148,8 +148,6 @@ public static partial class AssemblyReferences
 		return frameworkAssemblies.Keys.Concat(coreAssemblies.Keys).Concat(_g3909._g3910.Names).Any(name => name == prefix || name.StartsWith(prefix + "."));
 	}
 
-	/// <summary>The type name without its generic arity markers ("Dictionary`2" gives "Dictionary").</summary>
-	static private string _g470(string typeName) => RemoveGenericArity(typeName);
 }
 
 /// <summary>

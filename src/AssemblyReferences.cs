@@ -339,7 +339,7 @@ public static partial class AssemblyReferences
 
 		if (type.IsGenericInstance || type.HasGenericParameters)
 		{
-			name = _g470(type.Name);
+			name = RemoveGenericArity(type.Name);
 		}
 		else
 		{
@@ -348,7 +348,7 @@ public static partial class AssemblyReferences
 
 		if (type.IsGenericInstance || type.HasGenericParameters)
 		{
-			fullName = _g470(type.FullName);
+			fullName = RemoveGenericArity(type.FullName);
 		}
 		else
 		{
