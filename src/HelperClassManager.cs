@@ -125,9 +125,9 @@ internal static partial class HelperClassManager {
             this.className = className;
             FileName = fileName;
             ClassText = classText;
-            // The project entry has the form: line break, one Format._g3125 indent, <Compile
+            // The project entry has the form: line break, one Format.Indent indent, <Compile
             // Include="FileName" />.
-            CompileItem = "\r\n" + Format._g3125 + "<Compile Include=\"" + FileName + "\" />";
+            CompileItem = "\r\n" + Format.Indent + "<Compile Include=\"" + FileName + "\" />";
         }
         public void MarkNeeded() {
             IsNeeded = true;

@@ -87,9 +87,6 @@ internal static class Format
 		get { return Copyright_LorriVik_g1540._g1564; }
 	}
 
-	/// <summary>One level of indentation (the helper-class manager's name).</summary>
-	public static string _g3125 => Indent;
-
 	/// <summary>
 	/// Conditional compilation: at #if the state is kept, each #else and #elif branch starts
 	/// from the state kept at #if (the branches are alternatives), and #endif drops it.
