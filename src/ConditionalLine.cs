@@ -13,7 +13,7 @@ internal class ConditionalLine
 	public ConditionalLine(string text, Copyright_LorriVik_g2191 block)
 	{
 		_text = text;
-		_condition = block.Copyright_LorriVik_g2201;
+		_condition = block.Condition;
 	}
 
 

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 internal partial class _g914
 {
-	/// <summary>The #If condition in effect, or "" (Condition).</summary>
-	public string Copyright_LorriVik_g2201 => Condition;
 }
 
 internal static partial class CollectionCopy
