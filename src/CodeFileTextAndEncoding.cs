@@ -29,10 +29,6 @@ internal sealed class CodeFileTextAndEncoding
 		Text = text;
 	}
 
-	public Encoding _g860 => FileEncoding;
-	public string Copyright_LorriVik_g861 => FilePath;
 	public string _g862 => FileName;
 	public string _g863 => TargetPath;
-	public string _g864 => Text;
-	public void _g865(string text) => SetText(text);
 }

@@ -108,7 +108,7 @@ internal sealed class Project : _g2973
     private void ReportFileProgress(int progressCounter, CodeFileTextAndEncoding file)
     {
         if (!App.IsSilent)
-            worker.ReportProgress(progressCounter, file.Copyright_LorriVik_g861);
+            worker.ReportProgress(progressCounter, file.FilePath);
     }
 
     private void Worker_DoWork(object sender, DoWorkEventArgs e)
@@ -128,7 +128,7 @@ internal sealed class Project : _g2973
         {
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
-            filenamesAndResultingText[filename]._g865(ConvertFile.RunCleanupPass(filenamesAndResultingText[filename]._g864, out int numConversions, false, false, filenamesAndResultingText[filename]._g862));
+            filenamesAndResultingText[filename].SetText(ConvertFile.RunCleanupPass(filenamesAndResultingText[filename].Text, out int numConversions, false, false, filenamesAndResultingText[filename]._g862));
             argument.AddConversions(numConversions);
             if (App._g84) return;
         }
@@ -143,7 +143,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -156,7 +156,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.BaseClasses, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.BaseClasses, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -169,7 +169,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Members, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.Members, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -182,7 +182,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.Fields, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.Fields, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -195,7 +195,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            CodeDetails._g3715(filenamesAndResultingText[filename]._g864, AnalysisPass.UserBaseClassMembers, false, filenameOnly, "");
+            CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.UserBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
         }
@@ -212,7 +212,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             var filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            filenamesAndResultingText[filename]._g865(LineConverter._g4535(filenamesAndResultingText[filename]._g864, false, false, null, false, filenameOnly));
+            filenamesAndResultingText[filename].SetText(LineConverter._g4535(filenamesAndResultingText[filename].Text, false, false, null, false, filenameOnly));
 
             if (App._g84) return;
         }
@@ -228,7 +228,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string fileText = LineConverter.Copyright_LorriVik_g4536(filenamesAndResultingText[filename]._g864, out int usingsInsertPos, filenamesAndResultingText[filename]._g862, false);
+            string fileText = LineConverter.Copyright_LorriVik_g4536(filenamesAndResultingText[filename].Text, out int usingsInsertPos, filenamesAndResultingText[filename]._g862, false);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
             if (fileInheritance.ContainsKey(filenameOnly) && fileInheritance[filenameOnly].HasBaseClass)
@@ -274,13 +274,13 @@ internal sealed class Project : _g2973
 
             if (App._g84) return;
 
-            filenamesAndResultingText[filename]._g865(fileText.TrimStart(new char[] { '\n', '\r' }));
+            filenamesAndResultingText[filename].SetText(fileText.TrimStart(new char[] { '\n', '\r' }));
         }
 
         // Files are written only after all passes have finished. A cancel during any pass returns
         // early, so nothing is saved.
         foreach (string filename in filenamesAndResultingText.Keys)
-            _g994._g1005(filenamesAndResultingText[filename]._g863, filenamesAndResultingText[filename]._g864.TrimStart(new char[] { '\n', '\r' }), filenamesAndResultingText[filename]._g860);
+            _g994._g1005(filenamesAndResultingText[filename]._g863, filenamesAndResultingText[filename].Text.TrimStart(new char[] { '\n', '\r' }), filenamesAndResultingText[filename].FileEncoding);
 
         HelperClassManager.WriteHelperClassFiles(destinationPath, _g2975);
     }
