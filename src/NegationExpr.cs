@@ -16,7 +16,7 @@ sealed class NegationExpr
             var copy = (NegationExpr)this.MemberwiseClone();
             // MemberwiseClone shares the stack, so the copy gets its own stack with each entry
             // cloned; otherwise edits to one copy would show in the other.
-            copy._expressions = CollectionCopy._g718(this._expressions, c => c.Clone);
+            copy._expressions = CollectionCopy.Copy(this._expressions, c => c.Clone);
             return copy;
         }
     }
@@ -51,7 +51,7 @@ sealed class NegationExpr
             {
                 var copy = (NegCircumExpr)this.MemberwiseClone();
                 // The list is copied so conjunctions added to the clone don't reach the original.
-                copy._additionalConditions = CollectionCopy._g718<string>(this._additionalConditions, null);
+                copy._additionalConditions = CollectionCopy.Copy<string>(this._additionalConditions, null);
                 return copy;
             }
         }

@@ -21,7 +21,7 @@ namespace InstantConversion
             get
             {
                 ScopeState copy = (ScopeState)MemberwiseClone();
-                copy.names = CollectionCopy._g718<string>(names, null);
+                copy.names = CollectionCopy.Copy<string>(names, null);
                 return copy;
             }
         }
