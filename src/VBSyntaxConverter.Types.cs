@@ -1,6 +1,6 @@
 /// <summary>
 /// The members of VBSyntaxConverter that its other parts call under their obfuscated
-/// names: forwarders to its readable methods, and the few that no part holds.
+/// names and that no part holds.
 /// </summary>
 internal static partial class VBSyntaxConverter
 {
