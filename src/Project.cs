@@ -335,7 +335,7 @@ internal sealed class Project : _g2973
 
                 // An import is skipped when the code already has "Imports X" followed by '\r'. The
                 // check relies on CRLF line endings.
-                if (_g659._g668(code, lineToCheck + "\r") == -1)
+                if (TextSearch.IndexOf(code, lineToCheck + "\r") == -1)
                 {
                     if (!importsAdded)
                         if (addBlankLine)
@@ -433,11 +433,11 @@ internal sealed class Project : _g2973
             bool myTypeFoundInProjectFile = false;
             // An explicit <MyType> sets the project base first. Only when it is missing does the
             // base fall back to the project-kind flags.
-            int pos = _g659._g668(contentsWithoutComments, "<MyType>");
+            int pos = TextSearch.IndexOf(contentsWithoutComments, "<MyType>");
             if (pos > -1)
             {
                 int pos2 = pos + "<MyType>".Length;
-                int pos3 = _g659._g668(contentsWithoutComments, "</MyType>", pos2);
+                int pos3 = TextSearch.IndexOf(contentsWithoutComments, "</MyType>", pos2);
                 if (pos3 > -1)
                 {
                     myTypeFoundInProjectFile = true;
@@ -1054,7 +1054,7 @@ internal sealed class Project : _g2973
 
                 if (StringTools.StartsWithAt(line, 0, "<OptionStrict", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionStrict>"))
                 {
-                    if (_g659._g668(line, ">On") > -1 || _g659._g668(line, "On<") > -1)
+                    if (TextSearch.IndexOf(line, ">On") > -1 || TextSearch.IndexOf(line, "On<") > -1)
                     {
                         CodeDetails._g3628(true);
                     }
@@ -1067,7 +1067,7 @@ internal sealed class Project : _g2973
 
                 if (StringTools.StartsWithAt(line, 0, "<OptionInfer", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionInfer>"))
                 {
-                    if (_g659._g668(line, ">On") > -1 || _g659._g668(line, "On<") > -1)
+                    if (TextSearch.IndexOf(line, ">On") > -1 || TextSearch.IndexOf(line, "On<") > -1)
                     {
                         CodeDetails._g3629(true);
                     }
@@ -1080,7 +1080,7 @@ internal sealed class Project : _g2973
 
                 if (StringTools.StartsWithAt(line, 0, "<OptionCompare", true, true, false) || _g659.Copyright_LorriVik_g666(line, "OptionCompare>"))
                 {
-                    if (_g659._g668(line, ">Text") > -1 || _g659._g668(line, "Text<") > -1)
+                    if (TextSearch.IndexOf(line, ">Text") > -1 || TextSearch.IndexOf(line, "Text<") > -1)
                     {
                         CodeDetails._g3630(true);
                     }
@@ -1319,7 +1319,7 @@ internal sealed class Project : _g2973
             {
                 string lineToCheck = "Imports " + other;
 
-                if (_g659._g668(code, lineToCheck + "\r") == -1)
+                if (TextSearch.IndexOf(code, lineToCheck + "\r") == -1)
                 {
                     if (!importsAdded)
                         if (addBlankLine)
@@ -1465,11 +1465,11 @@ internal sealed class Project : _g2973
 
                 // The namespace is added to x:Class only when the line does not already contain
                 // this root-namespace-qualified form.
-                if (_g659._g668(line, classAttributeMarker2) == -1)  // make sure it doesn't already have namespace
+                if (TextSearch.IndexOf(line, classAttributeMarker2) == -1)  // make sure it doesn't already have namespace
                     line = line.Replace(ClassAttributeMarker1, classAttributeMarker2);
             }
 
-            if (_g659._g668(line, "Modifier=") > -1)
+            if (TextSearch.IndexOf(line, "Modifier=") > -1)
             {
                 line = line.Replace("Modifier=\"Public\"", "Modifier=\"public\"");
                 line = line.Replace("Modifier=\"Private\"", "Modifier=\"private\"");
@@ -1490,7 +1490,7 @@ internal sealed class Project : _g2973
 
     private void RegisterXamlClass(string xaml)
     {
-        int classStartPos = _g659._g668(xaml, ":Class=\"");
+        int classStartPos = TextSearch.IndexOf(xaml, ":Class=\"");
         if (classStartPos > -1)
         {
             int classEndPos = xaml.IndexOf('\"', classStartPos);
@@ -1506,7 +1506,7 @@ internal sealed class Project : _g2973
                     xamlCSharpClass = _g2975 + "." + xamlCSharpClass;
 
                 string modifier = "";
-                int classModifierStartPos = _g659._g668(xaml, ":ClassModifier=\"");
+                int classModifierStartPos = TextSearch.IndexOf(xaml, ":ClassModifier=\"");
                 if (classModifierStartPos > -1)
                 {
                     int classModifierStartPos2 = xaml.IndexOf('\"', classModifierStartPos);

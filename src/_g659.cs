@@ -1,10 +1,8 @@
 using System;
 
 /// <summary>
-/// Plain text tests of the project conversion (the project file, web.config and XAML texts):
-/// starts and ends with, searches and white-space removal, with no regard for string literals.
-/// The exact-case ones are TextSearch's; the project file's element names are searched ignoring
-/// case.
+/// Plain text tests of the project conversion (the project file, web.config and XAML texts) that
+/// ignore case: ends with and searches, with no regard for string literals.
 /// </summary>
 internal static partial class _g659
 {
@@ -26,10 +24,4 @@ internal static partial class _g659
 			return -1;
 		return text.IndexOf(value, start, StringComparison.OrdinalIgnoreCase);
 	}
-
-	/// <summary>The first match of value (exact case), or -1.</summary>
-	public static int _g668(string text, string value) => TextSearch.IndexOf(text, value);
-
-	/// <summary>The first match of value (exact case) at or after start, or -1.</summary>
-	public static int _g668(string text, string value, int start) => TextSearch.IndexOf(text, value, start);
 }
