@@ -4,7 +4,7 @@ using System.Collections.Generic;
 internal static partial class BracketConverter {
     /// <summary>
     /// Walks right to left so removals never shift the characters still to be visited; brackets are
-    /// kept and commas are kept unless _g330._g349 flags them for Round.
+    /// kept and commas are kept unless Brackets.IsInside flags them for Round.
     /// </summary>
     private static string StripToRankSpecifier(string text) {
         var result = text;
@@ -13,7 +13,7 @@ internal static partial class BracketConverter {
         while (index > -1) {
             if (result[index] != '[' && result[index] != ']')
             {
-                if (result[index] != ',' || _g330._g349(result, index, BracketType.Round))
+                if (result[index] != ',' || Brackets.IsInside(result, index, BracketType.Round))
                 {
                     result = result.Remove(index, 1);
                 }
@@ -32,15 +32,15 @@ internal static partial class BracketConverter {
             return;
         }
 
-        closeIndex = _g330._g338(text, openIndex);
+        closeIndex = Brackets.FindClosing(text, openIndex);
         if (closeIndex == -1) {
             return;
         }
 
         // Only single characters are replaced, so the close index found beforehand stays valid
         // after the opening one changes.
-        text = _g853.Copyright_LorriVik_g856(text, openIndex, '[');
-        text = _g853.Copyright_LorriVik_g856(text, closeIndex, ']');
+        text = StringFunctions.ReplaceCharAt(text, openIndex, '[');
+        text = StringFunctions.ReplaceCharAt(text, closeIndex, ']');
 
         // Chained groups such as a(1)(2) are converted one after another until the next non-space
         // character is not an opening parenthesis or the text ends.
@@ -55,18 +55,18 @@ internal static partial class BracketConverter {
                 break;
             }
 
-            if (_g3173._g3243(text, closeIndex + 1) != '(') {
+            if (StringAndCharUtilities.NextNonSpaceChar(text, closeIndex + 1) != '(') {
                 break;
             }
 
             nextOpenIndex = text.IndexOf('(', closeIndex + 1);
-            closeIndex = _g330._g338(text, nextOpenIndex);
+            closeIndex = Brackets.FindClosing(text, nextOpenIndex);
             if (closeIndex == -1) {
                 break;
             }
 
-            text = _g853.Copyright_LorriVik_g856(text, nextOpenIndex, '[');
-            text = _g853.Copyright_LorriVik_g856(text, closeIndex, ']');
+            text = StringFunctions.ReplaceCharAt(text, nextOpenIndex, '[');
+            text = StringFunctions.ReplaceCharAt(text, closeIndex, ']');
         }
     }
 
@@ -81,10 +81,10 @@ internal static partial class BracketConverter {
             return;
         }
 
-        closeIndex = _g330._g338(text, openIndex);
+        closeIndex = Brackets.FindClosing(text, openIndex);
 
-        text = _g853.Copyright_LorriVik_g856(text, openIndex, '[');
-        text = _g853.Copyright_LorriVik_g856(text, closeIndex, ']');
+        text = StringFunctions.ReplaceCharAt(text, openIndex, '[');
+        text = StringFunctions.ReplaceCharAt(text, closeIndex, ']');
 
         // The close index is not checked for -1 here, so the caller must pass an opening
         // parenthesis that has a match.
@@ -103,18 +103,18 @@ internal static partial class BracketConverter {
                 break;
             }
 
-            if (_g3173._g3243(text, closeIndex + 1) != '(') {
+            if (StringAndCharUtilities.NextNonSpaceChar(text, closeIndex + 1) != '(') {
                 break;
             }
 
             nextOpenIndex = text.IndexOf('(', closeIndex + 1);
-            closeIndex = _g330._g338(text, nextOpenIndex);
+            closeIndex = Brackets.FindClosing(text, nextOpenIndex);
             if (closeIndex == -1) {
                 break;
             }
 
-            text = _g853.Copyright_LorriVik_g856(text, nextOpenIndex, '[');
-            text = _g853.Copyright_LorriVik_g856(text, closeIndex, ']');
+            text = StringFunctions.ReplaceCharAt(text, nextOpenIndex, '[');
+            text = StringFunctions.ReplaceCharAt(text, closeIndex, ']');
 
             converted++;
 

@@ -292,7 +292,7 @@ internal static class _g4373
         if (index + LetClause.Length >= text.Length)
             return Module1.btx != 0;
 
-        char next = _g3173._g3243(text, index + LetClause.Length);
+        char next = StringAndCharUtilities.NextNonSpaceChar(text, index + LetClause.Length);
         if (_g2519._g2607(next))
             return false;
 
