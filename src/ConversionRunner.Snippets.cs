@@ -132,7 +132,7 @@ internal partial class ConversionRunner
             }
 
             // The text from this step replaces code before the final conversion.
-            code = LineConverter._g4535(code, false, false, null, convertBrackets, arg.Context);
+            code = LineConverter.MainPass(code, false, false, null, convertBrackets, arg.Context);
 
             if (App._g84)
             {
@@ -142,7 +142,7 @@ internal partial class ConversionRunner
             string convertedCode;
             int convertedErrorPos;
 
-            convertedCode = LineConverter.Copyright_LorriVik_g4536(code, out convertedErrorPos, arg.Context, false).TrimStart('\n', '\r').TrimEnd();
+            convertedCode = LineConverter.FinalPass(code, out convertedErrorPos, arg.Context, false).TrimStart('\n', '\r').TrimEnd();
 
             if (App._g84)
             {

@@ -50,25 +50,3 @@ internal static partial class LineConverter
 		return MainPass(source, isFragment, trackMessages, state, startInMethod, fileName);
 	}
 }
-
-/// <summary>The main pass under the names the snippet and project runners of another version call (_g4495).</summary>
-internal static partial class LineConverter
-{
-	/// <summary>The main pass with a state to continue from (MainPass).</summary>
-	public static string _g4535(string source, bool isFragment, bool trackMessages, ConversionState state, bool startInMethod, string fileName)
-	{
-		return MainPass(source, isFragment, trackMessages, state, startInMethod, fileName);
-	}
-
-	/// <summary>The final pass (FinalPass); the runners convert user code, so they keep the line limit.</summary>
-	public static string Copyright_LorriVik_g4536(string source, out int bodyStart, string fileName, bool ignoreLineLimit)
-	{
-		return FinalPass(source, out bodyStart, fileName, ignoreLineLimit);
-	}
-
-	/// <summary>A fragment converted within a state (ConvertFragment).</summary>
-	public static string _g4534(string code, bool inMethodBody, ConversionState state, bool trackMessages)
-	{
-		return ConvertFragment(code, inMethodBody, state, trackMessages);
-	}
-}

@@ -212,7 +212,7 @@ internal sealed class Project : _g2973
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
             var filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
-            filenamesAndResultingText[filename].SetText(LineConverter._g4535(filenamesAndResultingText[filename].Text, false, false, null, false, filenameOnly));
+            filenamesAndResultingText[filename].SetText(LineConverter.MainPass(filenamesAndResultingText[filename].Text, false, false, null, false, filenameOnly));
 
             if (App._g84) return;
         }
@@ -228,7 +228,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string fileText = LineConverter.Copyright_LorriVik_g4536(filenamesAndResultingText[filename].Text, out int usingsInsertPos, filenamesAndResultingText[filename]._g862, false);
+            string fileText = LineConverter.FinalPass(filenamesAndResultingText[filename].Text, out int usingsInsertPos, filenamesAndResultingText[filename]._g862, false);
 
             string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
             if (fileInheritance.ContainsKey(filenameOnly) && fileInheritance[filenameOnly].HasBaseClass)
