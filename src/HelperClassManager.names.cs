@@ -4,8 +4,8 @@ using System.Text;
 
 /// <summary>
 /// The names the snippet runner and the project conversion use for the helper-class manager's
-/// members, and the one tracker the conversion stages
-/// register the helper classes they call into (Require, HelperClassUsage.Register, _g627._g636).
+/// members, and the one tracker the conversion stages register the helper classes they call
+/// into (Require, HelperClassUsage.Register, HelperClassManager.MarkNeeded).
 /// </summary>
 internal static partial class HelperClassManager
 {

@@ -82,8 +82,8 @@ internal static partial class ResourceFiles
 
 internal static partial class _g627
 {
-	/// <summary>Records that the converted code needs a helper class (_g636).</summary>
-	public static void AddHelper(ProgrammerHelper helper) { _g636(helper); }
+	/// <summary>Records that the converted code needs a helper class (HelperClassManager.MarkNeeded).</summary>
+	public static void AddHelper(ProgrammerHelper helper) { HelperClassManager.MarkNeeded(helper); }
 }
 
 static partial class BasicStatementConverter

@@ -43,7 +43,7 @@ static partial class VBSyntaxConverter
 
 			if (className == HelperClasses.ThreadSafeObjectProviderClassName)
 			{
-				_g627._g636(ProgrammerHelper.ThreadSafeObjectProvider);
+				HelperClassManager.MarkNeeded(ProgrammerHelper.ThreadSafeObjectProvider);
 			}
 
 			// Example: for "x = new Foo(1)" with "new " at 4 and class "Foo", this is 4 + 4 + 3 =

@@ -3009,7 +3009,7 @@ internal static class VisualBasicLibraryConversion
 					// registered so that it gets emitted. Only single-argument calls are
 					// converted.
 					_g1454._g1484(ref line, index, "Microsoft.VisualBasic.Conversion.Val".Length, HelperClasses.NumericHelperClassName + ".Val");
-					_g627._g636(ProgrammerHelper.NumericHelper);
+					HelperClassManager.MarkNeeded(ProgrammerHelper.NumericHelper);
 				}
 			}
 		}
@@ -3047,7 +3047,7 @@ internal static class VisualBasicLibraryConversion
 				{
 					// IsNumeric uses the same helper as Val and has the same single-argument rule.
 					_g1454._g1484(ref line, index, "Microsoft.VisualBasic.Information.IsNumeric".Length, HelperClasses.NumericHelperClassName + ".IsNumeric");
-					_g627._g636(ProgrammerHelper.NumericHelper);
+					HelperClassManager.MarkNeeded(ProgrammerHelper.NumericHelper);
 				}
 			}
 		}
@@ -3085,7 +3085,7 @@ internal static class VisualBasicLibraryConversion
 				{
 					// IsDate is routed to the date helper, which is registered for output.
 					_g1454._g1484(ref line, index, "Microsoft.VisualBasic.Information.IsDate".Length, HelperClasses.DateHelperClassName + ".IsDate");
-					_g627._g636(ProgrammerHelper.DateHelper);
+					HelperClassManager.MarkNeeded(ProgrammerHelper.DateHelper);
 				}
 			}
 		}
@@ -3215,7 +3215,7 @@ internal static class VisualBasicLibraryConversion
 
 					int argumentsEnd = _g229._g234(line, argumentsStart, BracketType.Round);
 					_g1454._g1484(ref line, index, 1 + argumentsEnd - index, HelperClasses.DateHelperClassName + ".DateDiff" + newArguments);
-					_g627._g636(ProgrammerHelper.DateHelper);
+					HelperClassManager.MarkNeeded(ProgrammerHelper.DateHelper);
 				}
 			}
 		}
