@@ -77,7 +77,7 @@ internal static partial class ConversionState
 	public static void ResetProjectCaches()
 	{
 		_g1101._g253();
-		Copyright_LorriVik_g1030._g1031();
+		HelperClassManager.ClearAll();
     }
 
 	#endregion
