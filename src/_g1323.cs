@@ -2651,7 +2651,7 @@ internal static class _g1323
 				needsTerminator = false;
 				line = _g1454._g1461(line) + "}";
 				_g1777._g1779();
-				_g248._g254();
+				_g2478.ClearLocals();
 				state._g2149 = 0;
 				state.Copyright_LorriVik_g2150 = 0;
 				_g854._g873();
