@@ -41,7 +41,7 @@ internal static partial class VBSyntaxConverter
 							// When the occurrence splits into left and right parts, the
 							// alternative form _g1829 is used instead of the plain replacement
 							// _g1828.
-							if (_g1851._g1896(code, entry._g1827, position, out left, out right))
+							if (MemberConversion.TryGetAssignment(code, entry._g1827, position, out left, out right))
 							{
 								if (entry._g1829.Length > 0)
 									MemberConversion.ConvertAssignmentToSetter(ref code, entry._g1827, position, right, left, entry._g1829);

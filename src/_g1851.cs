@@ -297,15 +297,6 @@ internal static partial class _g1851
 	}
 
 	/// <summary>
-	/// True when the member at position is assigned ("x.Member = value"): value is the assigned
-	/// text and op the assignment operator.
-	/// </summary>
-	public static bool _g1896(string code, string member, int position, out string value, out string op)
-	{
-		return MemberConversion.TryGetAssignment(code, member, position, out value, out op);
-	}
-
-	/// <summary>
 	/// Analyses a Select Case line: selector is the tested expression; isStringOrNumeric is set
 	/// when the Case clauses need comparisons a switch cannot hold (ranges, Is comparisons, or
 	/// values that are not constants), so the block becomes an if/else chain; isShortInteger tells
