@@ -95,7 +95,7 @@ partial class SnippetColorsDialog : BaseForm
         // color of its own.
         if (keywordsDefaultRadioButton.Checked)
         {
-            _g2669._g2704((SnippetColorItem)Module1.aco);
+            InstantCSharp.UserSettingsV2.RemoveSnippetColorCoding((SnippetColorItem)Module1.aco);
         }
         else if (keywordsPlainRadioButton.Checked)
         {
@@ -112,7 +112,7 @@ partial class SnippetColorsDialog : BaseForm
 
         if (typesDefaultRadioButton.Checked)
         {
-            _g2669._g2704(SnippetColorItem.TypeItems);
+            InstantCSharp.UserSettingsV2.RemoveSnippetColorCoding(SnippetColorItem.TypeItems);
         }
         else if (typesPlainRadioButton.Checked)
         {
@@ -125,7 +125,7 @@ partial class SnippetColorsDialog : BaseForm
 
         if (thirdDefaultRadioButton.Checked)
         {
-            _g2669._g2704(SnippetColorItem.CommentItems);
+            InstantCSharp.UserSettingsV2.RemoveSnippetColorCoding(SnippetColorItem.CommentItems);
         }
         else if (thirdPlainRadioButton.Checked)
         {
@@ -138,7 +138,7 @@ partial class SnippetColorsDialog : BaseForm
 
         if (fourthDefaultRadioButton.Checked)
         {
-            _g2669._g2704(SnippetColorItem.StringLiteralItems);
+            InstantCSharp.UserSettingsV2.RemoveSnippetColorCoding(SnippetColorItem.StringLiteralItems);
         }
         else if (fourthPlainRadioButton.Checked)
         {
@@ -151,7 +151,7 @@ partial class SnippetColorsDialog : BaseForm
 
         if (fifthDefaultRadioButton.Checked)
         {
-            _g2669._g2704(SnippetColorItem.PreprocessorTermItems);
+            InstantCSharp.UserSettingsV2.RemoveSnippetColorCoding(SnippetColorItem.PreprocessorTermItems);
         }
         else if (fifthPlainRadioButton.Checked)
         {
@@ -164,7 +164,7 @@ partial class SnippetColorsDialog : BaseForm
 
         if (sixthDefaultRadioButton.Checked)
         {
-            _g2669._g2704(SnippetColorItem.IncludeFilesOrModuleNames);
+            InstantCSharp.UserSettingsV2.RemoveSnippetColorCoding(SnippetColorItem.IncludeFilesOrModuleNames);
         }
         else if (sixthPlainRadioButton.Checked)
         {

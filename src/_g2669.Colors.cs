@@ -28,12 +28,6 @@ internal static partial class _g2669
 		return ColorTranslator.FromHtml(coding);
 	}
 
-	/// <summary>Gives the category its default colour again.</summary>
-	public static void _g2704(SnippetColorItem item)
-	{
-		UserSettingsV2.RemoveSnippetColorCoding(item);
-	}
-
 	public static void Copyright_LorriVik_g2706(SnippetColorItem item, Color color)
 	{
 		UserSettingsV2.SetSnippetColorCoding(item, ColorTranslator.ToHtml(color));
