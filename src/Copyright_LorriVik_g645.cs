@@ -15,12 +15,6 @@ internal static partial class Copyright_LorriVik_g645
 		return char.IsLetter(c) || c == '_';
 	}
 
-	/// <summary>True for a letter.</summary>
-	public static bool _g648(char c)
-	{
-		return char.IsLetter(c);
-	}
-
 	/// <summary>True for a name: identifiers (with an optional leading '@') joined by dots.</summary>
 	public static bool _g649(string name)
 	{

@@ -157,7 +157,7 @@ internal static partial class MemberConversion
 				char precedingChar = _g1454._g1508(line, PrecedingStart - 1);
 				// Rejects the bracket case unless the name follows a start, "<", "(", ".", a
 				// digit, "_" or a character that passes _g648.
-				if (precedingChar != '\0' && precedingChar != '<' && precedingChar != '(' && precedingChar != '.' && !Copyright_LorriVik_g645._g648(precedingChar) && !char.IsDigit(precedingChar) && precedingChar != '_')
+				if (precedingChar != '\0' && precedingChar != '<' && precedingChar != '(' && precedingChar != '.' && !char.IsLetter(precedingChar) && !char.IsDigit(precedingChar) && precedingChar != '_')
 					return false;
 			}
 			if (App._g43 == SourceLanguage.VBCode || App._g42 == SourceLanguage.VBCode)

@@ -647,7 +647,7 @@ static partial class VBSyntaxConverter
 			{
 				char ch = _g1454._g1508(line, startParenIndex - 1);
 
-				if (_g1454._g1508(line, index - 1) == '}' || Copyright_LorriVik_g645._g648(ch) || char.IsDigit(ch))
+				if (_g1454._g1508(line, index - 1) == '}' || char.IsLetter(ch) || char.IsDigit(ch))
 				{
 					string leftStr = Copyright_LorriVik_g645.Copyright_LorriVik_g650(line.Substring(0, startParenIndex));
 

@@ -22,7 +22,7 @@ internal static partial class VBSyntaxConverter
 
 					if (line[index - 1] != ' ')
 					{
-						if (Copyright_LorriVik_g645._g648(line[index - 1]) || char.IsDigit(line[index - 1]) || line[index - 1] == '_')
+						if (char.IsLetter(line[index - 1]) || char.IsDigit(line[index - 1]) || line[index - 1] == '_')
 						{
 							// An '&' followed directly by a letter or digit is left in place,
 							// since it is not a suffix ending an identifier.

@@ -1036,7 +1036,7 @@ internal static class _g1323
 					return;
 
 				char precedingCharSquare = _g1454._g1508(line, squareCrntIndex - 1);
-				if (!Copyright_LorriVik_g645._g648(precedingCharSquare) && !Char.IsDigit(precedingCharSquare) && precedingCharSquare != '_')
+				if (!char.IsLetter(precedingCharSquare) && !Char.IsDigit(precedingCharSquare) && precedingCharSquare != '_')
 				{
 					line = line.Insert(squareCrntIndex, prefix);
 					squareCrntIndex += prefix.Length;
