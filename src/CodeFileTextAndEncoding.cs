@@ -28,7 +28,4 @@ internal sealed class CodeFileTextAndEncoding
 	{
 		Text = text;
 	}
-
-	public string _g862 => FileName;
-	public string _g863 => TargetPath;
 }

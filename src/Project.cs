@@ -128,7 +128,7 @@ internal sealed class Project : _g2973
         {
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
-            filenamesAndResultingText[filename].SetText(ConvertFile.RunCleanupPass(filenamesAndResultingText[filename].Text, out int numConversions, false, false, filenamesAndResultingText[filename]._g862));
+            filenamesAndResultingText[filename].SetText(ConvertFile.RunCleanupPass(filenamesAndResultingText[filename].Text, out int numConversions, false, false, filenamesAndResultingText[filename].FileName));
             argument.AddConversions(numConversions);
             if (App._g84) return;
         }
@@ -142,7 +142,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.TypesIndexersStaticsAndAssemblyBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
@@ -155,7 +155,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.BaseClasses, false, filenameOnly, "");
 
             if (App._g84) return;
@@ -168,7 +168,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.Members, false, filenameOnly, "");
 
             if (App._g84) return;
@@ -181,7 +181,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.Fields, false, filenameOnly, "");
 
             if (App._g84) return;
@@ -194,7 +194,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             CodeDetails._g3715(filenamesAndResultingText[filename].Text, AnalysisPass.UserBaseClassMembers, false, filenameOnly, "");
 
             if (App._g84) return;
@@ -211,7 +211,7 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            var filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            var filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             filenamesAndResultingText[filename].SetText(LineConverter.MainPass(filenamesAndResultingText[filename].Text, false, false, null, false, filenameOnly));
 
             if (App._g84) return;
@@ -228,9 +228,9 @@ internal sealed class Project : _g2973
             progressCounter++;
             ReportFileProgress(progressCounter, filenamesAndResultingText[filename]);
 
-            string fileText = LineConverter.FinalPass(filenamesAndResultingText[filename].Text, out int usingsInsertPos, filenamesAndResultingText[filename]._g862, false);
+            string fileText = LineConverter.FinalPass(filenamesAndResultingText[filename].Text, out int usingsInsertPos, filenamesAndResultingText[filename].FileName, false);
 
-            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename]._g863);
+            string filenameOnly = Path.GetFileName(filenamesAndResultingText[filename].TargetPath);
             if (fileInheritance.ContainsKey(filenameOnly) && fileInheritance[filenameOnly].HasBaseClass)
             {
                 var usingsToAddItem = "";
@@ -280,7 +280,7 @@ internal sealed class Project : _g2973
         // Files are written only after all passes have finished. A cancel during any pass returns
         // early, so nothing is saved.
         foreach (string filename in filenamesAndResultingText.Keys)
-            _g994._g1005(filenamesAndResultingText[filename]._g863, filenamesAndResultingText[filename].Text.TrimStart(new char[] { '\n', '\r' }), filenamesAndResultingText[filename].FileEncoding);
+            _g994._g1005(filenamesAndResultingText[filename].TargetPath, filenamesAndResultingText[filename].Text.TrimStart(new char[] { '\n', '\r' }), filenamesAndResultingText[filename].FileEncoding);
 
         HelperClassManager.WriteHelperClassFiles(destinationPath, _g2975);
     }
