@@ -16,8 +16,8 @@ internal static partial class ConversionState
         Copyright_LorriVik_g345._g346();
 		Copyright_LorriVik_g1785._g249();
 
-		// This cache is cleared only when _g854._g863 is set.
-		if (_g854._g863)
+		// This cache is cleared only when App.IsSnippet is set.
+		if (App.IsSnippet)
 		{
 			Copyright_LorriVik_g1540._g1549();
 		}

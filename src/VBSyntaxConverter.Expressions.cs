@@ -59,7 +59,7 @@ static partial class VBSyntaxConverter
 				// left unchanged apart from recording the converted class name.
 				if (constructorEndParenIndex > -1 && _g1454.Copyright_LorriVik_g1465(Copyright_LorriVik_g645._g654(line.Substring(constructorEndParenIndex + 1)), Keywords.With))
 				{
-					if (className.Length > 0 && _g854._g863)
+					if (className.Length > 0 && App.IsSnippet)
 					{
 						Copyright_LorriVik_g1540.Copyright_LorriVik_g1550(_g2102.Copyright_LorriVik_g2105(className));
 					}
@@ -69,7 +69,7 @@ static partial class VBSyntaxConverter
 			}
 			else if (_g1454._g1466(line.Substring(index), ("new ") + className + " " + Keywords.With, false, false))
 			{
-				if (className.Length > 0 && _g854._g863)
+				if (className.Length > 0 && App.IsSnippet)
 				{
 					Copyright_LorriVik_g1540.Copyright_LorriVik_g1550(_g2102.Copyright_LorriVik_g2105(className));
 				}
@@ -135,7 +135,7 @@ static partial class VBSyntaxConverter
 			
 			string convertedClassName = _g2102.Copyright_LorriVik_g2105(className);
 
-			if ((convertedClassName.Length > 0) && _g854._g863)
+			if ((convertedClassName.Length > 0) && App.IsSnippet)
 			{
 				Copyright_LorriVik_g1540.Copyright_LorriVik_g1550(convertedClassName);
 			}

@@ -350,7 +350,7 @@ internal static partial class VBSyntaxConverter
 												string afterElementType = elementType.Substring(0, t).TrimEnd();
 												_g596._g597(ref elementName);
 												type = type + elementName + " " + afterElementType;
-												if (_g854._g863)
+												if (App.IsSnippet)
 												{
 													Copyright_LorriVik_g1540.Copyright_LorriVik_g1550(elementName);
 												}
@@ -359,7 +359,7 @@ internal static partial class VBSyntaxConverter
 											{
 												_g596._g597(ref elementType);
 												type += elementType;
-												if (_g854._g863)
+												if (App.IsSnippet)
 												{
 													Copyright_LorriVik_g1540.Copyright_LorriVik_g1550(elementType);
 												}
@@ -372,7 +372,7 @@ internal static partial class VBSyntaxConverter
 							else
 							{
 								_g596._g597(ref type);
-								if (_g854._g863)
+								if (App.IsSnippet)
 								{
 									string namespaceName = Copyright_LorriVik_g645._g654(type);
 									if (namespaceName.Length > 0)

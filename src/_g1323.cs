@@ -26,7 +26,7 @@ internal static class _g1323
 				return fileOptionStrict.Value;
 			else if (defaultOptionStrict.HasValue)
 				return defaultOptionStrict.Value;
-			else if (_g854._g863 && Options.Conversion.AssumeOptionStrictOn)
+			else if (App.IsSnippet && Options.Conversion.AssumeOptionStrictOn)
 				return true;
 			return false;
 		}
@@ -44,7 +44,7 @@ internal static class _g1323
 				return fileOptionInfer.Value;
 			else if (defaultOptionInfer.HasValue)
 				return defaultOptionInfer.Value;
-			else if (_g854._g863 && Copyright_LorriVik_g1635._g1637)
+			else if (App.IsSnippet && Copyright_LorriVik_g1635._g1637)
 				return true;
 			return false;
 		}

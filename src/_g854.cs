@@ -6,8 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 internal static partial class _g854
 {
-	/// <summary>A snippet is being converted (the pre-pass sets App.IsSnippet; a project's files are no snippets).</summary>
-	public static bool _g863 => App.IsSnippet;
 	/// <summary>Declarations are still being collected, so lookups must not be cached yet.</summary>
 	public static bool _g867;
 	/// <summary>The full name of the type being converted.</summary>
