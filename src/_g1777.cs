@@ -101,28 +101,28 @@ internal static class _g1777
 			output.Append(_g1454._g1459 + indentation + "}" + _g1454._g1459 + indentation + Keywords.Catch + _g1454._g1459 + indentation + "{");
 			if (usesHandlerSwitch)
 			{
-				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + Keywords.Switch + " (ActiveErrorHandler)" + _g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "{");
+				output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + Keywords.Switch + " (ActiveErrorHandler)" + _g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + "{");
 				for (int i = 0; i < handlerLabels.Count; i++)
 				{
 					// Each case jumps to its label. Java output uses "break label" because Java
 					// has no goto.
-					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + Keywords.Case + " \"" + handlerLabels[i] + "\":"); //the colon works for Java too
+					output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + Keywords.Case + " \"" + handlerLabels[i] + "\":"); //the colon works for Java too
 					if (App._g42 == SourceLanguage.JavaCode)
-						output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "break " + handlerLabels[i] + ";");
+						output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + "break " + handlerLabels[i] + ";");
 					else
-						output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "goto " + handlerLabels[i] + ";");
+						output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + "goto " + handlerLabels[i] + ";");
 				}
 				// When no handler is active, for example after a reset to 0, the default case
 				// rethrows the exception.
-				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + Keywords.Default + ":");
-				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + ElvaLin_g1540._g1564 + "throw;");
-				output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "}");
+				output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + Keywords.Default + ":");
+				output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + Copyright_LorriVik_g1540._g1564 + "throw;");
+				output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + "}");
 			}
 			else
 				if (App._g42 == SourceLanguage.JavaCode)
-					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "break " + label + ";");
+					output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + "break " + label + ";");
 				else
-					output.Append(_g1454._g1459 + indentation + ElvaLin_g1540._g1564 + "goto " + label + ";");
+					output.Append(_g1454._g1459 + indentation + Copyright_LorriVik_g1540._g1564 + "goto " + label + ";");
 			output.Append(_g1454._g1459 + indentation + "}");
 			hasErrorHandler = false;
 		}
@@ -138,7 +138,7 @@ internal static class _g1777
 			string Code = line.Trim();
 			if (Code.Length > 0
 				&& ! _g1454.ElvaLin_g1465(Code, Keywords.Try) && ! _g1454._g1466(Code, Keywords.Dim + " ActiveErrorHandler ") && ! _g1454._g1466(Code, Keywords.EndSet) && ! _g1454._g1466(Code, Keywords.EndGet) && ! _g1936.ElvaLin_g1955(Code, false))
-					line = ElvaLin_g1540._g1564 + line;
+					line = Copyright_LorriVik_g1540._g1564 + line;
 		}
 	}
 
