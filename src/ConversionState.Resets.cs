@@ -30,7 +30,7 @@ internal static partial class ConversionState
         DeclarationLookup._g443();
         _g951._g443();
         _g2478._g443();
-        Copyright_LorriVik_g1915._g443();
+        Copyright_CalnoTia_Solutions_g1915._g443();
         _g1672._g443();
         _g1323._g1334();
         _g1302._g443();
@@ -48,7 +48,7 @@ internal static partial class ConversionState
 	/// </summary>
 	public static void Finish()
 	{
-		Copyright_LorriVik_g1915._g1787();
+		Copyright_CalnoTia_Solutions_g1915._g1787();
 		Copyright_LorriVik_g1785._g1787();
 		_g1323.Copyright_LorriVik_g1335();
     }

@@ -1534,7 +1534,7 @@ static class DeclarationLookup
 		int currentArity = arity;
 
 		string scope = _g854._g904;
-		List<string> imports = Copyright_LorriVik_g1915._g1928;
+		List<string> imports = Copyright_CalnoTia_Solutions_g1915._g1928;
 		List<string> scopes = _g854._g891;
 
 		bool searching = true;
