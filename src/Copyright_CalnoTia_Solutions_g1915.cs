@@ -185,7 +185,7 @@ static class Copyright_CalnoTia_Solutions_g1915
                // nextValue points at the period after the sub-namespace, so the member name is
                // read from the character after it.
                int nextValue = startIndex + strEndValue.Length;
-               string currentValue = Copyright_CalnoTia_Solutions_g645._g654(text.Substring(nextValue + 1));
+               string currentValue = Copyright_LorriVik_g645._g654(text.Substring(nextValue + 1));
                int period = currentValue.IndexOf('.');
 
                // Only the first segment is kept: for "IO.File.Exists" with sub-namespace "IO",
@@ -296,9 +296,9 @@ static class Copyright_CalnoTia_Solutions_g1915
                }
                // The key is also compared after _g653 is applied to it, and it is that transformed
                // value that gets returned.
-               if (Copyright_CalnoTia_Solutions_g1465(Copyright_CalnoTia_Solutions_g645._g653(variable), namespaceName))
+               if (Copyright_CalnoTia_Solutions_g1465(Copyright_LorriVik_g645._g653(variable), namespaceName))
                {
-                    namespaceName = Copyright_CalnoTia_Solutions_g645._g653(variable);
+                    namespaceName = Copyright_LorriVik_g645._g653(variable);
                     return;
                }
           }

@@ -46,7 +46,6 @@ global using ExpressionOptions = OperatorPrecedence;
 global using InitializerKind = CollectionKind;
 global using HelperClassKind = ProgrammerHelper;
 global using HelperKind = ProgrammerHelper;
-global using Copyright_CalnoTia_Solutions_g645 = Copyright_LorriVik_g645;
 global using ProjectBase = ProjectBaseKind;
 global using FileService = _g2973;
 global using PathMapping = _g2973;
