@@ -10,7 +10,7 @@ internal class ConditionalLine
 	private readonly string _condition;
 	
 
-	public ConditionalLine(string text, Copyright_LorriVik_g2191 block)
+	public ConditionalLine(string text, _g914 block)
 	{
 		_text = text;
 		_condition = block.Condition;

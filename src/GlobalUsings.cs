@@ -60,7 +60,6 @@ global using CommentStackItem = MethodContext;
 global using DirectiveTracker = MemberContext;
 global using LineClassifier = LineParser;
 global using LineJoiner = DorbevoLambdaToken;
-global using Copyright_LorriVik_g2191 = _g914;
 global using GenericsParser = TypeParameters;
 global using MessageDescription = ConversionMessage;
 global using HelperUsage = HelperClassManager;
