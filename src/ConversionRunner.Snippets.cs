@@ -161,9 +161,9 @@ internal partial class ConversionRunner
     public static string Convert(string code, bool flag, string context)
     {
         App._g79 = true;
-        Copyright_LorriVik_g866._g883(code);
+        ConversionState.Reset();
 
-        _g3817._g3818._g147._g262();
+        CodeDetails.Reset();
 
         try
         {
