@@ -55,7 +55,7 @@ internal static partial class HelperClassManager {
                 // Each needed helper is appended after a comment line naming the product.
                 string helperText = "\r\n\r\n" + App._g8 + "Helper class added by " + App.ProductName + ":";
                 if (kind == ProgrammerHelper.MyApplication) {
-                    string applicationTypeName = _g4780._g4789(_g4574._g3818._g4604);
+                    string applicationTypeName = _g4780._g4789(Project.Instance.ProjectBaseType);
                     helperText = helperText + "\r\n\r\n" + HelperClassesVBToCSharp.MyApplicationClassText(applicationTypeName);
                 } else {
                     helperText = helperText + "\r\n\r\n" + helperClasses[kind].ClassText;
@@ -84,7 +84,7 @@ internal static partial class HelperClassManager {
                 string filePath = string.Concat(directory, separator.ToString(), helperClasses[kind].FileName);
                 classText = "";
                 if (kind == ProgrammerHelper.MyApplication) {
-                    classText = HelperClassesVBToCSharp.MyApplicationClassText(_g4780._g4789(_g4574._g3818._g4604));
+                    classText = HelperClassesVBToCSharp.MyApplicationClassText(_g4780._g4789(Project.Instance.ProjectBaseType));
                 } else {
                     classText = helperClasses[kind].ClassText;
                 }

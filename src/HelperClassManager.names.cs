@@ -50,15 +50,6 @@ internal static class _g2712
 	}
 }
 
-/// <summary>The project being converted, as the helper-class manager reads it.</summary>
-internal sealed class _g4574
-{
-	public static readonly _g4574 _g3818 = new _g4574();
-
-	/// <summary>The application base of the project (from its MyType), which My.Application derives from.</summary>
-	public ProjectBaseKind _g4604 => Project.Instance.ProjectBaseType;
-}
-
 /// <summary>The Visual Basic application base classes.</summary>
 internal static class _g4780
 {
