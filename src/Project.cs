@@ -735,7 +735,7 @@ internal sealed class Project : _g2973
 
     public void SetBaseClassForCurrentFile(string baseClassName)
     {
-        string key = _g4217._g3818._g602;
+        string key = CurrentFile.Instance.FileName;
         if (key.Length > 0 && fileInheritance.ContainsKey(key))
         {
             fileInheritance[key].SetBaseClass(baseClassName);
