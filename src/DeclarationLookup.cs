@@ -969,7 +969,7 @@ static class DeclarationLookup
 	{
 		// Indexing a non-array string yields a character, so the reported type becomes char.
 		if (isIndexed && (arraySuffix.Length == 0) && (_g1101._g1141(typeName) == PrimitiveType.String)) {
-			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
+			typeName = TypeInference.TypeKindName(PrimitiveType.Char);
 		}
 	}
 

@@ -165,23 +165,23 @@ internal static partial class VBSyntaxConverter
 									{
 										string intermediateType;
 										if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Boolean))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Boolean);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Boolean);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Int))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Int);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Long))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Long);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Short))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Short);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Short);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Byte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Byte);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Byte);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.SByte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.SByte);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.SByte);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Double))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Double);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Double);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Float))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Float);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Float);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Decimal))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Decimal);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Decimal);
 										else
 											intermediateType = "";
 
@@ -203,23 +203,23 @@ internal static partial class VBSyntaxConverter
 									{
 										string intermediateType;
 										if (conversions.Copyright_LorriVik_g2450(PrimitiveType.String))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.String);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.String);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Boolean))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Boolean);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Boolean);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Long))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Long);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Short))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Short);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Short);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Byte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Byte);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Byte);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.SByte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.SByte);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.SByte);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Double))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Double);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Double);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Float))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Float);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Float);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Decimal))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Decimal);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Decimal);
 										else
 											intermediateType = "";
 
@@ -241,23 +241,23 @@ internal static partial class VBSyntaxConverter
 									{
 										string intermediateType;
 										if (conversions.Copyright_LorriVik_g2450(PrimitiveType.String))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.String);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.String);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Int))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Int);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Long))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Long);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Short))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Short);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Short);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Byte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Byte);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Byte);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.SByte))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.SByte);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.SByte);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Double))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Double);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Double);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Float))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Float);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Float);
 										else if (conversions.Copyright_LorriVik_g2450(PrimitiveType.Decimal))
-											intermediateType = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Decimal);
+											intermediateType = TypeInference.TypeKindName(PrimitiveType.Decimal);
 										else
 											intermediateType = "";
 

@@ -94,7 +94,7 @@ internal static partial class VBSyntaxConverter
                     // The position just after the closing parenthesis is passed by reference so
                     // the callee can shift it along with startPos if it rewrites text.
                     int IndexOfOpenBracket = IndexOfCloseParen + 1;
-                    string CharArrayVariableReplacement = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
+                    string CharArrayVariableReplacement = TypeInference.TypeKindName(PrimitiveType.Char);
 
                     _g1189.Copyright_LorriVik_g1190(ref line, new DeclaredTypeFixer(CharArrayVariableReplacement, "", ""), "", ref startPos, ref IndexOfOpenBracket);
 

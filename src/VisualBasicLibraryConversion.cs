@@ -1198,11 +1198,11 @@ internal static class VisualBasicLibraryConversion
 						{
 							if (App._g42 == SourceLanguage.JavaCode)
 							{
-								innerConversion = "(" + _g1101.Copyright_LorriVik_g1145(innerType) + ")";
+								innerConversion = "(" + TypeInference.TypeKindName(innerType) + ")";
 							}
 							else if (innerType == PrimitiveType.Double && _g1101._g1117(argumentType))
 							{
-								innerConversion = "(" + _g1101.Copyright_LorriVik_g1145(innerType) + ")";
+								innerConversion = "(" + TypeInference.TypeKindName(innerType) + ")";
 							}
 							else
 							{
@@ -1214,7 +1214,7 @@ internal static class VisualBasicLibraryConversion
 						{
 							if (App._g42 == SourceLanguage.JavaCode)
 							{
-								outerConversion = "(" + _g1101.Copyright_LorriVik_g1145(outerType) + ")";
+								outerConversion = "(" + TypeInference.TypeKindName(outerType) + ")";
 							}
 							else
 							{

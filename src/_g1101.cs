@@ -77,33 +77,6 @@ internal static partial class _g1101
 		return type;
 	}
 
-	/// <summary>The C# name of a built-in type.</summary>
-	public static string Copyright_LorriVik_g1145(PrimitiveType type)
-	{
-		switch (type)
-		{
-			case PrimitiveType.Int: return "int";
-			case PrimitiveType.Long: return "long";
-			case PrimitiveType.Short: return "short";
-			case PrimitiveType.Byte: return "byte";
-			case PrimitiveType.SByte: return "sbyte";
-			case PrimitiveType.Double: return "double";
-			case PrimitiveType.Float: return "float";
-			case PrimitiveType.Decimal: return "decimal";
-			case PrimitiveType.Char: return "char";
-			case PrimitiveType.String: return "string";
-			case PrimitiveType.Boolean: return "bool";
-			case PrimitiveType.UnsignedInt: return "uint";
-			case PrimitiveType.UnsignedLong: return "ulong";
-			case PrimitiveType.UnsignedShort: return "ushort";
-			case PrimitiveType.IntPtr: return "IntPtr";
-			case PrimitiveType.UIntPtr: return "UIntPtr";
-			case PrimitiveType.Date: return "DateTime";
-			case PrimitiveType.Object: return "object";
-			default: return "";
-		}
-	}
-
 	/// <summary>True for the integer types.</summary>
 	public static bool _g1117(PrimitiveType type)
 	{
@@ -308,7 +281,7 @@ internal static partial class _g1101
 		PrimitiveType literal = LiteralType(text, out isLiteral);
 		if (isLiteral)
 		{
-			typeName = Copyright_LorriVik_g1145(literal);
+			typeName = TypeInference.TypeKindName(literal);
 			return literal != PrimitiveType.None;
 		}
 
@@ -380,7 +353,7 @@ internal static partial class _g1101
 				PrimitiveType result;
 				if (conversionResults.TryGetValue(function, out result) && (called == function || _g1454._g1467(called, "Convert." + function, true, false)))
 				{
-					typeName = Copyright_LorriVik_g1145(result);
+					typeName = TypeInference.TypeKindName(result);
 					return true;
 				}
 				if (Array.IndexOf(Copyright_LorriVik_g1105, function) > -1 && called != function)

@@ -111,7 +111,7 @@ internal class _g2419
 		}
 		if (_g1101._g1141(Copyright_LorriVik_g1175) == PrimitiveType.String)
 		{
-			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Char);
+			typeName = TypeInference.TypeKindName(PrimitiveType.Char);
 			return true;
 		}
 		List<string> arguments = TypeArguments;
@@ -130,11 +130,11 @@ internal class _g2419
 		genericArguments = "";
 		arraySuffix = "";
 		if ((IsArray || _g1101._g1141(Copyright_LorriVik_g1175) == PrimitiveType.String) && name.EndsWith(".Length", StringComparison.OrdinalIgnoreCase))
-			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
+			typeName = TypeInference.TypeKindName(PrimitiveType.Int);
 		else if (IsArray && name.EndsWith(".LongLength", StringComparison.OrdinalIgnoreCase))
-			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Long);
+			typeName = TypeInference.TypeKindName(PrimitiveType.Long);
 		else if (_g2421 && !IsArray && name.EndsWith(".Count", StringComparison.OrdinalIgnoreCase))
-			typeName = _g1101.Copyright_LorriVik_g1145(PrimitiveType.Int);
+			typeName = TypeInference.TypeKindName(PrimitiveType.Int);
 		return typeName.Length > 0;
 	}
 }
