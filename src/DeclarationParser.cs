@@ -4,7 +4,7 @@ using System.Collections.Generic;
 internal static class DeclarationParser
 {
 	/// <summary>Declaration keywords and modifiers of both languages that stand before a declared name.</summary>
-	private static readonly HashSet<string> LeadingWords = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "Dim", "Const", "Public", "Private", "Friend", "Protected", "Shared", "Static", "ReadOnly", "WithEvents", "Shadows", "Overloads", "Widening", "Narrowing", "Dynamic", "public", "private", "internal", "protected", "static", "readonly", "const", "new" };
+	private static readonly HashSet<string> LeadingWords = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "Dim", "Const", "Public", "Private", "Friend", "Protected", "Shared", "Static", "ReadOnly", "WithEvents", "Shadows", "Overloads", "Overridable", "Overrides", "NotOverridable", "Property", "Widening", "Narrowing", "Dynamic", "public", "private", "internal", "protected", "static", "readonly", "const", "new" };
 
 	/// <summary>The name a declaration declares ("x" for "Private Shared x As Integer = 1"), without a type character.</summary>
 	public static string GetDeclaredName(string declaration)

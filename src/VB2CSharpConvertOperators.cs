@@ -4338,7 +4338,7 @@ internal static partial class VB2CSharpConvertOperators
 							continue;
 						}
 						int callIndex = StringTools.IndexOfText(value, member.Name + "(", 0, false, true);
-						if (callIndex <= -1 || !MethodMatcher.TryParseCall(csInstructions, member.Name, callIndex, member.IsExtensionMethod, out string callArguments, out int argumentsStart, out int argumentsEnd, out string remainder))
+						if (callIndex <= -1 || !MethodMatcher.TryParseCall(value, member.Name, callIndex, member.IsExtensionMethod, out string callArguments, out int argumentsStart, out int argumentsEnd, out string remainder))
 						{
 							continue;
 						}
@@ -4412,6 +4412,7 @@ internal static partial class VB2CSharpConvertOperators
 				}
 				else
 				{
+					movedInitializer = "";
 					NotificationHelper.ReportNotification(ConversionNotificationKey.InstanceFieldsCannotBeInitializedViaOtherInstanceFields);
 				}
 			}

@@ -91,6 +91,9 @@ public class ChainTests : SilentRunnerTests
 		Assert.Contains("return items[id] + names[0];", csharp);
 		// A field initializer that reads another field moves to the constructor.
 		Assert.Contains("first = names[0];", csharp);
+		// So does an auto-property's that reads the instance, under the property's name; outside a type it stays.
+		Assert.Contains("P = this.ToString();", Convert("Class Foo\n    Public Property P As String = Me.ToString()\nEnd Class\n"));
+		Assert.Contains("public string P { get; set; } = this.ToString();", Convert("Public Property P As String = Me.ToString()\n"));
 		// A default property is the indexer, by its name too.
 		csharp = Convert("Class Bag\n    Default Public ReadOnly Property Item(ByVal i As Integer) As String\n        Get\n            Return \"\"\n        End Get\n    End Property\nEnd Class\nClass User\n    Sub Run()\n        Dim b As New Bag\n        Dim s As String = b.Item(1) & b(2)\n    End Sub\nEnd Class\n");
 		Assert.Contains("string s = b[1] + b[2];", csharp);
