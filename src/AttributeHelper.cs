@@ -11,8 +11,10 @@ internal static class AttributeHelper
 	{
 		int start = text.IndexOf('<');
 		int end = FindAttributesEnd(text, start);
-		// Assumes text holds a '<'; with none, start is -1 and Substring throws. The end is the
+		// Text with no '<', an unclosed block or a cancellation is left as it is. The end is the
 		// last of any directly adjacent attribute blocks.
+		if (end == -1)
+			return;
 		text = text.Substring(0, start) + text.Substring(end + 1).TrimStart();
 	}
 
