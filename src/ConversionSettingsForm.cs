@@ -130,14 +130,11 @@ internal partial class ConversionSettingsForm : DialogFormBase
         // This reads the first selected core version, so a row in _coreVersionsListView must be
         // selected whenever OK is clicked.
         ReferenceSettingsStore.SaveCoreVersion(_coreVersionsListView.SelectedItems[0].Text);
+        ReferenceSettingsStore.SaveReferenceSettings(_referenceSettings);
+        ReferenceSettingsStore.SaveImportSettings(_importSettings);
 
         MainWindow.Instance.ActiveView.RefreshSettings();
         MainWindow.Instance.ActiveView.ConvertSnippet();
-
-        // The reference and import settings are saved after RefreshSettings and Reconvert run, not
-        // before them like the framework assemblies and core version.
-        ReferenceSettingsStore.SaveReferenceSettings(_referenceSettings);
-        ReferenceSettingsStore.SaveImportSettings(_importSettings);
 
         DialogResult = DialogResult.OK;
         Close();
