@@ -1567,7 +1567,7 @@ class NetReferencedAssembly : ReferencedAssembly
 						bool declarationInserted;
 						bool assignmentInserted;
 						
-						ConvertByRefArgument(code, method.Parameters[index].Name, parameterTypeName, genericTypeName, elementTypeName, ref arguments[index], method.Parameters[index].IsRef, method.Parameters[index].IsOut, method, declarations, lines, lineIndex, ref changed, context, out declarationInserted, out assignmentInserted, ref declarationsAdded, isExpression, method.Parameters[index].GenericInfo);
+						ConvertByRefArgument(ref code, method.Parameters[index].Name, parameterTypeName, genericTypeName, elementTypeName, ref arguments[index], method.Parameters[index].IsRef, method.Parameters[index].IsOut, method, declarations, lines, lineIndex, ref changed, context, out declarationInserted, out assignmentInserted, ref declarationsAdded, isExpression, method.Parameters[index].GenericInfo);
 						
 						// Inserting a declaration or an assignment line can move the call, so the
 						// position and the argument list are found again before the final
@@ -1660,7 +1660,7 @@ class NetReferencedAssembly : ReferencedAssembly
 	/// reference, such as an expression or a call result, goes through a temporary variable that is
 	/// declared before the statement and, when needed, assigned back afterwards.
 	/// </summary>
-	private void ConvertByRefArgument(string code, string parameterName, string typeName, string genericTypeName, string elementTypeName, ref string argument, bool isRef, bool isOut, ReferencedMethod method, StringBuilder declarations, List<string> lines, int lineIndex, ref bool changed, string context, out bool declarationInserted, out bool assignmentInserted, ref bool declarationsAdded, bool isExpression, GenericPosition genericPosition)
+	private void ConvertByRefArgument(ref string code, string parameterName, string typeName, string genericTypeName, string elementTypeName, ref string argument, bool isRef, bool isOut, ReferencedMethod method, StringBuilder declarations, List<string> lines, int lineIndex, ref bool changed, string context, out bool declarationInserted, out bool assignmentInserted, ref bool declarationsAdded, bool isExpression, GenericPosition genericPosition)
 	{
 		declarationInserted = false;
 		assignmentInserted = false;
