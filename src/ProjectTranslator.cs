@@ -131,13 +131,13 @@ internal sealed partial class ProjectTranslator : TranslatorBase {
         // At most one of the three scope flags is set. A scope not listed here leaves all three
         // false.
         switch (proxyPropertyForConstructor.Scope) {
-            case MemberScope.Fields: 
+            case MemberScope.Methods:
                 isInMethod = true;
                 break;
-            case MemberScope.Methods:
+            case MemberScope.Properties:
                 isInProperty = true;
                 break;
-            case MemberScope.Properties:
+            case MemberScope.Fields:
                 isProgramConstructor = true;
                 break;
         }
