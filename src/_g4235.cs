@@ -8,16 +8,16 @@ internal static class _g4235
         // instead of starting a second conversion.
         _g2890._g2903 = true;
 
-        _g3864._g3868(_conversionRunner._g3862);
-
-        String result;
-        _g3834._g3835._g108.Copyright_LorriVik_g256(out result);
-        if (result.Length > 0)
-            Copyright_LorriVik_g2911._g2912(result);
-
-        _g672._g677();
         try
         {
+            _g3864._g3868(_conversionRunner._g3862);
+
+            String result;
+            _g3834._g3835._g108.Copyright_LorriVik_g256(out result);
+            if (result.Length > 0)
+                Copyright_LorriVik_g2911._g2912(result);
+
+            _g672._g677();
             System.Threading.Tasks.Task task = new System.Threading.Tasks.Task(_conversionRunner._g3830);
             task.Start();
             // Polls instead of Wait() so the UI thread keeps pumping messages while the conversion
@@ -32,8 +32,8 @@ internal static class _g4235
         }
         finally
         {
-            // Cleared in finally so an exception from the task setup or message loop never leaves
-            // the busy flag set, which would block every later conversion.
+            // Cleared in finally so an exception from the preparatory calls, the task setup or the
+            // message loop never leaves the busy flag set, which would block every later conversion.
             _g2890._g2903 = false;
         }
     }
